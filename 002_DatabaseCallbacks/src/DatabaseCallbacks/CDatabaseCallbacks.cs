@@ -1,0 +1,9 @@
+namespace DatabaseCallbacks {
+	/// <summary>
+	/// Empty class.
+	/// </summary>
+	public class CDatabaseCallbacks	{
+		public CDatabaseCallbacks() {
+		}
+	}
+}

@@ -1,0 +1,21 @@
+using GalraLor.Models;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace GalraLor.Views
+{
+    /// <summary>
+    /// Interaction logic for JobCreationPaymentView.xaml
+    /// </summary>
+    public partial class JobCreationPaymentView : UserControl
+    {
+        /// <summary>
+        /// A layout-only shell for creating payment jobs. All behaviour comes through the
+        /// separately bound model.
+        /// </summary>
+        public JobCreationPaymentView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using GalraLor.Models;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace GalraLor.Views
+{
+    /// <summary>
+    /// Interaction logic for PrepaidHandy2View.xaml
+    /// </summary>
+    public partial class PrepaidHandy2View : UserControl
+    {
+        /// <summary>
+        /// A layout-only shell for mobile top-ups. Behaviour lives in the separately bound model.
+        /// </summary>
+        public PrepaidHandy2View()
+        {
+            InitializeComponent();
+        }
+    }
+}

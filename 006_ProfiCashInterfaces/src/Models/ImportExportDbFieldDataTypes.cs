@@ -1,0 +1,10 @@
+namespace ProfiCash.Interfaces.Models
+{
+    /// <summary>
+    /// Data types a field can carry during import or export.
+    /// </summary>
+    public enum ImportExportDbFieldDataTypes
+    {
+        text, number, numberformatted, boolean, date, radio, currency
+    }
+}

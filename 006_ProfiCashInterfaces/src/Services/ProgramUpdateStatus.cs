@@ -1,0 +1,16 @@
+namespace ProfiCash.Interfaces.Services
+{
+    /// <summary>
+    /// Update check results; values 4 to 6 are failures.
+    /// </summary>
+    public enum ProgramUpdateStatus
+    {
+        NoUpdate = 0,
+        LocalUpdateWaiting = 1,
+        RemoteUpdateAvailable = 2,
+        UpdateDownloaded = 3,
+        DownloadError = 4,
+        GeneralError = 5,
+        ProxyAbort = 6
+    }
+}

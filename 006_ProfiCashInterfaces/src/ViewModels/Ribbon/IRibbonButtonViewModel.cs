@@ -1,0 +1,9 @@
+using System.Windows.Input;
+
+namespace ProfiCash.Interfaces.ViewModels.Ribbon
+{
+    public interface IRibbonButtonViewModel : IRibbonIconBaseItemViewModel
+    {
+        ICommand Command { get; }
+    }
+}

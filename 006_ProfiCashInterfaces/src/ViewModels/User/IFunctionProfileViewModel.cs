@@ -1,0 +1,12 @@
+using ProfiCash.Interfaces.ViewModels.Base;
+
+namespace ProfiCash.Interfaces.ViewModels.User
+{
+    public interface IFunctionProfileViewModel: IDockingViewModel
+    {
+        /// <summary>
+        /// An empty t uses the default initialisation.
+        /// </summary>
+        void InitFromModel(string t = "");
+    }
+}

@@ -1,0 +1,26 @@
+namespace ProfiCash.Common.Updater
+{
+    /// <summary>
+    /// gets the update check method
+    /// </summary>
+    public enum ProgramFileUpdateCheckMethod
+    {
+        /// <summary>
+        /// gets CheckSum
+        /// </summary>
+        ChecksumIfExists,
+
+        /// <summary>
+        /// gets CheckSum
+        /// </summary>
+        Checksum,
+        /// <summary>
+        /// gets ModifyDateUTC
+        /// </summary>
+        Date,
+        /// <summary>
+        /// gets Delete
+        /// </summary>
+        Delete
+    }
+}

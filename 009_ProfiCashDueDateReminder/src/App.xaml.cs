@@ -1,0 +1,11 @@
+using System.Windows;
+
+namespace ProfiCash.DueDateReminder
+{
+    /// <summary>
+    /// Interaktionslogik für "App.xaml"
+    /// </summary>
+    public partial class App : Application
+    {
+    }
+}
