@@ -373,7 +373,7 @@ namespace ProfiCash
             Bootstrapper.delegateReferences.Add(gchDelegateXvtDmPostWarning);
             databaseCallbacks.SetDelegateXvtDmPostWarningCallback(delegateXvtDmPostWarning);
 
-            DelegateSysatroDmPostAsk5 delegateSysatroDmPostAsk5 = DelegateSysatroDmPostAsk5;
+            DelegateGadDmPostAsk5 delegateSysatroDmPostAsk5 = DelegateSysatroDmPostAsk5;
             var gchDelegateSysatroDmPostAsk5 = GCHandle.Alloc(delegateSysatroDmPostAsk5);
             Bootstrapper.delegateReferences.Add(gchDelegateSysatroDmPostAsk5);
             databaseCallbacks.SetDelegateSysatroDmPostAsk5Callback(delegateSysatroDmPostAsk5);
@@ -403,12 +403,12 @@ namespace ProfiCash
             Bootstrapper.delegateReferences.Add(gchDelegateDlg158Profi12);
             databaseCallbacks.SetDlg158Profi12Callback(delegateDlg158Profi12);
 
-            DelegateSysatroDmPostFileOpen delegateSysatroDmPostFileOpen = DelegateSysatroDmPostFileOpen;
+            DelegateGadDmPostFileOpen delegateSysatroDmPostFileOpen = DelegateSysatroDmPostFileOpen;
             var gchDelegateSysatroDmPostFileOpen = GCHandle.Alloc(delegateSysatroDmPostFileOpen);
             Bootstrapper.delegateReferences.Add(gchDelegateSysatroDmPostFileOpen);
             databaseCallbacks.SetDelegateSysatroDmPostFileOpenCallback(delegateSysatroDmPostFileOpen);
 
-            DelegateSysatroDmPostFileSave delegateSysatroDmPostFileSave = DelegateSysatroDmPostFileSave;
+            DelegateGadDmPostFileSave delegateSysatroDmPostFileSave = DelegateSysatroDmPostFileSave;
             var gchDelegateSysatroDmPostFileSave = GCHandle.Alloc(delegateSysatroDmPostFileSave);
             Bootstrapper.delegateReferences.Add(gchDelegateSysatroDmPostFileSave);
             databaseCallbacks.SetDelegateSysatroDmPostFileSaveCallback(delegateSysatroDmPostFileSave);
@@ -418,7 +418,7 @@ namespace ProfiCash
             Bootstrapper.delegateReferences.Add(gchDelegateXvtDmPostDirSel);
             databaseCallbacks.SetXvtDmPostDirSelCallback(delegateXvtDmPostDirSel);
 
-            DelegateSysatroSysmeld delegateSysatroSysmeld = DelegateSysatroSysmeld;
+            DelegateGadSysmeld delegateSysatroSysmeld = DelegateSysatroSysmeld;
             var gchDelegateSysatroSysmeld = GCHandle.Alloc(delegateSysatroSysmeld);
             Bootstrapper.delegateReferences.Add(gchDelegateSysatroSysmeld);
             databaseCallbacks.SetSysatroSysmeldCallback(delegateSysatroSysmeld);
@@ -428,7 +428,7 @@ namespace ProfiCash
             Bootstrapper.delegateReferences.Add(gchDelegateDataChanged);
             databaseCallbacks.SetDelegateDataChangedCallback(delegateDataChanged);
 
-            DelegateSysatroDmPostAsk128 delegateSysatroDmPostAsk128 = DelegateGagDmPostAsk128;
+            DelegateGadDmPostAsk128 delegateSysatroDmPostAsk128 = DelegateGagDmPostAsk128;
             var gchDelegateGagDmPostAsk128 = GCHandle.Alloc(delegateSysatroDmPostAsk128);
             Bootstrapper.delegateReferences.Add(gchDelegateGagDmPostAsk128);
             databaseCallbacks.SetDelegateSysatroDmPostAsk128Callback(delegateSysatroDmPostAsk128);

@@ -1,6 +1,5 @@
 using System;
 using ProfiCash.Interfaces.Models;
-using ProfiCash.Common.Utils;
 
 namespace ProfiCash.Models
 {

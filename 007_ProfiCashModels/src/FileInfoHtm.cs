@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ProfiCash.Interfaces.Models;
-using ProfiCash.Common.Utils;
 
 namespace ProfiCash.Models
 {

@@ -6,7 +6,7 @@ namespace ProfiCash.Models
     /// <summary>
     /// A payment history entry; identity rests only on the running number LfdNr.
     /// </summary>
-    public class History : Model, IHistory
+    public partial class History : Model, IHistory
     {
         public long LfdNr { get; set; }
         public decimal Summe { get; set; }

@@ -98,4 +98,57 @@ namespace ProfiCash.Common
                 objExecuteMethod();
         }
     }
+
+    /// <summary>
+    /// The DelegateCommand whose execute and can execute methods take the command parameter.
+    /// </summary>
+
+    public sealed class DelegateCommand<T> : ICommand
+    {
+        private readonly Func<T, bool> objCanExecuteMethod;
+        private readonly Action<T> objExecuteMethod;
+
+        /// <summary>
+        /// Occurs when changes occur that affect whether the command should execute.
+        /// Only raised if a can execute method was supplied.
+        /// </summary>
+
+        public event EventHandler CanExecuteChanged
+        {
+            add { if (objCanExecuteMethod != null) CommandManager.RequerySuggested += value; }
+            remove { if (objCanExecuteMethod != null) CommandManager.RequerySuggested -= value; }
+        }
+
+        public DelegateCommand(Action<T> objExecuteMethod)
+            : this(objExecuteMethod, null)
+        {
+        }
+
+        public DelegateCommand(Action<T> objExecuteMethod, Func<T, bool> objCanExecuteMethod)
+        {
+            if (objExecuteMethod == null)
+            {
+                throw new ArgumentNullException("objExecuteMethod", "Delegate commands can not be null");
+            }
+            this.objExecuteMethod = objExecuteMethod;
+            this.objCanExecuteMethod = objCanExecuteMethod;
+        }
+
+        /// <summary>
+        /// A parameter that is no T (null for a value type) is passed as the default of T.
+        /// </summary>
+
+        public bool CanExecute(object parameter)
+        {
+            if (objCanExecuteMethod == null)
+                return true;
+
+            return objCanExecuteMethod(parameter is T value ? value : default(T));
+        }
+
+        public void Execute(object parameter)
+        {
+            objExecuteMethod(parameter is T value ? value : default(T));
+        }
+    }
 }

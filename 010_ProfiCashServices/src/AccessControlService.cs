@@ -233,7 +233,7 @@ namespace ProfiCash.Services
                 return !user.Split_erl;
             }
 
-            IUser profile = this.userService.GetByPK(ProfileType.ProfileAccount, user.FrmNr, user.Profil_M);
+            IUser profile = this.userService.GetByPK(ProfileType.Account, user.FrmNr, user.Profil_M);
 
             return !profile.Split_erl;
         }
@@ -244,7 +244,7 @@ namespace ProfiCash.Services
             return new License
             {
                 // HBCI and FinTS
-                HasHBCI = nativeDb.gad_version_check((uint)ModuleLicenseFlag.HBCI_FinTS) == 1,
+                HasHBCI = nativeDb.gad_version_check((uint)ModuleLicenseFlag.HBCI) == 1,
 
                 // EBICS
                 HasEBICS = nativeDb.gad_version_check((uint)ModuleLicenseFlag.EBICS) == 1,
@@ -253,7 +253,7 @@ namespace ProfiCash.Services
                 HasAZV = nativeDb.gad_version_check((uint)ModuleLicenseFlag.AZV) == 1,
 
                 // CashManager
-                HasCMM = nativeDb.gad_version_check((uint)ModuleLicenseFlag.CashManager) == 1,
+                HasCMM = nativeDb.gad_version_check((uint)ModuleLicenseFlag.CMM) == 1,
 
                 // Wertpapiere
                 HasWP = nativeDb.gad_version_check((uint)ModuleLicenseFlag.WP) == 1,

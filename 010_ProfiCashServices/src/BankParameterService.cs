@@ -645,6 +645,21 @@ namespace ProfiCash.Services
             return res;
         }
 
+        /// <summary>
+        /// VOOS holds no values: like the other Read methods, it is null only when the bank has
+        /// no parameter file.
+        /// </summary>
+        public IVOOS ReadHIVOOS(int BLZ)
+        {
+            var iniFile = this.useIniFile(BLZ);
+            if (iniFile == null)
+            {
+                return null;
+            }
+
+            return new VOOS();
+        }
+
         public bool HasHIVOOS(int BLZ)
         {
             var iniFile = this.useIniFile(BLZ);

@@ -6,6 +6,7 @@ using System.Threading;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Common.Attributes;
+using ProfiCash.Interfaces.Services.Base;
 using ProfiCash.Interfaces.Services.Database;
 using ProfiCash.Services.Database;
 using ProfiCash.Models;
@@ -94,6 +95,12 @@ namespace ProfiCash.Services
         public ICategoryAndSubcategories Create()
         {
             return new CategoryAndSubcategories();
+        }
+
+        ICategoryAndSubcategories IService<ICategoryAndSubcategories>.FromCursor(ICursor c)
+        {
+            ICategory cat = FromCursor(c);
+            return new CategoryAndSubcategories { Category = cat.Kategorie, SelectedSubcategory = cat.UKategorie };
         }
 
         /// <summary>

@@ -8,7 +8,6 @@ using ProfiCash.Interfaces.Services.Base;
 using ProfiCash.Interfaces.Services.PaymentOrder;
 using ProfiCash.Interfaces.Services.Database;
 using ProfiCash.Models;
-using ProfiCash.Models.PaymentOrder;
 using ProfiCash.Services.Database;
 
 namespace ProfiCash.Services
@@ -75,9 +74,9 @@ namespace ProfiCash.Services
         /// </summary>
         public bool CanDelete(string alias)
         {
-            bool used = paymentOrderService.GetByCustomerAccountPosition(alias).Any();
+            bool used = paymentOrderService.GetByCustomerAccountPosition(alias, "", "", "", "", "").Any();
             if (!used)
-                used = imputedOrderService.GetByCustomerAccountPosition(alias).Any();
+                used = imputedOrderService.GetByCustomerAccountPosition(alias, "", "", "", "", "").Any();
             if (!used)
                 used = requestToPayRequestService.GetByRequesterAlias(alias).Any();
             if (!used)

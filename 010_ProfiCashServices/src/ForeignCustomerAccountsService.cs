@@ -128,6 +128,51 @@ namespace ProfiCash.Services
             return new ForeignCustomerAccounts();
         }
 
+        public IForeignCustomerAccounts GetNew(string alias, int ktoNr, int blz)
+        {
+            var result = Create();
+
+            result.BanId = alias;
+            result.BanKonto = ktoNr.ToString();
+            result.BanLzb = blz;
+
+            return result;
+        }
+
+        public IForeignCustomerAccounts GetNewByIban(string alias, string iban)
+        {
+            var result = Create();
+
+            result.BanId = alias;
+            result.BanIBAN = iban;
+
+            return result;
+        }
+
+        /// <summary>
+        /// An account can be deleted only when no foreign order refers to it by BanId and BanLfdnr,
+        /// the rule ForeignCustomerService.CanDelete applies to all accounts of a payee.
+        /// </summary>
+        public bool CanDelete(IForeignCustomerAccounts acc)
+        {
+            return !new ForeignOrdersService().GetAll().Any(x => x.AufEmpId == acc.BanId && x.AufLfdBan == acc.BanLfdnr);
+        }
+
+        public bool CanDelete(string alias, int blz, long ktonr, string iban)
+        {
+            return GetAccountsByAlias(alias)
+                .Where(x => x.BanLzb == blz && x.BanKonto == ktonr.ToString() && x.BanIBAN == iban)
+                .All(CanDelete);
+        }
+
+        /// <summary>
+        /// Foreign accounts have no positions, so only the account row is removed.
+        /// </summary>
+        public void DeleteCustomerAccount(IForeignCustomerAccounts acc)
+        {
+            Delete(acc);
+        }
+
         /// <summary>
         /// The field numbers must match ToCursor one to one. A number changed in only one of the
         /// two methods reads or writes a different column.

@@ -507,16 +507,16 @@ namespace ProfiCash.Services
                 string? des = null;
                 switch (field.DataType)
                 {
-                    case ImportExportDbFieldDataTypes.Logical:
+                    case ImportExportDbFieldDataTypes.boolean:
                         des = "L";
                         break;
-                    case ImportExportDbFieldDataTypes.String:
+                    case ImportExportDbFieldDataTypes.text:
                         des = new string('a', field.Length);
                         break;
-                    case ImportExportDbFieldDataTypes.Date:
+                    case ImportExportDbFieldDataTypes.date:
                         des = "TT.MM.JJJJ";
                         break;
-                    case ImportExportDbFieldDataTypes.Number:
+                    case ImportExportDbFieldDataTypes.number:
                     case ImportExportDbFieldDataTypes.UnsignedNumber:
                     case ImportExportDbFieldDataTypes.LetterNumber:
                         des = new string('n', field.Length);
@@ -528,7 +528,7 @@ namespace ProfiCash.Services
                             des = des.Insert(des.Length - field.Decimals, ",");
                         }
                         break;
-                    case ImportExportDbFieldDataTypes.NumberWithExpand:
+                    case ImportExportDbFieldDataTypes.numberformatted:
                         des = new string('a', field.Length);
                         break;
                     default:
@@ -538,7 +538,7 @@ namespace ProfiCash.Services
 
                 // Only the quick job import replaces these fields with fixed '!' patterns. These
                 // overrides run after the type switch, so they win over the generated pattern.
-                if (descriptionType == ImportExportDescriptionType.Job_Import_Quick)
+                if (descriptionType == ImportExportDescriptionType.ImportJobsQuick)
                 {
                     if (field.DbIndex == 25) des = "!heute";
                     if (field.DbIndex == 26) des = "!heute";
@@ -600,36 +600,36 @@ namespace ProfiCash.Services
             var descTypeString = string.Empty;
             switch (descriptionType)
             {
-                case ImportExportDescriptionType.Customers_Import:
+                case ImportExportDescriptionType.ImportCustomers:
                     descTypeString = "IMP_KND";
                     break;
-                case ImportExportDescriptionType.Banks_Import:
+                case ImportExportDescriptionType.ImportBanks:
                     descTypeString = "IMP_BNK";
                     break;
-                case ImportExportDescriptionType.Jobs_Import:
+                case ImportExportDescriptionType.ImportJobs:
                     descTypeString = "IMP_AUF";
                     break;
                 // The quick import shares its stored type with the normal job import, so both list
                 // the same layouts.
-                case ImportExportDescriptionType.Job_Import_Quick:
+                case ImportExportDescriptionType.ImportJobsQuick:
                     descTypeString = "IMP_AUF";
                     break;
-                case ImportExportDescriptionType.Customers_Export:
+                case ImportExportDescriptionType.ExportCustomers:
                     descTypeString = "EXP_KND";
                     break;
-                case ImportExportDescriptionType.Banks_Export:
+                case ImportExportDescriptionType.ExportBanks:
                     descTypeString = "EXP_BNK";
                     break;
-                case ImportExportDescriptionType.Jobs_Export:
+                case ImportExportDescriptionType.ExportJobs:
                     descTypeString = "EXP_AUF";
                     break;
-                case ImportExportDescriptionType.History_Export:
+                case ImportExportDescriptionType.ExportHistory:
                     descTypeString = "EXP_HIS";
                     break;
-                case ImportExportDescriptionType.Balances_Export:
+                case ImportExportDescriptionType.ExportBalances:
                     descTypeString = "EXP_SSL";
                     break;
-                case ImportExportDescriptionType.Transaction_Volumes_Export:
+                case ImportExportDescriptionType.ExportTransactionVolumes:
                     descTypeString = "EXP_UMZ";
                     break;
             }
@@ -765,16 +765,16 @@ namespace ProfiCash.Services
             // Each LegacyType here must match the db_typ string used in GetAllByType, or layouts
             // of that type will not be listed. The quick import shares "IMP_AUF" with the job
             // import but uses its own MaskID.
-            yield return new ImportExportDescriptionTypeDefinition { Name = Captions.ImpExpDesc_TypeImportCustomersCaption, Value = ImportExportDescriptionType.Customers_Import, LegacyType = "IMP_KND", MaskID = 1093, IsImport = true, HasAmounts = false };
-            yield return new ImportExportDescriptionTypeDefinition { Name = Captions.ImpExpDesc_TypeImportBanksCaption, Value = ImportExportDescriptionType.Banks_Import, LegacyType = "IMP_BNK", MaskID = 1095, IsImport = true, HasAmounts = false };
-            yield return new ImportExportDescriptionTypeDefinition { Name = Captions.ImpExpDesc_TypeImportJobsCaption, Value = ImportExportDescriptionType.Jobs_Import, LegacyType = "IMP_AUF", MaskID = 1096, IsImport = true, HasAmounts = true };
-            yield return new ImportExportDescriptionTypeDefinition { Name = Captions.ImpExpDesc_TypeImportJobsQuickCaption, Value = ImportExportDescriptionType.Job_Import_Quick, LegacyType = "IMP_AUF", MaskID = 1256, IsImport = true, HasAmounts = true };
-            yield return new ImportExportDescriptionTypeDefinition { Name = Captions.ImpExpDesc_TypeExportCustomersCaption, Value = ImportExportDescriptionType.Customers_Export, LegacyType = "EXP_KND", MaskID = 1098, IsImport = false, HasAmounts = false };
-            yield return new ImportExportDescriptionTypeDefinition { Name = Captions.ImpExpDesc_TypeExportBanksCaption, Value = ImportExportDescriptionType.Banks_Export, LegacyType = "EXP_BNK", MaskID = 1099, IsImport = false, HasAmounts = false };
-            yield return new ImportExportDescriptionTypeDefinition { Name = Captions.ImpExpDesc_TypeExportJobsCaption, Value = ImportExportDescriptionType.Jobs_Export, LegacyType = "EXP_AUF", MaskID = 1100, IsImport = false, HasAmounts = true };
-            yield return new ImportExportDescriptionTypeDefinition { Name = Captions.ImpExpDesc_TypeExportHistoryCaption, Value = ImportExportDescriptionType.History_Export, LegacyType = "EXP_HIS", MaskID = 1101, IsImport = false, HasAmounts = true };
-            yield return new ImportExportDescriptionTypeDefinition { Name = Captions.ImpExpDesc_TypeExportBalancesCaption, Value = ImportExportDescriptionType.Balances_Export, LegacyType = "EXP_SSL", MaskID = 1155, IsImport = false, HasAmounts = true };
-            yield return new ImportExportDescriptionTypeDefinition { Name = Captions.ImpExpDesc_TypeExportTransactionVolumesCaption, Value = ImportExportDescriptionType.Transaction_Volumes_Export, LegacyType = "EXP_UMZ", MaskID = 1154, IsImport = false, HasAmounts = true };
+            yield return new ImportExportDescriptionTypeDefinition { Name = Captions.ImpExpDesc_TypeImportCustomersCaption, Value = ImportExportDescriptionType.ImportCustomers, LegacyType = "IMP_KND", MaskID = 1093, IsImport = true, HasAmounts = false };
+            yield return new ImportExportDescriptionTypeDefinition { Name = Captions.ImpExpDesc_TypeImportBanksCaption, Value = ImportExportDescriptionType.ImportBanks, LegacyType = "IMP_BNK", MaskID = 1095, IsImport = true, HasAmounts = false };
+            yield return new ImportExportDescriptionTypeDefinition { Name = Captions.ImpExpDesc_TypeImportJobsCaption, Value = ImportExportDescriptionType.ImportJobs, LegacyType = "IMP_AUF", MaskID = 1096, IsImport = true, HasAmounts = true };
+            yield return new ImportExportDescriptionTypeDefinition { Name = Captions.ImpExpDesc_TypeImportJobsQuickCaption, Value = ImportExportDescriptionType.ImportJobsQuick, LegacyType = "IMP_AUF", MaskID = 1256, IsImport = true, HasAmounts = true };
+            yield return new ImportExportDescriptionTypeDefinition { Name = Captions.ImpExpDesc_TypeExportCustomersCaption, Value = ImportExportDescriptionType.ExportCustomers, LegacyType = "EXP_KND", MaskID = 1098, IsImport = false, HasAmounts = false };
+            yield return new ImportExportDescriptionTypeDefinition { Name = Captions.ImpExpDesc_TypeExportBanksCaption, Value = ImportExportDescriptionType.ExportBanks, LegacyType = "EXP_BNK", MaskID = 1099, IsImport = false, HasAmounts = false };
+            yield return new ImportExportDescriptionTypeDefinition { Name = Captions.ImpExpDesc_TypeExportJobsCaption, Value = ImportExportDescriptionType.ExportJobs, LegacyType = "EXP_AUF", MaskID = 1100, IsImport = false, HasAmounts = true };
+            yield return new ImportExportDescriptionTypeDefinition { Name = Captions.ImpExpDesc_TypeExportHistoryCaption, Value = ImportExportDescriptionType.ExportHistory, LegacyType = "EXP_HIS", MaskID = 1101, IsImport = false, HasAmounts = true };
+            yield return new ImportExportDescriptionTypeDefinition { Name = Captions.ImpExpDesc_TypeExportBalancesCaption, Value = ImportExportDescriptionType.ExportBalances, LegacyType = "EXP_SSL", MaskID = 1155, IsImport = false, HasAmounts = true };
+            yield return new ImportExportDescriptionTypeDefinition { Name = Captions.ImpExpDesc_TypeExportTransactionVolumesCaption, Value = ImportExportDescriptionType.ExportTransactionVolumes, LegacyType = "EXP_UMZ", MaskID = 1154, IsImport = false, HasAmounts = true };
         }
 
         /// <summary>
@@ -792,17 +792,17 @@ namespace ProfiCash.Services
             dbNat.get_db_fld_descr(fld_descr_db, index, field_name, field_descr, ref fldlen, ref flddec);
 
             // This starting value is always overwritten, because every letter not listed throws.
-            ImportExportDbFieldDataTypes datatyp = ImportExportDbFieldDataTypes.String;
+            ImportExportDbFieldDataTypes datatyp = ImportExportDbFieldDataTypes.text;
             switch (field_descr.AsString())
             {
                 case "L":
-                    datatyp = ImportExportDbFieldDataTypes.Logical;
+                    datatyp = ImportExportDbFieldDataTypes.boolean;
                     break;
                 case "C":
-                    datatyp = ImportExportDbFieldDataTypes.String;
+                    datatyp = ImportExportDbFieldDataTypes.text;
                     break;
                 case "N":
-                    datatyp = ImportExportDbFieldDataTypes.Number;
+                    datatyp = ImportExportDbFieldDataTypes.number;
                     break;
                 case "n":
                     datatyp = ImportExportDbFieldDataTypes.UnsignedNumber;
@@ -811,10 +811,10 @@ namespace ProfiCash.Services
                     datatyp = ImportExportDbFieldDataTypes.LetterNumber;
                     break;
                 case "D":
-                    datatyp = ImportExportDbFieldDataTypes.Date;
+                    datatyp = ImportExportDbFieldDataTypes.date;
                     break;
                 case "Z":
-                    datatyp = ImportExportDbFieldDataTypes.NumberWithExpand;
+                    datatyp = ImportExportDbFieldDataTypes.numberformatted;
                     break;
                 default:
                     throw new NotSupportedException($"Unknown datatype for field {field_name.AsString()}: {field_descr.AsString()}");

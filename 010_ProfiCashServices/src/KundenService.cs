@@ -1,5 +1,4 @@
 using ProfiCash.Common.Attributes;
-using ProfiCash.Common.Extensions;
 using ProfiCash.Common.Resources;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.Services;

@@ -61,7 +61,7 @@ namespace ProfiCash.Services
         {
             IWebProxy webProxy = await GetProxy();
             if (webProxy == null)
-                return ProgramUpdateStatus.Cancelled;
+                return ProgramUpdateStatus.ProxyAbort;
 
             return await CheckRemote(this.updateFolderPath, installedVersion, webProxy, async (updatedFileList, proxy) =>
             {
@@ -96,7 +96,7 @@ namespace ProfiCash.Services
         {
             bool check = configService.GetValue<int>("CHECK_UPDATE", "INI", ConfigFile.AFU_Ini) == 1;
             if (!check)
-                return ProgramUpdateStatus.NoUpdateAvailable;
+                return ProgramUpdateStatus.NoUpdate;
 
             string lastCheckDay = configService.GetValue<string>("CHECK_DATUM", "INI", ConfigFile.AFU_Ini);
 
@@ -105,14 +105,14 @@ namespace ProfiCash.Services
                 bool isLastCheckParsed = DateTime.TryParseExact(lastCheckDay, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime lastCheckDateTime);
 
                 if (!string.IsNullOrEmpty(lastCheckDay) && isLastCheckParsed && lastCheckDateTime.Date >= DateTime.Today)
-                    return ProgramUpdateStatus.NoUpdateAvailable;
+                    return ProgramUpdateStatus.NoUpdate;
             }
 
             IWebProxy webProxy = await GetProxy();
             if (webProxy == null)
             {
                 this.configService.SetValue<string>("CHECK_DATUM", DateTime.Today.ToString("yyyyMMdd"), "INI", ConfigFile.AFU_Ini);
-                return ProgramUpdateStatus.Cancelled;
+                return ProgramUpdateStatus.ProxyAbort;
             }
 
             ProgramUpdateStatus status = await CheckRemote(this.updateTempFolderPath, installedVersion, webProxy, async (updatedFileList, proxy) =>
@@ -122,10 +122,10 @@ namespace ProfiCash.Services
                 // Download info file
                 await DownloadFile(this.ConstructUpdateUrl() + "/" + UPDATE_INFO_FILENAME, UPDATE_INFO_FILENAME, this.updateTempFolderPath, proxy);
 
-                return ProgramUpdateStatus.UpdateAvailable;
+                return ProgramUpdateStatus.RemoteUpdateAvailable;
             });
 
-            if (status != ProgramUpdateStatus.Error && status != ProgramUpdateStatus.Unknown)
+            if (status != ProgramUpdateStatus.GeneralError && status != ProgramUpdateStatus.Unknown)
             {
                 this.configService.SetValue<string>("CHECK_DATUM", DateTime.Today.ToString("yyyyMMdd"), "INI", ConfigFile.AFU_Ini);
             }
@@ -159,28 +159,28 @@ namespace ProfiCash.Services
                             if (FileUtils.CheckForInstallerDownloaded(programUpdateInformation, this.updateFolderPath))
                             {
                                 Log.Info("Update available and installer downloaded. Offline update available.");
-                                return ProgramUpdateStatus.OfflineUpdateAvailable;
+                                return ProgramUpdateStatus.LocalUpdateWaiting;
                             }
                             else
                             {
                                 Log.Info("Update available, but installer not downloaded yet. Offline update not available.");
-                                return ProgramUpdateStatus.NoUpdateAvailable;
+                                return ProgramUpdateStatus.NoUpdate;
                             }
                         }
                         else
                         {
 
                             Log.Info($"Latest version already installed. No update available.");
-                            return ProgramUpdateStatus.NoUpdateAvailable;
+                            return ProgramUpdateStatus.NoUpdate;
                         }
                     }
-                    return ProgramUpdateStatus.NoUpdateAvailable;
+                    return ProgramUpdateStatus.NoUpdate;
                 });
             }
             catch (Exception ex)
             {
                 Log.Error("An error occurred during CheckForOfflineUpdate:", ex);
-                return ProgramUpdateStatus.Error;
+                return ProgramUpdateStatus.GeneralError;
             }
             finally
             {
@@ -304,14 +304,14 @@ namespace ProfiCash.Services
                                 else
                                 {
                                     Log.Error("refprofi.dat does not contain installer info - no update available");
-                                    return ProgramUpdateStatus.Error;
+                                    return ProgramUpdateStatus.GeneralError;
                                 }
                             }
                             else
                             {
 
                                 Log.Info($"No update available.");
-                                return ProgramUpdateStatus.NoUpdateAvailable;
+                                return ProgramUpdateStatus.NoUpdate;
                             }
                         }
                         else
@@ -324,7 +324,7 @@ namespace ProfiCash.Services
                 catch (Exception ex)
                 {
                     Log.Error("An error occurred during CheckRemote:", ex);
-                    return ProgramUpdateStatus.Error;
+                    return ProgramUpdateStatus.GeneralError;
                 }
             }
             finally
@@ -385,7 +385,7 @@ namespace ProfiCash.Services
             long totalDownloadSize = downloadFileList.Sum(x => x.FileSize);
             long totalBytesDownloaded = 0;
 
-            DownloadStatusChanged?.Invoke(DownloadStatusMessage.DownloadInformation, 0, 0, 0);
+            DownloadStatusChanged?.Invoke(DownloadStatusMessage.Started, 0, 0, 0);
 
             foreach (ProgramFileUpdateInformation fileInfo in downloadFileList)
             {
@@ -393,20 +393,20 @@ namespace ProfiCash.Services
                     (d, p, t) =>
                     {
                         long currentTotalBytes = totalBytesDownloaded + d;
-                        int currentTotalProgress = Convert.ToInt32(MathHelper.Round(((double)currentTotalBytes / (double)totalDownloadSize) * 100.0, 0));
-                        DownloadStatusChanged?.Invoke(DownloadStatusMessage.DownloadProgress, currentTotalBytes, currentTotalProgress, totalDownloadSize);
+                        int currentTotalProgress = Convert.ToInt32(Math.Round(((double)currentTotalBytes / (double)totalDownloadSize) * 100.0, 0));
+                        DownloadStatusChanged?.Invoke(DownloadStatusMessage.Progress, currentTotalBytes, currentTotalProgress, totalDownloadSize);
                     });
 
                 if (!result)
                 {
-                    DownloadStatusChanged?.Invoke(DownloadStatusMessage.DownloadDone, 0, 0, 0);
+                    DownloadStatusChanged?.Invoke(DownloadStatusMessage.Finished, 0, 0, 0);
                     return false;
                 }
 
                 totalBytesDownloaded += fileInfo.FileSize;
             }
 
-            DownloadStatusChanged?.Invoke(DownloadStatusMessage.DownloadDone, 0, 0, 0);
+            DownloadStatusChanged?.Invoke(DownloadStatusMessage.Finished, 0, 0, 0);
 
             return true;
         }
@@ -414,7 +414,7 @@ namespace ProfiCash.Services
         private async Task<IWebProxy> GetProxy()
         {
             IInternetOptions internetOptions = this.internetService.Get();
-            if (internetOptions.Provider == Common.Enums.InternetProvider.Proxy)
+            if (internetOptions.Provider == Common.Enums.InternetProvider.HTTP_Proxy)
             {
                 WebProxy proxy = new WebProxy();
                 if (internetOptions.ProxyAuth == true)

@@ -149,12 +149,12 @@ namespace ProfiCash.Services
 
         public IEnumerable<IPurpose> GetERefs()
         {
-            return GetPurposesByType(PurposeType.ERef);
+            return GetPurposesByType(PurposeType.End2End);
         }
 
         public IEnumerable<IPurpose> GetPurposes()
         {
-            return GetPurposesByType(PurposeType.Normal);
+            return GetPurposesByType(PurposeType.Purpose);
         }
 
         /// <summary>
@@ -232,7 +232,7 @@ namespace ProfiCash.Services
         /// </summary>
         public IEnumerable<IPurpose> GetPurposesByType(PurposeType type)
         {
-            int typeNo = type != PurposeType.Normal ? 1 : 0;
+            int typeNo = type != PurposeType.Purpose ? 1 : 0;
 
             using (DatabaseConnector db = DatabaseConnector.Get())
             {

@@ -400,7 +400,7 @@ namespace ProfiCash.Services
             rtp.LfdNr = getNewNr();
             rtp.OrderNr = 0;
             rtp.JobNr = 0;
-            rtp.Status = RequestToPayRequestStatus.RTP_S_RQT_CREATED.ToString();
+            rtp.Status = RequestToPayRequestStatus.RECEIVED.ToString();
             return rtp;
         }
 
@@ -410,7 +410,7 @@ namespace ProfiCash.Services
             if (rtp != null)
             {
                 rtp.JobNr = jobNr;
-                rtp.Status = RequestToPayRequestStatus.RTP_S_MSG_CREATED.ToString();
+                rtp.Status = RequestToPayRequestStatus.RESPJOBREADY.ToString();
             }
             return rtp;
         }
@@ -426,7 +426,7 @@ namespace ProfiCash.Services
             if (rtp != null)
             {
                 rtp.JobNr = 0;
-                rtp.Status = RequestToPayRequestStatus.RTP_S_MSG_SEND.ToString();
+                rtp.Status = RequestToPayRequestStatus.RESPJOBSENT.ToString();
             }
             return rtp;
         }
@@ -441,7 +441,7 @@ namespace ProfiCash.Services
                 rtp.JobNr = 0;
                 // Deleting the response message returns the request to the created state and drops
                 // the response data. RspZahlDat is reset to DateTime.MinValue.
-                rtp.Status = RequestToPayRequestStatus.RTP_S_RQT_CREATED.ToString();
+                rtp.Status = RequestToPayRequestStatus.RECEIVED.ToString();
                 rtp.RspStatus = string.Empty;
                 rtp.RspBetrag = (decimal)0.0;
                 rtp.RspZahlDat = DateTime.MinValue;
@@ -456,7 +456,7 @@ namespace ProfiCash.Services
             if (rtp != null)
             {
                 rtp.OrderNr = orderNr;
-                rtp.Status = RequestToPayRequestStatus.RTP_S_ORD_CREATED.ToString();
+                rtp.Status = RequestToPayRequestStatus.ORDERCREATED.ToString();
             }
             return rtp;
         }
@@ -468,7 +468,7 @@ namespace ProfiCash.Services
             if (rtp != null)
             {
                 rtp.OrderNr = 0;
-                rtp.Status = RequestToPayRequestStatus.RTP_S_MSG_SEND.ToString();
+                rtp.Status = RequestToPayRequestStatus.RESPJOBSENT.ToString();
             }
             return rtp;
         }
@@ -482,7 +482,7 @@ namespace ProfiCash.Services
                 // The order number passed in is not stored here. Only the job number and status
                 // change.
                 rtp.JobNr = (int)jobNr;
-                rtp.Status = RequestToPayRequestStatus.RTP_S_ORD_CREATED.ToString();
+                rtp.Status = RequestToPayRequestStatus.ORDERCREATED.ToString();
             }
             return rtp;
         }
@@ -497,7 +497,7 @@ namespace ProfiCash.Services
                 // stored at PAYORDCRT.
                 rtp.OrderNr = histNr; // hier wird die PC-Nummer eingetragen, um referenz auf TransRecord + History züruäck zu schaffen
                 rtp.JobNr = 0;
-                rtp.Status = RequestToPayRequestStatus.RTP_S_ORD_SEND.ToString();
+                rtp.Status = RequestToPayRequestStatus.SENT.ToString();
             }
             return rtp;
         }
@@ -511,7 +511,7 @@ namespace ProfiCash.Services
                 // Restores the order number that JOBSNDORD had replaced with the history number.
                 rtp.OrderNr = orderNr; // hier wird die BNP-Nummer wieder eingetragen, um referenz auf TransRecord + History züruäck zu schaffen
                 rtp.JobNr = 0;
-                rtp.Status = RequestToPayRequestStatus.RTP_S_ORD_CREATED.ToString();
+                rtp.Status = RequestToPayRequestStatus.ORDERCREATED.ToString();
             }
             return rtp;
         }
@@ -526,7 +526,7 @@ namespace ProfiCash.Services
             {
                 rtp.JobNr = 0;
                 rtp.OrderNr = 0;
-                rtp.Status = RequestToPayRequestStatus.RTP_S_MSG_SEND.ToString();
+                rtp.Status = RequestToPayRequestStatus.RESPJOBSENT.ToString();
                 rc = UpdateWithLog(rtp);
             }
             return rc;

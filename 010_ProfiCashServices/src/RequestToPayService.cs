@@ -211,9 +211,9 @@ namespace ProfiCash.Services
 
         /// <summary>
         /// Status is stored as the enum name, so this compares against
-        /// RequestToPayStatus.Created.ToString() exactly (case-sensitive).
+        /// RequestToPayStatus.ORDERCREATED.ToString() exactly (case-sensitive).
         /// </summary>
-        public IEnumerable<IRequestToPay> GetAllCreatedOrders() => this.GetAll().Where(x => RequestToPayStatus.Created.ToString().Equals(x.Status));
+        public IEnumerable<IRequestToPay> GetAllCreatedOrders() => this.GetAll().Where(x => RequestToPayStatus.ORDERCREATED.ToString().Equals(x.Status));
         public IEnumerable<IRequestToPay> Filter(DateTime startDate, DateTime endDate, string alias, CancellationToken cancelToken = default(CancellationToken))
         {
             // An empty or null alias matches all accounts. Both date bounds are inclusive and
@@ -242,7 +242,7 @@ namespace ProfiCash.Services
             var rtps = this.GetAll().Where(x => x.JobNr == jobnr);
             foreach (var rtp in rtps)
             {
-                rtp.Status = RequestToPayStatus.Sent.ToString();
+                rtp.Status = RequestToPayStatus.SENT.ToString();
                 rtp.UpdateDatum = DateTime.Now;
                 rtp.UpdateZeit = DateTime.Now.ToString("HH:mm:ss");
                 rtp.JobNr = 0;

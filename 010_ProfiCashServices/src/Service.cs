@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using ProfiCash.Common;
 using ProfiCash.Interfaces.Common;
 using ProfiCash.Interfaces.Services.Base;
 

@@ -1,5 +1,6 @@
 using ProfiCash.Common.Attributes;
 using ProfiCash.Interfaces.Models;
+using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.Services.Database;
 using ProfiCash.Models;
 using ProfiCash.Services.Database;

@@ -99,7 +99,7 @@ namespace ProfiCash.Services
         {
             var cu = new ConfigurationService();
             var updDir = cu.GetValue<string>("daten",
-                "INI", ConfigFile.ProfiCashConfig);
+                "INI", ConfigFile.Wpc);
 
             var fs = new FileInfo(Path.Combine(updDir, updId + ".HUP"));
 

@@ -30,6 +30,27 @@ namespace DatabaseWrapper {
 			current = sl->head;
 			this.keepSListOnDestroy = keepSListOnDestroy;
 		}
+
+		/// <summary>
+		/// Wraps an existing native list; pass true when native code owns it.
+		/// </summary>
+		unsafe public CSList(IntPtr existing, [MarshalAsAttribute(UnmanagedType.U1)] bool keepSListOnDestroy) {
+			sl = (s_slist*)existing.ToPointer();
+			current = sl == null ? null : sl->head;
+			this.keepSListOnDestroy = keepSListOnDestroy;
+		}
+
+		unsafe public IntPtr GetSList() {
+			return new IntPtr(sl);
+		}
+
+		/// <summary>
+		/// Appends an element with the given key and data.
+		/// </summary>
+		unsafe public void Add(string key, int data) {
+			Module1.xvt_slist_add(sl, key, data);
+			GC.KeepAlive(this);
+		}
 		unsafe void Close() {
 			if(!keepSListOnDestroy) {
 				Module1.xvt_slist_destroy(sl);
@@ -116,6 +137,23 @@ namespace DatabaseWrapper {
 		}
 		unsafe public void Test() {
 			Module1.dt_test(dt);
+			GC.KeepAlive(this);
+		}
+		unsafe public IntPtr GetDataTransfer() {
+			return new IntPtr(dt);
+		}
+		/// <summary>
+		/// Registers the function the native dialog calls back into the view model.
+		/// </summary>
+		unsafe public void RegisterCallback(IntPtr callback) {
+			Module1.dt_register_callback(dt, callback.ToPointer());
+			GC.KeepAlive(this);
+		}
+		/// <summary>
+		/// Hands a pointer to the native side, the answer to its "rp" request.
+		/// </summary>
+		unsafe public void WritePointer(IntPtr pointer) {
+			Module1.dt_write_pointer(dt, pointer.ToPointer());
 			GC.KeepAlive(this);
 		}
 		#region IDisposable Members

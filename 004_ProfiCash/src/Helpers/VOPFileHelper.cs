@@ -20,13 +20,13 @@ namespace ProfiCash.Helpers
     [IoCRegistration(typeof(IVOPFileHelper), IoCInstantiationType.Single)]
     public class VOPFileHelper : IVOPFileHelper
     {
-        private WpcLogger logger;
-        protected WpcLogger Log
+        private Logger logger;
+        protected Logger Log
         {
             get
             {
                 if (logger == null)
-                    logger = WpcLogger.Get("vopreport");
+                    logger = Logger.Get("vopreport");
                 return logger;
             }
         }

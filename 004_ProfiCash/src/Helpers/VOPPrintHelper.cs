@@ -47,10 +47,10 @@ namespace ProfiCash.Helpers
 
         private const string MatchTitleIbanError = "Kontoverbindung existiert in Profi cash nicht mehr!";
 
-        private static WpcLogger logger = null;
-        private static WpcLogger Log
+        private static Logger logger = null;
+        private static Logger Log
         {
-            get { return logger ?? (logger = WpcLogger.Get("vopreport")); }
+            get { return logger ?? (logger = Logger.Get("vopreport")); }
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using DevExpress.Xpf.Docking.VisualElements;
 using DevExpress.Xpf.Ribbon;
 
 namespace ProfiCash.Interfaces.Behaviors

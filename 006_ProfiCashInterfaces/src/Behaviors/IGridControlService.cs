@@ -1,4 +1,3 @@
-using DevExpress.Xpf.Ribbon.Native;
 using ProfiCash.Interfaces.ViewModels.Base;
 using System;
 using DevExpress.Xpf.Printing;

@@ -1,5 +1,4 @@
 using System.Windows;
-using DevExpress.Xpf.Grid;
 
 namespace ProfiCash.Interfaces.DragAndDrop
 {

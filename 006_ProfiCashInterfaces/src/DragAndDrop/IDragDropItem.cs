@@ -1,5 +1,4 @@
 using ProfiCash.Common.Enums;
-using ProfiCash.Interfaces.Models.Base;
 
 namespace ProfiCash.Interfaces.DragAndDrop
 {

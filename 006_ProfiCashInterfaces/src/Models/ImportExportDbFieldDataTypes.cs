@@ -5,6 +5,10 @@ namespace ProfiCash.Interfaces.Models
     /// </summary>
     public enum ImportExportDbFieldDataTypes
     {
-        text, number, numberformatted, boolean, date, radio, currency
+        text, number, numberformatted, boolean, date, radio, currency,
+        /// <summary>
+        /// Native field types "n" (number without sign) and "c" (letters and digits).
+        /// </summary>
+        UnsignedNumber, LetterNumber
     }
 }

@@ -12,6 +12,14 @@ namespace ProfiCash.Interfaces.Services
         Company,
         ForbiddenPurpose,
         Bkcemu,
-        AllCompanies
+        AllCompanies,
+        /// <summary>
+        /// The settings file read by get_int_from_einstell_ini.
+        /// </summary>
+        Einstell,
+        /// <summary>
+        /// Settings of the automatic program update (sections CONNECT and INI).
+        /// </summary>
+        AFU_Ini
     }
 }

@@ -9,5 +9,12 @@ namespace ProfiCash.Interfaces.Services
         Menu = 2,
         Account = 3,
         All = 4,
+        /// <summary>
+        /// The user table index opened for these profile kinds is the value itself: 2 for g_user,
+        /// 3 for g_city, 4 for g_template.
+        /// </summary>
+        g_user = 2,
+        g_city = 3,
+        g_template = 4,
     }
 }

@@ -1,7 +1,8 @@
 namespace ProfiCash.Interfaces.Services
 {
     /// <summary>
-    /// Update check results; values 4 to 6 are failures.
+    /// Update check results; values 4 to 6 are failures. Unknown: the reference file could not be
+    /// read or the download did not finish, so whether an update exists is not known.
     /// </summary>
     public enum ProgramUpdateStatus
     {
@@ -11,6 +12,7 @@ namespace ProfiCash.Interfaces.Services
         UpdateDownloaded = 3,
         DownloadError = 4,
         GeneralError = 5,
-        ProxyAbort = 6
+        ProxyAbort = 6,
+        Unknown = 7
     }
 }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
 
-using DevExpress.Mvvm;
 
 using ProfiCash.Interfaces.DragAndDrop;
 using ProfiCash.Interfaces.ViewModels.Base;

@@ -1,7 +1,5 @@
 using System;
 
-using DevExpress.Mvvm;
-using DevExpress.Mvvm.UI;
 
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.ViewModels.Base;

@@ -1,10 +1,8 @@
 using System;
-using DevExpress.Mvvm;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.Interfaces.Models;
-using ProfiCash.Common.Validation;
 
 namespace ProfiCash.Interfaces.ViewModels
 {

@@ -1,7 +1,6 @@
 using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.Interfaces.Models;
-using DevExpress.Xpf.Core;
 
 namespace ProfiCash.Interfaces.ViewModels
 {

@@ -1,4 +1,3 @@
-using DevExpress.Xpf.Bars;
 using ProfiCash.Interfaces.DragAndDrop;
 using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.Interfaces.ViewModels.Base;

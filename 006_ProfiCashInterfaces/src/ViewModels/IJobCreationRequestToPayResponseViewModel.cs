@@ -1,5 +1,4 @@
 using ProfiCash.Interfaces.ViewModels.Base;
-using ProfiCash.Common.Helper;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.DragAndDrop;
 

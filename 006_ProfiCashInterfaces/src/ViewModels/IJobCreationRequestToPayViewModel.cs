@@ -1,7 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 
 
-using ProfiCash.Common.Helper;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.Interfaces.ViewModels.Base;

@@ -1,6 +1,5 @@
 namespace ProfiCash.Interfaces.ViewModels
 {
-    using ProfiCash.Common.Exceptions;
     using ProfiCash.Interfaces.ViewModels.Base;
 
     /// <summary>

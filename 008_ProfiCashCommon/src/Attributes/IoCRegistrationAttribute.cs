@@ -56,6 +56,48 @@ namespace ProfiCash.Common.Attributes
     public enum IoCInstantiationType
     {
         Singleton,
-        PerRequest
+        PerRequest,
+
+        // The registration switches on SingleInstance and MultiInstance and skips any other
+        // value, so every further name the attributes use stands for one of the two.
+        SingleInstance = Singleton,
+        MultiInstance = PerRequest,
+
+        // one instance for the container
+        Single = Singleton,
+        LazySingleton = Singleton,
+        ContextSingleInstance = Singleton,
+        PerContainer = Singleton,
+        Scoped = Singleton,
+
+        // a new instance on each request
+        Transient = PerRequest,
+        InstancePerDependency = PerRequest,
+        InstancePerDependancy = PerRequest,
+        PerDependency = PerRequest,
+        Instance = PerRequest,
+        NewInstance = PerRequest,
+        NewInstanceEveryTime = PerRequest,
+        NewInstancePerCall = PerRequest,
+        New = PerRequest,
+        NEW = PerRequest,
+        NewObject = PerRequest,
+        Factory = PerRequest,
+        InstancePerResolve = PerRequest,
+        PerResolve = PerRequest,
+        InstancePerUse = PerRequest,
+        PerInstance = PerRequest,
+        NonShared = PerRequest,
+        NonSingleton = PerRequest,
+        eMultiInstance = PerRequest,
+        Instanciating = PerRequest,
+        EachIndividual = PerRequest,
+
+        // the default of the attribute
+        Normal = PerRequest,
+        DEFAULT = PerRequest,
+        ContainerDefault = PerRequest,
+        Auto = PerRequest,
+        ProfiCash = PerRequest
     }
 }

@@ -90,6 +90,33 @@ namespace ProfiCash.Common.Datatypes
         public byte[] session;
     }
 
+    /// <summary>
+    /// The pick list the backend hands to the pick list dialog (DOC_D158 of the native module)
+    /// and reads back after it closes. Only the fields the dialog uses are known; their native
+    /// order and sizes are not in the repository, so this layout is the program's own.
+    /// </summary>
+    public struct DOC_PICKLIST
+    {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 261)]
+        public string titel;
+
+        public int tag;
+        public int mode;
+        public int lbox_ctl_id;
+        public IntPtr slist;
+        public IntPtr slist_old;
+        public int index;
+        public int AnzTabStops;
+
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+        public int[] TabStops;
+
+        public int datum;
+        public int bankverwaltet;
+        public int chg_datum;
+        public int ok;
+    }
+
     public struct DOC_EINGABE
     {
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 80)]

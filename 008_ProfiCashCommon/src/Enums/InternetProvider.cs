@@ -28,6 +28,21 @@ namespace ProfiCash.Common.Enums
         /// <summary>
         /// Socks5 Proxy (11)
         /// </summary>
-        Socks5_Proxy
+        Socks5_Proxy,
+
+        /// <summary>
+        /// no proxy (0)
+        /// </summary>
+        Keiner = manuell_ohne_Meldungen,
+
+        /// <summary>
+        /// HTTP proxy with authentication (10)
+        /// </summary>
+        Http_mit_Authentifizierung = HTTP_Proxy,
+
+        /// <summary>
+        /// Socks5 proxy with authentication (11)
+        /// </summary>
+        Socks5_mit_Authentifizierung = Socks5_Proxy
     }
 }

@@ -11,6 +11,11 @@ namespace ProfiCash.Common.Enums
         /// gets the Base ModuleLicenseFlag
         /// </summary>
         Base = 0b0,
+
+        /// <summary>
+        /// no module licence required
+        /// </summary>
+        None = Base,
         
         /// <summary>
         /// gets the HBCI ModuleLicenseFlag

@@ -21,6 +21,10 @@ namespace ProfiCash.Common.Updater
         /// <summary>
         /// gets Delete
         /// </summary>
-        Delete
+        Delete,
+        /// <summary>
+        /// gets Manual_Always: never downloaded by the update check
+        /// </summary>
+        Manual_Always
     }
 }

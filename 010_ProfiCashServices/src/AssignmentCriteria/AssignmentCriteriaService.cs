@@ -140,7 +140,7 @@ namespace ProfiCash.Services.AssignmentCriteria
 
         private string GetDatenFolder()
         {
-            return this.configService.GetValue<string>("Daten", "INI", ConfigFile.INI);
+            return this.configService.GetValue<string>("Daten", "INI", ConfigFile.Wpc);
         }
 
         private static string GetCriteriaFilePath(int FrmNr, string datenFolder)

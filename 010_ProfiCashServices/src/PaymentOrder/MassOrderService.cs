@@ -45,9 +45,9 @@ namespace ProfiCash.Services.PaymentOrder
                 // A missing connection or table yields an empty sequence rather than an error.
                 if (custaccttable == null || custtable == null || postable == null) yield break;
 
-                var custacccursor = custaccttable.OpenCursor((uint)Idx.X.KtoIdx);
-                var custcursor = custtable.OpenCursor((uint)Idx.X.AliasIdx);
-                var poscursor = postable.OpenCursor((uint)Idx.X.Mnd1Idx);
+                var custacccursor = custaccttable.OpenCursor((int)Idx.X.KtoIdx);
+                var custcursor = custtable.OpenCursor((int)Idx.X.AliasIdx);
+                var poscursor = postable.OpenCursor((int)Idx.X.Mnd1Idx);
 
                 // An empty customer or account table, or for debit an empty position table, ends
                 // the run with nothing listed.

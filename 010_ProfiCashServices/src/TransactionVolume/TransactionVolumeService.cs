@@ -4,7 +4,6 @@ using ProfiCash.Interfaces.Models.TransactionVolume;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.Services.Database;
 using ProfiCash.Interfaces.Services.TransactionVolume;
-using ProfiCash.Models.TransactionVolume;
 using ProfiCash.Services.Database;
 using System;
 using System.Collections.Generic;

@@ -1,10 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Caliburn.Micro;
-using GalraLor.Bootstrapper;
-using GalraLor.Interfaces;
-using GalraLor.Models;
-using GalraLor.Services;
 
 namespace GalraLor.Views
 {

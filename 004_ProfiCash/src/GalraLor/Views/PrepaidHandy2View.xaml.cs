@@ -1,4 +1,3 @@
-using GalraLor.Models;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -9,7 +9,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Caliburn.Micro;
-using DevExpress.Services;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.LayoutControl;
 using ProfiCash.Common;
@@ -26,7 +25,6 @@ using ProfiCash.Interfaces.ViewModels.AssignmentCriteria;
 using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.Interfaces.ViewModels.TransactionVolume;
 using ProfiCash.Models.AssignmentCriteria;
-using ProfiCash.Services.AssignmentCriteria;
 using ProfiCash.ViewModels.Base;
 using ProfiCash.ViewModels.Controls;
 

@@ -19,6 +19,7 @@ using System.Linq.Expressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using Dock = DevExpress.Xpf.LayoutControl.Dock;
 
 #endregion // Imports
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ProfiCash.Base;
 using ProfiCash.Common;
 using ProfiCash.Common.Resources;
 

@@ -9,7 +9,6 @@ using ProfiCash.Converters;
 namespace ProfiCash.ViewModels.Base
 {
     using Common;
-    using Models.Base;
     using Common.Collections;
     using Common.Resources;
     using Interfaces.Common;

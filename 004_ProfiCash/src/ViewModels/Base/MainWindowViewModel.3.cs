@@ -7,7 +7,6 @@ using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Collections;
 using ProfiCash.Common.DragAndDrop;
-using ProfiCash.DatabaseWrapper;
 using ProfiCash.Helpers;
 using ProfiCash.Interfaces.Behaviors;
 using ProfiCash.Interfaces.DragAndDrop;

@@ -12,8 +12,6 @@ using ProfiCash.Common;
 using ProfiCash.Common.Collections;
 using ProfiCash.Common.Extensions;
 using ProfiCash.Common.Resources;
-using ProfiCash.Common.TypeDescriptors;
-using ProfiCash.Common.Utils;
 using ProfiCash.Helpers;
 using ProfiCash.Interfaces.Behaviors;
 using ProfiCash.Interfaces.Common;
@@ -27,28 +25,7 @@ using ProfiCash.Interfaces.ViewModels.Dashboard;
 using ProfiCash.Interfaces.ViewModels.PaymentOrder;
 using ProfiCash.Interfaces.ViewModels.User;
 using ProfiCash.Models.TransactionVolume;
-using ProfiCash.Models.User;
-using ProfiCash.Resources;
-using ProfiCash.ViewModels.Accountantview;
-using ProfiCash.ViewModels.Accounting;
-using ProfiCash.ViewModels.Analysis;
-using ProfiCash.ViewModels.ApplicantAccount;
-using ProfiCash.ViewModels.Calculations;
-using ProfiCash.ViewModels.Calendar;
-using ProfiCash.ViewModels.CheckDeposit;
 using ProfiCash.ViewModels.Dashboard;
-using ProfiCash.ViewModels.ExchangeDisplay;
-using ProfiCash.ViewModels.GeneralLedger;
-using ProfiCash.ViewModels.InitialDataImport;
-using ProfiCash.ViewModels.ManualPayments;
-using ProfiCash.ViewModels.MatchingCode;
-using ProfiCash.ViewModels.Payees;
-using ProfiCash.ViewModels.PaymentOrders;
-using ProfiCash.ViewModels.Reports;
-using ProfiCash.ViewModels.SelfGeneratedDataExport;
-using ProfiCash.ViewModels.Settings;
-using ProfiCash.ViewModels.SystemStatus;
-using ProfiCashServices.Services;
 
 namespace ProfiCash.ViewModels.Base
 {

@@ -50,6 +50,15 @@ namespace ProfiCash.ViewModels.Base
             DataStore.RaisePropertyChanged(this);
         }
 
+        /// <summary>
+        /// Writes a model property through the data store; the view model property of the same
+        /// name is told.
+        /// </summary>
+        protected void SetData<T2>(Expression<Func<T2>> propertyExpression, object value)
+        {
+            DataStore.SetData(this, propertyExpression, value);
+        }
+
         protected virtual void OnHasChanged()
         {
             HasChanged?.Invoke(this, EventArgs.Empty);

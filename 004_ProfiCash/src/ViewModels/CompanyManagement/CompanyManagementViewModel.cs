@@ -4,7 +4,6 @@ using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Collections;
 using ProfiCash.Common.Resources;
-using ProfiCash.Common.Tables;
 using ProfiCash.Helpers;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.Services;

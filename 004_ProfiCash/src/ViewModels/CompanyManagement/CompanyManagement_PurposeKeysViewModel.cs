@@ -6,11 +6,6 @@ using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Resources;
 using ProfiCash.Interfaces;
-using ProfiCash.Interfaces.EventHandling;
-using ProfiCash.Interfaces.Services.Calculation;
-using ProfiCash.Interfaces.Services.Configuration;
-using ProfiCash.Interfaces.Services.Dialog;
-using ProfiCash.Interfaces.Services.LockResolve;
 using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.ViewModels.Base;
 

@@ -2,14 +2,11 @@ using Caliburn.Micro;
 using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Collections;
-using ProfiCash.Common.DevXtensions.CacheProvider;
 using ProfiCash.Common.Extensions;
 using ProfiCash.Common.Resources;
-using ProfiCash.Extensions;
 using ProfiCash.Helpers;
 using ProfiCash.Interfaces.Behaviors;
 using ProfiCash.Interfaces.Common;
-using ProfiCash.Interfaces.Logger;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels.Base;
@@ -22,7 +19,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using DevExpress.Xpf.LayoutControl;
-using static ProfiCash.DataAccess.DB.OleDb.DbAccess;
 using DevExpress.Mvvm;
 
 namespace ProfiCash.ViewModels.Dashboard

@@ -11,7 +11,6 @@ using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Collections;
 using ProfiCash.Common.Resources;
-using ProfiCash.Common.Services;
 using ProfiCash.Helpers;
 using ProfiCash.Interfaces.Common;
 using ProfiCash.Interfaces.Models.Dashboard;

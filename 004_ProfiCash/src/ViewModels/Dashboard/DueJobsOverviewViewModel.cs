@@ -17,18 +17,14 @@ using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Editors.Settings;
 using DevExpress.Xpf.Grid;
-using DevExpress.Xpf.Grid.Native;
 using ProfiCash.Behaviors;
 using ProfiCash.Common;
-using ProfiCash.Common.AnalyticsService;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Collections;
 using ProfiCash.Common.Resources;
-using ProfiCash.Common.Tasks;
 using ProfiCash.Helpers;
 using ProfiCash.Interfaces.Behaviors;
 using ProfiCash.Interfaces.Common;
-using ProfiCash.Interfaces.Core;
 using ProfiCash.Interfaces.Models.Dashboard;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.Services.Base;
@@ -36,7 +32,6 @@ using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.Interfaces.ViewModels.Dashboard;
 using ProfiCash.Models;
-using ProfiCash.ViewModels.Views.Dashboard;
 using DelegateCommand = ProfiCash.Common.DelegateCommand;
 
 namespace ProfiCash.ViewModels.Dashboard

@@ -1,7 +1,6 @@
 using DatabaseWrapper;
 using Caliburn.Micro;
 using DevExpress.Mvvm.UI;
-using ProfiCash.Base;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels;
@@ -10,7 +9,6 @@ using ProfiCash.Services;
 using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Resources;
-using ProfiCash.Interfaces.Enums;
 using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.ViewModels.Base;
 using System;

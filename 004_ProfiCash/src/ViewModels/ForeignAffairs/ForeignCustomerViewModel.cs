@@ -9,8 +9,6 @@ using ProfiCash.Interfaces.ViewModels.ForeignAffairs;
 using ProfiCash.Interfaces.DragAndDrop;
 using ProfiCash.ViewModels.Base;
 using ProfiCash.Services;
-using ProfiCash.Services.ForeignAffairs;
-using ProfiCash.Services.RecordsLists;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

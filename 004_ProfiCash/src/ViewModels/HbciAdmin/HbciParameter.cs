@@ -1,6 +1,5 @@
 using System.Windows;
 using ProfiCash.Common;
-using ProfiCash.Common.Utilities;
 using ProfiCash.Helpers;
 using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.Interfaces.ViewModels.HbciAdmin;
@@ -8,7 +7,6 @@ using ProfiCash.Services;
 using ProfiCash.ViewModels.Base;
 using ProfiCash.ViewModels.HbciAdmin.Dialoge;
 using ProfiCash.ViewModels.HbciAdmin.Common;
-using ProfiCash.Views.HbciAdmin.Dialoge;
 using ProfiCash.Interfaces.Services;
 using IoC = Caliburn.Micro.IoC;
 using DevExpress.Mvvm;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Input;
 using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
-using ProfiCash.Common.Structures;
 using ProfiCash.Interfaces.ViewModels.HbciAdmin;
 using ProfiCash.Services;
 using ProfiCash.ViewModels.Base;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Input;
 using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
-using ProfiCash.Interfaces.Events;
 using ProfiCash.Interfaces.ViewModels.HbciAdmin;
 using ProfiCash.ViewModels.Base;
 

@@ -15,7 +15,6 @@ using System.Linq.Expressions;
 using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Services.Base;
-using ProfiCash.Controls.Loaders;
 using DevExpress.Xpf.CodeView;
 using ProfiCash.Helpers;
 

@@ -15,7 +15,6 @@ using DevExpress.Xpf.Printing;
 using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Resources;
-using ProfiCash.Common.ViewModels;
 using ProfiCash.Converters;
 using ProfiCash.Helpers;
 using ProfiCash.Interfaces.Behaviors;

@@ -20,7 +20,6 @@ using ProfiCash.Interfaces.Services.PaymentOrder;
 using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.Interfaces.ViewModels.PaymentOrder;
 using ProfiCash.ViewModels.Base;
-using ServiceContainer = ProfiCash.Common.ServiceContainer;
 
 namespace ProfiCash.ViewModels.PaymentOrder
 {

@@ -11,7 +11,6 @@ using ProfiCash.Common.Extensions;
 using ProfiCash.Common.Resources;
 using ProfiCash.Interfaces.DragAndDrop;
 using ProfiCash.Interfaces.Models;
-using ProfiCash.Interfaces.NativeAccess;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.Interfaces.Common;

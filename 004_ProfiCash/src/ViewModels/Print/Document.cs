@@ -8,11 +8,9 @@ using System.Security.Cryptography;
 
 using ProfiCash.Common;
 using D = ProfiCash.Common.Datatypes;
-using ProfiCash.Common.Encodings;
 using ProfiCash.Common.Resources;
 
 using ProfiCash.Helpers;
-using ProfiCash.Helpers.BackendCalls;
 
 using Caliburn.Micro;
 using ProfiCash.Interfaces.Models;

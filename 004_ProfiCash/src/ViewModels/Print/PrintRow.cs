@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-using ProfiCash.Common.Encodings;
+using static ProfiCash.Common.Encodings;
 
 namespace ProfiCash.ViewModels.Print
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 
-using ProfiCash.Common.Encodings;
 using TagAPI = ProfiCash.Common.Datatypes;
 using ProfiCash.Common;
 

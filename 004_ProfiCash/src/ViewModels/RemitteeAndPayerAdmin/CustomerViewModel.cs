@@ -6,7 +6,6 @@ using ProfiCash.Common.Resources;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.Services.Base;
 using ProfiCash.Interfaces.ViewModels.RemitteeAndPayerAdmin;
-using ProfiCash.Models.WinBank1;
 using ProfiCash.ViewModels.Base;
 using System;
 using System.Collections.Generic;

@@ -4,6 +4,7 @@ using Caliburn.Micro;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.ViewModels.Base;
+using PropertyChangedBase = ProfiCash.ViewModels.Base.PropertyChangedBase;
 
 namespace ProfiCash.ViewModels.RemitteeAndPayerAdmin
 {

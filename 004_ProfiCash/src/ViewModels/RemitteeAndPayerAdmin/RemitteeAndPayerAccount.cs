@@ -3,6 +3,7 @@ using ProfiCash.Common.Extensions;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.ViewModels.Base;
+using PropertyChangedBase = ProfiCash.ViewModels.Base.PropertyChangedBase;
 
 namespace ProfiCash.ViewModels.RemitteeAndPayerAdmin
 {

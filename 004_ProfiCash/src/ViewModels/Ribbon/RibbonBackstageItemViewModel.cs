@@ -1,5 +1,4 @@
 using ProfiCash.Common.Enums;
-using ProfiCash.Common.General;
 using ProfiCash.Interfaces.ViewModels.Ribbon;
 using ProfiCash.ViewModels.Base;
 using System;

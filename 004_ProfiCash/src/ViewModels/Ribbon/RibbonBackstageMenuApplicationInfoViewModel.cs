@@ -1,6 +1,5 @@
 using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
-using ProfiCash.Common.Constants;
 using ProfiCash.Common.Enums;
 using ProfiCash.Helpers;
 using ProfiCash.Interfaces.Models;

@@ -9,7 +9,6 @@ using DevExpress.Mvvm.Native;
 using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Extensions;
-using ProfiCash.Common.PubSubDirectedEvents;
 using ProfiCash.Interfaces.Behaviors;
 using ProfiCash.Interfaces.Common;
 using ProfiCash.Interfaces.Models.TransactionVolume;
@@ -17,7 +16,6 @@ using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.Services.TransactionVolume;
 using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.Interfaces.ViewModels.TransactionVolume;
-using ProfiCash.UserControls.Windows;
 using ICollectionExtension = ProfiCash.Common.Extensions.ICollectionExtension;
 
 namespace ProfiCash.ViewModels.TransactionVolume
@@ -26,9 +24,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
     using System.Linq.Expressions;
     using System.Windows.Threading;
     using ProfiCash.Common.Collections;
-    using ProfiCash.Common.Utilities;
     using ProfiCash.Services;
-    using ListService = ProfiCash.Services.ListService;
 
     [IoCRegistration(typeof(ISplitEntriesEditorViewModel), IoCInstantiationType.Transient)]
     public class SplitEntriesEditorViewModel : ProfiCash.ViewModels.Base.PropertyChangedBase, ISplitEntriesEditorViewModel

@@ -2,7 +2,6 @@ using Caliburn.Micro;
 using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Collections;
-using ProfiCash.Common.Models.Fields;
 using ProfiCash.Common.Resources;
 using ProfiCash.Interfaces.Models.TransactionVolume;
 using ProfiCash.Interfaces.Services;
@@ -14,7 +13,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using static ProfiCash.Common.Utilities.ModelChangeTracker;
 
 namespace ProfiCash.ViewModels.TransactionVolume
 {

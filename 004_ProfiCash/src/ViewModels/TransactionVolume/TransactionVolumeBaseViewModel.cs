@@ -5,7 +5,6 @@ namespace ProfiCash.ViewModels.TransactionVolume
     using System.Collections.ObjectModel;
     using System.Linq;
     using System.Linq.Expressions;
-    using System.Printing;
     using System.Text.RegularExpressions;
     using System.Threading.Tasks;
     using System.Windows;

@@ -6,7 +6,6 @@ using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Collections;
 using ProfiCash.Common.Resources;
-using ProfiCash.Common.Structures;
 using ProfiCash.Helpers;
 using ProfiCash.Interfaces.Common;
 using ProfiCash.Interfaces.Services;

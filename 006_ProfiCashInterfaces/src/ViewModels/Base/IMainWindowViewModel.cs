@@ -1,12 +1,9 @@
 using ProfiCash.Common.Collections;
-using ProfiCash.Common.Files.ConfigurationsFile;
 using ProfiCash.Interfaces.Behaviors;
 using ProfiCash.Interfaces.DragAndDrop;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.Models.PaymentOrder;
-using ProfiCash.Interfaces.Models.RequestToPay;
 using ProfiCash.Interfaces.Models.TransactionVolume;
-using ProfiCash.Interfaces.ViewModels.Banking;
 using ProfiCash.Interfaces.ViewModels.Dashboard;
 using ProfiCash.Interfaces.ViewModels.PaymentOrder;
 using ProfiCash.Interfaces.ViewModels.Ribbon;

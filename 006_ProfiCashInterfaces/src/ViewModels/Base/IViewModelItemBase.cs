@@ -1,6 +1,4 @@
 using System;
-using DevExpress.Mvvm.POCO;
-using ProfiCash.Common.Extensions;
 using ProfiCash.Interfaces.Common;
 using ProfiCash.Interfaces.Models.Base;
 

@@ -1,6 +1,3 @@
-using DatabaseWrapper.Types;
-using ProfiCash.ExtensionMethods;
-using ProfiCash.GUITypes.ValueConvertion;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.ViewModels.Base;
 using System;

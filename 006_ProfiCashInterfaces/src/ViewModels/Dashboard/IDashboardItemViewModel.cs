@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using System.Windows.Input;
 using DevExpress.Mvvm;
-using DevExpress.Xpf.LayoutControl;
 using ProfiCash.Interfaces.ViewModels.Base;
 
 namespace ProfiCash.Interfaces.ViewModels.Dashboard

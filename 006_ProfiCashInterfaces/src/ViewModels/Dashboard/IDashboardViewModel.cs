@@ -1,6 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using DevExpress.Mvvm;
 using ProfiCash.Interfaces.ViewModels.Base;
 
 namespace ProfiCash.Interfaces.ViewModels.Dashboard

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Input;
-using DevExpress.Mvvm;
 using ProfiCash.Common.Collections;
 using ProfiCash.Interfaces.Common;
 using ProfiCash.Interfaces.ViewModels.Base;

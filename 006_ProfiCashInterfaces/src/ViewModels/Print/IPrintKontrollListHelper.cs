@@ -12,7 +12,7 @@ namespace ProfiCash.Interfaces.ViewModels.Print
         /// <summary>
         /// Passing printDirect as true also sends the document straight to the printer.
         /// </summary>
-        MemoryStream CreatePdf(DevExpress.Xpf.Printing.IDocument document, bool printDirect = false);
-        MemoryStream CreatePdf(DevExpress.Xpf.Printing.IDocument document, object settings);
+        MemoryStream CreatePdf(IDocument document, bool printDirect = false);
+        MemoryStream CreatePdf(IDocument document, object settings);
     }
 }

@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Windows.Controls;
 using System.Windows.Media;
-using DevExpress.Xpf.Bars;
 using ProfiCash.Interfaces.ViewModels.Base;
 
 namespace ProfiCash.Interfaces.ViewModels.Ribbon

@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using ProfiCash.Common.Collections;
 using ProfiCash.Interfaces.Behaviors;
 using ProfiCash.Interfaces.Common;
-using ProfiCash.Interfaces.Controls.TransactionVolume;
 using ProfiCash.Interfaces.Models.TransactionVolume;
 using ProfiCash.Interfaces.ViewModels.Base;
 

@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using ProfiCash.Common.Collections;
 using ProfiCash.Interfaces.Common;
-using ProfiCash.Interfaces.Controls.TransactionVolume;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.ViewModels.Base;
 

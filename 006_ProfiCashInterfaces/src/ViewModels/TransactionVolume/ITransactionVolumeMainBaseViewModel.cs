@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Input;
-using DevExpress.Export;
 using ProfiCash.Common.Collections;
 using ProfiCash.Interfaces.DragAndDrop;
 using ProfiCash.Interfaces.Models;

@@ -1,4 +1,3 @@
-using ProfiCash.Common.Data.Model;
 using ProfiCash.Interfaces.ViewModels.Base;
 
 namespace ProfiCash.Interfaces.ViewModels.User

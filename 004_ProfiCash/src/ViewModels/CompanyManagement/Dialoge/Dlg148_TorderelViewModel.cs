@@ -1,9 +1,7 @@
 using Caliburn.Micro;
-using ProfiCash.Common.Database.Logging;
 using ProfiCash.Common.Resources;
 using ProfiCash.Services;
 using ProfiCash.ViewModels.Base;
-using ProfiCash.ViewModels.ViewConnector;
 using System.ComponentModel;
 
 namespace ProfiCash.ViewModels.CompanyManagement.Dialoge

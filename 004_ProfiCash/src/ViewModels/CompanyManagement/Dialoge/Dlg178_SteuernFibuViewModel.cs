@@ -1,6 +1,4 @@
-using ProfiCash.Common.Database.Logging;
 using ProfiCash.ViewModels.Base;
-using ProfiCash.ViewModels.ViewConnector;
 using System.ComponentModel.DataAnnotations;
 
 namespace ProfiCash.ViewModels.CompanyManagement.Dialoge

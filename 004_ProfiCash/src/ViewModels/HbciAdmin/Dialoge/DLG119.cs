@@ -1,6 +1,5 @@
 using Caliburn.Micro;
 using DatabaseWrapper;
-using DatabaseWrapper.Models;
 using ProfiCash.Helpers;
 using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.ViewModels.Base;
@@ -9,15 +8,12 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
-using ProfiCash.ViewModels.Um;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using DatabaseNative;
 using System.Xml.Serialization;
 using System.Threading;
 using ProfiCash.Views.HbciAdmin;
-using ProfiCash.Services.Fints.Models;
-using ProfiCash.Structures.HBCI;
 
 namespace ProfiCash.ViewModels.HbciAdmin.Dialoge
 {

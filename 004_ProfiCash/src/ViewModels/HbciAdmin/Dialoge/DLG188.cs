@@ -1,16 +1,10 @@
 using DatabaseNative;
 using ProfiCash.Models;
 using ProfiCash.ViewModels.Base;
-using ProfiCash.Config;
 using ProfiCash.Common;
-using ProfiCash.ViewModels.MainWindowSubViews;
-using ProfiCash.ViewModels.Controlling;
-using ProfiCash.Enums;
 using System.Collections.Concurrent;
 using System.ComponentModel;
-using System.Printing;
 using System.Windows;
-using ProfiCash.Globals;
 namespace ProfiCash.ViewModels.HbciAdmin.Dialoge
 {
     /// <summary>

@@ -1,0 +1,12 @@
+using ProfiCash.Interfaces.Models;
+using ProfiCash.Interfaces.ViewModels.Base;
+
+namespace ProfiCash.Interfaces.ViewModels
+{
+    /// <summary>
+    /// Interface for the DataAcquisitionVrnwsViewModel.
+    /// </summary>
+    public interface IDataAcquisitionVrnwsViewModel : IDockingViewModel<IDataAcquisitionVrnws>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ProfiCash.Interfaces.ViewModels.Ribbon
+{
+    /// <summary>
+    /// Interface for the RibbonGalleryItemGroupViewModel.
+    /// </summary>
+    public interface IRibbonGalleryItemGroupViewModel : IRibbonBaseItemViewModel, IRibbonItemWithChildrenViewModel
+    {
+    }
+}

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+
+namespace ProfiCash.Common.Collections
+{
+    /// <summary>
+    /// An observable collection that adds, removes and replaces ranges of items with one change
+    /// notification (MvvmHelpers).
+    /// </summary>
+    public class ObservableRangeCollection<T> : MvvmHelpers.ObservableRangeCollection<T>
+    {
+        public ObservableRangeCollection()
+        {
+        }
+
+        public ObservableRangeCollection(IEnumerable<T> collection)
+            : base(collection)
+        {
+        }
+    }
+
+    /// <summary>
+    /// An ObservableRangeCollection that finds the index of an item by a condition.
+    /// </summary>
+    public class ObservableRangeCollection2<T> : ObservableRangeCollection<T>
+    {
+        /// <summary>
+        /// The index of the first item that matches, or -1.
+        /// </summary>
+        public int FindIndex(System.Predicate<T> match)
+        {
+            for (int i = 0; i < Count; i++)
+            {
+                if (match(this[i]))
+                {
+                    return i;
+                }
+            }
+
+            return -1;
+        }
+    }
+}

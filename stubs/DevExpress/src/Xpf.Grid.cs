@@ -1,0 +1,523 @@
+// Stand-in for the DevExpress WPF grid (DevExpress.Xpf.Grid, DevExpress.Xpf.Grid.Themes), written from the project's callers. WPF does not run here: the grid holds its
+// columns, view and items; rows are the items of ItemsSource in their order (row handle = visible
+// index = list index; nothing is grouped, filtered or sorted and no master row is expanded), and no
+// summary is calculated.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using DevExpress.Data;
+using DevExpress.Xpf.Core;
+using DevExpress.Xpf.Editors.Settings;
+
+namespace DevExpress.Xpf.Grid
+{
+    public enum GridColumnUnitType
+    {
+        Pixel,
+        Star,
+    }
+
+    public struct GridColumnWidth
+    {
+        public GridColumnWidth(double value)
+            : this(value, GridColumnUnitType.Pixel)
+        {
+        }
+
+        public GridColumnWidth(double value, GridColumnUnitType unitType)
+        {
+            Value = value;
+            UnitType = unitType;
+        }
+
+        public double Value { get; }
+
+        public GridColumnUnitType UnitType { get; }
+
+        public static implicit operator GridColumnWidth(double value)
+        {
+            return new GridColumnWidth(value);
+        }
+
+        public static bool operator ==(GridColumnWidth left, GridColumnWidth right)
+        {
+            return left.Value.Equals(right.Value) && left.UnitType == right.UnitType;
+        }
+
+        public static bool operator !=(GridColumnWidth left, GridColumnWidth right)
+        {
+            return !(left == right);
+        }
+
+        public override bool Equals(object obj)
+        {
+            return obj is GridColumnWidth other && this == other;
+        }
+
+        public override int GetHashCode()
+        {
+            return Value.GetHashCode() ^ UnitType.GetHashCode();
+        }
+    }
+
+    public enum GridSummaryItemAlignment
+    {
+        Default,
+        Left,
+        Right,
+    }
+
+    public enum MultiSelectMode
+    {
+        None,
+        Row,
+        MultipleRow,
+    }
+
+    public enum GridControlStringId
+    {
+    }
+
+    public abstract class BaseColumn : FrameworkContentElement
+    {
+        public static readonly DependencyProperty ActualWidthProperty =
+            DependencyProperty.Register("ActualWidth", typeof(double), typeof(BaseColumn), new PropertyMetadata(0d));
+
+        public static readonly DependencyProperty VisibleIndexProperty =
+            DependencyProperty.Register("VisibleIndex", typeof(int), typeof(BaseColumn), new PropertyMetadata(-1));
+
+        public static readonly DependencyProperty VisibleProperty =
+            DependencyProperty.Register("Visible", typeof(bool), typeof(BaseColumn), new PropertyMetadata(true));
+
+        public double ActualWidth => (double)GetValue(ActualWidthProperty);
+
+        public int VisibleIndex
+        {
+            get { return (int)GetValue(VisibleIndexProperty); }
+            set { SetValue(VisibleIndexProperty, value); }
+        }
+
+        public bool Visible
+        {
+            get { return (bool)GetValue(VisibleProperty); }
+            set { SetValue(VisibleProperty, value); }
+        }
+
+        public object HeaderCaption { get; set; }
+
+        public GridColumnWidth Width { get; set; } = double.NaN;
+
+        public double MinWidth { get; set; }
+
+        public double MaxWidth { get; set; } = double.PositiveInfinity;
+
+        public DevExpress.Utils.DefaultBoolean AllowBestFit { get; set; }
+
+        public double BestFitWidth { get; set; } = double.NaN;
+
+        public HorizontalAlignment ActualHorizontalContentAlignment { get; set; }
+
+        public Style ActualPrintCellStyle { get; set; }
+
+        public BaseEditSettings ActualEditSettings { get; set; }
+    }
+
+    public class GridColumn : BaseColumn
+    {
+        public static readonly DependencyProperty GroupIndexProperty =
+            DependencyProperty.Register("GroupIndex", typeof(int), typeof(GridColumn), new PropertyMetadata(-1));
+
+        public string FieldName { get; set; }
+
+        public int GroupIndex
+        {
+            get { return (int)GetValue(GroupIndexProperty); }
+            set { SetValue(GroupIndexProperty, value); }
+        }
+
+        public bool IsGrouped => GroupIndex >= 0;
+
+        public int GroupLevel => GroupIndex;
+    }
+
+    public class GridSummaryItem : FrameworkContentElement
+    {
+        public GridSummaryItemAlignment Alignment { get; set; }
+
+        public string DisplayFormat { get; set; }
+
+        public string ShowInGroupColumnFooter { get; set; }
+    }
+
+    public class ItemsSourceChangedEventArgs : EventArgs
+    {
+        public ItemsSourceChangedEventArgs(object newItemsSource)
+        {
+            NewItemsSource = newItemsSource;
+        }
+
+        public object NewItemsSource { get; }
+    }
+
+    public class GridHitInfo
+    {
+        internal GridHitInfo(int rowHandle, bool inRow)
+        {
+            RowHandle = rowHandle;
+            InRow = inRow;
+        }
+
+        public int RowHandle { get; }
+
+        public bool InRow { get; }
+    }
+
+    public class RowDoubleClickEventArgs : RoutedEventArgs
+    {
+        public RowDoubleClickEventArgs(GridHitInfo hitInfo)
+        {
+            HitInfo = hitInfo;
+        }
+
+        public GridHitInfo HitInfo { get; }
+    }
+
+    public class SelectedItemChangedEventArgs : RoutedEventArgs
+    {
+        public SelectedItemChangedEventArgs(object newItem)
+        {
+            NewItem = newItem;
+        }
+
+        public object NewItem { get; }
+    }
+
+    /// <summary>The base of the grid's views; its logical parent is the grid showing it.</summary>
+    public abstract class DataViewBase : Control, DevExpress.Xpf.Printing.IPrintableControl
+    {
+        public bool ShowFixedTotalSummary { get; set; }
+
+        /// <summary>The element showing a cell; nothing is shown here.</summary>
+        public FrameworkElement GetCellElementByRowHandleAndColumn(int rowHandle, GridColumn column)
+        {
+            return null;
+        }
+
+        public GridControl DataControl { get; internal set; }
+
+        public GridControl Grid => DataControl;
+
+        internal void SetOwner(GridControl grid)
+        {
+            DataControl = grid;
+        }
+    }
+
+    public class TableView : DataViewBase
+    {
+        public event AddingNewEventHandler AddingNewRow;
+
+        public bool PrintSelectedRowsOnly { get; set; }
+
+        public string FilterPanelText { get; set; }
+
+        public Thickness DetailMargin { get; set; }
+
+        public double HorizontalViewport { get; set; }
+
+        public ObservableCollection<GridColumn> VisibleColumns =>
+            new ObservableCollection<GridColumn>(Grid == null ? Enumerable.Empty<GridColumn>() : Grid.Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex));
+
+        public void AddNewRow()
+        {
+            AddingNewRow?.Invoke(this, new AddingNewEventArgs());
+        }
+
+        public void ShowEditForm()
+        {
+        }
+
+        public void HideEditForm()
+        {
+        }
+
+        public void CloseEditForm()
+        {
+        }
+
+        public void CancelRowEdit()
+        {
+        }
+
+        public void CommitEditing()
+        {
+        }
+
+        public void BestFitColumn(GridColumn column)
+        {
+        }
+
+        public void BestFitColumns()
+        {
+        }
+
+        public double CalcColumnBestFitWidth(GridColumn column)
+        {
+            return column.ActualWidth;
+        }
+    }
+
+    public class TableViewCommands
+    {
+        public TableViewCommands(TableView view)
+        {
+            ShowSearchPanel = new DevExpress.Mvvm.DelegateCommand(() => { });
+        }
+
+        public ICommand ShowSearchPanel { get; }
+    }
+
+    public class GridControl : ItemsControl
+    {
+        private DataViewBase view;
+
+        public event EventHandler<ItemsSourceChangedEventArgs> ItemsSourceChanged;
+
+        public event RoutedEventHandler FilterChanged;
+
+        public ObservableCollection<GridColumn> Columns { get; } = new ObservableCollection<GridColumn>();
+
+        public object ColumnsSource { get; set; }
+
+        public ObservableCollection<GridSummaryItem> TotalSummary { get; } = new ObservableCollection<GridSummaryItem>();
+
+        public ObservableCollection<GridSummaryItem> GroupSummary { get; } = new ObservableCollection<GridSummaryItem>();
+
+        public ObservableCollection<object> SortInfo { get; } = new ObservableCollection<object>();
+
+        public IList SelectedItems { get; } = new ObservableCollection<object>();
+
+        public object SelectedItem { get; set; }
+
+        public object CurrentItem { get; set; }
+
+        public bool IsFilterEnabled { get; set; }
+
+        public int ActualGroupCount => 0;
+
+        public DataViewBase View
+        {
+            get
+            {
+                return view;
+            }
+            set
+            {
+                if (view != null)
+                {
+                    RemoveLogicalChild(view);
+                    view.SetOwner(null);
+                }
+                view = value;
+                if (view != null)
+                {
+                    AddLogicalChild(view);
+                    view.SetOwner(this);
+                }
+            }
+        }
+
+        public int VisibleRowCount => Rows.Count;
+
+        private List<object> Rows => ItemsSource == null ? new List<object>() : ItemsSource.Cast<object>().ToList();
+
+        public int GetRowHandleByVisibleIndex(int visibleIndex)
+        {
+            return visibleIndex;
+        }
+
+        public int GetRowHandleByListIndex(int listIndex)
+        {
+            return listIndex;
+        }
+
+        public int FindRow(object row)
+        {
+            return Rows.IndexOf(row);
+        }
+
+        public object GetRow(int rowHandle)
+        {
+            var rows = Rows;
+            return rowHandle >= 0 && rowHandle < rows.Count ? rows[rowHandle] : null;
+        }
+
+        public object GetCellValue(int rowHandle, GridColumn column)
+        {
+            var row = GetRow(rowHandle);
+            if (row == null || string.IsNullOrEmpty(column?.FieldName))
+            {
+                return null;
+            }
+            object value = row;
+            foreach (var part in column.FieldName.Split('.'))
+            {
+                value = value == null ? null : TypeDescriptor.GetProperties(value)[part]?.GetValue(value);
+            }
+            return value;
+        }
+
+        public string GetCellDisplayText(int rowHandle, GridColumn column)
+        {
+            return GetCellValue(rowHandle, column)?.ToString() ?? string.Empty;
+        }
+
+        public bool IsGroupRowHandle(int rowHandle)
+        {
+            return false;
+        }
+
+        public int GetRowLevelByRowHandle(int rowHandle)
+        {
+            return 0;
+        }
+
+        public object GetGroupRowValue(int rowHandle)
+        {
+            return null;
+        }
+
+        public int GetChildRowCount(int rowHandle)
+        {
+            return 0;
+        }
+
+        public int GetChildRowHandle(int rowHandle, int childIndex)
+        {
+            return rowHandle;
+        }
+
+        public object GetTotalSummaryValue(GridSummaryItem item)
+        {
+            return null;
+        }
+
+        public object GetGroupSummaryValue(int rowHandle, GridSummaryItem item)
+        {
+            return null;
+        }
+
+        public bool IsMasterRowExpanded(int rowHandle)
+        {
+            return false;
+        }
+
+        public void ExpandMasterRow(int rowHandle)
+        {
+        }
+
+        public void ExpandMasterRow(int rowHandle, object detailDescriptor)
+        {
+        }
+
+        public void CollapseMasterRow(int rowHandle, object detailDescriptor)
+        {
+        }
+
+        public object GetDetail(int rowHandle)
+        {
+            return null;
+        }
+
+        public object GetDetail(int rowHandle, object detailDescriptor)
+        {
+            return null;
+        }
+
+        public void BeginDataUpdate()
+        {
+        }
+
+        public void EndDataUpdate()
+        {
+        }
+
+        public void SaveLayoutToStream(Stream stream)
+        {
+        }
+
+        public void RestoreLayoutFromStream(Stream stream)
+        {
+        }
+
+        protected override void OnItemsSourceChanged(IEnumerable oldValue, IEnumerable newValue)
+        {
+            base.OnItemsSourceChanged(oldValue, newValue);
+            ItemsSourceChanged?.Invoke(this, new ItemsSourceChangedEventArgs(newValue));
+        }
+    }
+
+    public class GroupSummaryInlineInfo
+    {
+        public object Data { get; set; }
+    }
+
+    public class GroupSummaryTextInfo
+    {
+        public IEnumerable<GroupSummaryInlineInfo> InlineSource { get; set; } = Enumerable.Empty<GroupSummaryInlineInfo>();
+    }
+
+    public class GridGroupSummaryColumnData
+    {
+        public GroupSummaryTextInfo SummaryTextInfo { get; set; }
+    }
+
+    public class GridSummaryDisplayData
+    {
+        public object Value { get; set; }
+    }
+
+    public class GridGroupValueData
+    {
+        public DataViewBase View { get; set; }
+    }
+
+    public class GroupRowData
+    {
+        public DataViewBase View { get; set; }
+    }
+
+    public class RowContent : ContentControl
+    {
+    }
+}
+
+namespace DevExpress.Xpf.Grid.Themes
+{
+    public enum GridRowThemeKeys
+    {
+        LightweightCellStyle,
+    }
+
+    public enum TableViewThemeKeys
+    {
+        PrintContainerStyle,
+    }
+
+    /// <summary>Resource key of a grid row style of a theme.</summary>
+    public class GridRowThemeKeyExtension : DevExpress.Xpf.Core.ThemeKeyExtensionBase<GridRowThemeKeys>
+    {
+    }
+
+    /// <summary>Resource key of a table view style of a theme.</summary>
+    public class TableViewThemeKeyExtension : DevExpress.Xpf.Core.ThemeKeyExtensionBase<TableViewThemeKeys>
+    {
+    }
+}
