@@ -211,11 +211,11 @@ namespace ProfiCash.Helpers
                     makePrintLineSpace(sw);
                     // Status is compared with the enum member names as text, so the stored value
                     // must match the name exactly.
-                    bool isNew = order.Status.Equals(RequestToPayRequestStatus.New.ToString());
-                    bool isChanged = order.Status.Equals(RequestToPayRequestStatus.Change.ToString());
-                    bool isRejected = order.Status.Equals(RequestToPayRequestStatus.Rejected.ToString());
-                    bool isInOrder = order.Status.Equals(RequestToPayRequestStatus.InOrder.ToString());
-                    bool isHist = order.Status.Equals(RequestToPayRequestStatus.InHist.ToString());
+                    bool isNew = order.Status.Equals(RequestToPayRequestStatus.RECEIVED.ToString());
+                    bool isChanged = order.Status.Equals(RequestToPayRequestStatus.RESPJOBREADY.ToString());
+                    bool isRejected = order.Status.Equals(RequestToPayRequestStatus.RESPJOBSENT.ToString());
+                    bool isInOrder = order.Status.Equals(RequestToPayRequestStatus.ORDERCREATED.ToString());
+                    bool isHist = order.Status.Equals(RequestToPayRequestStatus.SENT.ToString());
 
                     // RspStatus has the form "CODE" or "CODE/REASON". For example, "RJCT/AM04"
                     // gives status "RJCT" and reason "AM04". The reason line is printed only when
@@ -259,9 +259,9 @@ namespace ProfiCash.Helpers
                     }
                     else if (isRejected)
                     {
-                        // For a Rejected status, an "AC…" response code means the request was
-                        // accepted but no payment order exists yet. Any other code means it was
-                        // refused.
+                        // Once the response is sent (RESPJOBSENT), an "AC…" response code
+                        // means the request was accepted but no payment order exists yet. Any
+                        // other code means it was refused.
                         if (order.RspStatus.StartsWith("AC"))
                         {
                             makePrintLine(sw, "Ein Auftrag zur Bezahlung der Zahlungsanforderung wurde noch nicht angelegt");

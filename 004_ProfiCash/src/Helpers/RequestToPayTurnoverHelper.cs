@@ -144,7 +144,7 @@ namespace ProfiCash.Helpers
                                 order.TurnoverNumber = turnover.lfdnr;
                                 // Writes the status as the enum name, and persists it immediately,
                                 // one order at a time.
-                                order.Status = RequestToPayStatus.Paid.ToString();
+                                order.Status = RequestToPayStatus.PAID.ToString();
                                 _requestToPayService.Update(order);
                                 // save successfull order
                                 rtpbookedlist.Add(order.OrderId);

@@ -328,7 +328,7 @@ namespace ProfiCash.Helpers
             var result = new VoPResponse();
             var match = new VoPMatchTxInfo(); ;
             var legalNotice = new List<string>();
-            var code = VopMatch.Code(VopMatch.Type.NoParticipation);
+            var code = VopMatch.Code(VopMatch.Type.OptOut);
             result.isOptOut = true;
             result.isSignMode = isSignMode;
             try
@@ -384,7 +384,7 @@ namespace ProfiCash.Helpers
                     result.numberCloseMatch = 1;
                     result.closeMatchList.Add(new VoPMatchTxInfo { creditor_name = match.creditor_name, iban = match.iban, id = string.Empty, actual_name = match.actual_name });
                 }
-                else if (code.Equals(VopMatch.Code(VopMatch.Type.NotApplicable)) || code.Equals(VopMatch.Code(VopMatch.Type.Error)))
+                else if (code.Equals(VopMatch.Code(VopMatch.Type.NotApplicable)) || code.Equals(VopMatch.Code(VopMatch.Type.Pending)))
                 {
                     result.numberNotAppl = 1;
                     result.notApplList.Add(new VoPMatchTxInfo { creditor_name = match.creditor_name, iban = match.iban, id = string.Empty, reasonCode = match.reasonCode });

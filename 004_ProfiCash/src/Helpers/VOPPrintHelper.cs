@@ -79,7 +79,7 @@ namespace ProfiCash.Helpers
                         // opt-out notice is printed.
                         if (response.isOptOut)
                         {
-                            printLegalNotice(sw, response, HeadlineOptOut, Type.OPT_OUT);
+                            printLegalNotice(sw, response, HeadlineOptOut, Type.OptOut);
                         }
                         else
                         {
@@ -198,20 +198,20 @@ namespace ProfiCash.Helpers
             if (response.numberCloseMatch > 0)
             {
                 makePrintLineBoldCenter(sw, HeadlineCloseMatch + "*");
-                printMatchItems(sw, response.closeMatchList, Type.CLOSE);
+                printMatchItems(sw, response.closeMatchList, Type.CloseMatch);
                 makePrintLineSeparator(sw);
             }
             if (response.numberNoMatch > 0)
             {
                 makePrintLineBoldCenter(sw, HeadlineNoMatch + "**");
-                printMatchItems(sw, response.noMatchList, Type.NO);
+                printMatchItems(sw, response.noMatchList, Type.NoMatch);
                 makePrintLineSpace(sw);
                 makePrintLineSeparator(sw);
             }
             if (response.numberNotAppl > 0)
             {
                 makePrintLineBoldCenter(sw, HeadlineNotAppl + "***");
-                printMatchItems(sw, response.notApplList, Type.NOT_APPL);
+                printMatchItems(sw, response.notApplList, Type.NotApplicable);
                 makePrintLineSpace(sw);
                 makePrintLineSeparator(sw);
             }
@@ -221,15 +221,15 @@ namespace ProfiCash.Helpers
         {
             if (response.numberCloseMatch > 0)
             {
-                printLegalNotice(sw, response, "*)  " + HeadlineCloseMatch, Type.CLOSE);
+                printLegalNotice(sw, response, "*)  " + HeadlineCloseMatch, Type.CloseMatch);
             }
             if (response.numberNoMatch > 0)
             {
-                printLegalNotice(sw, response, "**)  " + HeadlineNoMatch, Type.NO);
+                printLegalNotice(sw, response, "**)  " + HeadlineNoMatch, Type.NoMatch);
             }
             if (response.numberNotAppl > 0)
             {
-                printLegalNotice(sw, response, "***)  " + HeadlineNotAppl, Type.NOT_APPL);
+                printLegalNotice(sw, response, "***)  " + HeadlineNotAppl, Type.NotApplicable);
             }
         }
 
@@ -240,7 +240,7 @@ namespace ProfiCash.Helpers
         private static void printLegalNotice(StreamWriter sw, VoPResponse response, string headline, Type type)
         {
             makePrintLineSpace(sw);
-            if (Type.OPT_OUT.Equals(type))
+            if (Type.OptOut.Equals(type))
             {
                 makePrintLineBoldCenter(sw, headline);
             }
@@ -318,7 +318,7 @@ namespace ProfiCash.Helpers
                     }
 
                     // Only close matches have a corrected name worth printing.
-                    if(Type.CLOSE == type)
+                    if(Type.CloseMatch == type)
                     {
                         Log.Trace("printMatchItems: item.actual_name=" + (item.actual_name ?? "NULL"));
                         makePrintLineTab2b(sw, MatchTitleActualName, item.actual_name);

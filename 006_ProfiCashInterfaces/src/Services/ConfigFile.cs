@@ -20,6 +20,16 @@ namespace ProfiCash.Interfaces.Services
         /// <summary>
         /// Settings of the automatic program update (sections CONNECT and INI).
         /// </summary>
-        AFU_Ini
+        AFU_Ini,
+        /// <summary>
+        /// Other names callers give the main settings file (wpc.ini, which holds the data folder
+        /// under INI/DATEN and the program data folder under INI/PRGDATEN).
+        /// </summary>
+        Default = Wpc,
+        CURRENT = Wpc,
+        Ini = Wpc,
+        User = Wpc,
+        ProfiCash = Wpc,
+        ConfigTemplates = Wpc
     }
 }

@@ -12,6 +12,8 @@ using ProfiCash.Models;
 using DevExpress.Mvvm;
 using DevExpress.Xpf.LayoutControl;
 using DevExpress.Xpf.Printing;
+using Dock = DevExpress.Xpf.LayoutControl.Dock;
+using DelegateCommand = ProfiCash.Common.DelegateCommand;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

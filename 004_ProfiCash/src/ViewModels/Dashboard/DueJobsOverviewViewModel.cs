@@ -8,6 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Caliburn.Micro;
+using JetBrains.Annotations;
 using DevExpress.Data;
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.Native;

@@ -21,8 +21,8 @@ using ProfiCash.ViewModels.Base;
 namespace ProfiCash.ViewModels.User
 {
 	[IoCRegistration(
-		regType: typeof(IAccountProfileViewModel),
-		instantiationType: IoCInstantiationType.Transient)]
+		typeof(IAccountProfileViewModel),
+		IoCInstantiationType.Transient)]
 	public class AccountProfileViewModel : BackendViewModel, IAccountProfileViewModel
 	{
 		const int DLG = 120;

@@ -10,6 +10,7 @@ using Caliburn.Micro;
 using DevExpress.Xpf.CodeView;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.LayoutControl;
+using Dock = System.Windows.Controls.Dock;
 using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Resources;
