@@ -10,8 +10,6 @@ using System.Windows;
 using System.Windows.Threading;
 using ProfiCash.Common;
 using ProfiCash.Common.Collections;
-using ProfiCash.Common.Exceptions;
-using ProfiCash.Common.Exceptions.Utils;
 using ProfiCash.Properties;
 
 namespace ProfiCash.Behaviors

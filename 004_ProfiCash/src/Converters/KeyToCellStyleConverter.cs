@@ -1,6 +1,5 @@
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Grid.Themes;
-using DevExpress.Xpf.Utils.Themes;
 using System;
 using System.Globalization;
 using System.Windows;

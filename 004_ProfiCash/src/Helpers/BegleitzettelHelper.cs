@@ -3,7 +3,7 @@ using System.IO;
 using Caliburn.Micro;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels.Print;
-using ProfiCash.ViewModels.JobCreationRequestToPayViewModel;
+using static ProfiCash.ViewModels.JobCreationRequestToPayViewModel;
 using ProfiCash.ViewModels.Print;
 
 namespace ProfiCash.Helpers

@@ -7,9 +7,7 @@ using System.Threading.Tasks;
 using ProfiCash.Interfaces.HelpViewerCommunication;
 using System.ServiceModel;
 using ProfiCash.Interfaces.Services;
-using ProfiCash.Common.Utils;
 using ProfiCash.Common.Resources;
-using ProfiCash.Utilities;
 using System.Windows.Controls;
 
 

@@ -1,6 +1,5 @@
 using Caliburn.Micro;
 using DevExpress.Pdf;
-using DevExpress.Pdf.Native;
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Editors.Settings;
 using DevExpress.Xpf.Grid;

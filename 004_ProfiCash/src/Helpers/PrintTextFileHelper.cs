@@ -54,9 +54,9 @@ namespace ProfiCash.Helpers
 
                     foreach (PrintRow R in doc.PrintRows)
                     {
-                        // EMPTY rows produce no output at all, while SEPARATOR rows become a
+                        // LEER rows produce no output at all, while SEPARATOR rows become a
                         // full-width dashed line.
-                        if (R.RowType != RowType.SEPARATOR && R.RowType != RowType.EMPTY)
+                        if (R.RowType != RowType.SEPARATOR && R.RowType != RowType.LEER)
                         {
                             foreach (PrintString S in R.PrintStrings)
                             {

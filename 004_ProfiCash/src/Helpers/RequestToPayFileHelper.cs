@@ -1,7 +1,6 @@
 using Caliburn.Micro;
 using ProfiCash.Common.Enums;
 using ProfiCash.Common.Resources;
-using ProfiCash.Data.Repositories;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels;
@@ -19,7 +18,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.IO.Compression;
 using System.Xml.Serialization;
-using static ProfiCash.Common.Constants;
 using ProfiCash.ViewModels.Print;
 using Document = ProfiCash.ViewModels.Print.Document;
 

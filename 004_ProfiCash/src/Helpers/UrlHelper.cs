@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Windows;
 using Caliburn.Micro;
 using ProfiCash.Common;
-using ProfiCash.Common.Exceptions;
 using ProfiCash.Common.Resources;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels.Base;

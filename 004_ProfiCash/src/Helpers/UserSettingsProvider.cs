@@ -13,7 +13,6 @@ using ProfiCash.Common.Resources;
 using ProfiCash.Interfaces;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels.Base;
-using ProfiCash.Views.Base;
 
 namespace ProfiCash.Helpers
 {

@@ -10,18 +10,13 @@ using ProfiCash.Common.Attributes;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces;
 using ProfiCash.Interfaces.Models;
-using ProfiCash.Common.Localizations;
 using System.Windows;
 using ProfiCash.Common.Resources;
-using ProfiCash.Common.Resources.Views;
-using ProfiCash.Common.Exceptions;
 using ProfiCash.Models;
 using ProfiCash.Common.Enums;
-using ProfiCash.Common.Dtazv;
 using DevExpress.Xpf.Grid;
 using ProfiCash.Common;
 using ProfiCash.Services;
-using ProfiCash.Interfaces.Models.CommercialPortal;
 using static ProfiCash.Interfaces.Helper.VopOrderTypeSelection;
 using ProfiCash.Interfaces.Models.PaymentOrder;
 
@@ -232,8 +227,8 @@ namespace ProfiCash.Helpers
             //Check Order-Selection and Count-Numbers to enable/disable VoP Checkbox
             switch (orderSelection)
             {
-                case VopOrderTypeSelection.VopSelectOrders:
-                case VopOrderTypeSelection.VopSelectBuildList:
+                case VopOrderTypeSelection.UBERWEISUNGEN:
+                case VopOrderTypeSelection.ALL:
                     // EBICS ignores due and standing orders here. Only plain, instant and
                     // rebooking transfers keep the checkbox, with no per-count locking.
                     if (     orderCounts["SEPA-Überweisung"]  == 0 
@@ -246,7 +241,7 @@ namespace ProfiCash.Helpers
                         break;
                     }
                     break;
-                case VopOrderTypeSelection.VopSelectDDAC:
+                case VopOrderTypeSelection.LASTSCHRIFT:
                     result.vopActive = false;
                     result.vopEnabled = false;
                     result.vopVisible = false;
@@ -305,7 +300,7 @@ namespace ProfiCash.Helpers
             //Check Order-Selection and Count-Numbers to enable/disable VoP Checkbox
             switch (orderSelection)
             {
-                case VopOrderTypeSelection.VopSelectOrders:
+                case VopOrderTypeSelection.UBERWEISUNGEN:
                     if (  orderCounts["SEPA-Überweisung"]  == 0 
                        && orderCounts["Echtzeit-Überweisung"]  == 0 ) 
                     {
@@ -328,14 +323,14 @@ namespace ProfiCash.Helpers
                         result.vopEnabled  = false;
                     }
                     break;
-                case VopOrderTypeSelection.VopSelectDDAC:
+                case VopOrderTypeSelection.LASTSCHRIFT:
                     //OrderType is currently not supported
                     result.vopActive = false;
                     result.vopEnabled = false;
                     result.vopVisible = false;
                     break;
 
-                case VopOrderTypeSelection.VopSelectStanding:
+                case VopOrderTypeSelection.DAUERAUFTRAGE:
                     if (orderCounts["Daueraufträge"] == 0 )
                     {
                         result.vopActive = false;
@@ -344,7 +339,7 @@ namespace ProfiCash.Helpers
                     }
                     break;
 
-                case VopOrderTypeSelection.VopSelectDueOrders:
+                case VopOrderTypeSelection.TERMINIERTE_UBERWEISUNGEN:
                     // Exactly one due execution locks verification on. Two or more keep the
                     // incoming enabled state.
                     if (orderCounts["Terminierte-Überweisung"] == 1)
@@ -360,7 +355,7 @@ namespace ProfiCash.Helpers
                     }
                     break;
 
-                case VopOrderTypeSelection.VopSelectBuildList:
+                case VopOrderTypeSelection.ALL:
                     if (   orderCounts["SEPA-Überweisung"] == 0
                         && orderCounts["Terminierte-Überweisung"] == 0
                         && orderCounts["Echtzeit-Überweisung"] == 0

@@ -7,7 +7,6 @@ using DatabaseNative;
 using System.Runtime.CompilerServices;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Datatypes;
-using ProfiCash.Common.Misc;
 using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.Services;

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using DevExpress.Xpf.LayoutControl;
 using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
-using ProfiCash.Common.Misc;
 using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.ViewModels.Base;
 using Environment = System.Environment;

@@ -14,7 +14,6 @@ using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Resources;
 using ProfiCash.Helpers;
 using ProfiCash.Interfaces.Common;
-using ProfiCash.Interfaces.DataModels;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels;

@@ -3,7 +3,6 @@ using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Extensions;
 using ProfiCash.Common.Resources;
-using ProfiCash.Interfaces.Enum;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels;

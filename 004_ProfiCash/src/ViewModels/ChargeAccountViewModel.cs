@@ -1,11 +1,9 @@
 using DatabaseNative;
 using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
-using ProfiCash.Common.Scripting;
 using ProfiCash.Interfaces;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels;
-using ProfiCash.Services.Constants;
 using ProfiCash.ViewModels.Base;
 using System.ComponentModel;
 using System.Windows.Input;

@@ -1,6 +1,4 @@
 using ProfiCash.Interfaces.Models;
-using ProfiCash.Interfaces.Services.Database.Base;
-using ProfiCash.Interfaces.Services.Localization;
 using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.ViewModels.Base;

@@ -4,7 +4,6 @@ using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Resources;
 using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.Interfaces.ViewModels.Base;
-using ProfiCash.Interfaces.ViewModels.Dialogs;
 using ProfiCash.ViewModels.Base;
 using System.Windows;
 using System.Windows.Input;

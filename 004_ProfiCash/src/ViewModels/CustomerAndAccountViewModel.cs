@@ -1,5 +1,4 @@
 using System;
-using ProfiCash.Common.Models;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.ViewModels.Base;

@@ -1,16 +1,12 @@
 using ProfiCash.Common.Attributes;
 using ProfiCash.Interfaces.ViewModels;
-using ProfiCash.Interfaces.Enums;
 using ProfiCash.Interfaces.Helper;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.Interfaces.Models;
-using ProfiCash.StaticClasses;
 using System;
 using ProfiCash.Common;
-using ProfiCash.Interfaces.Repositories;
 using ProfiCash.Services;
-using ProfiCash.ViewGenerator;
 using ProfiCash.ViewModels.Base;
 using ProfiCash.Models;
 using Action = System.Action;

@@ -1,10 +1,7 @@
 using Caliburn.Micro;
 using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
-using ProfiCash.Common.Events.Base;
 using ProfiCash.Interfaces;
-using ProfiCash.Interfaces.Enums;
-using ProfiCash.Interfaces.Events;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels;

@@ -12,7 +12,6 @@ using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Printing;
 using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
-using ProfiCash.Common.Interfaces;
 using ProfiCash.Common.Resources;
 using ProfiCash.Helpers;
 using ProfiCash.Interfaces.Behaviors;

@@ -6,7 +6,6 @@ using ProfiCash.Common.Resources;
 using ProfiCash.Interfaces.Common;
 using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.Interfaces.ViewModels.Base;
-using ProfiCash.Interfaces.ViewModels.Dialogs;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using ProfiCash.ViewModels.Base;

@@ -18,7 +18,6 @@ using System.Threading.Tasks;
 using ProfiCash.Common.Datatypes;
 using ProfiCash.Common.Collections;
 using ProfiCash.Common.Resources;
-using ProfiCash.Common.Behaviors;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common;
 using ProfiCash.Interfaces.ViewModels;

@@ -8,7 +8,6 @@ using System.Windows.Input;
 using Caliburn.Micro;
 using DatabaseNative;
 using DevExpress.Xpf.LayoutControl;
-using ProfiCash.Bootstrapper;
 using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Extensions;

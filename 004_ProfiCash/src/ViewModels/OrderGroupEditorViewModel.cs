@@ -16,7 +16,6 @@ using ProfiCash.Common.Extensions;
 using ProfiCash.Common.Resources;
 using ProfiCash.Helpers;
 using ProfiCash.Interfaces.Behaviors;
-using ProfiCash.Interfaces.Commands;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.Models.PaymentOrder;
 using ProfiCash.Interfaces.Services;

@@ -15,7 +15,6 @@ namespace ProfiCash.ViewModels
     using ProfiCash.Interfaces.ViewModels.Base;
     using ProfiCash.Services.Base;
     using ProfiCash.ViewModels.Base;
-    using ProfiCash.ViewModels.Wpf;
     using System;
     using System.Linq;
     using System.Threading.Tasks;

@@ -12,7 +12,6 @@ using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Collections;
 using ProfiCash.Common.Resources;
 using ProfiCash.Helpers;
-using ProfiCash.Bootstrapper;
 using ProfiCash.Common.Extensions;
 using ProfiCash.Helpers.Printing;
 using ProfiCash.Interfaces.ViewModels;

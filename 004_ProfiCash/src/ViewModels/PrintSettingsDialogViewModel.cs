@@ -9,7 +9,6 @@ using Caliburn.Micro;
 using DevExpress.Xpf.LayoutControl;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Interfaces.Common;
-using ProfiCash.Bootstrapper;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.Interfaces.ViewModels.Base;

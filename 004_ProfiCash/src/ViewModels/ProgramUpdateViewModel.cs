@@ -7,7 +7,6 @@ using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Resources;
 using ProfiCash.Common.Updater;
-using ProfiCash.Common.Updater.Classes;
 using ProfiCash.Helpers;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels;

@@ -1,6 +1,5 @@
 using System;
 using DevExpress.Xpf.LayoutControl;
-using ProfiCash.Bootstrapper;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Resources;
 using ProfiCash.Interfaces.Models;

@@ -9,7 +9,6 @@ using ProfiCash.Converters;
 using ProfiCash.Interfaces.Behaviors;
 using ProfiCash.Interfaces.Common;
 using ProfiCash.Interfaces.Models;
-using ProfiCash.Interfaces.Models.Print;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.Interfaces.ViewModels.Base;

@@ -14,8 +14,6 @@ using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.ViewModels.Base;
 using System.Windows.Threading;
-using ProfiCash.Common.Util;
-using ProfiCash.Common.DataObjectsExtensions;
 using ProfiCash.Interfaces.Common;
 using DevExpress.Xpf.Bars;
 using DevExpress.XtraPrinting;
@@ -25,8 +23,6 @@ using ProfiCash.Interfaces.Behaviors;
 using DevExpress.Xpf.Docking;
 using System.Windows.Controls;
 using ProfiCash.Models;
-using ProfiCash.Common.Plugin;
-using ProfiCash.ViewModels.Beleg;
 
 namespace ProfiCash.ViewModels
 {

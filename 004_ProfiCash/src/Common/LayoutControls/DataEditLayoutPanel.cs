@@ -409,12 +409,12 @@ namespace ProfiCash.Common.LayoutControls
 
             for (int i = 0; i < Children.Count; i++)
             {
-                // Children are read in order: a Default child is a label and takes the next child
-                // as its partner; any other alignment forms a row on its own.
+                // Children are read in order: a DualStandard child is a label and takes the next
+                // child as its partner; any other alignment forms a row on its own.
                 var aChild = Children[i];
                 var columnAlignment = DataEditLayoutControl.GetColumnAlignment(aChild);
 
-                if (columnAlignment == ColumnAlignment.Default)
+                if (columnAlignment == ColumnAlignment.DualStandard)
                 {
                     list.Add(new ControlPair
                     {

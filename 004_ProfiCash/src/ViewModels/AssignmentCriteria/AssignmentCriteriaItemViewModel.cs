@@ -25,6 +25,7 @@ using ProfiCash.Interfaces.ViewModels.AssignmentCriteria;
 using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.Interfaces.ViewModels.TransactionVolume;
 using ProfiCash.Models.AssignmentCriteria;
+using ProfiCash.Services.AssignmentCriteria;
 using ProfiCash.ViewModels.Base;
 using ProfiCash.ViewModels.Controls;
 

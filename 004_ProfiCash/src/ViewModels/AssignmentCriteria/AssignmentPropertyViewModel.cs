@@ -6,6 +6,7 @@ using ProfiCash.Common.Extensions;
 using ProfiCash.Interfaces.Models.AssignmentCriteria;
 using ProfiCash.Interfaces.ViewModels.AssignmentCriteria;
 using ProfiCash.Models.AssignmentCriteria;
+using ProfiCash.Services.AssignmentCriteria;
 using ProfiCash.ViewModels.Base;
 
 namespace ProfiCash.ViewModels.AssignmentCriteria

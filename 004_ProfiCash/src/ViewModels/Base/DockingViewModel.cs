@@ -21,7 +21,6 @@ using System.Linq.Expressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Dock = DevExpress.Xpf.LayoutControl.Dock;
 
 #endregion // Imports
 

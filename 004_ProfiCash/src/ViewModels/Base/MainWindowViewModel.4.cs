@@ -16,6 +16,7 @@ using ProfiCash.Interfaces.ViewModels.HbciAdmin;
 using ProfiCash.Interfaces.ViewModels.PaymentOrder;
 using ProfiCash.Interfaces.ViewModels.TransactionVolume;
 using ProfiCash.Models;
+using ProfiCash.OnlineBanking.HBCI;
 using ProfiCash.Properties;
 using ProfiCash.ViewModels.Evaluations;
 using ProfiCash.Views;

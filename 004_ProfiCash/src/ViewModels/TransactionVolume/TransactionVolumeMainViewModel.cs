@@ -235,11 +235,11 @@ namespace ProfiCash.ViewModels.TransactionVolume
                         columnInfo.Width = 100;
                         columnInfo.IsVisible = true;
                         break;
-                    case nameof(IVhu.Info):
+                    case nameof(IVhuItemViewModel.Info):
                         columnInfo.Width = new GridColumnWidth(1, GridColumnUnitType.Star);
                         columnInfo.IsVisible = true;
                         break;
-                    case nameof(IVhu.Verwendungszweck):
+                    case nameof(IVhuItemViewModel.Verwendungszweck):
                         columnInfo.Width = new GridColumnWidth(1, GridColumnUnitType.Star);
                         columnInfo.IsVisible = true;
                         break;
@@ -253,7 +253,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
                         columnInfo.Width = 80;
                         columnInfo.IsVisible = true;
                         break;
-                    case nameof(IVhu.Waehrung):
+                    case nameof(IVhuItemViewModel.Waehrung):
                         columnInfo.MinWidth = 50;
                         columnInfo.Width = 70;
                         columnInfo.IsVisible = true;
