@@ -33,7 +33,6 @@ using ProfiCash.Interfaces.ViewModels.Print;
 using ProfiCash.ViewModels.Base;
 using ProfiCash.ViewModels.Print;
 using ProfiCash.Views.Base;
-using ProfiCash.Views.User;
 using ProfiCash.Services.Database;
 
 namespace ProfiCash
@@ -146,7 +145,7 @@ namespace ProfiCash
                     var configService = IoC.Get<IConfigurationService>();
                     // start logging service
                     Logger.UpdateFileTargetFilePath("logfile", configService.GetValue<string>("Daten", "INI", ConfigFile.Database));
-                    Logger.UpdateFileTargetFilePath("updater", Path.GetDirectoryName(Constants.LogFile));
+                    Logger.UpdateFileTargetFilePath("updater", Path.GetDirectoryName(ProfiCash.Common.Updater.Constants.LogFile));
 
                     var view = new Views.Base.MainWindow();
                     // mainviewmodel
@@ -186,7 +185,7 @@ namespace ProfiCash
                         if (status == 1)
                         {
                             showLogin = false;
-                            await viewModel.ShowJobExecutionDFUEView(autoLogin:true);
+                            await viewModel.ShowJobExecutionDFUEView(autostart:true);
                             Application.Current?.Shutdown();
                         }
                     }
@@ -1242,7 +1241,7 @@ int image, [MarshalAs(UnmanagedType.LPStr)] string message)
                     var printDocumentCreator = new PrintDocumentCreator();
                     if (doc.type == (int)DatabaseCallbacks.Defines.DOC_HTML)
                     {
-                        await previewHelper.HandlePrintFile(pDoc, cname, printDirect: isDirectPrintable);
+                        await previewHelper.HandlePrintFile(pDoc, cname, directPrint: isDirectPrintable);
                     }
                     else if (doc.type == (int)DatabaseCallbacks.Defines.DOC_XML || doc.type == (int)DatabaseCallbacks.Defines.DOC_HTML_VM)
                     {

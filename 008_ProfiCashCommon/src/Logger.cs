@@ -65,6 +65,8 @@ namespace ProfiCash.Common
 
         public void Info(string message) => log.Info(message);
 
+        public void Info(Exception exception) => log.Info(exception, exception.Message);
+
         public void Warn(string message) => log.Warn(message);
 
         public void Warn(string message, Exception exception) => log.Warn(exception, message);

@@ -139,7 +139,7 @@ namespace ProfiCash.Services
             // ignored.
             if (string.IsNullOrEmpty(user.Profil_M))
             {
-                return this.menuRightsService.GetByUserAndType(user.UserValue, (int)AccessType.Page)
+                return this.menuRightsService.GetByUserAndType(user.UserValue, (int)AccessType.UserDefinition)
                                              .Select(x => x.Menue)
                                              .Except(masterOnlyPermissions);
             }
@@ -179,7 +179,7 @@ namespace ProfiCash.Services
             if (string.IsNullOrEmpty(user.Profil_M))
             {
                 // verify if the user got the permission
-                return this.menuRightsService.GetByPK(user.UserValue, (int)AccessType.Page, controlID) != null;
+                return this.menuRightsService.GetByPK(user.UserValue, (int)AccessType.UserDefinition, controlID) != null;
             }
 
             // verify if the profile got the permission

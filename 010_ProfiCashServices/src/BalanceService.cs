@@ -407,7 +407,7 @@ namespace ProfiCash.Services
         {
             // Index 1 is keyed on alias, sort and date together, so SingleOrDefault expects at
             // most one record.
-            return DatabaseConnector.OpenCursor(Ident, IndexNumber: 1, whereVariables: new IdxSsl1(alias, sort, datum)).Select(FromCursor).SingleOrDefault();
+            return DatabaseConnector.OpenCursor(Ident, IndexNumber: 1, whereVariables: new IdxSsl1(alias, sort, datum), count: 1).Select(FromCursor).SingleOrDefault();
         }
 
         public bool Delete(IBalance data)

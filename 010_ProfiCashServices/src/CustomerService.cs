@@ -239,7 +239,7 @@ namespace ProfiCash.Services
 
         public ICustomer GetByPK(string alias)
         {
-            return DatabaseConnector.OpenCursor(ident, IndexNumber: 1, whereVariables: new IdxKnd1(alias)).Select(FromCursor).SingleOrDefault();
+            return DatabaseConnector.OpenCursor(ident, IndexNumber: 1, whereVariables: new IdxKnd1(alias), count: 1).Select(FromCursor).SingleOrDefault();
         }
 
         /// <summary>

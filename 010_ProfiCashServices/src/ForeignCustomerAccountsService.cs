@@ -161,7 +161,7 @@ namespace ProfiCash.Services
         public bool CanDelete(string alias, int blz, long ktonr, string iban)
         {
             return GetAccountsByAlias(alias)
-                .Where(x => x.BanLzb == blz && x.BanKonto == ktonr.ToString() && x.BanIBAN == iban)
+                .Where(x => x.BanLzb == blz && (long.TryParse(x.BanKonto, out var konto) ? konto : 0) == ktonr && x.BanIBAN == iban)
                 .All(CanDelete);
         }
 

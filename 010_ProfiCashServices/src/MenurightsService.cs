@@ -418,7 +418,7 @@ namespace ProfiCash.Services
         public bool PerformMigration(int mode)
         {
             var profiles = userService.GetProfiles(ProfileType.User);
-            var admins = userService.GetProfiles(ProfileType.Admin);
+            var admins = userService.GetProfiles(ProfileType.Menu);
             var allProfiles = profiles.Concat(admins);
 
             // Only user profiles are checked here. If there are administrators but no user
@@ -481,7 +481,7 @@ namespace ProfiCash.Services
                         }
                     } else if(mode == 1) {
                         // changed how the user data transaction sum lists are stored. This has to be migrated.
-                        var art = user.User_Art == "M" ? AccessType.Admin : AccessType.User;
+                        var art = user.User_Art == "M" ? AccessType.Profile : AccessType.UserDefinition;
 
                         // A permission is the presence of a row keyed by user, Art and the Guid
                         // string. Rows written by mode 0 use the same format, which is why mode 1
@@ -509,7 +509,7 @@ namespace ProfiCash.Services
         private void ModifyPermission(IUser user, Guid functionID, bool create)
         {
             var data = Create();
-            // The numeric Art for "M" must stay equal to (int)AccessType.Admin so that GetByPK in
+            // The numeric Art for "M" must stay equal to (int)AccessType.Profile so that GetByPK in
             // mode 1 finds these rows.
             data.Art = user.User_Art == "M" ? 1 : 0;
             data.User = user.UserValue;

@@ -1,8 +1,9 @@
 // Stand-in for the native backend (Module1 of the legacy core) that DatabaseCallbacks (002)
 // calls: program start and end, login, the INI functions, the dialog engine, the string lists
 // and data-transfer blocks, and the banking, print and batch functions. Only the record
-// functions (Module1.Records.cs) and the INI functions do real work; the rest shows nothing
-// and answers what its callers take for success. The licence check never passes.
+// functions (Module1.Records.cs), the INI functions and the banking helpers (bank code check,
+// IBAN, bank name and BIC, file checksum) do real work; the rest shows nothing and answers
+// what its callers take for success. The licence check never passes.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -500,9 +501,85 @@ public static unsafe partial class Module1
         buffer[length] = 0;
     }
 
+    // ---- banking helpers ----
+
+    /// <summary>A bank code is valid when it has 8 digits.</summary>
+    public static int blz_is_ok(int nr) => nr >= 10000000 && nr <= 99999999 ? 1 : 0;
+
+    /// <summary>German IBAN: DE, the ISO 7064 mod 97-10 check digits, the 8-digit bank code and the 10-digit account.</summary>
+    public static int berechne_iban_DE(byte[] iban, double blz, double kto)
+    {
+        string bban = ((long)blz).ToString("D8") + ((long)kto).ToString("D10");
+        int rest = 0;
+        foreach (char digit in bban + "131400")
+        {
+            rest = (rest * 10 + digit - '0') % 97;
+        }
+        PutString(iban, "DE" + (98 - rest).ToString("D2") + bban, iban.Length);
+        return 1;
+    }
+
+    /// <summary>
+    /// Name (15001) and BIC (15004) of the bank record (table 15000) with bank code blz, or with
+    /// BIC bic when blz is 0. Answers 0 and leaves the buffers as they are when there is none.
+    /// </summary>
+    public static int get_bankname_bic(byte[] bic, int blz, byte[] kto, byte[] name, byte[] bicOut)
+    {
+        string wanted = AsString(bic).Trim();
+        IntPtr banks = IntPtr.Zero, bank = IntPtr.Zero;
+        xdb_open(15, ref banks, ref bank);
+        try
+        {
+            for (int ok = xdb_move((void*)banks, (void*)bank, 0, MOVE_FIRST); ok != 0; ok = xdb_move((void*)banks, (void*)bank, 0, MOVE_NEXT))
+            {
+                string found = Convert.ToString(field_get(15004, (void*)bank)) ?? "";
+                if (blz != 0 ? Convert.ToInt32(field_get(15000, (void*)bank)) == blz : wanted.Length > 0 && string.Equals(found.Trim(), wanted, StringComparison.OrdinalIgnoreCase))
+                {
+                    if (name != null)
+                    {
+                        PutString(name, Convert.ToString(field_get(15001, (void*)bank)) ?? "", name.Length);
+                    }
+                    if (bicOut != null)
+                    {
+                        PutString(bicOut, found, bicOut.Length);
+                    }
+                    return 1;
+                }
+            }
+            return 0;
+        }
+        finally
+        {
+            xdb_close((void*)banks, (void*)bank);
+        }
+    }
+
+    /// <summary>
+    /// CRC-32 of a file (a name without a folder is taken from the data folder); 0 when there is
+    /// no such file.
+    /// </summary>
+    public static int dta_checksum(byte[] file)
+    {
+        string path = AsString(file);
+        path = Path.IsPathRooted(path) ? path : Path.Combine(DataFolder(), path);
+        if (!File.Exists(path))
+        {
+            return 0;
+        }
+        uint crc = 0xFFFFFFFF;
+        foreach (byte b in File.ReadAllBytes(path))
+        {
+            crc ^= b;
+            for (int bit = 0; bit < 8; bit++)
+            {
+                crc = (crc >> 1) ^ (0xEDB88320 & (0 - (crc & 1)));
+            }
+        }
+        return unchecked((int)~crc);
+    }
+
     // ---- banking helpers, print, batch and maintenance: nothing done ----
 
-    public static int blz_is_ok(int nr) => 1;
     public static int is_zv_job(uint nArt) => 1;
     public static int mit_assistent() => 0;
     public static int frm_loeschen() => 0;
@@ -526,10 +603,7 @@ public static unsafe partial class Module1
     public static int drop_files(IntPtr win, int mode, int count, byte[] files) => 0;
     public static int dta_einlesen(IntPtr win, int tag, byte[] file) => 0;
     public static int sta_einlesen(byte[] file) => 0;
-    public static int dta_checksum(byte[] file) => 0;
-    public static int get_bankname_bic(byte[] bic, int blz, byte[] kto, byte[] name, byte[] bicOut) => 0;
     public static int get_blz(byte[] bankId) => 0;
-    public static int berechne_iban_DE(byte[] iban, double blz, double kto) => 0;
     public static int berechne_SEPA_LS_vorlauf(ref int versandShrt, ref int versandLang, ref int hh, ref int mm, int isDomTep, int modus, int aufgabedatum, sbyte vorzeichen, byte[] blz, byte[] bevorzug, int domFinTep) => 0;
     public static int is_HBCI_EBICS_Konto(byte[] alias) => 0;
     public static int validateNewMediaPin(byte[] pin) => 1;

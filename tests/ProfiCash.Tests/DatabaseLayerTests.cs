@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using DatabaseCallbacks;
 using DatabaseNative;
+using ProfiCash.Common.Extensions;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Models;
 using ProfiCash.Services;
@@ -137,6 +138,21 @@ namespace ProfiCash.Tests
             }
 
             Assert.Equal(new[] { "A2", "B", "C", "" }, banks.GetAll().Select(b => b.Name).ToArray());
+        }
+
+        [Fact]
+        public void BankingHelpers_GiveTheIbanOfABankCodeAndAccount_AndTheBankByBankCodeOrBic()
+        {
+            new BankService().Update(new Bank { BLZ = 37040044, Name = "Bank K", Ort = "Köln", PZV = "", BIC = "COBADEFFXXX" });
+            byte[] iban = new byte[64], name = new byte[64], bic = new byte[64];
+
+            native.berechne_iban_DE(iban, 37040044, 532013000);
+            Assert.Equal("DE89370400440532013000", iban.AsString());
+            native.get_bankname_bic("".AsCString(), 37040044, "1".AsCString(), null, bic);
+            Assert.Equal("COBADEFFXXX", bic.AsString());
+            native.get_bankname_bic("cobadeffxxx".AsCString(), 0, "1".AsCString(), name, new byte[64]);
+            Assert.Equal("Bank K", name.AsString());
+            Assert.Equal(new[] { 1, 0 }, new[] { native.blz_ok(37040044), native.blz_ok(3704004) });
         }
     }
 }

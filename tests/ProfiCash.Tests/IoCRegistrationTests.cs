@@ -10,22 +10,19 @@ namespace ProfiCash.Tests
 {
     /// <summary>
     /// The services of ProfiCash.Services as 004's Bootstrapper.RegisterByIoCRegistrationAttribute
-    /// registers them (004 does not build under Mono, so the lines that walk the attributes are
-    /// repeated here), resolved from a Caliburn SimpleContainer.
+    /// registers them in a Caliburn SimpleContainer (004 does not build under Mono, so the lines
+    /// that walk the attributes are repeated here). The service tests take their services from it.
     /// </summary>
     public class IoCRegistrationTests
     {
         /// <summary>Implements a method with WPF types in its signature: cannot load under Mono.</summary>
         private static readonly string[] NeedsWpf = { "INavigationService" };
 
-        [Fact]
-        public void EveryMarkedServiceResolvesAsTheKindItsAttributeNames()
+        internal static SimpleContainer Container(List<Type> skipped = null, Dictionary<Type, IoCInstantiationType> kinds = null)
         {
             var container = new SimpleContainer();
-            var skipped = new List<Type>();
-            var registered = new Dictionary<Type, IoCRegistrationAttribute>();
+            var registeredTypes = new HashSet<Type>();
 
-            // Bootstrapper.RegisterByIoCRegistrationAttribute, over the ProfiCash.Services assembly
             foreach (var type in Assembly.Load("ProfiCash.Services").GetTypes())
             {
                 var ioCRegistrationAttribute = type.GetCustomAttribute<IoCRegistrationAttribute>(false);
@@ -33,7 +30,10 @@ namespace ProfiCash.Tests
                 {
                     continue;
                 }
-                Assert.False(registered.ContainsKey(ioCRegistrationAttribute.Interface), ioCRegistrationAttribute.Interface.Name + " registered twice");
+                if (registeredTypes.Contains(ioCRegistrationAttribute.Interface))
+                {
+                    throw new InvalidOperationException($"{ioCRegistrationAttribute.Interface.Name} has already been registered in the IoC container!");
+                }
 
                 switch (ioCRegistrationAttribute.InstantiationType)
                 {
@@ -44,20 +44,30 @@ namespace ProfiCash.Tests
                         container.RegisterPerRequest(ioCRegistrationAttribute.Interface, null, type);
                         break;
                     default:
-                        skipped.Add(type);
+                        skipped?.Add(type);
                         continue;
                 }
-                registered.Add(ioCRegistrationAttribute.Interface, ioCRegistrationAttribute);
+                registeredTypes.Add(ioCRegistrationAttribute.Interface);
+                kinds?.Add(ioCRegistrationAttribute.Interface, ioCRegistrationAttribute.InstantiationType);
             }
+            return container;
+        }
+
+        [Fact]
+        public void EveryMarkedServiceResolvesAsTheKindItsAttributeNames()
+        {
+            var skipped = new List<Type>();
+            var kinds = new Dictionary<Type, IoCInstantiationType>();
+            var container = Container(skipped, kinds);
 
             Assert.Empty(skipped);
-            Assert.NotEmpty(registered);
-            foreach (var entry in registered.Where(r => !NeedsWpf.Contains(r.Key.Name)))
+            Assert.NotEmpty(kinds);
+            foreach (var entry in kinds.Where(r => !NeedsWpf.Contains(r.Key.Name)))
             {
                 var first = container.GetInstance(entry.Key, null);
                 var second = container.GetInstance(entry.Key, null);
                 Assert.IsAssignableFrom(entry.Key, first);
-                if (entry.Value.InstantiationType == IoCInstantiationType.SingleInstance)
+                if (entry.Value == IoCInstantiationType.SingleInstance)
                 {
                     Assert.Same(first, second);
                 }

@@ -48,4 +48,23 @@ namespace DatabaseCallbacks {
 		HBCI_ENGLISH_FOREIGN_PAYMENT,
 		EBICS_ENGLISH_FOREIGN_PAYMENT
 	}
+
+	/// <summary>
+	/// What the file and folder dialog callbacks (DmPostFileOpen, DmPostFileSave, XvtDmPostDirSel)
+	/// answer the native side: a name was chosen, or the dialog was cancelled.
+	/// </summary>
+	public enum ErrorCodes {
+		Ok = 0,
+		Cancel = 2
+	}
+
+	/// <summary>
+	/// What the question callbacks (XvtDmPostAsk, XvtDmPostMBox) answer the native side: the
+	/// default button (YES), the second (NO) or the third (CANCEL).
+	/// </summary>
+	public enum DialogResult {
+		YES = 0,
+		NO,
+		CANCEL
+	}
 }

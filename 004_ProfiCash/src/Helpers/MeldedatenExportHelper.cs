@@ -50,7 +50,7 @@ namespace ProfiCash.Helpers
         /// string; callers get nothing back to tell which files were written.
         /// </summary>
         public string CreateXMLFile(string filename, List<IDataReporting> dataReportingList, string path,
-            string origMsgId)
+            string origMsgId = null)
         {
             string meldeMonat = "";
 

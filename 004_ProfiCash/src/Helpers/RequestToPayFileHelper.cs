@@ -25,6 +25,16 @@ namespace ProfiCash.Helpers
 {
     public static class RequestToPayFileHelper
     {
+        /// <summary>
+        /// The lists createListe prints besides the pre-list (0): the control list of a job
+        /// (the file in the data folder) and the list of a received file (given by its path).
+        /// </summary>
+        public enum ListType
+        {
+            AUFTRAG = 1,
+            EMPFANG = 3
+        }
+
         public static IDocument ProcessRtpFile
             (int jobNr, string jobUser, string jobBPDname, string jobFile)
         {   
@@ -584,7 +594,7 @@ namespace ProfiCash.Helpers
 			return rtpList;
 		}
 
-		public static IDocument createListe(int jobnr, string user, string bpdname, string file, int listtype)
+		public static IDocument createListe(int jobnr, string user, string bpdname, string file, int listtype = 0)
 		{
             string xmlFilePath, xmlPrintAAPath;
 

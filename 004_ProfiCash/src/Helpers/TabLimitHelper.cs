@@ -79,7 +79,7 @@ namespace ProfiCash.Helpers
         /// Tabtitle = "Sitemmesage", then
         /// return "Systemmeldung (1)" or "Systemmeldung (2)" etc corresponding to the sequence the view will be regworked.
         /// </summary>
-        public static string GetTabTitle(string prolog, string epilog)
+        public static string GetTabTitle(string prolog = null, string epilog = null)
         {
             string pro = string.IsNullOrEmpty(prolog) ? string.Empty : prolog + " ";
             string epi = string.IsNullOrEmpty(epilog) ? string.Empty : " " + epilog;

@@ -1,7 +1,6 @@
 using Caliburn.Micro;
 using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
-using ProfiCash.Common.Extensions;
 using ProfiCash.Common.Resources;
 using ProfiCash.Helpers;
 using ProfiCash.Interfaces.Models;
@@ -22,7 +21,7 @@ using System.Windows.Input;
 namespace ProfiCash.ViewModels
 {
 	[IoCRegistration(typeof(IAccountListItemViewModel), IoCInstantiationType.Transient)]
-	public class AccountListItemViewModel : BackendViewModel, IAccountListItemViewModel
+	public class AccountListItemViewModel : BackendViewModel, IAccountListItemViewModel, ILoadDataViewModel
 	{
 		private const int DLG = 114;
 
@@ -442,7 +441,7 @@ namespace ProfiCash.ViewModels
 				return;
 			}
 
-			await this.LoadData(async (tks) =>
+			await ILoadDataHelper.LoadData(this, async (tks) =>
 			{
 				await Task.Run(() =>
 				{

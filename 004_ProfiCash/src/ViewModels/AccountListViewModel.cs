@@ -38,7 +38,7 @@ namespace ProfiCash.ViewModels
     /// Kontenliste
     /// </summary>
     [IoCRegistration(typeof(IAccountListViewModel), IoCInstantiationType.SingleInstance)]
-    public class AccountListViewModel : DockingViewModel, IAccountListViewModel
+    public class AccountListViewModel : DockingViewModel, IAccountListViewModel, ILoadDataViewModel
     {
         #region Fields
 

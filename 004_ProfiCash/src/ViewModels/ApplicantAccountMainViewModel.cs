@@ -112,7 +112,7 @@ namespace ProfiCash.ViewModels
 
         public async Task LoadData()
         {
-            await this.LoadData(async (tks) =>
+            await ILoadDataHelper.LoadData(this, async (tks) =>
             {
                 var viewModels = new List<IApplicantAccountViewModel>();
                 // The service is called and the view models are built off the UI thread. The

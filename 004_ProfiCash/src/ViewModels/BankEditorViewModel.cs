@@ -24,6 +24,7 @@ namespace ProfiCash.ViewModels
   using System.Threading.Tasks;
   using System.Windows;
   using Base;
+  using Resources = ProfiCash.Common.Resources;
 
   /// <summary>
   /// Editor for the bank list; each resolution is a new instance, and it reloads whenever bank data

@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Caliburn.Micro;
 using DevExpress.Xpf.LayoutControl;
+using Dock = DevExpress.Xpf.LayoutControl.Dock;
 using ProfiCash.Common;
 using System.Windows.Input;
 using System.Collections.ObjectModel;
@@ -19,12 +20,13 @@ using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.Models;
+using ProfiCash.ViewModels.Base;
 using Enumerable = System.Linq.Enumerable;
 
 namespace ProfiCash.ViewModels
 {
     public abstract class BaseRequestToPayOrderManagementViewModel : DockingViewModel<IRequestToPay>,
-        IBaseRequestToPayOrderManagementViewModel
+        IBaseRequestToPayOrderManagementViewModel, ILoadDataViewModel
     {
         protected string bankName;
         protected string zName;

@@ -92,7 +92,7 @@ namespace ProfiCash.ViewModels
 
         public override async Task LoadData()
         {
-            await this.LoadData(async (tks) =>
+            await ILoadDataHelper.LoadData(this, async (tks) =>
             {
                 var models = new List<ICategoryItemViewModel>();
                 await Task.Run(() =>

@@ -18,7 +18,7 @@ namespace ProfiCash.ViewModels
     /// PerResolve gives each editor its own instance, so the original values are not shared between
     /// editors.
     /// </summary>
-    [IoCRegistration(typeof(ICategoryItemViewModel), type: IoCInstantiationType.PerResolve)]
+    [IoCRegistration(typeof(ICategoryItemViewModel), IoCInstantiationType.PerResolve)]
     public class CategoryItemViewModel : BaseItemViewModel<ICategory>, ICategoryItemViewModel
     {
 

@@ -4,7 +4,6 @@ using ProfiCash.ViewModels.Base;
 using Caliburn.Micro;
 using ProfiCash.Interfaces;
 using ProfiCash.Common.Attributes;
-using ProfiCash.Common.Extensions;
 using DatabaseNative;
 using ProfiCash.Common.Resources;
 using ProfiCash.Common.Enums;

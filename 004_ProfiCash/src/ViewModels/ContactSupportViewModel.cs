@@ -1,3 +1,4 @@
+using Caliburn.Micro;
 using DatabaseNative;
 using DevExpress.Xpf.LayoutControl;
 using ProfiCash.Common;
@@ -26,7 +27,7 @@ namespace ProfiCash.ViewModels
     /// protocols and loaded file lists are never shared between panels.
     /// </summary>
     [IoCRegistration(typeof(IContactSupportViewModel), IoCInstantiationType.Transient)]
-    public class ContactSupportViewModel : DockingViewModel, IContactSupportViewModel
+    public class ContactSupportViewModel : DockingViewModel, IContactSupportViewModel, ILoadDataViewModel
     {
         #region Constants
         #endregion
@@ -185,13 +186,13 @@ namespace ProfiCash.ViewModels
         public ContactSupportViewModel() : base(Guid.Empty, Captions.RibbonButton_ContactSupportCaption, DevExpress.Xpf.LayoutControl.Dock.Client, Orientation.Horizontal)
         {
             var bullService = IoC.Get<IConfigurationService>();
-            BankUri = bullService.GetValue<string>("internet", "INI", ConfigFile.PROFICASH);
+            BankUri = bullService.GetValue<string>("internet", "INI", ConfigFile.ProfiCash);
             // A missing or empty "internet" setting falls back to a fixed bank address so the
             // open-website command always has a target.
             if (String.IsNullOrEmpty(BankUri))
                 BankUri = "www.bank.example/firmenkunden.html";
 
-            BankEmail = bullService.GetValue<string>("email", "INI", ConfigFile.PROFICASH);
+            BankEmail = bullService.GetValue<string>("email", "INI", ConfigFile.ProfiCash);
             // An empty bank address leaves its checkbox unchecked; a configured one is checked by
             // default, which also makes IsEmailReady true.
             if (String.IsNullOrEmpty(BankEmail))

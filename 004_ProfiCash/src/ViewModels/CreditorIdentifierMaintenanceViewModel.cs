@@ -290,7 +290,7 @@ namespace ProfiCash.ViewModels
         #endregion
 
         #region IViewController implementation
-        public bool IsCloseButtonVisible { get => this.ViewMode == ViewMode.Backend; }
+        public bool IsCloseButtonVisible { get => this.ViewMode == ViewMode.Dialog; }
         #endregion
         #region DLG-specific methods
         private void DLG_136_FOCUS(bool isFocusOn, int id)

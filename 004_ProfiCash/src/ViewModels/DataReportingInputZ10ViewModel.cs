@@ -187,7 +187,7 @@ namespace ProfiCash.ViewModels
 
         private void CreateDialog(string t = "")
         {
-            var rc = CallBackend(DLG, (db, win) => { }, t: t);
+            var rc = CallBackend(DLG, (db, win) => { }, param: t);
             // Any return code other than 1 means the back-end dialog was not created; the view
             // model cannot work without it.
             if (rc != 1)

@@ -135,7 +135,7 @@ namespace ProfiCash.ViewModels
 
         private void CreateDialog(string t = "")
         {
-            var rc = CallBackend(DLG, (db, win) => { }, t: t);
+            var rc = CallBackend(DLG, (db, win) => { }, param: t);
             // A return code other than 1 means creation failed.
             if (rc != 1)
                 throw new DlgCreateException(0);

@@ -153,7 +153,7 @@ namespace ProfiCash.ViewModels
         /// </summary>
         public override async Task LoadData()
         {
-            await this.LoadData(async (tks) =>
+            await ILoadDataHelper.LoadData(this, async (tks) =>
             {
                 // The account list is fetched only once per editor; later loads, whether from
                 // account changes or service notifications, reuse it and only refresh the
@@ -385,7 +385,7 @@ namespace ProfiCash.ViewModels
             var changeSincePurchase = current - purchasePrice;
 
             //Prozentuale Veränderung
-            var change = (purchasePrice == 0.0m) ? 0.0m : MathHelper.Round((changeSincePurchase / purchasePrice) * 100, 2);
+            var change = (purchasePrice == 0.0m) ? 0.0m : Math.Round((changeSincePurchase / purchasePrice) * 100, 2);
 
             PurchasePriceTotal = purchasePrice;
             WPBalanceTotal = current;

@@ -669,7 +669,7 @@ public class DepotinformationItemViewModel : BaseItemViewModel<IDepotinformation
 
             // Otherwise the price is per unit, rounded to three places to match the scale of
             // WPKURS, e.g. 1000 / 3 gives 333.333.
-            return MathHelper.Round(KAUFSUMME.Value / WPANZAHL.Value, 3);
+            return Math.Round(KAUFSUMME.Value / WPANZAHL.Value, 3);
         }
     }
 
@@ -680,7 +680,7 @@ public class DepotinformationItemViewModel : BaseItemViewModel<IDepotinformation
     /// </summary>
     public decimal WPCHANGE_IN_EUR
     {
-        get { return MathHelper.Round(WPWERT.Value - KAUFSUMME.Value, 2); }
+        get { return Math.Round(WPWERT.Value - KAUFSUMME.Value, 2); }
     }
 
     /// <summary>
@@ -696,7 +696,7 @@ public class DepotinformationItemViewModel : BaseItemViewModel<IDepotinformation
             // throws only in that case.
             if (KAUFSUMME.HasValue)
                 if (KAUFSUMME.Value > 0.0m)
-                    return MathHelper.Round(WPCHANGE_IN_EUR / KAUFSUMME.Value * 100, 2);
+                    return Math.Round(WPCHANGE_IN_EUR / KAUFSUMME.Value * 100, 2);
 
             return 0.0m;
         }

@@ -47,7 +47,7 @@ namespace ProfiCash.ViewModels
             base.InitFromModel();
             // The overlay size limit is applied here and in the ViewMode setter, so it holds
             // whether the mode is set before or after initialisation.
-            if (ViewMode == ViewMode.Overlay)
+            if (ViewMode == ViewMode.Dialog)
             {
                 this.MaxHeight = 900;
                 this.MaxWidth = 1200;
@@ -69,7 +69,7 @@ namespace ProfiCash.ViewModels
             {
                 // The limits are set before the base setter runs, so any reaction to the mode
                 // change already sees them. Switching away from Overlay does not reset them.
-                if (value == ViewMode.Overlay)
+                if (value == ViewMode.Dialog)
                 {
                     this.MaxHeight = 900;
                     this.MaxWidth = 1200;

@@ -390,7 +390,7 @@ namespace ProfiCash.ViewModels
             {
                 // Size limits are set only for Window mode, and other modes keep the previous
                 // limits. They are assigned before the base setter so that it already sees them.
-                if (value == ViewMode.Window) {
+                if (value == ViewMode.Dialog) {
                     MaxHeight = 900;
                     MaxWidth = 1200;
                 }

@@ -18,7 +18,6 @@ using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.ViewModels.Base;
 using ProfiCash.ViewModels.HbciAdmin;
-using ProfiCash.ViewModels.Messages;
 
 namespace ProfiCash.ViewModels
 {

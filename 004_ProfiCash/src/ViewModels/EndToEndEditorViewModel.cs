@@ -15,10 +15,10 @@ namespace ProfiCash.ViewModels
 		#region Constructor / Destructor
 
 		/// <summary>
-		/// Reuses the purpose editor, restricted to entries of type PurposeType.EndToEnd, and uses
+		/// Reuses the purpose editor, restricted to entries of type PurposeType.End2End, and uses
 		/// its own ribbon caption.
 		/// </summary>
-		public EndToEndEditorViewModel(IPurposeService purposeService) : base(Captions.RibbonButton_EditEndToEndCaption, PurposeType.EndToEnd, purposeService)
+		public EndToEndEditorViewModel(IPurposeService purposeService) : base(Captions.RibbonButton_EditEndToEndCaption, PurposeType.End2End, purposeService)
 		{
 		}
 

@@ -321,7 +321,7 @@ namespace ProfiCash.ViewModels
           if (sourceIndex > targetIndex ||
               sourceIndex == -1)
           {
-            if (dragDropItem.DropPlacement == DropPlacement.After)
+            if (dragDropItem.DropPlacement == DropPlacement.Bottom)
             {
               targetIndex++;
             }

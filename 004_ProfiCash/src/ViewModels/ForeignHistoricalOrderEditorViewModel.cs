@@ -16,6 +16,7 @@ using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.Models;
 using ProfiCash.ViewModels.Base;
+using ProfiCash.ViewModels.PaymentOrder.ReportingData;
 
 namespace ProfiCash.ViewModels
 {

@@ -16,6 +16,7 @@ using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.Interfaces.ViewModels.TransactionVolume;
 using ProfiCash.ViewModels.Base;
 using ProfiCash.ViewModels.Controls;
+using ProfiCash.ViewModels.PaymentOrder.ReportingData;
 using System;
 using System.ComponentModel;
 using System.Linq;

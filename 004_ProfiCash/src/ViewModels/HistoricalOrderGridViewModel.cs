@@ -22,6 +22,7 @@ using ProfiCash.Common.Resources;
 using ProfiCash.Interfaces.Behaviors;
 using ProfiCash.Interfaces.Common;
 using ProfiCash.Interfaces.Models;
+using ProfiCash.Interfaces.Models.PaymentOrder;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.Interfaces.ViewModels.Base;
@@ -176,7 +177,7 @@ namespace ProfiCash.ViewModels
         public async Task LoadData()
         {
 
-            await this.LoadData(async tks =>
+            await ILoadDataHelper.LoadData(this, async tks =>
             {
                 List<IHistoryItemViewModel> tempItems = new List<IHistoryItemViewModel>();
 
@@ -396,7 +397,7 @@ namespace ProfiCash.ViewModels
 
             // Steps to the next or previous day that has orders; when there is none, the date
             // stays where it is.
-            return historyService.StepByFaellig(fieldnames, currentDate, direction == StepDirection.Forward) ?? currentDate;
+            return historyService.StepByFaellig(fieldnames, currentDate, direction == StepDirection.Next) ?? currentDate;
         }
 
         #endregion
@@ -477,8 +478,8 @@ namespace ProfiCash.ViewModels
             }
             set
             {
-                // A floating window gets a fixed size of 1200 by 700 before the mode changes.
-                if (value == ViewMode.Floating)
+                // A dialog window gets a fixed size of 1200 by 700 before the mode changes.
+                if (value == ViewMode.Dialog)
                 {
                     Width = 1200;
                     Height = 700;

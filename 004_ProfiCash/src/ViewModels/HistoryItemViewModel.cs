@@ -2,7 +2,6 @@ using Caliburn.Micro;
 using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Resources;
-using ProfiCash.Interfaces;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels;

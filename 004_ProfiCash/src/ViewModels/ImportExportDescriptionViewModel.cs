@@ -403,10 +403,10 @@ namespace ProfiCash.ViewModels
         // throws.
         switch (this.CurrentDescriptionTypeDefinition.Value)
         {
-          case ImportExportDescriptionType.TransactionsImportAscii:
-          case ImportExportDescriptionType.TransactionsImportLocalizedAscii:
-          case ImportExportDescriptionType.TransactionsImportUtf8:
-          case ImportExportDescriptionType.TransactionsImportUtf16:
+          case ImportExportDescriptionType.ImportCustomers:
+          case ImportExportDescriptionType.ImportBanks:
+          case ImportExportDescriptionType.ImportJobs:
+          case ImportExportDescriptionType.ImportJobsQuick:
             return true;
           default:
             return false;
@@ -591,6 +591,16 @@ namespace ProfiCash.ViewModels
       return !this.CurrentItemViewModel.IsNew;
     }
 
+    private void ExecuteDeleteCommand()
+    {
+      // Asks as the other editors do; after deleting, the descriptions of the type are loaded again.
+      if (IoC.Get<IMainWindowViewModel>().ShowDeleteMessage() == MessageBoxResult.Yes
+          && this.ieDescriptionService.Delete(this.CurrentItemViewModel.DataStore.Model))
+      {
+        this.LoadDescriptionType();
+      }
+    }
+
     private void ExecuteDefaultsCommand()
     {
       // Loading defaults sets many properties at once; suspending the handlers keeps the db_art
@@ -693,7 +703,7 @@ namespace ProfiCash.ViewModels
                       FieldName = fileFieldDefinition.DbFieldDefinition.Fieldname,
                       Header = fileFieldDefinition.DbFieldDefinition.Description,
                       ReadOnly = true,
-                      EditSettingsHorizontalAlignment = fileFieldDefinition.DbFieldDefinition.DataType == ImportExportDbFieldDataTypes.Money || fileFieldDefinition.DbFieldDefinition.DataType == ImportExportDbFieldDataTypes.Number ? EditSettingsHorizontalAlignment.Right : EditSettingsHorizontalAlignment.Left,
+                      EditSettingsHorizontalAlignment = fileFieldDefinition.DbFieldDefinition.DataType == ImportExportDbFieldDataTypes.number || fileFieldDefinition.DbFieldDefinition.DataType == ImportExportDbFieldDataTypes.UnsignedNumber ? EditSettingsHorizontalAlignment.Right : EditSettingsHorizontalAlignment.Left,
                       HorizontalHeaderContentAlignment = HorizontalAlignment.Left,
                       BestFit = DevExpress.Xpf.Core.BestFitMode.Smart,
                       MinWidth = 50
@@ -958,21 +968,21 @@ namespace ProfiCash.ViewModels
 
       switch (dbFieldDefinition.DataType)
       {
-        case ImportExportDbFieldDataTypes.Date:
+        case ImportExportDbFieldDataTypes.date:
           model.PredefinedFormats.Add("TT.MM.JJJJ");
           model.PredefinedFormats.Add("TT.MM.JJ");
           model.PredefinedFormats.Add("JJJJMMTT");
           model.PredefinedFormats.Add("JJMMTT");
           model.Format = des;
           break;
-        case ImportExportDbFieldDataTypes.Money:
+        case ImportExportDbFieldDataTypes.number:
           model.PredefinedFormats.Add("n.nnn,nn");
           model.PredefinedFormats.Add("nnnn,nn");
           model.PredefinedFormats.Add("n.nnn");
           model.PredefinedFormats.Add("nnnn");
           model.Format = des;
           break;
-        case ImportExportDbFieldDataTypes.BackText:
+        case ImportExportDbFieldDataTypes.boolean:
           // Formats that equal the default pattern for the field length (for example "aaaa" for a
           // 4-character Text field) are left unset, so the grid shows no explicit format.
           // ConvertFieldDefinitionToLegacyFormat rebuilds the same pattern from the length.
@@ -981,15 +991,15 @@ namespace ProfiCash.ViewModels
             model.Format = des;
           }
           break;
-        case ImportExportDbFieldDataTypes.Bit:
-        case ImportExportDbFieldDataTypes.Number:
+        case ImportExportDbFieldDataTypes.LetterNumber:
+        case ImportExportDbFieldDataTypes.UnsignedNumber:
           if (des.ToLowerInvariant() != new string('n', model.DbFieldDefinition.Length).ToLowerInvariant())
           {
             model.Format = des;
           }
           break;
-        case ImportExportDbFieldDataTypes.Text:
-        case ImportExportDbFieldDataTypes.FrontText:
+        case ImportExportDbFieldDataTypes.text:
+        case ImportExportDbFieldDataTypes.numberformatted:
           if (des.ToLowerInvariant() != new string('a', model.DbFieldDefinition.Length).ToLowerInvariant())
           {
             model.Format = des;
@@ -1031,22 +1041,22 @@ namespace ProfiCash.ViewModels
 
       switch (fieldDefinition.DbFieldDefinition.DataType)
       {
-        case ImportExportDbFieldDataTypes.BackText:
-          // BackText always writes the default pattern of "L"s; any stored non-default format is
+        case ImportExportDbFieldDataTypes.boolean:
+          // A boolean field always writes the default pattern of "L"s; any stored non-default format is
           // ignored, unless it is a constant.
           return new string('L', fieldDefinition.DbFieldDefinition.Length);
-        case ImportExportDbFieldDataTypes.Money:
-        case ImportExportDbFieldDataTypes.Date:
+        case ImportExportDbFieldDataTypes.number:
+        case ImportExportDbFieldDataTypes.date:
           return fieldDefinition.Format;
-        case ImportExportDbFieldDataTypes.Bit:
-        case ImportExportDbFieldDataTypes.Number:
+        case ImportExportDbFieldDataTypes.LetterNumber:
+        case ImportExportDbFieldDataTypes.UnsignedNumber:
           if (string.IsNullOrEmpty(fieldDefinition.Format))
           {
             return new string('n', fieldDefinition.DbFieldDefinition.Length);
           }
           return fieldDefinition.Format;
-        case ImportExportDbFieldDataTypes.Text:
-        case ImportExportDbFieldDataTypes.FrontText:
+        case ImportExportDbFieldDataTypes.text:
+        case ImportExportDbFieldDataTypes.numberformatted:
           if (string.IsNullOrEmpty(fieldDefinition.Format))
           {
             return new string('a', fieldDefinition.DbFieldDefinition.Length);

@@ -31,7 +31,7 @@ namespace ProfiCash.ViewModels
         }
         private Modus modus;
 
-        public CaptionMember WIN_248_CANCEL { get; } = new CaptionMember { Id = 2, Default = Captions.Cancel };
+        public CaptionMember WIN_248_CANCEL { get; } = new CaptionMember { Id = 2, Default = Captions.CancelCaption };
 
         public CaptionMember WIN_248_PUSHBUTTON_SPEICHERN { get; } = new CaptionMember { Id = 1, Default = Captions.SaveChanges };
 
@@ -57,7 +57,7 @@ namespace ProfiCash.ViewModels
 
         public EditSListMember WIN_248_LISTEDIT_EMPNAME { get; } = new EditSListMember { Id = 13 };
 
-        public CaptionMember WIN_248_PUSHBUTTON_EMPID_MEHR { get; } = new CaptionMember { Id = 14, Default = Captions.More };
+        public CaptionMember WIN_248_PUSHBUTTON_EMPID_MEHR { get; } = new CaptionMember { Id = 14, Default = Captions.More_Caption };
 
         public StringMember WIN_248_TEXT_195 { get; } = new StringMember { Id = 15 };
 
@@ -179,7 +179,7 @@ namespace ProfiCash.ViewModels
 
         public CaptionMember WIN_248_PUSHBUTTON_SUCHEN { get; } = new CaptionMember { Id = 74, Default = Captions.Search };
 
-        public CaptionMember WIN_248_PUSHBUTTON_AENDERN { get; } = new CaptionMember { Id = 75, Default = Captions.Change };
+        public CaptionMember WIN_248_PUSHBUTTON_AENDERN { get; } = new CaptionMember { Id = 75, Default = Captions.Change_Caption };
 
         public CaptionMember WIN_248_PUSHBUTTON_TOP { get; } = new CaptionMember { Id = 76, Default = Captions.InternationalPaymentOrder_PUSHBUTTON_TOP };
 

@@ -187,10 +187,10 @@ namespace ProfiCash.ViewModels
         /// </summary>
         public bool rb1Checked
         {
-            get { return Provider == InternetProvider.ProfiClassic; }
+            get { return Provider == InternetProvider.Keiner; }
             set
             {
-                if (value == true) Provider = InternetProvider.ProfiClassic;
+                if (value == true) Provider = InternetProvider.Keiner;
             }
         }
 
@@ -200,10 +200,10 @@ namespace ProfiCash.ViewModels
 
         public bool rb3Checked
         {
-            get { return Provider == InternetProvider.GCHD; }
+            get { return Provider == InternetProvider.Http_mit_Authentifizierung; }
             set
             {
-                if (value == true) Provider = InternetProvider.GCHD;
+                if (value == true) Provider = InternetProvider.Http_mit_Authentifizierung;
             }
         }
 
@@ -213,10 +213,10 @@ namespace ProfiCash.ViewModels
 
         public bool rb4Checked
         {
-            get { return Provider == InternetProvider.INF; }
+            get { return Provider == InternetProvider.Socks5_mit_Authentifizierung; }
             set
             {
-                if (value == true) Provider = InternetProvider.INF;
+                if (value == true) Provider = InternetProvider.Socks5_mit_Authentifizierung;
             }
         }
 

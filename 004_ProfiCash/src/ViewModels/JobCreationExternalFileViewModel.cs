@@ -251,9 +251,9 @@ namespace ProfiCash.ViewModels
             get { return base.ViewMode; }
             set
             {
-                // Size limits apply only in single window mode; other modes keep whatever limits
+                // Size limits apply only in dialog mode; other modes keep whatever limits
                 // they already have.
-                if (value == ViewMode.SingleWindow)
+                if (value == ViewMode.Dialog)
                 {
                     MaxHeight = 900;
                     MaxWidth = 1200;

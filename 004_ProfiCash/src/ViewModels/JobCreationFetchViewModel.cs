@@ -196,9 +196,9 @@ namespace ProfiCash.ViewModels
             get => base.ViewMode;
             set
             {
-                // The size limits are applied only when switching to Normal mode; other modes keep
+                // The size limits are applied only when switching to Dialog mode; other modes keep
                 // whatever limits were last set.
-                if (value == ViewMode.Normal)
+                if (value == ViewMode.Dialog)
                 {
                     MaxHeight = 900;
                     MaxWidth = 1200;

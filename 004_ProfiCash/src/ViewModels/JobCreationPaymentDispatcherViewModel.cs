@@ -315,7 +315,7 @@ namespace ProfiCash.ViewModels
             get { return base.ViewMode; }
             set
             {
-                if (value == ViewMode.SingleWindow)
+                if (value == ViewMode.Dialog)
                 {
                     MaxHeight = 900;
                     MaxWidth = 1200;
@@ -474,7 +474,7 @@ namespace ProfiCash.ViewModels
             if (selectedAccount == null)
             {
                 var service = IoC.Get<IConfigurationService>();
-                int vopConfiguration = service.GetValue<int>("Vop_pruefung_deaktiviert", "INI", ConfigFile.Ini_File);
+                int vopConfiguration = service.GetValue<int>("Vop_pruefung_deaktiviert", "INI", ConfigFile.Einstell);
                 if (vopConfiguration == 1)
                 {
                     WIN_201_CHECKBOX_VOP.Enabled = true;
@@ -556,7 +556,7 @@ namespace ProfiCash.ViewModels
                         }
                     }
                     // Decides VOP from the loaded orders, checked against the current time.
-                    var curentVopState = this.vopHelper.GetVopBasedOnOrders(initialVopStatus, paymentOrders, this.vopInitialParamas.DialogMode, VopOrderTypeSelection.OrderType, DateTime.Now, true);
+                    var curentVopState = this.vopHelper.GetVopBasedOnOrders(initialVopStatus, paymentOrders, this.vopInitialParamas.DialogMode, VopOrderTypeSelection.ALL, DateTime.Now, true);
                     return curentVopState;
                 }
                 else

@@ -4,7 +4,6 @@ using DevExpress.Mvvm.Native;
 using DevExpress.Xpf.Grid;
 using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
-using ProfiCash.Common.Helpers;
 using ProfiCash.Common.Resources;
 using ProfiCash.Helpers;
 using ProfiCash.Interfaces.Helper;
@@ -861,23 +860,23 @@ namespace ProfiCash.ViewModels
 
                 if (DLG_116_RADIOBUTTON_1.Checked)
                 {
-                    vopStatus = vopHelper.GetVopBasedOnOrders(initialVopStatus, paymentOrders.ToList(), DialogMode, VopOrderTypeSelection.Einzelauftrag, startDate);
+                    vopStatus = vopHelper.GetVopBasedOnOrders(initialVopStatus, paymentOrders.ToList(), DialogMode, VopOrderTypeSelection.UBERWEISUNGEN, startDate);
                 }
                 else if (DLG_116_RADIOBUTTON_2.Checked)
                 {
-                    vopStatus = vopHelper.GetVopBasedOnOrders(initialVopStatus, paymentOrders.ToList(), DialogMode, VopOrderTypeSelection.Lastschrift, startDate);
+                    vopStatus = vopHelper.GetVopBasedOnOrders(initialVopStatus, paymentOrders.ToList(), DialogMode, VopOrderTypeSelection.LASTSCHRIFT, startDate);
                 }
                 else if (DLG_116_RADIOBUTTON_3.Checked)
                 {
-                    vopStatus = vopHelper.GetVopBasedOnOrders(initialVopStatus, paymentOrders.ToList(), DialogMode, VopOrderTypeSelection.EigeneLastschrift, startDate);
+                    vopStatus = vopHelper.GetVopBasedOnOrders(initialVopStatus, paymentOrders.ToList(), DialogMode, VopOrderTypeSelection.ALL, startDate);
                 }
                 else if (DLG_116_RADIOBUTTON_TUE.Checked)
                 {
-                    vopStatus = vopHelper.GetVopBasedOnOrders(initialVopStatus, paymentOrders.ToList(), DialogMode, VopOrderTypeSelection.UeberweisungTermin, startDate);
+                    vopStatus = vopHelper.GetVopBasedOnOrders(initialVopStatus, paymentOrders.ToList(), DialogMode, VopOrderTypeSelection.TERMINIERTE_UBERWEISUNGEN, startDate);
                 }
                 else if (DLG_116_RADIOBUTTON_DAE.Checked)
                 {
-                    vopStatus = vopHelper.GetVopBasedOnOrders(initialVopStatus, paymentOrders.ToList(), DialogMode, VopOrderTypeSelection.Dauerauftrag, startDate);
+                    vopStatus = vopHelper.GetVopBasedOnOrders(initialVopStatus, paymentOrders.ToList(), DialogMode, VopOrderTypeSelection.DAUERAUFTRAGE, startDate);
                 }
 
                 return vopStatus;
@@ -1010,7 +1009,7 @@ namespace ProfiCash.ViewModels
             }
             set
             {
-                if (value == ViewMode.Dialogue)
+                if (value == ViewMode.Dialog)
                 {
                     this.MaxHeight = 900;
                     this.MaxWidth = 1200;
@@ -1192,7 +1191,7 @@ namespace ProfiCash.ViewModels
             this.CallBackend(DLG, (db, win) =>
             {
                 db.dlg_char(win, id);
-            }, "", sessionHasChanges: false); // when setting a date, the session shouldn't be flagged to have changes!
+            }, "");
         }
 
         /// <summary>

@@ -373,7 +373,7 @@ namespace ProfiCash.ViewModels
             set
             {
                 // Limits the size only when shown as a dialog.
-                if (value == ViewMode.InDialog)
+                if (value == ViewMode.Dialog)
                 {
                     MaxHeight = 900;
                     MaxWidth = 1200;
@@ -614,7 +614,7 @@ namespace ProfiCash.ViewModels
 
             job.Alias = sAlias;
 
-            var dataDir = IoC.Get<IConfigurationService>().GetValue<string>("DATEN", "INI", ConfigFile.UserProfile);
+            var dataDir = IoC.Get<IConfigurationService>().GetValue<string>("DATEN", "INI", ConfigFile.User);
             var xmlName = Path.Combine(dataDir, $"{job.DateiName}.XML");
             // File.Delete does nothing if the file is missing, so stale content never survives
             // under a reused job file name.
@@ -947,7 +947,7 @@ namespace ProfiCash.ViewModels
             var orderService = IoC.Get<IRequestToPayService>();
             foreach (var a in rtpOrders)
             {
-                a.Status = RequestToPayStatus.ERSTELLT.ToString();
+                a.Status = RequestToPayStatus.JOBCREATED.ToString();
                 a.UpdateDatum = DateTime.Now;
                 a.UpdateZeit = DateTime.Now.ToString("HH:mm:ss");
                 a.JobNr = job.JobNr;
@@ -1072,7 +1072,7 @@ namespace ProfiCash.ViewModels
 
             // Datei kopieren und ablegen
             var copyResult = true;
-            var dataDir = IoC.Get<IConfigurationService>().GetValue<string>("DATEN", "INI", ConfigFile.UserProfile);
+            var dataDir = IoC.Get<IConfigurationService>().GetValue<string>("DATEN", "INI", ConfigFile.User);
             // The third argument is overwrite = true, so an older file with the same job file name
             // in the data directory is replaced.
             File.Copy(rtpInfo.XmlFilename, Path.Combine(dataDir, $"{job.DateiName}.XML"), copyResult);

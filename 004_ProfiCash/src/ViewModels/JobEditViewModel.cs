@@ -373,7 +373,7 @@ namespace ProfiCash.ViewModels
     /// </summary>
     private void AuszugLabelVisibilityChanged(object sender, PropertyChangedEventArgs e)
     {
-      if (e.PropertyName == nameof(IBackendMember.Visible))
+      if (e.PropertyName == nameof(Member.Visible))
       {
         AuszugLabelVisible = DLG_134_EDIT_VONDAT.Visible || DLG_134_EDIT_AUSZUGNUMMER.Visible || DLG_134_EDIT_AUSZUGJAHR.Visible;
       }

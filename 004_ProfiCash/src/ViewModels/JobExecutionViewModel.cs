@@ -511,7 +511,7 @@ namespace ProfiCash.ViewModels
 
             CallBackend(DLG, (db, win) =>
             {
-            }, parameter: data);
+            }, param: data);
             // Every 5 s a dummy button id is sent so the backend can refresh the list.
             updateCheckTimer = new Timer(CheckUpdate, null, 0, 5000);
 
@@ -709,7 +709,7 @@ namespace ProfiCash.ViewModels
                     var res = mainWindow.ShowMessageBox(
                                 message,
                                 caption: "Profi cash",
-                                button: MessageBoxButton.YesNoCancel,
+                                buttons: MessageBoxButton.YesNoCancel,
                                 icon: MessageBoxImage.Question,
                                 defaultResult: MessageBoxResult.Cancel);
 
@@ -751,7 +751,7 @@ namespace ProfiCash.ViewModels
                     var res = mainWindow.ShowMessageBox(
                                 message,
                                 caption: "Profi cash",
-                                button: MessageBoxButton.YesNoCancel,
+                                buttons: MessageBoxButton.YesNoCancel,
                                 icon: MessageBoxImage.Question,
                                 defaultResult: MessageBoxResult.Cancel);
 
@@ -1510,7 +1510,7 @@ namespace ProfiCash.ViewModels
 
         /// <summary>
         /// For EBICS jobs (Extern 0), the user chooses to reactivate the linked payment requests
-        /// (job number reset, status REQUEST_RECEIVED) or delete them. The job itself is always
+        /// (job number reset, status RECEIVED) or delete them. The job itself is always
         /// deleted afterwards.
         /// </summary>
         private bool deleteCu3Job(int jobNr)
@@ -1521,9 +1521,9 @@ namespace ProfiCash.ViewModels
             {
                 var msg = string.Format("Zahlungsanforderungen zu Job {0} wieder aktivieren?", jobNr);
                 var result = mainWindow.ShowMessageBox(
-                            message: msg,
+                            messageBoxText: msg,
                             caption: "Profi cash",
-                            button: MessageBoxButton.YesNo,
+                            buttons: MessageBoxButton.YesNo,
                             icon: MessageBoxImage.Question,
                             defaultResult: MessageBoxResult.Yes);
                 var rtpRequests = rtpService.GetAll().Where(x => x.JobNr == jobNr);
@@ -1532,7 +1532,7 @@ namespace ProfiCash.ViewModels
                     if(result == MessageBoxResult.Yes)
                     {
                         rtpRequest.JobNr = 0;
-                        rtpRequest.Status = RequestToPayStatus.REQUEST_RECEIVED.ToString();
+                        rtpRequest.Status = RequestToPayRequestStatus.RECEIVED.ToString();
                         rtpRequest.UpdateDatum = System.DateTime.Now;
                         rtpRequest.UpdateZeit = System.DateTime.Now.ToString("HH:mm:ss");
                         rtpService.Update(rtpRequest);

@@ -1,3 +1,4 @@
+using Caliburn.Micro;
 using DevExpress.Xpf.LayoutControl;
 using ProfiCash.Common;
 using ProfiCash.Common.Attributes;

@@ -272,10 +272,10 @@ namespace ProfiCash.ViewModels
         {
             string wartungsmodus = "WARTUNGSMODUS";
             IConfigurationService conf = IoC.Get<IConfigurationService>();
-            bool conf_value_active = conf.GetValue<int>("aktiv", wartungsmodus, ConfigFile.ProfiCashIni) > 0;
-            DateTime? conf_value_beginn = conf.GetValue<DateTime>("beginn", wartungsmodus, ConfigFile.ProfiCashIni);
+            bool conf_value_active = conf.GetValue<int>("aktiv", wartungsmodus, ConfigFile.ProfiCash) > 0;
+            DateTime? conf_value_beginn = conf.GetValue<DateTime>("beginn", wartungsmodus, ConfigFile.ProfiCash);
             if (conf_value_beginn == DateTime.MinValue) conf_value_beginn = null;
-            DateTime? conf_value_ende = conf.GetValue<DateTime>("ende", wartungsmodus, ConfigFile.ProfiCashIni);
+            DateTime? conf_value_ende = conf.GetValue<DateTime>("ende", wartungsmodus, ConfigFile.ProfiCash);
             if (conf_value_ende == DateTime.MinValue) conf_value_ende = null;
 
             if (!conf_value_active) return false;

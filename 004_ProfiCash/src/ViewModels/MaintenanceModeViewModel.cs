@@ -78,15 +78,15 @@ namespace ProfiCash.ViewModels
             var cfgSection = "WARTUNGSMODUS";
             var configurationService = IoC.Get<IConfigurationService>();
             // Stored as an integer; any positive value counts as active.
-            this.IsMaintenanceModeActivated = configurationService.GetValue<int>("aktiv", cfgSection, ConfigFile.ConfigFile3) > 0;
-            this.Beginn = configurationService.GetValue<DateTime>("beginn", cfgSection, ConfigFile.ConfigFile3);
+            this.IsMaintenanceModeActivated = configurationService.GetValue<int>("aktiv", cfgSection, ConfigFile.ProfiCash) > 0;
+            this.Beginn = configurationService.GetValue<DateTime>("beginn", cfgSection, ConfigFile.ProfiCash);
             // A missing or unparsed begin date reads as DateTime.MinValue and is replaced by the
             // current time. No such fallback exists for the end date.
             if (this.Beginn == default)
             {
                 this.Beginn = DateTime.Now;
             }
-            this.Ende = configurationService.GetValue<DateTime>("ende", cfgSection, ConfigFile.ConfigFile3);
+            this.Ende = configurationService.GetValue<DateTime>("ende", cfgSection, ConfigFile.ProfiCash);
         }
 
         public void SaveMaintenanceSettings()
@@ -95,10 +95,10 @@ namespace ProfiCash.ViewModels
             var cfgSection = "WARTUNGSMODUS";
             var configurationService = IoC.Get<IConfigurationService>();
             // Writes 1 or 0 to match how the value is read back in InitFromModel.
-            configurationService.SetValue("aktiv", this.IsMaintenanceModeActivated ? 1 : 0, cfgSection, ConfigFile.ConfigFile3);
-            configurationService.SetValue("beginn", this.Beginn, cfgSection, ConfigFile.ConfigFile3);
+            configurationService.SetValue("aktiv", this.IsMaintenanceModeActivated ? 1 : 0, cfgSection, ConfigFile.ProfiCash);
+            configurationService.SetValue("beginn", this.Beginn, cfgSection, ConfigFile.ProfiCash);
             // End is not checked against Beginn, so an end date before the start is saved as is.
-            configurationService.SetValue("ende", this.Ende, cfgSection, ConfigFile.ConfigFile3);
+            configurationService.SetValue("ende", this.Ende, cfgSection, ConfigFile.ProfiCash);
         }
 
         public bool CanSaveMaintenanceSettings()

@@ -2,7 +2,6 @@ using Caliburn.Micro;
 using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Extensions;
-using ProfiCash.Common.Helpers;
 using ProfiCash.Common.Resources;
 using ProfiCash.Converters;
 using ProfiCash.Interfaces.ViewModels;

@@ -97,6 +97,69 @@ namespace ProfiCash.ViewModels
         public CaptionMember DLG_115_PUSHBUTTON_LISTE { get; }
 
         /// <summary>
+        /// Ids 1 (the list button, sent by OK), 2, 14, 30, 42, 43 and 46 are the ones this class
+        /// sends to the backend; the other controls are numbered in declaration order around them.
+        /// </summary>
+        public MassSelectionViewModel() : base(string.Empty)
+        {
+            DLG_115_GROUPBOX_29 = new CaptionMember { Id = 31 };
+            DLG_115_RADIOBUTTON_1 = new CheckbuttonMember { Id = 3 };
+            DLG_115_RADIOBUTTON_2 = new CheckbuttonMember { Id = 4 };
+            DLG_115_RADIOBUTTON_3 = new CheckbuttonMember { Id = 5 };
+            DLG_115_RADIOBUTTON_4 = new CheckbuttonMember { Id = 6 };
+            DLG_115_RADIOBUTTON_5 = new CheckbuttonMember { Id = 7 };
+            DLG_115_RADIOBUTTON_6 = new CheckbuttonMember { Id = 8 };
+            DLG_115_GROUPBOX_145 = new CaptionMember { Id = 9 };
+            DLG_115_LBOX_AKTO = new SListTableMember { Id = 10 };
+            DLG_115_TEXT_GRUPPIERT = new CaptionMember { Id = 11 };
+            DLG_115_LISTBUTTON_GRUPPIERT = new SListMember { Id = 12 };
+            DLG_115_TEXT_143 = new CaptionMember { Id = 13 };
+            DLG_115_LISTBUTTON_KONTO_KAT = new SListMember { Id = 14 };
+            DLG_115_TEXT_VON = new CaptionMember { Id = 15 };
+            DLG_115_EDIT_VON = new StringMember { Id = 16 };
+            DLG_115_PUSHBUTTON_VONDAT = new CaptionMember { Id = 17 };
+            DLG_115_EDIT_VON_DATUM = new StringMember { Id = 18 };
+            DLG_115_PUSHBUTTON_DATUM_VON = new CaptionMember { Id = 19 };
+            DLG_115_EDIT_VON_BETRAG = new StringMember { Id = 20 };
+            DLG_115_EDIT_VON_SH = new StringMember { Id = 21 };
+            DLG_115_TEXT_BIS = new CaptionMember { Id = 22 };
+            DLG_115_EDIT_BIS = new StringMember { Id = 23 };
+            DLG_115_PUSHBUTTON_BISDAT = new CaptionMember { Id = 24 };
+            DLG_115_EDIT_BIS_DATUM = new StringMember { Id = 25 };
+            DLG_115_PUSHBUTTON_DATUM_BIS = new CaptionMember { Id = 26 };
+            DLG_115_EDIT_BIS_BETRAG = new StringMember { Id = 27 };
+            DLG_115_EDIT_BIS_SH = new StringMember { Id = 28 };
+            DLG_115_TEXT_SUCHTEXT = new CaptionMember { Id = 29 };
+            DLG_115_LISTEDIT_SUCHTEXT = new EditSListMember { Id = 30 };
+            DLG_115_GROUPBOX_FORMAT = new CaptionMember { Id = 33 };
+            DLG_115_RADIOBUTTON_C52 = new CheckbuttonMember { Id = 34 };
+            DLG_115_RADIOBUTTON_C53 = new CheckbuttonMember { Id = 35 };
+            DLG_115_RADIOBUTTON_C52_8 = new CheckbuttonMember { Id = 36 };
+            DLG_115_RADIOBUTTON_C53_8 = new CheckbuttonMember { Id = 37 };
+            DLG_115_CHECKBOX_KAT = new CheckbuttonMember { Id = 38 };
+            DLG_115_CHECKBOX_MIT_SLD = new CheckbuttonMember { Id = 39 };
+            DLG_115_CHECKBOX_MIT_SPLIT = new CheckbuttonMember { Id = 40 };
+            DLG_115_CHECKBOX_MANBU = new CheckbuttonMember { Id = 41 };
+            DLG_115_PUSHBUTTON_KAT = new CaptionMember { Id = 42 };
+            DLG_115_PUSHBUTTON_GRAPHIK = new CaptionMember { Id = 43 };
+            DLG_115_CHECKBOX_SCHLIESSEN = new CheckbuttonMember { Id = 45 };
+            DLG_115_PUSHBUTTON_DATEI = new CaptionMember { Id = 46 };
+            DLG_115_EDIT_DATEI = new StringMember { Id = 47 };
+            DLG_115_TEXT_GEF = new CaptionMember { Id = 48 };
+            DLG_115_TEXT_ANZ = new CaptionMember { Id = 49 };
+            DLG_115_TEXT_GEL = new CaptionMember { Id = 50 };
+            DLG_115_TEXT_READ = new CaptionMember { Id = 51 };
+            DLG_115_TEXT_BETRAG = new CaptionMember { Id = 52 };
+            DLG_115_PUSHBUTTON_WKZ = new CaptionMember { Id = 53 };
+            DLG_115_PUSHBUTTON_LISTE = new CaptionMember { Id = 1 };
+
+            // The selection radio buttons form the list the view offers; the file format buttons
+            // are a group of their own.
+            radiobuttons.AddRange(new[] { DLG_115_RADIOBUTTON_1, DLG_115_RADIOBUTTON_2, DLG_115_RADIOBUTTON_3, DLG_115_RADIOBUTTON_4, DLG_115_RADIOBUTTON_5, DLG_115_RADIOBUTTON_6 });
+            statuscontrols.AddRange(new Member[] { DLG_115_TEXT_GEF, DLG_115_TEXT_ANZ, DLG_115_TEXT_GEL, DLG_115_TEXT_READ, DLG_115_TEXT_BETRAG });
+        }
+
+        /// <summary>
         /// Tags 1118, 1119, 1238 and 1284 get the generic close caption and every other tag gets
         /// the mass selection one. Both use control id 2, the same id sent by ExecuteCancelCommand.
         /// </summary>

@@ -301,13 +301,13 @@ namespace ProfiCash.ViewModels
                 KundennummerText = parts[2];
 
                 var configrationService=IoC.Get<IConfigurationService>();
-                var internetAdr=configrationService.GetValue<string>("internet", "INI", ConfigFile.EditorialSettings);
+                var internetAdr=configrationService.GetValue<string>("internet", "INI", ConfigFile.ProfiCash);
               
-                var mail=configrationService.GetValue<string>("email", "INI", ConfigFile.EditorialSettings);
+                var mail=configrationService.GetValue<string>("email", "INI", ConfigFile.ProfiCash);
              
-                HotlineText = configrationService.GetValue<string>("telefon", "INI", ConfigFile.EditorialSettings);
+                HotlineText = configrationService.GetValue<string>("telefon", "INI", ConfigFile.ProfiCash);
               
-                var bankName = configrationService.GetValue<string>("bankname", "INI", ConfigFile.EditorialSettings);
+                var bankName = configrationService.GetValue<string>("bankname", "INI", ConfigFile.ProfiCash);
                 BankText = string.Format("{0} ({1})",bankName,parts[1]);
                 DatenbestandText = Firma;
                 var companyService = IoC.Get<ICompanyService>();

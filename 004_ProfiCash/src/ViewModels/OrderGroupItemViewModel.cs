@@ -916,7 +916,7 @@ namespace ProfiCash.ViewModels
                 // The percentage is derived before the range check, so a null value or a null or
                 // zero Brutto throws here rather than being rejected. Example: 5.00 off a Brutto
                 // of 200.00 gives 5 * 100 / 200 = 2.50 %.
-                decimal dSkontoPro = ((value.Value * 100) / this.Brutto.Value).Round(2);
+                decimal dSkontoPro = Math.Round((value.Value * 100) / this.Brutto.Value, 2);
                 // An absolute discount is accepted only if it maps to 0 % or more and less than
                 // 100 %. Skontopro is then kept in step so that CalculateAndUpdateAmounts
                 // recomputes Skontoabs from the rounded percentage.
@@ -1230,7 +1230,7 @@ namespace ProfiCash.ViewModels
                 // Discount is a percentage of gross, rounded to 2 places. Example: Brutto 200.00
                 // at Skontopro 2 gives 4.00, and Betrag becomes 196.00. Skontopro and Brutto must
                 // both hold a value while the discount fields are visible.
-                Skontoabs = (Skontopro.Value * Brutto.Value * (decimal).01).Round(2);
+                Skontoabs = Math.Round(Skontopro.Value * Brutto.Value * (decimal).01, 2);
                 Betrag = Brutto - Skontoabs;
             }
 
@@ -1238,7 +1238,7 @@ namespace ProfiCash.ViewModels
             // Mwstpro, rounded to 2 places. Example: Betrag 119.00 at 19 % gives 119 / 119 * 19 =
             // 19.00, so BetragOhneMwSt is 100.00. Betrag and Mwstpro must both have a value here,
             // or .Value throws.
-            Mwstabs = (Betrag.Value / (100 + Mwstpro.Value) * Mwstpro.Value).Round(2);
+            Mwstabs = Math.Round(Betrag.Value / (100 + Mwstpro.Value) * Mwstpro.Value, 2);
             BetragOhneMwSt = Betrag - Mwstabs;
 
             // Raised through the OrderGroup* wrappers because the view binds to those, not to the

@@ -668,15 +668,15 @@ namespace ProfiCash.ViewModels
         private void ReadIniValues()
         {
             // Both settings live in section D158. Only the value 1 counts as checked.
-            ChangeDateChecked = configService.GetValue<int>("ausdatum_aendern", "D158", ConfigFile.Proficash) == 1;
-            BankManagedChecked = configService.GetValue<int>("bankverwaltet", "D158", ConfigFile.Proficash) == 1;
+            ChangeDateChecked = configService.GetValue<int>("ausdatum_aendern", "D158", ConfigFile.ProfiCash) == 1;
+            BankManagedChecked = configService.GetValue<int>("bankverwaltet", "D158", ConfigFile.ProfiCash) == 1;
         }
 
         private void WriteIniValues()
         {
             // Stored as 1 or 0 so that ReadIniValues reads back the same state next time.
-            configService.SetValue<int>("ausdatum_aendern", ChangeDateChecked ? 1 : 0, "D158", ConfigFile.Proficash);
-            configService.SetValue<int>("bankverwaltet", BankManagedChecked ? 1 : 0, "D158", ConfigFile.Proficash);
+            configService.SetValue<int>("ausdatum_aendern", ChangeDateChecked ? 1 : 0, "D158", ConfigFile.ProfiCash);
+            configService.SetValue<int>("bankverwaltet", BankManagedChecked ? 1 : 0, "D158", ConfigFile.ProfiCash);
         }
 
         #region RowDoubleClickCommand

@@ -118,7 +118,7 @@ namespace ProfiCash.ViewModels
         {
             updateService.RegisterDownloadStatusCallback(OnDownloadStatusChanged);
             var status = await updateService.CheckForOfflineUpdate(VersionHelper.InternalApplicationVersion);
-            LocalUpdateAvailable = status == ProgramUpdateStatus.UpdateReady;
+            LocalUpdateAvailable = status == ProgramUpdateStatus.LocalUpdateWaiting;
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace ProfiCash.ViewModels
         public async void StartupUpdateCheck()
         {
             var status = await updateService.CheckForOfflineUpdate(VersionHelper.InternalApplicationVersion);
-            LocalUpdateAvailable = status == ProgramUpdateStatus.UpdateReady;
+            LocalUpdateAvailable = status == ProgramUpdateStatus.LocalUpdateWaiting;
             if (LocalUpdateAvailable)
             {
                 if (mainWindowViewModel.ShowMessageBox(Captions.ProgramUpdate_UpdateAvailableMessage,
@@ -155,7 +155,7 @@ namespace ProfiCash.ViewModels
             status = await updateService.CheckForRemoteUpdate(VersionHelper.InternalApplicationVersion,true);
             switch (status)
             {
-                case ProgramUpdateStatus.NewVersionAvailable:
+                case ProgramUpdateStatus.RemoteUpdateAvailable:
                     // Unlike the manual check, the info file is opened only if it exists, so a
                     // missing file at startup does not trigger an open on a nonexistent path.
                     if (File.Exists(updateService.GetUpdateInfoFilename()))
@@ -169,12 +169,12 @@ namespace ProfiCash.ViewModels
                         DownloadOnlineUpdate();
                     }
                     break;
-                case ProgramUpdateStatus.AlreadyUpToDate:
-                case ProgramUpdateStatus.RemoteVersionDoesntExist:
+                case ProgramUpdateStatus.NoUpdate:
+                case ProgramUpdateStatus.DownloadError:
                 // Errors are reported silently at startup except for a special message, if the
                 // service supplies one.
-                case ProgramUpdateStatus.Error:
-                case ProgramUpdateStatus.ErrorDownloadingVersionFile:
+                case ProgramUpdateStatus.GeneralError:
+                case ProgramUpdateStatus.Unknown:
                     var msg = updateService.GetSpecialMessage();
                     if (!string.IsNullOrEmpty(msg))
                     {
@@ -192,10 +192,10 @@ namespace ProfiCash.ViewModels
         private async void UpdateCheck()
         {
             isWorking = true;
-            var status = await updateService.CheckForRemoteUpdate(VersionHelper.InternalApplicationVersion);
+            var status = await updateService.CheckForRemoteUpdate(VersionHelper.InternalApplicationVersion, false);
             switch (status)
             {
-                case ProgramUpdateStatus.NewVersionAvailable:
+                case ProgramUpdateStatus.RemoteUpdateAvailable:
                     UrlHelper.OpenUrl(updateService.GetUpdateInfoFilename());
                     if (mainWindowViewModel.ShowMessageBox(Captions.ProgramUpdate_RemoteUpdateAvailableMessage,
                         Captions.ProgramUpdate_UpdateAvailableTitle, MessageBoxButton.YesNo,
@@ -204,7 +204,7 @@ namespace ProfiCash.ViewModels
                         DownloadOnlineUpdate();
                     }
                     break;
-                case ProgramUpdateStatus.AlreadyUpToDate:
+                case ProgramUpdateStatus.NoUpdate:
                     // A special message from the service replaces the standard "latest version"
                     // notice, it is not shown in addition to it.
                     var msg = updateService.GetSpecialMessage();
@@ -220,12 +220,12 @@ namespace ProfiCash.ViewModels
                     }
 
                     break;
-                case ProgramUpdateStatus.ErrorDownloadingVersionFile:
+                case ProgramUpdateStatus.Unknown:
                     mainWindowViewModel.ShowMessageBox(Captions.ProgramUpdate_CheckDownloadErrorMessage,
                         Captions.ProgramUpdate_CheckDownloadErrorTitle, MessageBoxButton.OK, MessageBoxImage.Error,
                         MessageBoxResult.OK);
                     break;
-                case ProgramUpdateStatus.Error:
+                case ProgramUpdateStatus.GeneralError:
                     mainWindowViewModel.ShowMessageBox(Captions.ProgramUpdate_CheckGeneralErrorMessage,
                         Captions.ProgramUpdate_CheckGeneralErrorTitle, MessageBoxButton.OK, MessageBoxImage.Error,
                         MessageBoxResult.OK);
@@ -242,14 +242,14 @@ namespace ProfiCash.ViewModels
         {
             switch (downloadStatusMessage)
             {
-                case DownloadStatusMessage.DownloadStarted:
+                case DownloadStatusMessage.Started:
                     Progress = 0;
                     ShowProgress = true;
                     break;
-                case DownloadStatusMessage.DownloadFinished:
+                case DownloadStatusMessage.Finished:
                     ShowProgress = false;
                     break;
-                case DownloadStatusMessage.DownloadSegmentReceived:
+                case DownloadStatusMessage.Progress:
                     ShowProgress = true;
                     Progress = percentageComplete;
                     break;
@@ -265,14 +265,14 @@ namespace ProfiCash.ViewModels
             isWorking = true;
             var result = await updateService.CheckAndDownloadUpdate(VersionHelper.InternalApplicationVersion);
             var status = await updateService.CheckForOfflineUpdate(VersionHelper.InternalApplicationVersion);
-            LocalUpdateAvailable = status == ProgramUpdateStatus.UpdateReady;
+            LocalUpdateAvailable = status == ProgramUpdateStatus.LocalUpdateWaiting;
             // Cleared before the prompts so that ApplyUpdate, called from inside the switch, can
             // set the flag for its own run.
             isWorking = false;
             switch (result)
             {
-                case ProgramUpdateStatus.DownloadSuccessful:
-                    // A successful download that still does not yield UpdateReady is reported as a
+                case ProgramUpdateStatus.UpdateDownloaded:
+                    // A successful download that still does not yield LocalUpdateWaiting is reported as a
                     // mismatch instead of offering to install.
                     if (LocalUpdateAvailable)
                     {
@@ -288,12 +288,12 @@ namespace ProfiCash.ViewModels
                             MessageBoxResult.OK);
                     }
                     break;
-                case ProgramUpdateStatus.ErrorDownloadingVersionFile:
+                case ProgramUpdateStatus.Unknown:
                     mainWindowViewModel.ShowMessageBox(Captions.ProgramUpdate_CheckDownloadErrorMessage,
                         Captions.ProgramUpdate_CheckDownloadErrorTitle, MessageBoxButton.OK, MessageBoxImage.Error,
                         MessageBoxResult.OK);
                     break;
-                case ProgramUpdateStatus.Error:
+                case ProgramUpdateStatus.GeneralError:
                     mainWindowViewModel.ShowMessageBox(Captions.ProgramUpdate_CheckGeneralErrorMessage,
                         Captions.ProgramUpdate_CheckGeneralErrorTitle, MessageBoxButton.OK, MessageBoxImage.Error,
                         MessageBoxResult.OK);

@@ -43,7 +43,7 @@ namespace ProfiCash.ViewModels
         /// once.
         /// </summary>
         public PurposeEditorViewModel(IPurposeService purposeService)
-            : this(Captions.RibbonButton_EditPurposeCaption, PurposeType.Normal, purposeService)
+            : this(Captions.RibbonButton_EditPurposeCaption, PurposeType.Purpose, purposeService)
         {
             this.purposeService = purposeService;
             this.purposeService.AddNotifyListener(GridDataChanged);
@@ -94,9 +94,9 @@ namespace ProfiCash.ViewModels
                 var models = new System.Collections.Generic.List<IPurposeItemViewModel>();
                 await Task.Run(() =>
                 {
-                    // EnterahnenpunkteForGOT lists entry references instead of purpose texts; New
+                    // End2End lists end-to-end references instead of purpose texts; New
                     // sets Art to match this same choice.
-                    var list = type == PurposeType.EnterahnenpunkteForGOT ? purposeService.GetERefs() : purposeService.GetPurposes();
+                    var list = type == PurposeType.End2End ? purposeService.GetERefs() : purposeService.GetPurposes();
                     list.ForEach(x =>
                     {
                         // Checked per item so a reload triggered by a data change stops the old
@@ -160,7 +160,7 @@ namespace ProfiCash.ViewModels
             // Art is 1 for entry references and 0 for normal purposes, matching the list this
             // editor loads.
             IPurpose model = purposeService.Create();
-            model.Art = type == PurposeType.EnterahnenpunkteForGOT ? 1 : 0;
+            model.Art = type == PurposeType.End2End ? 1 : 0;
             var itemViewModel = IoC.Get<IPurposeItemViewModel>();
             itemViewModel.InitFromModel(model);
             itemViewModel.Parent = this;

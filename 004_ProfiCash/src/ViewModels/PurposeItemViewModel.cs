@@ -62,7 +62,7 @@ namespace ProfiCash.ViewModels
 
 			// Art is overwritten from the editor's type before the call, so a value typed into Art
 			// is always replaced by 0 or 1 here.
-			if (vm.PurposeType == PurposeType.Simple)
+			if (vm.PurposeType == PurposeType.Purpose)
 			{
 				DataStore.Model.Art = 0;
 				// The base save, and with it any close, runs only after the database update

@@ -189,7 +189,7 @@ namespace ProfiCash.ViewModels
         public ICommand IdQuerySubmittedCommand => idQuerySubmittedCommand ?? (idQuerySubmittedCommand =
                                                        new DelegateCommand<AutoSuggestEditQuerySubmittedEventArgs>(e =>
                                                        {
-                                                           SearchCustomer(e.Text, CustomerSearchType.Id);
+                                                           SearchCustomer(e.Text, CustomerSearchType.Alias);
                                                        }));
 
         public ICommand IdTextChangedCommand => idTextChangedCommand ?? (idTextChangedCommand =
@@ -394,7 +394,7 @@ namespace ProfiCash.ViewModels
                     blzList.Add(bank);
                 }
 
-                customerList = customerService.GetCustomersStartingWith(model.ZAlias, CustomerSearchType.Id).ToList();
+                customerList = customerService.GetCustomersStartingWith(model.ZAlias, CustomerSearchType.Alias).ToList();
                 customerIbanPairList = customerAccountService.GetAccountsByAliases(customerList.Select(x => x.Alias))
                                                                        .SelectMany(x => x.Value).ToList();
             }
@@ -674,7 +674,7 @@ namespace ProfiCash.ViewModels
 
             DataStore.Model.ZIBAN = ZIBAN;
             DataStore.Model.ErstDatum = DateTime.Now;
-            DataStore.Model.Status = RequestToPayStatus.Generated.ToString();
+            DataStore.Model.Status = RequestToPayStatus.ORDERCREATED.ToString();
             DataStore.Model.UpdateDatum = DateTime.Now;
             DataStore.Model.UpdateZeit = DateTime.Now.ToString("HH:mm:ss");
 
@@ -696,7 +696,7 @@ namespace ProfiCash.ViewModels
                 }
             }
 
-            // The request is updated with status Generated and the current time in every date
+            // The request is updated with status ORDERCREATED and the current time in every date
             // field.
             success = requestToPayService.Update(DataStore.Model);
 

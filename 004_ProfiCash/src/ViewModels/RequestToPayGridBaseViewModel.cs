@@ -93,9 +93,9 @@ namespace ProfiCash.ViewModels
 
         /// <summary>
         /// Acts only when exactly one row is selected; multi-selection and empty selection do
-        /// nothing.
+        /// nothing. Without isEdit the request opens read-only.
         /// </summary>
-        public void OpenRequestToPay(bool isEdit)
+        public void OpenRequestToPay(bool isEdit = false)
         {
             var mode = isEdit ? "edit" : "show";
             if (SelectedItemViewModels.Count != 1)

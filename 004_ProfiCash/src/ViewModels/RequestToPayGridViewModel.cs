@@ -26,6 +26,7 @@ using ProfiCash.Interfaces.ViewModels;
 using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.Services;
 using ProfiCash.ViewModels.Base;
+using static ProfiCash.Common.GridControlStyleDictionary;
 
 namespace ProfiCash.ViewModels
 {
@@ -76,11 +77,11 @@ namespace ProfiCash.ViewModels
 				// swap below runs after the await, back on the calling context.
 				await Task.Run(() =>
 				{
-					// Only requests still in status NEW are listed; any other status is left out
+					// Only requests still in status ORDERCREATED are listed; any other status is left out
 					// of this grid.
 					var models2 = requestToPayService
 						.GetAll(tks.Token)
-						.Where(rtpOrder => rtpOrder.Status == RequestToPayStatus.NEW.ToString());
+						.Where(rtpOrder => rtpOrder.Status == RequestToPayStatus.ORDERCREATED.ToString());
 					models2.ForEach(x =>
 					{
 						var itemViewModel = IoC.Get<IRequestToPayItemViewModel>();
@@ -136,7 +137,7 @@ namespace ProfiCash.ViewModels
 			{
 				nameof(IRequestToPay.LfdNr), nameof(IRequestToPay.AAlias), nameof(IRequestToPay.ABLZ),
 				nameof(IRequestToPay.AKtoNr),
-				nameof(IRequestToPay.ZAlias), nameof(IRequestToPay.ZName), nameof(IRequestToPay.ZBLZ),
+				nameof(IRequestToPay.ZAlias), nameof(IRequestToPayItemViewModel.ZName), nameof(IRequestToPay.ZBLZ),
 				nameof(IRequestToPay.ZKtoNr), nameof(IRequestToPay.ZIBAN), nameof(IRequestToPay.WKZ),
 				nameof(IRequestToPay.E2e_ref), nameof(IRequestToPay.Zweck1), nameof(IRequestToPay.Zweck2),
 				nameof(IRequestToPay.Zweck3), nameof(IRequestToPay.Zweck4), nameof(IRequestToPay.Abldat),
@@ -248,7 +249,7 @@ namespace ProfiCash.ViewModels
 							case nameof(IRequestToPay.Abldat):
 							case nameof(IRequestToPay.Status):
 							case nameof(IRequestToPay.Betrag):
-							case nameof(IRequestToPay.ZName):
+							case nameof(IRequestToPayItemViewModel.ZName):
 							case nameof(IRequestToPay.ZIBAN):
 							case nameof(IRequestToPay.WKZ):
 							case nameof(IRequestToPay.E2e_ref):

@@ -12,6 +12,7 @@ using ProfiCash.Common.Enums;
 using ProfiCash.Common.Resources;
 using ProfiCash.Converters;
 using ProfiCash.Helpers;
+using ProfiCash.Interfaces.Behaviors;
 using ProfiCash.Interfaces.Common;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels;
@@ -71,9 +72,9 @@ namespace ProfiCash.ViewModels
 
                 await System.Threading.Tasks.Task.Run(() =>
                 {
-                    // Only offline-pending requests are excluded; cancelled requests stay in the
+                    // Only requests not yet in a job (ORDERCREATED) are excluded; cancelled requests stay in the
                     // history, unlike in the status grid.
-                    var items = requestToPayService.GetAll(tks.Token).Where(rtpOrder => rtpOrder.Status != RequestToPayStatus.NeuPendingOffline.ToString());
+                    var items = requestToPayService.GetAll(tks.Token).Where(rtpOrder => rtpOrder.Status != RequestToPayStatus.ORDERCREATED.ToString());
                     // Item view models are created and filled on the pool thread, and the list is
                     // handed to the collection only after the task completes.
                     items.ForEach(x =>

@@ -8,7 +8,6 @@ using DevExpress.Xpf.Editors.Settings;
 using DevExpress.Xpf.Grid;
 using ProfiCash.Common;
 using ProfiCash.Common.Resources;
-using ProfiCash.Interfaces;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels;

@@ -10,7 +10,6 @@ using ProfiCash.Common.Enums;
 using ProfiCash.Common.Resources;
 using ProfiCash.Converters;
 using ProfiCash.Helpers;
-using ProfiCash.Interfaces;
 using ProfiCash.Interfaces.Behaviors;
 using ProfiCash.Interfaces.Common;
 using ProfiCash.Interfaces.Models;
@@ -30,7 +29,6 @@ using System.Windows.Data;
 using System.Windows.Input;
 using DelegateCommand = ProfiCash.Common.DelegateCommand;
 using IoC = Caliburn.Micro.IoC;
-using LogLevel = ProfiCash.Common.Log.LogLevel;
 
 namespace ProfiCash.ViewModels
 {
@@ -168,7 +166,7 @@ namespace ProfiCash.ViewModels
         protected ICommand createOrderCommand = null;
         public ICommand CreateOrderCommand { get => createOrderCommand ?? (createOrderCommand = new DelegateCommand(CreateOrder, CanCreateOrder)); }
         /// <summary>
-        /// Enabled only for a single selected row that is Scheduled, has a response status starting
+        /// Enabled only for a single selected row that is RESPJOBSENT (response sent), has a response status starting
         /// with "AC", has a payment date of today or later, and has no order yet. An OrderNr of
         /// null or 0 counts as no order. A row without a payment date is never enabled.
         /// </summary>
@@ -176,7 +174,7 @@ namespace ProfiCash.ViewModels
         {
             IRequestToPayRequestItemViewModel item = SelectedItemViewModels.FirstOrDefault();
             if (SelectedItemViewModels.Count is 1 && item is not null
-                && item.Status == RequestToPayRequestStatus.Scheduled.ToString()
+                && item.Status == RequestToPayRequestStatus.RESPJOBSENT.ToString()
                 && item.RspStatus.StartsWith("AC")
             )
             {
@@ -223,13 +221,13 @@ namespace ProfiCash.ViewModels
         protected ICommand showHistoricalOrderCommand = null;
         public ICommand ShowHistoricalOrderCommand { get => showHistoricalOrderCommand ?? (showHistoricalOrderCommand = new DelegateCommand(OpenHistory, CanViewHistoricalOrder)); }
         /// <summary>
-        /// Enabled only for a single selected row in Completed status. Whether an order number
+        /// Enabled only for a single selected row whose payment order was sent (SENT). Whether an order number
         /// exists is checked later, in OpenHistory.
         /// </summary>
         protected bool CanViewHistoricalOrder()
         {
             IRequestToPayRequestItemViewModel item = SelectedItemViewModels.FirstOrDefault();
-            if (SelectedItemViewModels.Count is 1 && item is not null && item.Status == RequestToPayRequestStatus.Completed.ToString())
+            if (SelectedItemViewModels.Count is 1 && item is not null && item.Status == RequestToPayRequestStatus.SENT.ToString())
                 return true;
             return false;
         }
@@ -238,14 +236,14 @@ namespace ProfiCash.ViewModels
         protected ICommand rtpSendResponseCommand = null;
         public ICommand RtpSendResponseCommand { get => rtpSendResponseCommand ?? (rtpSendResponseCommand = new DelegateCommand(rtpSendresponse, CanSendRTPResponse)); }
         /// <summary>
-        /// Enabled only for a single Open row whose Abldat is today or later. A row without Abldat
+        /// Enabled only for a single RECEIVED row whose Abldat is today or later. A row without Abldat
         /// always stays disabled.
         /// </summary>
         protected bool CanSendRTPResponse()
         {
             IRequestToPayRequestItemViewModel item = SelectedItemViewModels.FirstOrDefault();
             if (SelectedItemViewModels.Count is 1 && item is not null
-                && item.Status == RequestToPayRequestStatus.Open.ToString()
+                && item.Status == RequestToPayRequestStatus.RECEIVED.ToString()
             )
             {
                 if (item.Abldat.HasValue)
@@ -352,6 +350,13 @@ namespace ProfiCash.ViewModels
         }
 
         #region Overrides of DXCollectionGridBaseViewModel
+
+        /// <summary>
+        /// Requests to pay arrive from the payees; this grid makes none of its own.
+        /// </summary>
+        public override void New()
+        {
+        }
 
         /// <summary>
         /// The first entry of columnNames, LfdNr, is the only column sorted by default, in
@@ -517,7 +522,7 @@ namespace ProfiCash.ViewModels
         {
             // Moves the start by 30 days. For example, a start of day D becomes D+30 when stepping
             // forward and D-30 when stepping back.
-            return startDate.AddDays(direction == StepDirection.Forward ? STEPDATERANGE : -1 * STEPDATERANGE);
+            return startDate.AddDays(direction == StepDirection.Next ? STEPDATERANGE : -1 * STEPDATERANGE);
         }
 
         protected virtual async void OnAccountChanged()

@@ -12,7 +12,7 @@ namespace ProfiCash.ViewModels
     /// Registered under its interface so the container supplies a new row view model where
     /// IRequestToPayRequestItemViewModel is requested.
     /// </summary>
-    [IoCRegistration(type: typeof(IRequestToPayRequestItemViewModel))]
+    [IoCRegistration(typeof(IRequestToPayRequestItemViewModel))]
     public class RequestToPayRequestItemViewModel : BaseItemViewModel<IRequestToPayRequest>, IRequestToPayRequestItemViewModel
     {
         public RequestToPayRequestItemViewModel()

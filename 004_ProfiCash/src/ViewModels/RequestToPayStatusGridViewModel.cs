@@ -14,6 +14,7 @@ using ProfiCash.Common.Enums;
 using ProfiCash.Common.Resources;
 using ProfiCash.Converters;
 using ProfiCash.Helpers;
+using ProfiCash.Interfaces.Behaviors;
 using ProfiCash.Interfaces.Common;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.Services;
@@ -48,9 +49,9 @@ namespace ProfiCash.ViewModels
         protected bool CanShowTurnover()
         {
             var selectedRtpItem = SelectedItemViewModels.FirstOrDefault();
-            // Enabled only when exactly one row is selected and its status is Processed, for
+            // Enabled only when exactly one row is selected and its status is PAID, for
             // example two selected rows leave it disabled.
-            return (SelectedItemViewModels.Count == 1 && selectedRtpItem != null) ? selectedRtpItem.Status == RequestToPayStatus.Processed.ToString() : false;
+            return (SelectedItemViewModels.Count == 1 && selectedRtpItem != null) ? selectedRtpItem.Status == RequestToPayStatus.PAID.ToString() : false;
         }
 
         public ICommand ShowTurnoverCommand => showTurnoverCommand ?? (showTurnoverCommand = new DelegateCommand(showTurnover, CanShowTurnover));
@@ -262,9 +263,9 @@ namespace ProfiCash.ViewModels
                 {
                     // Filters by the selected period and the account alias; a null Account passes
                     // a null alias, and what that means is up to the service. Cancelled requests
-                    // are excluded as well as offline-pending ones.
+                    // are excluded as well as those not yet in a job.
                     var items = requestToPayService.Filter(PeriodSelectionViewModel.StartDate, PeriodSelectionViewModel.EndDate, Account?.Alias, tks.Token)
-                        .Where(rtpOrder => rtpOrder.Status != RequestToPayStatus.Cancelled.ToString() && rtpOrder.Status != RequestToPayStatus.NeuPendingOffline.ToString());
+                        .Where(rtpOrder => rtpOrder.Status != RequestToPayStatus.CANCELLED.ToString() && rtpOrder.Status != RequestToPayStatus.ORDERCREATED.ToString());
 
                     items.ForEach(x =>
                     {
@@ -378,7 +379,7 @@ namespace ProfiCash.ViewModels
         protected virtual DateTime StepDayCallback(DateTime currentDate, StepDirection direction)
         {
             // Steps a whole range, for example back 30 days from the current date.
-            return currentDate.AddDays(direction == StepDirection.Forward ? STEPDATERANGE : -1 * STEPDATERANGE);
+            return currentDate.AddDays(direction == StepDirection.Next ? STEPDATERANGE : -1 * STEPDATERANGE);
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Media;
 using Caliburn.Micro;
 using DevExpress.Xpf.Editors;
+using Settings = DevExpress.Xpf.Editors.Settings;
 using ProfiCash.Common;
 using ProfiCash.Common.Attributes;
 using ProfiCash.Common.Resources;
@@ -65,7 +66,7 @@ namespace ProfiCash.ViewModels
                     StatusImage = CloseMatchIcon;
                     break;
 
-                case VopMatch.Type.NonMatch:
+                case VopMatch.Type.NoMatch:
                     ErrorText += Captions.VoP_NoMatch_Error_Text;
                     TextBackgroundColor = NonMatchBG;
                     TextForegroundColor = NonMatchFG; 
@@ -82,18 +83,18 @@ namespace ProfiCash.ViewModels
                 case VopMatch.Type.Match:
                 // ErrorText and StatusImage are null rather than empty for these types, unlike the
                 // empty strings they start with.
-                case VopMatch.Type.NonVopJobs:
-                case VopMatch.Type.SrzExt:
+                case VopMatch.Type.OptOut:
+                case VopMatch.Type.MatchSummary:
                     StatusImage = null;
                     ErrorText = null;
                     break;
 
             }
-            // SrzExt, NonVopJobs and Match produce the count/sum summary grid; only CloseMatch,
-            // NonMatch and NotApplicable reach the per-payment detail grid at the end.
-            if (type == VopMatch.Type.SrzExt)
+            // MatchSummary, OptOut and Match produce the count/sum summary grid; only CloseMatch,
+            // NoMatch and NotApplicable reach the per-payment detail grid at the end.
+            if (type == VopMatch.Type.MatchSummary)
             {
-                // For SrzExt the text is fixed and legal_notice is not read.
+                // For MatchSummary the text is fixed and legal_notice is not read.
                 ResponseText = "Auch wenn der Name des Zahlungsempfängers in der Überweisung mit dem Namen gemäß der Prüfung nahezu oder nicht übereinstimmt, können Sie den Auftrag autorisieren.";
                 ResponseText  += System.Environment.NewLine;
                 ResponseText  += "Dies kann dazu führen, dass das Geld auf ein Zahlungskonto überwiesen wird, dessen Inhaber nicht der von Ihnen namentlich angegebene Zahlungsempfänger ist.";;
@@ -101,7 +102,7 @@ namespace ProfiCash.ViewModels
                 return;
             }
 
-            if (type == VopMatch.Type.NonVopJobs)
+            if (type == VopMatch.Type.OptOut)
             {
                 ResponseText = FillResposeText(response.legal_notice, type);
                 FillDialogWithReponseSummary(response, type);
@@ -115,7 +116,7 @@ namespace ProfiCash.ViewModels
                 return;
             }
 
-            // Reached only for CloseMatch, NonMatch, NotApplicable or a type the switch above does
+            // Reached only for CloseMatch, NoMatch, NotApplicable or a type the switch above does
             // not list; any other type also reaches FillDialogWithReponse, which adds columns but
             // no rows.
             ResponseText = FillResposeText(response.legal_notice, type);
@@ -178,9 +179,9 @@ namespace ProfiCash.ViewModels
                 createSummaryEntry(Captions.VoP_MatchTitle_All, response.numberTotal, response.sumTotal, null);
             }
 
-            // NonVopJobs shows only the total row; Match adds the match row; every other type adds
+            // OptOut shows only the total row; Match adds the match row; every other type adds
             // all four category rows.
-            if (type != VopMatch.Type.NonVopJobs)
+            if (type != VopMatch.Type.OptOut)
             {
                 createSummaryEntry(Captions.VoP_MatchTitle_Match, response.numberMatch, response.sumMatch, MatchIcon);
                 if (type != VopMatch.Type.Match)
@@ -249,7 +250,7 @@ namespace ProfiCash.ViewModels
                     copyEntries(response.closeMatchList, type);
                     break;
                      
-                case VopMatch.Type.NonMatch:
+                case VopMatch.Type.NoMatch:
                     copyEntries(response.noMatchList, type);
                     break;
                      

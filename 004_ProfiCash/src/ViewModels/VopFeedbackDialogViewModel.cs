@@ -38,7 +38,7 @@ namespace ProfiCash.ViewModels
         private VoPReponse vopResponse;
         private System.Windows.Input.ICommand proceedPaymentCommand;
 
-        private static WpcLogger logger;
+        private static Logger logger;
         private IPrintCollection printCollection;
         private IVopNameCollection vopNameCollection;
         private ICustomerService customerService;
@@ -98,7 +98,7 @@ namespace ProfiCash.ViewModels
         /// <summary>
         /// One logger shared by all dialog instances, fetched on first use.
         /// </summary>
-        private static WpcLogger VopReportLog => logger ?? (logger = WpcLogger.Get("vopreport"));
+        private static Logger VopReportLog => logger ?? (logger = Logger.Get("vopreport"));
 
         public VoPFeedbackDialogViewModel(IMainWindowViewModel mainWindowViewModel, IPrintCollection printCollection, IVopNameCollection vopNameCollection, ICustomerService customerService, ICustomerAccountService customerAccountService, IVOPFileHelper vopFileHelper) : base(Guid.NewGuid(), Captions.VoP_Feedback_Header, Dock.Left, System.Windows.Controls.Orientation.Vertical)
         {
@@ -340,7 +340,7 @@ namespace ProfiCash.ViewModels
             if (response.numberTotal > 1 || response.isOptOut || response.numberTotal == response.numberMatch)
             {
 
-                VopMatch.Type type = response.isOptOut ? VopMatch.Type.OPTOUT : (response.numberTotal == response.numberMatch ? VopMatch.Type.MATCHED : VopMatch.Type.SUMMARY);
+                VopMatch.Type type = response.isOptOut ? VopMatch.Type.OptOut : (response.numberTotal == response.numberMatch ? VopMatch.Type.Match : VopMatch.Type.MatchSummary);
                 VopMatchSummaryItemViewModel = new VoPFeedbackItemViewModel();
                 VopMatchSummaryItemViewModel.InitFromModel(response, JobDetailsText, type);
 
@@ -349,19 +349,19 @@ namespace ProfiCash.ViewModels
             if (response.numberCloseMatch > 0)
             {
                 VopCloseMatchItemViewModel = new VoPFeedbackItemViewModel();
-                VopCloseMatchItemViewModel.InitFromModel(response, JobDetailsText, VopMatch.Type.CLOSE_MATCH);
+                VopCloseMatchItemViewModel.InitFromModel(response, JobDetailsText, VopMatch.Type.CloseMatch);
             }
 
             if (response.numberNoMatch > 0)
             {
                 VopNonMatchItemViewModel = new VoPFeedbackItemViewModel();
-                VopNonMatchItemViewModel.InitFromModel(response, JobDetailsText, VopMatch.Type.NO_MATCH);
+                VopNonMatchItemViewModel.InitFromModel(response, JobDetailsText, VopMatch.Type.NoMatch);
             }
 
             if (response.numberNotAppl > 0)
             {
                 VopNotApplicableItemViewModel = new VoPFeedbackItemViewModel();
-                VopNotApplicableItemViewModel.InitFromModel(response, JobDetailsText, VopMatch.Type.NOT_APPLICABLE);
+                VopNotApplicableItemViewModel.InitFromModel(response, JobDetailsText, VopMatch.Type.NotApplicable);
             }
 
             // A failure while building the print document only shows an error box; the dialog

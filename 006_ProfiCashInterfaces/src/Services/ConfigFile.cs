@@ -30,6 +30,10 @@ namespace ProfiCash.Interfaces.Services
         Ini = Wpc,
         User = Wpc,
         ProfiCash = Wpc,
-        ConfigTemplates = Wpc
+        ConfigTemplates = Wpc,
+        BASE = Wpc,
+        PROFISHARE = Wpc,
+        PcDatabase = Wpc,
+        Database = Wpc
     }
 }

@@ -613,5 +613,10 @@ namespace ProfiCash.Interfaces.ViewModels
       /// pairs instead of naming each property.
       /// </summary>
       Tuple<int, string> this[int Field] { get; set; }
+
+      /// <summary>
+      /// Reverts the unsaved changes and clears the new flag.
+      /// </summary>
+      void Undo();
    }
 }

@@ -1,5 +1,6 @@
 namespace ProfiCash.Interfaces.ViewModels
 {
+    using System;
     using System.Threading.Tasks;
 
     using ProfiCash.Interfaces.ViewModels.Base;
@@ -7,7 +8,7 @@ namespace ProfiCash.Interfaces.ViewModels
     /// <summary>
     /// Contract for the sign-in dialog, which can also create a new company.
     /// </summary>
-    public interface ILoginViewModel : IBackendModalDialogViewModel
+    public interface ILoginViewModel : IBackendModalDialogViewModel, IDisposable
     {
         /// <summary>
         /// Takes the password and its repetition separately, so the implementation can compare the

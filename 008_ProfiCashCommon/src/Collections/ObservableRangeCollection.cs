@@ -16,6 +16,14 @@ namespace ProfiCash.Common.Collections
             : base(collection)
         {
         }
+
+        /// <summary>
+        /// Puts newItem in the place of oldItem, so the order of the items is kept.
+        /// </summary>
+        public void Replace(T oldItem, T newItem)
+        {
+            this[IndexOf(oldItem)] = newItem;
+        }
     }
 
     /// <summary>

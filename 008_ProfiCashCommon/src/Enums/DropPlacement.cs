@@ -18,6 +18,11 @@ namespace ProfiCash.Common.Enums
         /// <summary>
         /// Drop Task Bottom
         /// </summary>
-        Bottom = 2
+        Bottom = 2,
+
+        /// <summary>
+        /// Drop on the Task itself
+        /// </summary>
+        Inside = 3
     }
 }

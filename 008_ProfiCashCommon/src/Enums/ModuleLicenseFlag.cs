@@ -42,6 +42,16 @@ namespace ProfiCash.Common.Enums
         CMM = 0b100000,
 
         /// <summary>
+        /// gets the banking module ModuleLicenseFlag
+        /// </summary>
+        IsBankingModuleLicensed = 0b1000000,
+
+        /// <summary>
+        /// gets the finance management ModuleLicenseFlag
+        /// </summary>
+        IsFinanceManagementLicensed = 0b10000000,
+
+        /// <summary>
         /// gets the All ModuleLicenseFlag
         /// </summary>
         All = 0b1111111111111111,

@@ -43,6 +43,22 @@ namespace ProfiCash.Common.Extensions
             return source.OrderBy(keySelector, AlphaNumericComparer.Instance);
         }
 
+        /// <summary>
+        /// The index of the first item that matches predicate, or -1 when none does.
+        /// </summary>
+        public static int IndexOf<T>(this IList<T> list, Func<T, bool> predicate)
+        {
+            for (int i = 0; i < list.Count; i++)
+            {
+                if (predicate(list[i]))
+                {
+                    return i;
+                }
+            }
+
+            return -1;
+        }
+
         private static int IndexFrom<T>(ObservableCollection<T> collection, T item, int start)
         {
             var comparer = EqualityComparer<T>.Default;

@@ -20,6 +20,21 @@ namespace ProfiCash.Common.Extensions
         }
 
         /// <summary>
+        /// The text as by AsCString() in a buffer of size bytes, cut or filled with NUL bytes; size 0
+        /// keeps the text with its NUL byte.
+        /// </summary>
+        public static byte[] AsCString(this string text, int size)
+        {
+            var bytes = text.AsCString();
+            if (size > 0)
+            {
+                Array.Resize(ref bytes, size);
+            }
+
+            return bytes;
+        }
+
+        /// <summary>
         /// The text of a backend byte string up to its first NUL byte (or the whole buffer when it
         /// has none).
         /// </summary>

@@ -39,19 +39,19 @@ namespace ProfiCash.ViewModels.AssignmentCriteria
                 Set(ref key, value);
 
                 // Value-Typen an den Feldtyp angleichen
-                if (key.Type == TransactionFieldType.Decimal)
+                if (key.Type == TransactionFieldType.DecimalType)
                 {
                     // A non-decimal value, including null, becomes 0 so that decimal fields never
                     // hold an empty value.
                     if (!(Value is decimal))
                         Value = 0.0M;
                 }
-                else if (key.Type == TransactionFieldType.DateTime)
+                else if (key.Type == TransactionFieldType.DateTimeType)
                 {
                     if (!(Value is DateTime))
                         Value = null;
                 }
-                else if (key.Type == TransactionFieldType.String)
+                else if (key.Type == TransactionFieldType.StringType)
                 {
                     if (!(Value is string))
                         Value = null;

@@ -20,12 +20,13 @@ using Dock = DevExpress.Xpf.LayoutControl.Dock;
 
 namespace ProfiCash.ViewModels.Base
 {
-    public abstract partial class BaseEditorViewModel<T, TModel> : DockingViewModel<TModel>, IBaseEditorViewModel<T, TModel>
+    public abstract partial class BaseEditorViewModel<T, TModel> : DockingViewModel<TModel>, IBaseEditorViewModel<T, TModel>, IMasterDetailViewModel, ILoadDataViewModel
         where T : IBaseItemViewModel<TModel>
         where TModel : IModel
     {
         /// <summary>
-        /// Stays at -1 until initialization; while it is negative, IsDetailVisible reports null.
+        /// Stays at -1 until the constructor has run; while it is negative, IsDetailVisible
+        /// reports null.
         /// </summary>
         private int initializationCounter = -1;
 
@@ -58,6 +59,7 @@ namespace ProfiCash.ViewModels.Base
         {
             translationService = IoC.Get<ITranslationService>();
             InitializeColumns();
+            initializationCounter++;
 
             // PrintOnlySelectedRows depends on the selection count, so it is re-raised on every
             // selection change.
@@ -71,7 +73,15 @@ namespace ProfiCash.ViewModels.Base
 
         #region Properties
 
-        public T ItemViewModelToEdit => itemViewModelToEdit;
+        public T ItemViewModelToEdit
+        {
+            get => itemViewModelToEdit;
+            set
+            {
+                itemViewModelToEdit = value;
+                RaisePropertyChanged(() => ItemViewModelToEdit);
+            }
+        }
 
         public ICommand RowDoubleClickCommand => rowDoubleClickCommand ?? (rowDoubleClickCommand = new DelegateCommand(OnRowDoubleClick));
 
@@ -118,24 +128,28 @@ namespace ProfiCash.ViewModels.Base
 
         public ObservableRangeCollection<T> ItemViewModels => itemViewModels?? (itemViewModels = new ObservableRangeCollection<T>());
 
-        /// <summary>
-        /// The setter raises no change notification and does not call
-        /// OnSelectedItemViewModelChanged.
-        /// </summary>
         public T SelectedItemViewModel
         {
             get => selectedItemViewModel;
-            set => selectedItemViewModel = value;
+            set
+            {
+                selectedItemViewModel = value;
+                RaisePropertyChanged(() => SelectedItemViewModel);
+                OnSelectedItemViewModelChanged(value);
+            }
         }
 
         /// <summary>
-        /// The setter casts value to bool, so assigning null throws. The setter raises no change
-        /// notification either.
+        /// The setter casts value to bool, so assigning null throws.
         /// </summary>
         public bool? IsDetailVisible
         {
             get => initializationCounter < 0 ? (bool?) null : isDetailVisible;
-            set => isDetailVisible = (bool) value;
+            set
+            {
+                isDetailVisible = (bool) value;
+                RaisePropertyChanged(() => IsDetailVisible);
+            }
         }
 
         public bool IsRestrictedInEditMode
@@ -207,6 +221,24 @@ namespace ProfiCash.ViewModels.Base
             IsDetailVisible = true;
         }
 
+        /// <summary>
+        /// A double click on a row opens the detail area for it when the selection can be edited.
+        /// </summary>
+        protected virtual void OnRowDoubleClick()
+        {
+            if (CanEdit())
+            {
+                IsDetailVisible = true;
+            }
+        }
+
+        /// <summary>
+        /// A single click only selects the row; editors may do more.
+        /// </summary>
+        protected virtual void OnRowClick()
+        {
+        }
+
         public abstract void New();
 
         /// <summary>
@@ -234,6 +266,15 @@ namespace ProfiCash.ViewModels.Base
         #region Protected Methods
 
         public abstract void DeleteModel(TModel model);
+
+        /// <summary>
+        /// Removes one row from the list and deletes its model.
+        /// </summary>
+        private void bom(T itemViewModel)
+        {
+            ItemViewModels.Remove(itemViewModel);
+            DeleteModel(itemViewModel.DataStore.Model);
+        }
 
         #endregion
         #region Private Methods

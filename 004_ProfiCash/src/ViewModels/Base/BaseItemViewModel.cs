@@ -120,6 +120,14 @@ namespace ProfiCash.ViewModels.Base
             IsNew = false;
             DataStore.Undo();
         }
+
+        /// <summary>
+        /// Takes the model as it is now as the unchanged state, as Save does after saving.
+        /// </summary>
+        public virtual void Refresh()
+        {
+            DataStore.Refresh(DataStore.Model);
+        }
         /// <summary>
         /// With closeAfterSave set, it refreshes the store, closes the detail area and only then
         /// raises Saved. Without it, nothing is done and the result is still true.

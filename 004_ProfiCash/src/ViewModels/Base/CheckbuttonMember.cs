@@ -27,7 +27,7 @@ namespace ProfiCash.ViewModels.Base
         public override void Init()
         {
             base.Init();
-            isChecked = false;
+            Checked = false;
         }
     }
 }

@@ -16,7 +16,7 @@ namespace ProfiCash.ViewModels.Base
         /// Only the first character counts, so "Date" and "D" both give ColumnType.Date; null,
         /// empty or an unknown code falls back to String.
         /// </summary>
-        public static ColumnType FromString(string typeAsString)
+        public static ColumnType FromString(this string typeAsString)
         {
             if (string.IsNullOrEmpty(typeAsString))
                 return ColumnType.String;

@@ -504,7 +504,7 @@ namespace ProfiCash.ViewModels.Base
     public class DockingViewModel : DockingViewModel<Model>
     {
         #region Constructors
-        public DockingViewModel(Guid id, string displayName, Dock position, Orientation orientation) : base(id, displayName, position, orientation)
+        public DockingViewModel(Guid id, string displayName, Dock position = Dock.Client, Orientation orientation = Orientation.Horizontal) : base(id, displayName, position, orientation)
         {
         }
         /// <summary>

@@ -120,6 +120,9 @@ namespace ProfiCash.ViewModels.Base
                 // text.
                 byte[] company = new byte[512], user = new byte[512];
                 RC = await Task.Run(() => { return db.logon(win, company, user); });
+                // The backend calls back through the helper while the logon runs (open_dlg_101),
+                // so the helper is disposed only once the logon has returned.
+                helper.Dispose();
 
                 // Only results of 1 or more count as a successful logon; the value also picks the
                 // follow-up screen in the switch below.
@@ -177,8 +180,6 @@ namespace ProfiCash.ViewModels.Base
                 }
             });
             Log.Debug("Open Login ready");
-            // Disposed after CallBackend returns.
-            helper.Dispose();
         }
 
         public async Task LoadDesktopForUser(IUser user)

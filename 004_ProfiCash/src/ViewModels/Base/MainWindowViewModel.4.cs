@@ -18,6 +18,7 @@ using ProfiCash.Interfaces.ViewModels.TransactionVolume;
 using ProfiCash.Models;
 using ProfiCash.OnlineBanking.HBCI;
 using ProfiCash.Properties;
+using Settings = ProfiCash.Properties.Settings;
 using ProfiCash.ViewModels.Evaluations;
 using ProfiCash.Views;
 using System;
@@ -90,14 +91,14 @@ namespace ProfiCash.ViewModels.Base
         {
             switch (downloadStatusMessage)
             {
-                case DownloadStatusMessage.Start:
+                case DownloadStatusMessage.Started:
                     DownloadProgress = 0;
                     DownloadProgressVisible = true;
                     break;
-                case DownloadStatusMessage.End:
+                case DownloadStatusMessage.Finished:
                     DownloadProgressVisible = false;
                     break;
-                case DownloadStatusMessage.ContinuePercentage:
+                case DownloadStatusMessage.Progress:
                     DownloadProgress = percentageComplete;
                     break;
             }
@@ -266,7 +267,7 @@ namespace ProfiCash.ViewModels.Base
             await SelectAndAddViewModelIfNotExists<IRequestToPayGridViewModel>(vm =>
             {
                 return;
-            }, "OrdersGrid");
+            }, identity: "OrdersGrid");
         }
 
         public bool CanShowRequestToPayOrdersGrid()
@@ -284,7 +285,7 @@ namespace ProfiCash.ViewModels.Base
             {
                 vm.DisplayName = Captions.RibbonButton_ShowRequestToPayOrdersHistory;
                 return;
-            }, "OrdersHistoryGrid");
+            }, identity: "OrdersHistoryGrid");
         }
 
         public bool CanShowRequestToPayOrdersStatusGrid()
@@ -298,7 +299,7 @@ namespace ProfiCash.ViewModels.Base
             {
                 vm.DisplayName = Captions.RibbonButton_ShowRequestToPayOrdersStatus;
                 vm.Init();
-            }, "OrdersStatusGrid");
+            }, identity: "OrdersStatusGrid");
         }
         public bool CanShowRequestToPayOrdersHistoryGrid()
         {

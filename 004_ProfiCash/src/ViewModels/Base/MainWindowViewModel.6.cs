@@ -42,7 +42,7 @@ namespace ProfiCash.ViewModels.Base
             try
             {
                 await this.SelectAndAddViewModelIfNotExists<IPaymentOrderEditorViewModel>(
-                    vm => vm.InitFromTransactionVolume(transactionVolume), key: "new");
+                    vm => vm.InitFromTransactionVolume(transactionVolume), identity: "new");
             }
             catch (DlgCreateException)
             {
@@ -58,7 +58,7 @@ namespace ProfiCash.ViewModels.Base
             try
             {
                 await this.SelectAndAddViewModelIfNotExists<IPaymentOrderEditorViewModel>(
-                    vm => vm.InitFromRequestToPay(requestToPay), key: "new");
+                    vm => vm.InitFromRequestToPay(requestToPay), identity: "new");
             }
             catch (DlgCreateException)
             {
@@ -103,7 +103,7 @@ namespace ProfiCash.ViewModels.Base
                 {
                     vm.DisplayName = ProfiCash.Common.Resources.Captions.RibbonButton_ShowRequestToPayRequestOrdersStatus;
                     vm.Init();
-                }, key: "RTPIncomingStatusGrid");
+                }, identity: "RTPIncomingStatusGrid");
 
             return result;
         }

@@ -23,6 +23,7 @@ using ProfiCash.Interfaces.ViewModels.Dashboard;
 using ProfiCash.Interfaces.ViewModels.Ribbon;
 using ProfiCash.Models;
 using ProfiCash.Properties;
+using Settings = ProfiCash.Properties.Settings;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -668,7 +669,7 @@ namespace ProfiCash.ViewModels.Base
             // While pauseDashboardUpdate is set, update requests are dropped, not queued.
             if (!pauseDashboardUpdate)
             {
-                var dashboardViewModel = DockingViewModelRegistry.Instance.GetInstance<IDashboardViewModel>(typeof(IDashboardViewModel));
+                var dashboardViewModel = DockingViewModelRegistry.Instance.GetInstance<IDashboardViewModel>(typeof(IDashboardViewModel), string.Empty);
                 dashboardViewModel?.Update();
             }
         }

@@ -16,7 +16,7 @@ namespace ProfiCash.ViewModels.Base
         public override void Init()
         {
             base.Init();
-            v = default(T);
+            Value = default(T);
         }
     }
 }

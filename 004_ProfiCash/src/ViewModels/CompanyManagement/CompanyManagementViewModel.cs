@@ -1169,8 +1169,8 @@ namespace ProfiCash.ViewModels.CompanyManagement
                         // dialog simply does not open.
                         try
                         {
-                            CustomerViewModel vm = new CustomerViewModel("");
-                            vm.InitFromModel(data);
+                            CustomerViewModel customerViewModel = new CustomerViewModel("");
+                            customerViewModel.InitFromModel(data);
                         }
                         catch (DlgCreateException)
                         {

@@ -213,7 +213,7 @@ namespace ProfiCash.ViewModels.Dashboard
                         }
 
                         //get the balances, should be for MaxDate
-                        IDictionary<string, IBalance> balances = displayedBalanceType == BalanceType.BookingBalance
+                        IDictionary<string, IBalance> balances = displayedBalanceType == BalanceType.Buch
                             ? balanceService.GetLastBalancesBuByDateAndAliases(accounts.Select(x => x.Alias), DateTime.MaxValue, tks.Token)
                             : balanceService.GetLastBalancesVaByDateAndAliases(accounts.Select(x => x.Alias), DateTime.MaxValue, tks.Token);
 
@@ -348,7 +348,7 @@ namespace ProfiCash.ViewModels.Dashboard
                 new ColumnInfo()
                 {
                     FieldName = "EndSldAsDecimal",
-                    Header = (displayedBalanceType == BalanceType.BookingBalance)
+                    Header = (displayedBalanceType == BalanceType.Buch)
                         ? Captions.Dashboard_BankAccountsTableOverview_BuchBalanceHeader
                         : Captions.Dashboard_BankAccountsTableOverview_ValutenBalanceHeader,
                     SortIndex = -1,
@@ -388,7 +388,7 @@ namespace ProfiCash.ViewModels.Dashboard
             // in UpdateDisplayedBalanceType.
             BalanceType balanceType = (Settings.Default.AccountPreferenceBalanceTypeSelections != null && Settings.Default.AccountPreferenceBalanceTypeSelections.ContainsKey(VIEWID))
                 ? (BalanceType)Settings.Default.AccountPreferenceBalanceTypeSelections[VIEWID]
-                : BalanceType.BookingBalance;
+                : BalanceType.Buch;
 
             //only reload data if account selection on balance type has changed
             if ((Settings.Default.AccountPreferenceAccountSelections != null &&
@@ -412,7 +412,7 @@ namespace ProfiCash.ViewModels.Dashboard
         {
             displayedBalanceType = (Settings.Default.AccountPreferenceBalanceTypeSelections != null && Settings.Default.AccountPreferenceBalanceTypeSelections.ContainsKey(VIEWID))
                 ? (BalanceType)Settings.Default.AccountPreferenceBalanceTypeSelections[VIEWID]
-                : BalanceType.BookingBalance;
+                : BalanceType.Buch;
 
             // On the first call from Init no columns exist yet, so this finds nothing and
             // CreateColumns sets the header instead.
@@ -420,7 +420,7 @@ namespace ProfiCash.ViewModels.Dashboard
 
             if (column != null)
             {
-                column.Header = (displayedBalanceType == BalanceType.BookingBalance)
+                column.Header = (displayedBalanceType == BalanceType.Buch)
                         ? Captions.Dashboard_BankAccountsTableOverview_BuchBalanceHeader
                         : Captions.Dashboard_BankAccountsTableOverview_ValutenBalanceHeader;
             }

@@ -327,7 +327,7 @@ namespace ProfiCash.ViewModels.Dashboard
                 {
                     case DuePaymentPeriod.Today:
                         return DateTime.Today;
-                    case DuePaymentPeriod.Tomorrow:
+                    case DuePaymentPeriod.OneDay:
                         return DateTime.Today.AddDays(1);
                     case DuePaymentPeriod.OneWeek:
                         return DateTime.Today.AddDays(7);
@@ -376,7 +376,7 @@ namespace ProfiCash.ViewModels.Dashboard
                     default:
                         periodCaption = Captions.Dashboard_DuePaymentOrderOverview_PresetTodayCaption;
                         break;
-                    case DuePaymentPeriod.Tomorrow:
+                    case DuePaymentPeriod.OneDay:
                         periodCaption = Captions.Dashboard_DuePaymentOrderOverview_PresetOneDayCaption;
                         break;
                     case DuePaymentPeriod.OneWeek:

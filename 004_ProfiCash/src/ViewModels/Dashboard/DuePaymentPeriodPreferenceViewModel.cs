@@ -97,19 +97,19 @@ namespace ProfiCash.ViewModels.Dashboard
             // must cover every value ever saved, or the lookup in Initialize finds nothing.
             PreselectionItems.Add(new DuePaymentPeriodItem
             {
-                Period = DuePaymentPeriod.DayCurrent,
+                Period = DuePaymentPeriod.Today,
                 Label = Captions.DuePaypmentPeriodPreference_CurrentDay
             });
 
             PreselectionItems.Add(new DuePaymentPeriodItem
             {
-                Period = DuePaymentPeriod.DayPlusOne,
+                Period = DuePaymentPeriod.OneDay,
                 Label = Captions.DuePaypmentPeriodPreference_OneDay
             });
 
             PreselectionItems.Add(new DuePaymentPeriodItem
             {
-                Period = DuePaymentPeriod.Week,
+                Period = DuePaymentPeriod.OneWeek,
                 Label = Captions.DuePaypmentPeriodPreference_OneWeek
             });
 
@@ -121,7 +121,7 @@ namespace ProfiCash.ViewModels.Dashboard
 
             PreselectionItems.Add(new DuePaymentPeriodItem
             {
-                Period = DuePaymentPeriod.Month,
+                Period = DuePaymentPeriod.OneMonth,
                 Label = Captions.DuePaypmentPeriodPreference_OneMonth
             });
             #endregion
@@ -157,7 +157,7 @@ namespace ProfiCash.ViewModels.Dashboard
             }
             else
             {
-                SelectedPreselectionItem = PreselectionItems.FirstOrDefault(x => x.Period == DuePaymentPeriod.DayCurrent); //Default for the preselection radios is current day
+                SelectedPreselectionItem = PreselectionItems.FirstOrDefault(x => x.Period == DuePaymentPeriod.Today); //Default for the preselection radios is current day
             }
 
             if (Settings.Default.DashboardDuePaymentPeriodOwnSelectionValues != null && Settings.Default.DashboardDuePaymentPeriodOwnSelectionValues.ContainsKey(targetView))

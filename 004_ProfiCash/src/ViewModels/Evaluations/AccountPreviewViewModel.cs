@@ -13,6 +13,7 @@ using ProfiCash.Helpers;
 using ProfiCash.Interfaces.Behaviors;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.Services;
+using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.Interfaces.ViewModels.Evaluations;
 using ProfiCash.Services;
 using ProfiCash.ViewModels.Base;
@@ -28,7 +29,7 @@ using System.Windows.Input;
 namespace ProfiCash.ViewModels.Evaluations
 {
     [IoCRegistration(typeof(IAccountPreviewViewModel))]
-    public class AccountPreviewViewModel : DockingViewModel, IAccountPreviewViewModel
+    public class AccountPreviewViewModel : DockingViewModel, IAccountPreviewViewModel, ILoadDataViewModel
     {
         public ObservableRangeCollection<Account> AccountList { get { return accountList; } }
         private string[] intervallTypes = new string[] { "T", "W", "M", "J" };

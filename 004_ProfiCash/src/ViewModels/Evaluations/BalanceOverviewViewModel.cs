@@ -35,7 +35,7 @@ using DevExpress.Utils.Localization;
 namespace ProfiCash.ViewModels.Evaluations
 {
     [IoCRegistration (typeof(IBalanceOverviewViewModel), IoCInstantiationType.EachIndividual)]
-    public class BalanceOverviewViewModel : DockingViewModel, IBalanceOverviewViewModel
+    public class BalanceOverviewViewModel : DockingViewModel, IBalanceOverviewViewModel, ILoadDataViewModel
     {
         private readonly IApplicantAccountService applicantAccountService;
         private readonly IBalanceService balanceService;

@@ -15,6 +15,7 @@ using ProfiCash.Common.Resources;
 using ProfiCash.Interfaces.Common;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.Services;
+using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.Interfaces.ViewModels.HbciAdmin;
 using ProfiCash.Models;
 using ProfiCash.ViewModels.Base;

@@ -71,7 +71,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
         /// </summary>
         public override async Task LoadData()
         {
-            await this.LoadData(async tks =>
+            await ILoadDataHelper.LoadData(this, async tks =>
             {
                 var models         = new List<IPaymentOrderItemViewModel>();
                 var allowedPurpCodes = IoC.Get<IPurposeCodeService>().GetAllowedPurposeCodesAsMap();

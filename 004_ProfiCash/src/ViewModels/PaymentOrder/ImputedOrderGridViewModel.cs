@@ -133,14 +133,14 @@ namespace ProfiCash.ViewModels.PaymentOrder
             var fields = new List<string>
             {
                 nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.LfdNr),
-                nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.AuftrGruppe),
+                nameof(IPaymentOrderItemViewModel.AuftrGruppe),
                 nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.AAlias),
                 nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.EAlias),
-                nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.Name),
+                nameof(IPaymentOrderItemViewModel.Name),
                 nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.EIBAN),
-                nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.Zweck),
-                nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.Typ),
-                nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.Wiederkehrend),
+                nameof(IPaymentOrderItemViewModel.Zweck),
+                nameof(IPaymentOrderItemViewModel.Typ),
+                nameof(IPaymentOrderItemViewModel.Wiederkehrend),
                 nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.Betrag),
                 nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.WKZ),
                 nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.faellig),
@@ -150,7 +150,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
                 nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.Skontopro),
                 nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.Skontoabs),
                 nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.BelegNr),
-                nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.PurpCodeText),
+                nameof(IPaymentOrderItemViewModel.PurpCodeText),
                 nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.Fibu),
                 nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.Ref_Mandat),
                 nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.Dat_Mandat),
@@ -174,7 +174,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
 
             if (!printOrderGroup)
             {
-                fields.Remove(nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.AuftrGruppe));
+                fields.Remove(nameof(IPaymentOrderItemViewModel.AuftrGruppe));
             }
 
             if (!printCategories)
@@ -287,7 +287,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
                             case nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.abweichAG):
                             case nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.Ref_Auftr):
                             case nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.Kategorie):
-                            case nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.PurpCodeText):
+                            case nameof(IPaymentOrderItemViewModel.PurpCodeText):
                             case nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.Fibu):
                             case nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.Ende):
                             case nameof(Interfaces.Models.PaymentOrder.IPaymentOrder.Ref_Mandat):

@@ -63,7 +63,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
 
     public override async Task LoadData()
     {
-      await this.LoadData(async tks =>
+      await ILoadDataHelper.LoadData(this, async tks =>
       {
         List<ICustomerItemViewModel> models = new List<ICustomerItemViewModel>();
         await Task.Run(() =>

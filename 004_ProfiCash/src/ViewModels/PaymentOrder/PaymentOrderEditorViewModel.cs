@@ -261,7 +261,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
 
 			// Discount is rounded to whole cents: e.g. Brutto 119.99 at Skontopro 2 gives
 			// Round(239.98, 0) = 240, so Skontoabs 2.40 and Betrag 117.59.
-			decimal _Skontoabs = MathHelper.Round(newValue * Skontopro, 0) / 100.0m;
+			decimal _Skontoabs = Math.Round(newValue * Skontopro, 0) / 100.0m;
 			decimal _Betrag = newValue - _Skontoabs;
 
          // SetData writes the model directly, so OnSkontoabsChanging and OnBetragChanging are not
@@ -304,7 +304,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
             {
                // Same whole-cent rounding as in OnBruttoChanging: Brutto 200.00 at 3 % gives
                // Round(600, 0) / 100 = 6.00 discount and 194.00 net.
-               decimal _Skontoabs = MathHelper.Round(Brutto * newValue, 0) / 100.0m;
+               decimal _Skontoabs = Math.Round(Brutto * newValue, 0) / 100.0m;
                decimal _Betrag = Brutto - _Skontoabs;
 
                this.SetData(() => DataStore.Model.Skontoabs, _Skontoabs);
@@ -345,7 +345,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
             {
                // The percentage is derived back from the absolute discount: 6.00 of Brutto 200.00
                // gives 3.00 %, rounded to two places.
-               decimal _Skontopro = MathHelper.Round((100.0m * newValue) / Brutto, 2);
+               decimal _Skontopro = Math.Round((100.0m * newValue) / Brutto, 2);
                decimal _Betrag = Brutto - newValue;
 
                this.SetData(() => DataStore.Model.Skontopro, _Skontopro);
@@ -391,7 +391,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
 					{
 						// This is Betrag * p / (100 + p), i.e. the tax share of a gross amount:
 						// Betrag 119.00 at 19 % gives 119 / (119 * 100/19 + 119) * 119 = 19.00.
-						decimal _Mwstabs = MathHelper.Round(Betrag / (Betrag * (100 / newValue) + Betrag) * Betrag, 2);
+						decimal _Mwstabs = Math.Round(Betrag / (Betrag * (100 / newValue) + Betrag) * Betrag, 2);
                   this.SetData(() => DataStore.Model.Mwstabs, _Mwstabs);
 					}
 					else
@@ -423,7 +423,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
                {
                   // Tax rate relative to the net value: Mwstabs 19.00 of Betrag 119.00 gives 100 *
                   // 19 / 100 = 19.00 %.
-                  decimal mwst_pro = MathHelper.Round((100.0m * (newValue / (Betrag - newValue))), 2);
+                  decimal mwst_pro = Math.Round((100.0m * (newValue / (Betrag - newValue))), 2);
                   this.SetData(() => DataStore.Model.Mwstpro, mwst_pro);
                   ValueWithoutTax = Betrag - newValue;
                }
@@ -442,7 +442,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
 
          // Gross is worked back from the net amount: Betrag 98.00 at Skontopro 2 gives 9800 / 0.98
          // = 10000, so Brutto 100.00 and Skontoabs 2.00.
-         decimal newBrutto = MathHelper.Round((100.0m * newValue)/(1 - (Skontopro / 100.0m)), 0) / 100.0m;
+         decimal newBrutto = Math.Round((100.0m * newValue)/(1 - (Skontopro / 100.0m)), 0) / 100.0m;
          decimal newSkontoabs = newBrutto - newValue;
 
          this.SetData(() => DataStore.Model.Brutto, newBrutto);
@@ -886,7 +886,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
             }
 
 			saveResult = MandatesViewModel.ShowCustomerAccountPositionDialog(kid, blz, kto, iban, ref emandate,
-          ref datemand, ref lsart); //1 if ok, 0/2 if cancel
+          ref datemand, ref lsart, null); //1 if ok, 0/2 if cancel
       // The dialog returns 1 for OK, 0 or 2 for cancel; mandate fields change only on 1.
       if (saveResult == 1)
       {
@@ -1238,14 +1238,14 @@ namespace ProfiCash.ViewModels.PaymentOrder
             if (bank != null)
                banks.Add(bank);
 
-            customers = customerService.GetCustomersStartingWith(model.EAlias, CustomerSearchType.Exact).ToList();
+            customers = customerService.GetCustomersStartingWith(model.EAlias, CustomerSearchType.Alias).ToList();
             accounts = customerAccountService.GetAccountsByAliases(
                customers.Select(x => x.Alias))
             .SelectMany(x => x.Value).ToList();
          }
          else
          {
-            SearchCustomer(string.Empty, CustomerSearchType.StartsWith);
+            SearchCustomer(string.Empty, CustomerSearchType.Alias);
          }
 
          ApplicantAccounts.ReplaceRange(GetApplicantAccounts());
@@ -1554,11 +1554,11 @@ namespace ProfiCash.ViewModels.PaymentOrder
             AAlias = applicantAccountViewModel.ApplicantAccount.Alias;
          }
 
-         IRemitteeAndPayer customerAccountItemViewModel = dragDropItem.SourceItemDataContext as IRemitteeAndPayer;
+         Interfaces.ViewModels.IRemitteeAndPayer customerAccountItemViewModel = dragDropItem.SourceItemDataContext as Interfaces.ViewModels.IRemitteeAndPayer;
          if (customerAccountItemViewModel != null)
          {
             List<ICustomer> customers = IoC.Get<ICustomerService>()
-               .GetCustomersStartingWith(customerAccountItemViewModel.Customer.Alias, CustomerSearchType.Exact).ToList();
+               .GetCustomersStartingWith(customerAccountItemViewModel.Customer.Alias, CustomerSearchType.Alias).ToList();
             List<ICustomerAccount> accounts = IoC.Get<ICustomerAccountService>()
                .GetAccountsByAliases(customers.Select(x => x.Alias))
                .SelectMany(x => x.Value).ToList();
@@ -1863,7 +1863,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
             IsNewCustomer = false;
 
             InitCustomerAndAccountViewModels(customers, accounts, banks);
-            SearchCustomer(string.Empty, CustomerSearchType.StartsWith);
+            SearchCustomer(string.Empty, CustomerSearchType.Alias);
 
             SelectedCustomerAndAccountViewModel = null;
             CustomerAccounts.Clear();
@@ -2349,7 +2349,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
             {
                // Rate wins over absolute tax: Betrag 119.00 at 19 % gives 19.00 tax and 100.00
                // net.
-               decimal _Mwstabs = MathHelper.Round(Betrag / (Betrag * (100 / Mwstpro) +
+               decimal _Mwstabs = Math.Round(Betrag / (Betrag * (100 / Mwstpro) +
                              Betrag) * Betrag, 2);
                this.SetData(() => DataStore.Model.Mwstabs, _Mwstabs);
             }
@@ -2361,7 +2361,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
             {
 						// Without a rate the rate is derived from absolute tax, e.g. 19.00 of
 						// 119.00 gives 19.00 %.
-						decimal mwst_pro = MathHelper.Round((100 * (Mwstabs /
+						decimal mwst_pro = Math.Round((100 * (Mwstabs /
 							(Betrag - Mwstabs))), 2);
 						this.SetData(() => DataStore.Model.Mwstpro, mwst_pro);
 				}

@@ -343,7 +343,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
                 Log.Debug("$DADEBUG: keine Bank gefunden");
             }
 
-            var customers = customerService.GetCustomersStartingWith(model.EAlias, CustomerSearchType.UpTo25Results).ToList();
+            var customers = customerService.GetCustomersStartingWith(model.EAlias, CustomerSearchType.Alias).ToList();
             var customerAccounts = customerAccountService.GetAccountsByAliases(customers.Select(x => x.Alias)).SelectMany(x => x.Value).ToList();
             Log.Debug($"DADEBUG: Anzahl Customer beginnend mit '{model.EAlias}': {customers.Count}");
             foreach (var customer in customers)

@@ -25,6 +25,7 @@ using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.Interfaces.ViewModels.Print;
 using ProfiCash.Properties;
 using ProfiCash.ViewModels.Base;
+using ProfiCash.Views.Base;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -194,6 +195,15 @@ namespace ProfiCash.ViewModels.Print
             }
 
             return false;
+        }
+
+        /// <summary>
+        /// The export and send dialogs offer only the format that was chosen; every other format is
+        /// hidden.
+        /// </summary>
+        private static IEnumerable<ExportFormat> GetHiddenFormatsForExport(ExportFormat format)
+        {
+            return Enum.GetValues(typeof(ExportFormat)).Cast<ExportFormat>().Where(f => f != format);
         }
 
         /// <summary>

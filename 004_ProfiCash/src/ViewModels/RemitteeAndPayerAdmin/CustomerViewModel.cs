@@ -469,7 +469,7 @@ namespace ProfiCash.ViewModels.RemitteeAndPayerAdmin
                 DLG_102_EDIT_KND_ALIAS.Enabled = !InEditMode;
             }
             else
-                throw new DlgCreateException();
+                throw new DlgCreateException(result);
         }
 
         private void DLG_102_EDIT_KND_ALIAS_PropertyChanged(object sender, PropertyChangedEventArgs e)

@@ -44,7 +44,7 @@ using DelegateCommand = ProfiCash.Common.DelegateCommand;
 namespace ProfiCash.ViewModels.RemitteeAndPayerAdmin
 {
 	[IoCRegistration(typeof(IRemitteeAndPayerViewModel), IoCInstantiationType.MultiInstance)]
-	public class RemitteeAndPayerViewModel : DockingViewModel, IRemitteeAndPayerViewModel, IDragable
+	public class RemitteeAndPayerViewModel : DockingViewModel, IRemitteeAndPayerViewModel, IDragable, ILoadDataViewModel
 	{
 		#region Lazy Dependency Properties
 		private ObservableRangeCollection2<RemitteeAndPayer> remitteeAndPayerList;
@@ -913,7 +913,7 @@ namespace ProfiCash.ViewModels.RemitteeAndPayerAdmin
 			// The customers are read and wrapped on a worker thread. The list is swapped
 			// afterwards, outside Task.Run, so the bound collection is changed on the caller's
 			// thread.
-			await this.LoadData(async tks =>
+			await ILoadDataHelper.LoadData(this, async tks =>
 			{
 				// Die ViewModel Items werden in der temp Liste gespeichert
 				List<RemitteeAndPayer> tempItems = new List<RemitteeAndPayer>();

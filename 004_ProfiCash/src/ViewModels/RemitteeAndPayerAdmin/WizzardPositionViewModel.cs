@@ -122,7 +122,7 @@ namespace ProfiCash.ViewModels.RemitteeAndPayerAdmin
                         var customer = customerService.GetByPK(model.Alias);
                         if (customer != null)
                         {
-                            customerService.DeleteCustomer(customer);
+                            customerService.DeleteCustomer(customer, true, true, true);
                         }
                     }
                     else

@@ -53,7 +53,7 @@ namespace ProfiCash.ViewModels.Ribbon
     public bool IsAZVLicensed
     {
       // Read on every access, so a licence change is picked up when bindings re-query it.
-      get { return LicenseCheckHelper.IsLicensed(Common.Enums.ModuleLicenseFlag.AuslandszahlungsverkehrEnabled); }
+      get { return LicenseCheckHelper.IsLicensed(Common.Enums.ModuleLicenseFlag.AZV); }
     }
 
     public ICommand OpenDashboardCommand
@@ -86,7 +86,7 @@ namespace ProfiCash.ViewModels.Ribbon
           // find no instance.
           await mainWindowViewModel.ShowDashboard();
 
-          var dashboard = DockingViewModelRegistry.Instance.GetInstance<IDashboardViewModel>(typeof(IDashboardViewModel));
+          var dashboard = DockingViewModelRegistry.Instance.GetInstance<IDashboardViewModel>(typeof(IDashboardViewModel), string.Empty);
           // When no dashboard instance is registered, only an error is logged and no sub-view is
           // opened.
           if (dashboard == null)

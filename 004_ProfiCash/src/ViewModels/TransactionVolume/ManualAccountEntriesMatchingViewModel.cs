@@ -33,7 +33,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
 	/// PerRequest: every resolve gets its own dialog instance with its own state.
 	/// </summary>
 	[IoCRegistration(typeof(IManualAccountEntriesMatchingViewModel), IoCInstantiationType.PerRequest)]
-	public class ManualAccountEntriesMatchingViewModel : DockingViewModel, IManualAccountEntriesMatchingViewModel
+	public class ManualAccountEntriesMatchingViewModel : DockingViewModel, IManualAccountEntriesMatchingViewModel, ILoadDataViewModel
 	{
 		private readonly ISplitEntryService splitEntryService;
 		private readonly IApplicantAccountService applicantAccountService;

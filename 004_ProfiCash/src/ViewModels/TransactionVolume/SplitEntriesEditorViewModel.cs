@@ -210,7 +210,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
                                         
                                         if (service.Update(x.DataStore.Model))
                                         {
-                                            x.Refresh();
+                                            x.DataStore.Refresh(x.DataStore.Model);
                                         }
                                         else
                                         {
@@ -341,7 +341,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
             // parent's items before they are saved.
             ItemViewModels.ForEach(x => templist.Add((ISplitEntryItemViewModel)x.Clone()));
 
-            OriginalSourceTransactionVolumeItemViewModel.SubItemViewModels.SynchronizeWith(templist);
+            OriginalSourceTransactionVolumeItemViewModel.SubItemViewModels.ReplaceRange(templist);
             
             var registry = IoC.Get<IGlobalChangeNotifyRegistry>();
             // The change is broadcast for the model of the original booking so that views showing

@@ -49,7 +49,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
         {
             // Eligible aliases have to be known before base.Init, because building the header
             // reads them to work out the default period and to step between dates.
-            eligibleAliases = new List<string>(transactionVolumeService.GetEligibleAccounts().Select(x => x.Alias));
+            eligibleAliases = new List<string>(transactionVolumeService.GetEligibleAccounts(null).Select(x => x.Alias));
 
             base.Init();
 
@@ -124,7 +124,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
 
         protected override DateTime StepDayCallback(DateTime currentDate, StepDirection direction)
         {
-            var result = balanceService.StepBuDate(eligibleAliases, currentDate, direction == StepDirection.FORWARD);
+            var result = balanceService.StepBuDate(eligibleAliases, currentDate, direction == StepDirection.Next);
             // When no earlier or later booking date exists in the eligible accounts, the date
             // stays where it is.
             return result ?? currentDate;

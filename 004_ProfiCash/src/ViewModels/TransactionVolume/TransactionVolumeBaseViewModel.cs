@@ -662,7 +662,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
         protected virtual DateTime StepDayCallback(DateTime currentDate, StepDirection direction)
         {
             // Each step moves the date by one day, forward or backward.
-            return currentDate.AddDays(direction == StepDirection.Forward ? 1 : -1);
+            return currentDate.AddDays(direction == StepDirection.Next ? 1 : -1);
         }
 
         protected virtual void OnAccountCategoryChanging(string newValue)

@@ -1144,7 +1144,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
             IConfigurationService configurationService = IoC.Get<IConfigurationService>();
             // Configuration selects the split text: 1 takes purpose line 1, 2 takes purpose line
             // 2, any other value takes the name.
-            int splitInfoType = configurationService.GetValue<int>("SPLITBUCHUNG_MIT_ZWECK", "INI", ConfigFile.ProfiCashIni);
+            int splitInfoType = configurationService.GetValue<int>("SPLITBUCHUNG_MIT_ZWECK", "INI", ConfigFile.ProfiCash);
 
             foreach(IHistory historyItem in this.historyItems)
             {

@@ -44,7 +44,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
             }
 
             var configurationService = IoC.Get<IConfigurationService>();
-            var dayCount = configurationService.GetValue<int>("Tabelle_Von_Datum", "INI", ConfigFile.INI);
+            var dayCount = configurationService.GetValue<int>("Tabelle_Von_Datum", "INI", ConfigFile.Ini);
             // With no account or no balance at all, the base class decides the period.
             return lastBalance == null
                 ? base.GetPeriodSelectionStartEndDates()
@@ -59,7 +59,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
         {
             // Account is dereferenced without a null check, so stepping assumes an account is
             // selected.
-            return balanceService.StepBuDate(new List<string> { Account.Alias }, currentDate, direction == StepDirection.Forward)
+            return balanceService.StepBuDate(new List<string> { Account.Alias }, currentDate, direction == StepDirection.Next)
                 ?? currentDate;
         }
 
@@ -124,7 +124,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
                         // on. Any other value turns it off.
                         tempItems = transactionVolumeService.FilterBu(Account.Alias, PeriodSelectionViewModel.StartDate,
                             PeriodSelectionViewModel.EndDate,
-                            IoC.Get<IConfigurationService>().GetValue<int>("UMS_OHNE_BEZEICHNER", "INI", ConfigFile.INI) == 1,
+                            IoC.Get<IConfigurationService>().GetValue<int>("UMS_OHNE_BEZEICHNER", "INI", ConfigFile.Ini) == 1,
                             ConvertMethod, tks.Token).ToList();
                         // Stops before the split-entry work if the load was cancelled during
                         // filtering.

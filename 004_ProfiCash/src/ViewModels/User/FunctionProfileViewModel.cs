@@ -324,7 +324,7 @@ namespace ProfiCash.ViewModels.User
 
         #endregion
 
-        public FunctionProfileViewModel()
+        public FunctionProfileViewModel() : base(Captions.BackstageButton_EditMenuProfile)
         {
             Standalone = true;
         }

@@ -4,7 +4,7 @@ using System.Linq.Expressions;
 
 namespace ProfiCash.Interfaces.ViewModels.Base
 {
-    public interface IPropertyChangedBase : INotifyPropertyChanged
+    public interface IPropertyChangedBase : INotifyPropertyChanged, ICloneable
     {
         /// <summary>
         /// The expression form takes the property name from a lambda, so renaming the property

@@ -10,7 +10,7 @@ namespace ProfiCash.Interfaces.ViewModels.Ribbon
     /// Ribbon button that has its own icons, and lets the item decide itself what happens when
     /// something is dropped on it and whether the drop is allowed.
     /// </summary>
-    public interface IRibbonIconBaseItemViewModel : IRibbonItemViewModel, ILicensedModuleViewModel, IDropableItem
+    public interface IRibbonIconBaseItemViewModel : IRibbonItemViewModel, ILicensedModuleViewModel, IDropableItem, IDropable
     {
         ImageSource Glyph { get; }
         ImageSource LargeGlyph { get; }

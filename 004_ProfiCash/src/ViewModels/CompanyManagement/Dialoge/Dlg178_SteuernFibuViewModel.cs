@@ -54,7 +54,7 @@ namespace ProfiCash.ViewModels.CompanyManagement.Dialoge
             // data, and the members are filled through their Ids.
             CallBackend(DIALOG_NUMBER, (db, win) =>
             {
-            }, data, dontLog: false);
+            }, data);
         }
 
         /// <summary>
@@ -151,7 +151,7 @@ namespace ProfiCash.ViewModels.CompanyManagement.Dialoge
             CallBackend(DIALOG_NUMBER, (db, win) =>
             {
                 rc = db.dlg_button(win, buttonId);
-            }, "", dontLog: false);
+            }, "");
             return rc;
         }
     }

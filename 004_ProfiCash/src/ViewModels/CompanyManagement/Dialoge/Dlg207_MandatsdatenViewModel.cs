@@ -41,7 +41,7 @@ namespace ProfiCash.ViewModels.CompanyManagement.Dialoge
         {
             CallBackend(DIALOG_NUMBER, (db, win) =>
             {
-            }, data, dontLog: false);
+            }, data);
         }
 
         public void CancelDialog()
@@ -112,7 +112,7 @@ namespace ProfiCash.ViewModels.CompanyManagement.Dialoge
             CallBackend(DIALOG_NUMBER, (db, win) =>
             {
                 rc = db.dlg_button(win, buttonId);
-            }, "", dontLog: false);
+            }, "");
             return rc;
         }
     }

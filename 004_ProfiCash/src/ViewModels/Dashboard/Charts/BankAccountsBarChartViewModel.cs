@@ -209,8 +209,8 @@ public class BankAccountsBarChartViewModel : ChartViewModel<string, decimal>, IB
         {
             List<IChartDataSerie<string, decimal>> chartDataSeries = new List<IChartDataSerie<string, decimal>>();
             // Settings are read on every load, so changes made in the configuration dialog take
-            // effect on the next refresh. BookDate is the default when nothing is stored.
-            this.displayedBalanceType = Properties.Settings.Default.AccountPreferenceBalanceTypeSelections != null && Properties.Settings.Default.AccountPreferenceBalanceTypeSelections.ContainsKey(VIEWID) ? (BalanceType)Properties.Settings.Default.AccountPreferenceBalanceTypeSelections[VIEWID] : BalanceType.BookDate;
+            // effect on the next refresh. Buch (booking date) is the default when nothing is stored.
+            this.displayedBalanceType = Properties.Settings.Default.AccountPreferenceBalanceTypeSelections != null && Properties.Settings.Default.AccountPreferenceBalanceTypeSelections.ContainsKey(VIEWID) ? (BalanceType)Properties.Settings.Default.AccountPreferenceBalanceTypeSelections[VIEWID] : BalanceType.Buch;
 
             // Backing fields are set directly, without change notification; Configure compares
             // against these values to decide whether to reload.
@@ -240,7 +240,7 @@ public class BankAccountsBarChartViewModel : ChartViewModel<string, decimal>, IB
                     // what is shown.
                     this.displayedAliases = applicantAccounts.Select(x => x.Alias).ToList();
                     // DateTime.MaxValue asks for the latest balance regardless of date.
-                    IDictionary<string, IBalance> balances = this.displayedBalanceType == BalanceType.BookDate ?
+                    IDictionary<string, IBalance> balances = this.displayedBalanceType == BalanceType.Buch ?
                         this.balanceService.GetLastBalancesBuByDateAndAliases(this.displayedAliases, DateTime.MaxValue, tks.Token) :
                         this.balanceService.GetLastBalancesVaByDateAndAliases(this.displayedAliases, DateTime.MaxValue, tks.Token);
 
@@ -316,7 +316,7 @@ public class BankAccountsBarChartViewModel : ChartViewModel<string, decimal>, IB
         IMainWindowViewModel mainWindowViewModel = Caliburn.Micro.IoC.Get<IMainWindowViewModel>();
         await mainWindowViewModel.ShowAccountPreferenceSelectionWithChartOptionsView(VIEWID);
 
-        BalanceType accountPreferenceBalanceType = Properties.Settings.Default.AccountPreferenceBalanceTypeSelections != null && Properties.Settings.Default.AccountPreferenceBalanceTypeSelections.ContainsKey(VIEWID) ? (BalanceType)Properties.Settings.Default.AccountPreferenceBalanceTypeSelections[VIEWID] : BalanceType.BookDate;
+        BalanceType accountPreferenceBalanceType = Properties.Settings.Default.AccountPreferenceBalanceTypeSelections != null && Properties.Settings.Default.AccountPreferenceBalanceTypeSelections.ContainsKey(VIEWID) ? (BalanceType)Properties.Settings.Default.AccountPreferenceBalanceTypeSelections[VIEWID] : BalanceType.Buch;
 
         string key = $"{VIEWID}.IsLogarithmicScaledY";
         // Same defaults as LoadData: logarithmic is on when no setting exists, minor lines are

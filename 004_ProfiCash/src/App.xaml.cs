@@ -1,0 +1,27 @@
+using System.Windows;
+using ProfiCash.Helpers;
+
+namespace ProfiCash
+{
+    /// <summary>
+    /// The program. On startup the command line is read (company preselection, automatic login),
+    /// then the bootstrapper starts: it registers the native callbacks and the IoC container now
+    /// and shows the main window and the login when the Startup event is raised.
+    /// </summary>
+    public partial class App : Application
+    {
+        private Bootstrapper bootstrapper;
+
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            CommandLineParser.Parse(e.Args);
+
+            // The bootstrapper hooks its OnStartup to the Startup event, which base.OnStartup
+            // raises, so it is initialized first.
+            bootstrapper = new Bootstrapper();
+            bootstrapper.Init();
+
+            base.OnStartup(e);
+        }
+    }
+}
