@@ -8,7 +8,7 @@ using ProfiCash.Interfaces.ViewModels.Base;
 
 namespace ProfiCash.Helpers
 {
-    public class ILoadDataHelper
+    public static class ILoadDataHelper
     {
         static Logger Log = Logger.Get("ILoadDataHelper");
 
@@ -21,7 +21,7 @@ namespace ProfiCash.Helpers
             public AutoResetEvent LoadingEndedEvent { get; set; }
         }
 
-        public static async Task LoadData(ILoadDataViewModel source, Func<CancellationTokenSource, Task> task)
+        public static async Task LoadData(this ILoadDataViewModel source, Func<CancellationTokenSource, Task> task)
         {
             // Any load already running for the same view model is cancelled and awaited first, so
             // only one load per view model is tracked.

@@ -24,6 +24,34 @@ namespace ProfiCash.Common.Collections
         {
             this[IndexOf(oldItem)] = newItem;
         }
+
+        private bool suspendCollectionChangedEvent;
+
+        /// <summary>
+        /// While true, changes raise no CollectionChanged; setting it back to false raises one
+        /// Reset for all changes made meanwhile.
+        /// </summary>
+        public bool SuspendCollectionChangedEvent
+        {
+            get => suspendCollectionChangedEvent;
+            set
+            {
+                var resume = suspendCollectionChangedEvent && !value;
+                suspendCollectionChangedEvent = value;
+                if (resume)
+                {
+                    OnCollectionChanged(new System.Collections.Specialized.NotifyCollectionChangedEventArgs(System.Collections.Specialized.NotifyCollectionChangedAction.Reset));
+                }
+            }
+        }
+
+        protected override void OnCollectionChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+        {
+            if (!suspendCollectionChangedEvent)
+            {
+                base.OnCollectionChanged(e);
+            }
+        }
     }
 
     /// <summary>

@@ -14,6 +14,12 @@ namespace ProfiCash.Common.Enums
         ORDERCREATED = 4,
         SENT = 5,
         RESPEXPIRED = 6,
-        PAYMEXPIRED = 7
+        PAYMEXPIRED = 7,
+        REJECTED = 8,
+        PENDING = 9,
+        SEND = 10,
+        ACCEPTED = 11,
+        NONE = 12,
+        ERROR = 13
     }
 }

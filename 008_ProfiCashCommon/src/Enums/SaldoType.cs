@@ -6,8 +6,9 @@ namespace ProfiCash.Common.Enums
     public enum SaldoType
     {
         /// <summary>
-        /// There is no member for 0, so an uninitialised value is no defined type.
+        /// 0 asks for a list without balances.
         /// </summary>
+        WithoutSaldo = 0,
         Buchsaldo = 1,
         Valutensaldo = 2
     }

@@ -1,5 +1,4 @@
 using System;
-using DevExpress.Mvvm.DataAnnotations;
 
 namespace ProfiCash.Services.Database
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using DatabaseNative;
 using ProfiCash.Common;
 using ProfiCash.Interfaces.Services.Database;
@@ -125,10 +126,16 @@ namespace ProfiCash.Services.Database
             return true;
         }
 
+        /// <summary>
+        /// Seeks by the index's key and values; without an index, by this cursor's own index with
+        /// the key values the record buffer holds.
+        /// </summary>
         private bool Seek(IIndex idx, QueryOperator queryOperator)
         {
             var index = (Index)idx;
-            return this.dbNat.xdb_seek(this.pdbf, this.prec, index.IdxId, index.FieldIds, index.Values, (int)queryOperator) != 0;
+            int[] fields = index?.FieldIds ?? Index.KeyFields(this.idxId, f => this.Get(f) != null);
+            object[] values = index?.Values ?? fields.Select(this.Get).ToArray();
+            return this.dbNat.xdb_seek(this.pdbf, this.prec, index?.IdxId ?? this.idxId, fields, values, (int)queryOperator) != 0;
         }
 
         private object Get(int fieldId) => this.dbNat.field_get(fieldId, this.prec);

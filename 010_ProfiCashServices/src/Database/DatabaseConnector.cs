@@ -63,8 +63,11 @@ namespace ProfiCash.Services.Database
         public static IEnumerable<ICursor> OpenCursor(int ident, IIndex whereVariables, int IndexNumber = 1, int count = -1)
             => OpenCursor((IDbContext)null, ident, IndexNumber, count, idx: (Index)whereVariables);
 
+        /// <summary>
+        /// A lookup by key: yields the one record found.
+        /// </summary>
         public static IEnumerable<ICursor> OpenCursor(int ident, IIndex index, QueryOperator queryOperator, int idxId = 1)
-            => OpenCursor((IDbContext)null, ident, idxId, idx: (Index)index, queryOperator: queryOperator);
+            => OpenCursor((IDbContext)null, ident, idxId, 1, idx: (Index)index, queryOperator: queryOperator);
 
         public static IEnumerable<ICursor> OpenCursor(int ident, int max, int skip, int top, bool desc, IIndex idx, QueryOperator qo)
             => OpenCursor((IDbContext)null, ident, max, skip, top, desc, (Index)idx, qo);

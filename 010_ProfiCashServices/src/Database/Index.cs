@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using ProfiCash.Interfaces.Services.Database;
 
 namespace ProfiCash.Services.Database
@@ -8,6 +11,15 @@ namespace ProfiCash.Services.Database
     /// </summary>
     public abstract class Index : IIndex
     {
+        /// <summary>
+        /// One instance of each Index class, made with default arguments: the key definitions.
+        /// </summary>
+        private static readonly Lazy<List<Index>> definitions = new Lazy<List<Index>>(() => typeof(Index).Assembly.GetTypes()
+            .Where(t => t.IsSubclassOf(typeof(Index)) && !t.IsAbstract)
+            .Select(t => t.GetConstructors()[0])
+            .Select(c => (Index)c.Invoke(c.GetParameters().Select(p => p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null).ToArray()))
+            .ToList());
+
         protected Index(int idxId, params int[] fieldIds)
         {
             this.IdxId = idxId;
@@ -24,5 +36,12 @@ namespace ProfiCash.Services.Database
         {
             this.Values = values;
         }
+
+        /// <summary>
+        /// The key field ids of index number idxId as an Index class defines them, the one whose
+        /// first key field the record holds; empty when there is none.
+        /// </summary>
+        internal static int[] KeyFields(int idxId, Func<int, bool> held)
+            => definitions.Value.FirstOrDefault(i => i.IdxId == idxId && i.FieldIds.Length > 0 && held(i.FieldIds[0]))?.FieldIds ?? new int[0];
     }
 }

@@ -185,7 +185,7 @@ namespace ProfiCash.Services.TransactionVolume
         {
             // SingleOrDefault throws if more than one row matches the full key and returns null
             // when none does.
-            return DatabaseConnector.OpenCursor(Ident, 1, 1, 0, false, new IdxSpl1(alias, budat, lfdnr, zeit, spllfdnr), QueryOperator.Equal).Select(FromCursor).SingleOrDefault();
+            return DatabaseConnector.OpenCursor(Ident, index: new IdxSpl1(alias, budat, lfdnr, zeit, spllfdnr), queryOperator: QueryOperator.Equal).Select(FromCursor).SingleOrDefault();
         }
 
         /// <summary>

@@ -424,12 +424,12 @@ namespace ProfiCash.Services.TransactionVolume
                         yield break;
                     ICursor c = table.OpenCursor(idx);
                     c.Top(0);
-                    c.Clear();
 
                     foreach (string alias in aliases)
                     {
-                        // Only the alias and start date are set on the reused cursor; key fields
-                        // for time and sequence number keep the values of the previous search.
+                        // Only the alias and start date are set on the emptied record, so no key
+                        // field of the previous alias's last row narrows the search.
+                        c.Clear();
                         c.SetString(42000, alias);
                         if (fromBudat != null)
                             c.SetDateTime(42001, (DateTime)fromBudat);
@@ -527,6 +527,9 @@ namespace ProfiCash.Services.TransactionVolume
                         else if ("-".Equals(cursor.GetString(42006)))
                         {
                             Console.WriteLine(" sign '-': continue to next record");
+                            // '+' sorts before '-', so this date's positive rows are done: the
+                            // search goes on in the '+' part of the next date.
+                            cursor.SetDateTime(42001, cursor.GetDateTime(42001).AddDays(1));
                             cursor.SetString(42006, "+");
                             // The amount goes in as the text "0.00" even though the stored amount
                             // field is read as decimal elsewhere.

@@ -44,6 +44,19 @@ namespace DevExpress.Mvvm.POCO
             }
         }
 
+        /// <summary>The view model of the given type made with its parameterless (possibly protected) constructor.</summary>
+        internal static object Create(Type type)
+        {
+            try
+            {
+                return Activator.CreateInstance(GetPOCOType(type));
+            }
+            catch (TargetInvocationException ex) when (ex.InnerException != null)
+            {
+                throw ex.InnerException;
+            }
+        }
+
         private static Type GetPOCOType(Type type)
         {
             lock (generatedTypes)

@@ -1,13 +1,19 @@
 // Stand-in for DevExpress MVVM's WPF side (DevExpress.Mvvm.UI, DevExpress.Mvvm.UI.Interactivity,
 // DevExpress.Mvvm.UI.Native), written from the project's callers. WPF does not run here: behaviors
 // attach to the element they are added to, services register with the view model in the element's
-// DataContext, and dialogs show nothing (a file dialog answers that no file was chosen).
+// DataContext, and dialogs show nothing (a file or folder dialog answers that none was chosen).
+// The current window service closes, hides, shows and activates the window of its element; the
+// wizard service creates wizard pages by the name of their view.
 using System;
-using System.Collections.ObjectModel;
+using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.ComponentModel;
+using System.Linq;
 using System.Reflection;
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Input;
+using System.Windows.Markup;
 using DevExpress.Mvvm.UI.Interactivity;
 
 namespace DevExpress.Mvvm.UI.Interactivity
@@ -72,42 +78,48 @@ namespace DevExpress.Mvvm.UI.Interactivity
         protected T AssociatedObject => (T)AssociatedObjectCore;
     }
 
-    /// <summary>The behaviors of one object: adding one attaches it, removing one detaches it.</summary>
-    public sealed class BehaviorCollection : Collection<Behavior>
+    /// <summary>
+    /// The behaviors of one object: adding one attaches it, removing one detaches it. It is a
+    /// FreezableCollection, so bindings on the behaviors see the object's DataContext and names.
+    /// </summary>
+    public sealed class BehaviorCollection : FreezableCollection<Behavior>
     {
         private readonly DependencyObject owner;
+        private readonly List<Behavior> attached = new List<Behavior>();
 
         internal BehaviorCollection(DependencyObject owner)
         {
             this.owner = owner;
+            ((INotifyCollectionChanged)this).CollectionChanged += OnCollectionChanged;
         }
 
-        protected override void InsertItem(int index, Behavior item)
+        private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            base.InsertItem(index, item);
-            item.Attach(owner);
-        }
-
-        protected override void SetItem(int index, Behavior item)
-        {
-            this[index].Detach();
-            base.SetItem(index, item);
-            item.Attach(owner);
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            this[index].Detach();
-            base.RemoveItem(index);
-        }
-
-        protected override void ClearItems()
-        {
-            foreach (var item in this)
+            if (owner == null)
+            {
+                return;
+            }
+            // A reset (Clear) names no old items, so all behaviors still attached count as removed.
+            var removed = e.Action == NotifyCollectionChangedAction.Reset ? new List<Behavior>(attached)
+                : e.OldItems == null ? new List<Behavior>() : e.OldItems.Cast<Behavior>().ToList();
+            foreach (var item in removed)
             {
                 item.Detach();
+                attached.Remove(item);
             }
-            base.ClearItems();
+            if (e.NewItems != null)
+            {
+                foreach (Behavior item in e.NewItems)
+                {
+                    item.Attach(owner);
+                    attached.Add(item);
+                }
+            }
+        }
+
+        protected override Freezable CreateInstanceCore()
+        {
+            return new BehaviorCollection(null);
         }
     }
 
@@ -209,6 +221,9 @@ namespace DevExpress.Mvvm.UI
 
         public string EventName { get; set; }
 
+        /// <summary>When set, the command gets the event's arguments instead of CommandParameter.</summary>
+        public bool PassEventArgsToCommand { get; set; }
+
         public ICommand Command
         {
             get { return (ICommand)GetValue(CommandProperty); }
@@ -253,9 +268,10 @@ namespace DevExpress.Mvvm.UI
         protected virtual void OnEvent(object sender, object eventArgs)
         {
             var command = Command;
-            if (command != null && command.CanExecute(CommandParameter))
+            var parameter = PassEventArgsToCommand ? eventArgs : CommandParameter;
+            if (command != null && command.CanExecute(parameter))
             {
-                command.Execute(CommandParameter);
+                command.Execute(parameter);
             }
         }
     }
@@ -287,6 +303,131 @@ namespace DevExpress.Mvvm.UI
     public class SaveFileDialogService : FileDialogServiceBase, ISaveFileDialogService
     {
         public string DefaultExt { get; set; }
+    }
+
+    public class OpenFileDialogService : FileDialogServiceBase, IOpenFileDialogService
+    {
+    }
+
+    /// <summary>A folder dialog; nothing is shown here, so it answers that no folder was chosen.</summary>
+    public class FolderBrowserDialogService : ServiceBase, IFolderBrowserDialogService
+    {
+        public static readonly DependencyProperty DescriptionProperty =
+            DependencyProperty.Register("Description", typeof(string), typeof(FolderBrowserDialogService), new PropertyMetadata(string.Empty));
+
+        public string Description
+        {
+            get { return (string)GetValue(DescriptionProperty); }
+            set { SetValue(DescriptionProperty, value); }
+        }
+
+        public string StartPath { get; set; }
+
+        public string ResultPath { get; private set; }
+
+        public bool ShowDialog()
+        {
+            ResultPath = null;
+            return false;
+        }
+    }
+
+    /// <summary>The window that shows the element the service is declared on: Close closes it.</summary>
+    public class CurrentWindowService : ServiceBase, ICurrentWindowService
+    {
+        private Window ActualWindow => AssociatedObject as Window ?? (AssociatedObject == null ? null : Window.GetWindow(AssociatedObject));
+
+        public void Activate()
+        {
+            ActualWindow?.Activate();
+        }
+
+        public void Close()
+        {
+            ActualWindow?.Close();
+        }
+
+        public void Hide()
+        {
+            ActualWindow?.Hide();
+        }
+
+        public void Show()
+        {
+            ActualWindow?.Show();
+        }
+    }
+
+    /// <summary>
+    /// Shows the pages of a wizard by the name of their view: Navigate creates the view named
+    /// documentType (a type of the parent view model's assembly), takes the view model it was given
+    /// or the one the view made for itself (DataContext), hands it the parameter and this service,
+    /// so that the page can navigate on, and puts the page into the element the service is declared
+    /// on where that is a ContentControl.
+    /// </summary>
+    public class WizardService : ServiceBase, IWizardService
+    {
+        public void Navigate(string documentType, object viewModel, object parameter, object parentViewModel)
+        {
+            var viewType = FindViewType(documentType, parentViewModel);
+            if (viewType == null)
+            {
+                throw new InvalidOperationException("There is no view named " + documentType + ".");
+            }
+            var view = (FrameworkElement)Activator.CreateInstance(viewType);
+            if (viewModel == null)
+            {
+                viewModel = view.DataContext;
+            }
+            else
+            {
+                view.DataContext = viewModel;
+            }
+            if (viewModel is ISupportParameter page)
+            {
+                page.Parameter = parameter;
+            }
+            ((viewModel as ISupportServices)?.ServiceContainer as ServiceContainer)?.RegisterService(Name, this);
+            if (AssociatedObject is ContentControl host)
+            {
+                host.Content = view;
+            }
+        }
+
+        private static Type FindViewType(string name, object parentViewModel)
+        {
+            // A generated (POCO) view model lives in a dynamic assembly: its views are beside its base class.
+            var type = parentViewModel?.GetType();
+            while (type != null && type.Assembly.IsDynamic)
+            {
+                type = type.BaseType;
+            }
+            var assembly = type?.Assembly ?? Assembly.GetEntryAssembly();
+            return assembly?.GetTypes().FirstOrDefault(t => t.Name == name && typeof(FrameworkElement).IsAssignableFrom(t) && !t.IsAbstract);
+        }
+    }
+
+    /// <summary>
+    /// {dxmvvm:ViewModelSource Type}: makes the (POCO) view model of the given type, which may have
+    /// a protected constructor.
+    /// </summary>
+    public class ViewModelSourceExtension : MarkupExtension
+    {
+        public ViewModelSourceExtension()
+        {
+        }
+
+        public ViewModelSourceExtension(Type type)
+        {
+            Type = type;
+        }
+
+        public Type Type { get; set; }
+
+        public override object ProvideValue(IServiceProvider serviceProvider)
+        {
+            return Type == null ? null : DevExpress.Mvvm.POCO.ViewModelSource.Create(Type);
+        }
     }
 }
 

@@ -122,6 +122,11 @@ namespace DevExpress.Xpf.Docking
     {
     }
 
+    /// <summary>The group whose panels are shown as documents (tabs).</summary>
+    public class DocumentGroup : LayoutGroup
+    {
+    }
+
     /// <summary>Tells the dock manager the name of the group an item goes to.</summary>
     public interface ILayoutAdapter
     {
@@ -168,6 +173,12 @@ namespace DevExpress.Xpf.Docking
     /// </summary>
     public class DockLayoutManager : Control
     {
+        public static readonly DependencyProperty ItemsSourceProperty =
+            DependencyProperty.Register("ItemsSource", typeof(System.Collections.IEnumerable), typeof(DockLayoutManager), new PropertyMetadata(null));
+
+        public static readonly DependencyProperty ActiveDockItemProperty =
+            DependencyProperty.Register("ActiveDockItem", typeof(BaseLayoutItem), typeof(DockLayoutManager), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
         public DockLayoutManager()
         {
             DockController = new DockController(this);
@@ -186,6 +197,22 @@ namespace DevExpress.Xpf.Docking
         public event EventHandler<ShowingMenuEventArgs> ShowingMenu;
 
         public LayoutGroup LayoutRoot { get; set; }
+
+        /// <summary>The view models shown as panels; held here, no panel is made for them.</summary>
+        public System.Collections.IEnumerable ItemsSource
+        {
+            get { return (System.Collections.IEnumerable)GetValue(ItemsSourceProperty); }
+            set { SetValue(ItemsSourceProperty, value); }
+        }
+
+        public BaseLayoutItem ActiveDockItem
+        {
+            get { return (BaseLayoutItem)GetValue(ActiveDockItemProperty); }
+            set { SetValue(ActiveDockItemProperty, value); }
+        }
+
+        /// <summary>The adapter that names the group each item of ItemsSource goes to; held here.</summary>
+        public ILayoutAdapter LayoutAdapter { get; set; }
 
         public ObservableCollection<LayoutPanel> ClosedPanels { get; } = new ObservableCollection<LayoutPanel>();
 

@@ -232,6 +232,8 @@ namespace DevExpress.Xpf.Grid
 
         public double HorizontalViewport { get; set; }
 
+        public ScrollBarVisibility VerticalScrollbarVisibility { get; set; }
+
         public ObservableCollection<GridColumn> VisibleColumns =>
             new ObservableCollection<GridColumn>(Grid == null ? Enumerable.Empty<GridColumn>() : Grid.Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex));
 
@@ -286,6 +288,12 @@ namespace DevExpress.Xpf.Grid
 
     public class GridControl : ItemsControl
     {
+        public static readonly DependencyProperty SelectedItemProperty =
+            DependencyProperty.Register("SelectedItem", typeof(object), typeof(GridControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
+        public static readonly DependencyProperty CurrentItemProperty =
+            DependencyProperty.Register("CurrentItem", typeof(object), typeof(GridControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
         private DataViewBase view;
 
         public event EventHandler<ItemsSourceChangedEventArgs> ItemsSourceChanged;
@@ -304,9 +312,17 @@ namespace DevExpress.Xpf.Grid
 
         public IList SelectedItems { get; } = new ObservableCollection<object>();
 
-        public object SelectedItem { get; set; }
+        public object SelectedItem
+        {
+            get { return GetValue(SelectedItemProperty); }
+            set { SetValue(SelectedItemProperty, value); }
+        }
 
-        public object CurrentItem { get; set; }
+        public object CurrentItem
+        {
+            get { return GetValue(CurrentItemProperty); }
+            set { SetValue(CurrentItemProperty, value); }
+        }
 
         public bool IsFilterEnabled { get; set; }
 

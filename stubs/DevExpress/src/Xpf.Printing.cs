@@ -524,6 +524,19 @@ namespace DevExpress.Xpf.Printing
         public ObservableCollection<TemplatedLink> Links { get; }
     }
 
+    /// <summary>The preview of a document (a link); it holds its DocumentSource and shows nothing.</summary>
+    public class DocumentPreviewControl : System.Windows.Controls.Control
+    {
+        public static readonly DependencyProperty DocumentSourceProperty =
+            DependencyProperty.Register("DocumentSource", typeof(object), typeof(DocumentPreviewControl), new PropertyMetadata(null));
+
+        public object DocumentSource
+        {
+            get { return GetValue(DocumentSourceProperty); }
+            set { SetValue(DocumentSourceProperty, value); }
+        }
+    }
+
     public class ComboBoxItemWrapper
     {
         public ComboBoxItemWrapper(object value)

@@ -63,7 +63,7 @@ namespace ProfiCash.ViewModels.Base
         protected bool canResize;
 
         private string currentStatus = string.Empty;
-        protected ViewMode viewMode = ViewMode.Docking;
+        protected ViewMode viewMode = ViewMode.Docked;
 
         private static readonly Logger LogBuchLogger = Logger.Get("Logbuch.DockingViewModel");
 
@@ -327,9 +327,9 @@ namespace ProfiCash.ViewModels.Base
         {
             switch (ViewMode)
             {
-                case ViewMode.Docking:
+                case ViewMode.Docked:
                     {
-                        // Docking and Backstage ask ConfirmClose first; the NewWindow case closes
+                        // Docked and Backstage ask ConfirmClose first; the Dialog case closes
                         // the window without asking.
                         if (ConfirmClose())
                         {
@@ -346,7 +346,7 @@ namespace ProfiCash.ViewModels.Base
                         }
                             break;
                     }
-                case ViewMode.NewWindow:
+                case ViewMode.Dialog:
                         CurrentWindowService?.Close();
                         break;
                 case ViewMode.Backstage:
@@ -373,7 +373,7 @@ namespace ProfiCash.ViewModels.Base
         /// </summary>
         public void Hide()
         {
-            if (ViewMode == ViewMode.NewWindow)
+            if (ViewMode == ViewMode.Dialog)
             {
                 CurrentWindowService?.Hide();
             }
@@ -381,7 +381,7 @@ namespace ProfiCash.ViewModels.Base
 
         public void Show()
         {
-            if (ViewMode == ViewMode.NewWindow)
+            if (ViewMode == ViewMode.Dialog)
             {
                 CurrentWindowService?.Show();
             }
@@ -389,7 +389,7 @@ namespace ProfiCash.ViewModels.Base
 
         public void Activate()
         {
-            if (ViewMode == ViewMode.NewWindow)
+            if (ViewMode == ViewMode.Dialog)
             {
                 CurrentWindowService?.Activate();
             }

@@ -7,7 +7,9 @@ using ProfiCash.Interfaces.ViewModels.Ribbon;
 namespace ProfiCash.ViewModels.Ribbon
 {
     /// <summary>
-    /// Ribbon button: its command runs execute while canExecute allows it.
+    /// Ribbon button: its command runs execute while the button is shown and enabled and
+    /// canExecute allows it, so a button hidden by the licence or locked by the user's rights
+    /// cannot run from the favourites either.
     /// </summary>
     public class RibbonButtonViewModel : RibbonIconBaseItemViewModel, IRibbonButtonViewModel
     {
@@ -24,7 +26,7 @@ namespace ProfiCash.ViewModels.Ribbon
                                      string favoriteCaption = null)
             : base(parent, caption, ID, glyph, largeGlyph, ribbonStyle, allowDropOnFavorite, tooltip, favoriteCaption)
         {
-            Command = new DelegateCommand(execute, canExecute);
+            Command = new DelegateCommand(execute, () => IsVisible && IsEnabled && (canExecute?.Invoke() ?? true));
         }
 
         public ICommand Command { get; }

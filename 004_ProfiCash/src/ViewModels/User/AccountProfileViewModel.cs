@@ -653,9 +653,9 @@ namespace ProfiCash.ViewModels.User
 			{
 				var scalingFactor = GetWindowsScreenScalingFactor();
 
-				if (value == ViewMode.Tab)
+				if (value == ViewMode.Dialog)
 				{
-					// The tab limits of 900×1200 are divided by the DPI scale, so at 125% the
+					// The dialog limits of 900×1200 are divided by the DPI scale, so at 125% the
 					// result is 720×960.
 					MaxHeight = 900 / scalingFactor;
 					MaxWidth = 1200 / scalingFactor;

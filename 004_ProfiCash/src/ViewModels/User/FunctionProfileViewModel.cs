@@ -259,7 +259,7 @@ namespace ProfiCash.ViewModels.User
         #endregion
 
         #region private methods
-        private IUser getUser(string userId = null, ProfileType profileType = ProfileType.standard)
+        private IUser getUser(string userId = null, ProfileType profileType = ProfileType.User)
         {
             var user = userService.GetCurrentUser();
             if (userId == null)
@@ -271,21 +271,21 @@ namespace ProfiCash.ViewModels.User
             Profilelist.Clear();
             // Profiles are users whose User_Art is "M". Templates for users (FillTemplateBox) are
             // those with an empty User_Art.
-            var list = userService.GetProfiles(ProfileType.standard).Where(x => x.User_Art == "M").Select(x => x.UserValue).ToArray();
+            var list = userService.GetProfiles(ProfileType.User).Where(x => x.User_Art == "M").Select(x => x.UserValue).ToArray();
             Profilelist.AddRange(list);
         }
         private void FillTemplateBox(AccessType type)
         {
 
-            if (type == AccessType.BenutzerForUnit)
+            if (type == AccessType.UserDefinition)
             {
-                var vorlageList = userService.GetProfiles(ProfileType.standard).Where(x => x.User_Art == "").Select(x => x.UserValue).ToArray();
+                var vorlageList = userService.GetProfiles(ProfileType.User).Where(x => x.User_Art == "").Select(x => x.UserValue).ToArray();
                 TemplateList.Clear();
                 TemplateList.AddRange(vorlageList);
             }
             else
             {
-                var vorlageList = userService.GetProfiles(ProfileType.standard).Where(x => x.User_Art == "M").Select(x => x.UserValue).ToArray();
+                var vorlageList = userService.GetProfiles(ProfileType.User).Where(x => x.User_Art == "M").Select(x => x.UserValue).ToArray();
                 TemplateList.Clear();
                 TemplateList.AddRange(vorlageList);
             }
@@ -393,7 +393,7 @@ namespace ProfiCash.ViewModels.User
                 }
             }
 
-            IUser user = getUser(userId, ProfileType.standard);
+            IUser user = getUser(userId, ProfileType.User);
             // Split_erl is read from the template, and splitErlaubtOrg is reset to it, so a split
             // change coming from a template does not count as dirty by itself.
             // OnCurrentTemplateChanged sets IsDirty afterwards anyway. getUser can return null for
@@ -502,7 +502,7 @@ namespace ProfiCash.ViewModels.User
                     CurrentProfile = UserId;
                 }
                 userId = UserId;
-                user = getUser(userId,ProfileType.standard);
+                user = getUser(userId,ProfileType.User);
                 if (user != null)
                     SplitErlaubt = user.Split_erl;
                 else
@@ -521,7 +521,7 @@ namespace ProfiCash.ViewModels.User
                 userId = UserId;
                 SplitErlaubt = CurrentUser.Split_erl;
                 splitErlaubtOrg = splitErlaubt;
-                FillTemplateBox(AccessType.BenutzerForUnit);
+                FillTemplateBox(AccessType.UserDefinition);
             }
 
             Type = type;
@@ -541,7 +541,7 @@ namespace ProfiCash.ViewModels.User
                 mainWindowViewModel.ShowMessageBox(Captions.Fpr_Msg1, Captions.Fpr_Fehler, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.OK);
                 return false;
             }
-            IUser user = getUser(userId, ProfileType.standard);
+            IUser user = getUser(userId, ProfileType.User);
             if (Standalone && user != null && user.User_Art != "M")
             {
                 mainWindowViewModel.ShowMessageBox(Captions.Fpr_Msg2, Captions.Fpr_Fehler, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.OK);
@@ -568,13 +568,13 @@ namespace ProfiCash.ViewModels.User
                 // Profile records get a fixed password value because they are stored in the same
                 // user table.
                 user.Passwort = "PROFILE_PASSWORD_PLACEHOLDER";
-                bool result = userService.Update(ProfileType.standard, user);
+                bool result = userService.Update(ProfileType.User, user);
                 splitErlaubtOrg = splitErlaubt;
             }
             else if (user.Split_erl != SplitErlaubt)
             {
                 user.Split_erl = SplitErlaubt;
-                userService.Update(ProfileType.standard, user);
+                userService.Update(ProfileType.User, user);
             }
             foreach (Page page in Pages)
             {
@@ -623,7 +623,7 @@ namespace ProfiCash.ViewModels.User
         {
             // A null id is passed on as an empty string, so LoadData takes its "first entry"
             // branch.
-            LoadData(t ?? "", Standalone ? AccessType.Profile : AccessType.BenutzerForUnit);
+            LoadData(t ?? "", Standalone ? AccessType.Profile : AccessType.UserDefinition);
         }
 
         public ICommand SelectAllCommand
@@ -751,10 +751,10 @@ namespace ProfiCash.ViewModels.User
                 }
                 if (Standalone)
                 {
-                    var profile = getUser(CurrentProfile, ProfileType.standard);
+                    var profile = getUser(CurrentProfile, ProfileType.User);
                     if (profile != null)
                     {
-                        userService.Delete(ProfileType.standard, profile);
+                        userService.Delete(ProfileType.User, profile);
                         if (!vkuService.DeleteUser(profile.UserValue))
                         {
                             IoC.Get<IMainWindowViewModel>().ShowDbUpdateErrorMessage();
@@ -769,12 +769,10 @@ namespace ProfiCash.ViewModels.User
                 {
                     if (!string.IsNullOrEmpty(CurrentUser?.UserValue))
                     {
-                        var user = getUser(CurrentUser.UserValue,ProfileType.standard);
+                        var user = getUser(CurrentUser.UserValue,ProfileType.User);
                         if (user != null)
                         {
-                            // The record is looked up with the standard profile type but deleted
-                            // with the normal type.
-                            userService.Delete(ProfileType.normal, user);
+                            userService.Delete(ProfileType.User, user);
                             if (!vkuService.DeleteUser(user.UserValue))
                             {
                                 IoC.Get<IMainWindowViewModel>().ShowDbUpdateErrorMessage();
@@ -786,7 +784,7 @@ namespace ProfiCash.ViewModels.User
                     Userlist.AddRange(userService.GetUsers(currentUser.FrmNr));
                     CurrentUser = Userlist.FirstOrDefault();
                     UserId = CurrentUser?.UserValue;
-                    FillTemplateBox(AccessType.BenutzerForUnit);
+                    FillTemplateBox(AccessType.UserDefinition);
                 }
                 RaisePropertyChanged(() => Pages);
                 IsMenuprofilEditable = true;
@@ -836,7 +834,7 @@ namespace ProfiCash.ViewModels.User
             inputDialogViewModel.RegExMask = @"[a-zA-Z0-9][a-zA-Z0-9]{0,20}";
             inputDialogViewModel.ValidateFunc = (id, context) =>
             { 
-                bool valid = getUser(id, ProfileType.standard) == null;
+                bool valid = getUser(id, ProfileType.User) == null;
                 if(Standalone)
                 {
                     if(valid  && accessControlService.GetProfileNames(Type).Any(x => x == id))
@@ -906,22 +904,22 @@ namespace ProfiCash.ViewModels.User
                             }
                         }
                     }
-                    IUser profile = getUser(CurrentProfile, ProfileType.standard);
-                    IUser[] users = userService.GetAll(ProfileType.standard, default(CancellationToken)).ToArray();
+                    IUser profile = getUser(CurrentProfile, ProfileType.User);
+                    IUser[] users = userService.GetAll(ProfileType.User, default(CancellationToken)).ToArray();
                     IUser[] UsersToChange = users.Where(u => u.Profil_M == CurrentProfile).ToArray();
                     // Users that reference the profile are rewritten in the same
                     // delete-then-update way so that Profil_M follows the new name.
                     foreach(IUser user in UsersToChange)
                     {
-                        userService.Delete(ProfileType.standard, user);
+                        userService.Delete(ProfileType.User, user);
                         user.Profil_M = inputDialogViewModel.InputText;
-                        userService.Update(ProfileType.standard, user);
+                        userService.Update(ProfileType.User, user);
                     }
                     // The profile's own record is renamed last, after its dependents have been
                     // moved to the new name.
-                    userService.Delete(ProfileType.standard, profile);
+                    userService.Delete(ProfileType.User, profile);
                     profile.UserValue = inputDialogViewModel.InputText;
-                    userService.Update(ProfileType.standard, profile);
+                    userService.Update(ProfileType.User, profile);
                     if (!vkuService.ChangeUser(CurrentProfile, inputDialogViewModel.InputText))
                     {
                         IoC.Get<IMainWindowViewModel>().ShowDbUpdateErrorMessage();
@@ -966,9 +964,9 @@ namespace ProfiCash.ViewModels.User
         {
             get => base.ViewMode;
             set {
-                if(value == ViewMode.Standalone)
+                if(value == ViewMode.Dialog)
                 {
-                    // Standalone mode fixes the window at 600 by 820 before the base class applies
+                    // Dialog mode fixes the window at 600 by 820 before the base class applies
                     // the mode.
                     this.MaxHeight = 600;
                     this.MaxWidth = 820;

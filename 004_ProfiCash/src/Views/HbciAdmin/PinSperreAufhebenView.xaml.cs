@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using DevExpress.Xpf.Grid;
-using DevExpress.Xpf.Core.ConditionalFormatting;
 using DevExpress.Xpf.Printing;
 
 namespace ProfiCash.Views.HbciAdmin

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using DevExpress.Xpf.Editors.Popups;
 using DevExpress.Xpf.Ribbon;
 using ProfiCash.Common;
 using DevExpress.Xpf.Editors;

@@ -1,5 +1,4 @@
 using System.Windows.Input;
-using DevExpress.Xpf.Core.ServerMode;
 using DevExpress.Xpf.Grid;
 
 namespace ProfiCash.Views.TransactionVolume

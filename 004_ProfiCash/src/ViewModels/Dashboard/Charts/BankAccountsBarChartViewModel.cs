@@ -281,7 +281,7 @@ public class BankAccountsBarChartViewModel : ChartViewModel<string, decimal>, IB
                     // 100. Values below 10 give log 0 and base 1, which is raised to the floor of
                     // 10.
                     double logValue = Math.Max(Math.Log10((double)maxYValue), 0);
-                    double sqrtLogValue = MathHelper.Round(Math.Sqrt(logValue), 0);
+                    double sqrtLogValue = Math.Round(Math.Sqrt(logValue), 0);
                     int power = Convert.ToInt32(Math.Pow(10, sqrtLogValue));
                     this.LogarithmicBase = Math.Max(power, 10);
                 }

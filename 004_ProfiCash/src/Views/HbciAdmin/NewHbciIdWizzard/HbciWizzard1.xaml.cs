@@ -1,4 +1,3 @@
-using DevExpress.Xpf.Core.ConditionalFormatting;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Printing;
 using System.Windows;

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace ProfiCash.Views
+{
+    public partial class ApplicantAccountMainView : UserControl
+    {
+        public ApplicantAccountMainView()
+        {
+            InitializeComponent();
+        }
+    }
+}

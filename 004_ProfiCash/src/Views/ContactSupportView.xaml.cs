@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace ProfiCash.Views
+{
+    public partial class ContactSupportView : UserControl
+    {
+        public ContactSupportView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace ProfiCash.Views.Dashboard
+{
+    public partial class DashboardView : UserControl
+    {
+        public DashboardView()
+        {
+            InitializeComponent();
+        }
+    }
+}

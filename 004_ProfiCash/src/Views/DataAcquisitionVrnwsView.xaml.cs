@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace ProfiCash.Views
+{
+    public partial class DataAcquisitionVrnwsView : UserControl
+    {
+        public DataAcquisitionVrnwsView()
+        {
+            InitializeComponent();
+        }
+    }
+}

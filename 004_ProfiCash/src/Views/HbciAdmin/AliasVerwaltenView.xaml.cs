@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace ProfiCash.Views.HbciAdmin
+{
+    public partial class AliasVerwaltenView : UserControl
+    {
+        public AliasVerwaltenView()
+        {
+            InitializeComponent();
+        }
+    }
+}

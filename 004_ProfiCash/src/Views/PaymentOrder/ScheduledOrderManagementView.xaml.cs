@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace ProfiCash.Views.PaymentOrder
+{
+    public partial class ScheduledOrderManagementView : UserControl
+    {
+        public ScheduledOrderManagementView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace ProfiCash.Views
+{
+    public partial class StatusInfoView : UserControl
+    {
+        public StatusInfoView()
+        {
+            InitializeComponent();
+        }
+    }
+}

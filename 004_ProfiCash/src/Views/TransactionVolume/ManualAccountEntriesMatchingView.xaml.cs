@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace ProfiCash.Views.TransactionVolume
+{
+    public partial class ManualAccountEntriesMatchingView : UserControl
+    {
+        public ManualAccountEntriesMatchingView()
+        {
+            InitializeComponent();
+        }
+    }
+}

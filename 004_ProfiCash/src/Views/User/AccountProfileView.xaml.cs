@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace ProfiCash.Views.User
+{
+    public partial class AccountProfileView : UserControl
+    {
+        public AccountProfileView()
+        {
+            InitializeComponent();
+        }
+    }
+}
