@@ -11,7 +11,8 @@ namespace Caliburn.Micro
         /// <summary>
         /// Creates the view of a view model, found by name in the view model's assembly:
         /// A.ViewModels.B.XViewModel gives A.Views.B.XView. Returns null when there is no such
-        /// type or it is no UIElement.
+        /// type or it is no UIElement. A view model generated at run time (a subclass in a dynamic
+        /// assembly) is looked up by the class it derives from.
         /// </summary>
         public static UIElement LocateForModel(object model, DependencyObject displayLocation, object context)
         {
@@ -21,6 +22,11 @@ namespace Caliburn.Micro
             }
 
             Type modelType = model.GetType();
+            while (modelType.Assembly.IsDynamic && modelType.BaseType != null)
+            {
+                modelType = modelType.BaseType;
+            }
+
             string viewName = modelType.FullName.Replace(".ViewModels.", ".Views.");
             if (viewName.EndsWith("ViewModel", StringComparison.Ordinal))
             {
