@@ -163,6 +163,16 @@ namespace DevExpress.Xpf.Editors
 
     public abstract class PopupBaseEdit : TextEdit
     {
+        /// <summary>Raised when the popup opens; no popup opens here, as nothing is shown.</summary>
+        public static readonly RoutedEvent PopupOpenedEvent =
+            EventManager.RegisterRoutedEvent("PopupOpened", RoutingStrategy.Direct, typeof(RoutedEventHandler), typeof(PopupBaseEdit));
+
+        public event RoutedEventHandler PopupOpened
+        {
+            add { AddHandler(PopupOpenedEvent, value); }
+            remove { RemoveHandler(PopupOpenedEvent, value); }
+        }
+
         /// <summary>The element shown in the popup; none here, as nothing is shown.</summary>
         public FrameworkElement PopupElement => null;
     }

@@ -220,9 +220,21 @@ namespace DevExpress.Xpf.Grid
         }
     }
 
+    public delegate void RowDoubleClickEventHandler(object sender, RowDoubleClickEventArgs e);
+
     public class TableView : DataViewBase
     {
+        /// <summary>Raised when a row is double-clicked; no rows are shown here, so it is not raised.</summary>
+        public static readonly RoutedEvent RowDoubleClickEvent =
+            EventManager.RegisterRoutedEvent("RowDoubleClick", RoutingStrategy.Direct, typeof(RowDoubleClickEventHandler), typeof(TableView));
+
         public event AddingNewEventHandler AddingNewRow;
+
+        public event RowDoubleClickEventHandler RowDoubleClick
+        {
+            add { AddHandler(RowDoubleClickEvent, value); }
+            remove { RemoveHandler(RowDoubleClickEvent, value); }
+        }
 
         public bool PrintSelectedRowsOnly { get; set; }
 
@@ -294,7 +306,20 @@ namespace DevExpress.Xpf.Grid
         public static readonly DependencyProperty CurrentItemProperty =
             DependencyProperty.Register("CurrentItem", typeof(object), typeof(GridControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
+        /// <summary>The selected rows; a binding may hand in the list to keep them in, and the grid
+        /// keeps its own list while none is bound.</summary>
+        public static readonly DependencyProperty SelectedItemsProperty =
+            DependencyProperty.Register("SelectedItems", typeof(IList), typeof(GridControl),
+                new PropertyMetadata(null, null, (d, value) => value ?? ((GridControl)d).ownSelectedItems));
+
+        private readonly IList ownSelectedItems = new ObservableCollection<object>();
+
         private DataViewBase view;
+
+        public GridControl()
+        {
+            CoerceValue(SelectedItemsProperty);
+        }
 
         public event EventHandler<ItemsSourceChangedEventArgs> ItemsSourceChanged;
 
@@ -310,7 +335,11 @@ namespace DevExpress.Xpf.Grid
 
         public ObservableCollection<object> SortInfo { get; } = new ObservableCollection<object>();
 
-        public IList SelectedItems { get; } = new ObservableCollection<object>();
+        public IList SelectedItems
+        {
+            get { return (IList)GetValue(SelectedItemsProperty); }
+            set { SetValue(SelectedItemsProperty, value); }
+        }
 
         public object SelectedItem
         {
