@@ -9,6 +9,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using ProfiCash.Common;
 using System.Text;
 
 public static unsafe partial class Module1
@@ -481,7 +482,7 @@ public static unsafe partial class Module1
     /// <summary>The data folder from wpc.ini ([INI] daten); "" keeps the records in memory only.</summary>
     private static string DataFolder()
     {
-        return dataFolder ?? (dataFolder = ReadIni(WpcIniPath(), "INI", "daten") ?? "");
+        return dataFolder ?? (dataFolder = ReadIni(IniFileHelper.GetWpcIniPath(), "INI", "daten") ?? "");
     }
 
     /// <summary>Forgets the open tables, so the next access reads them again from the data folder.</summary>

@@ -9,11 +9,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
-using System.Text;
+using ProfiCash.Common;
+using ProfiCash.Common.Extensions;
 
 public static unsafe partial class Module1
 {
-    private static readonly Encoding backendEncoding = Encoding.GetEncoding(1250);
     private static readonly Dictionary<string, IntPtr> callbacks = new Dictionary<string, IntPtr>();
     private static readonly Dictionary<IntPtr, Dialog> dialogs = new Dictionary<IntPtr, Dialog>();
 
@@ -90,8 +90,8 @@ public static unsafe partial class Module1
     /// <summary>Auto-login: 1 when the company (table 30000) has the user (table 32000).</summary>
     public static int Logon(byte[] companyNr, byte[] userName)
     {
-        int.TryParse(AsString(companyNr).Trim(), out int company);
-        return FindUser(company, AsString(userName)) != null ? 1 : 0;
+        int.TryParse(companyNr.AsString().Trim(), out int company);
+        return FindUser(company, userName.AsString()) != null ? 1 : 0;
     }
 
     /// <summary>
@@ -398,104 +398,39 @@ public static unsafe partial class Module1
     /// <summary>INI file 0 is wpc.ini; file n is config{n}.ini in the data folder.</summary>
     public static int ReadStringFromINI(int file, byte[] section, byte[] key, byte[] result, int size)
     {
-        string value = ReadIni(IniFile(file), AsString(section), AsString(key)) ?? "";
+        string value = ReadIni(IniFile(file), section.AsString(), key.AsString()) ?? "";
         PutString(result, value, size);
         return value.Length;
     }
 
     public static int WriteStringToINI(int file, byte[] section, byte[] key, byte[] value)
     {
-        WriteIni(IniFile(file), AsString(section), AsString(key), AsString(value));
+        WriteIni(IniFile(file), section.AsString(), key.AsString(), value.AsString());
         return 1;
     }
 
     public static int get_int_from_einstell_ini(byte[] section, byte[] entry, int defaultValue)
-        => int.TryParse(ReadIni(IniFile(EinstellIni), AsString(section), AsString(entry)), out int value) ? value : defaultValue;
+        => int.TryParse(ReadIni(IniFile(EinstellIni), section.AsString(), entry.AsString()), out int value) ? value : defaultValue;
 
     public static int put_int_to_einstell_ini(byte[] section, byte[] entry, int value)
     {
-        WriteIni(IniFile(EinstellIni), AsString(section), AsString(entry), value.ToString());
+        WriteIni(IniFile(EinstellIni), section.AsString(), entry.AsString(), value.ToString());
         return 1;
     }
 
-    /// <summary>wpc.ini: named by WPCINIPATH, else in the folder that wpcdir.ini beside the program names ([INI] PRGDATEN), else beside the program.</summary>
-    private static string WpcIniPath()
-    {
-        string path = Environment.GetEnvironmentVariable("WPCINIPATH");
-        if (!string.IsNullOrEmpty(path) && File.Exists(path))
-        {
-            return path;
-        }
-        string program = AppDomain.CurrentDomain.BaseDirectory;
-        string folder = ReadIni(Path.Combine(program, "wpcdir.ini"), "INI", "PRGDATEN");
-        return Path.Combine(string.IsNullOrEmpty(folder) ? program : folder, "wpc.ini");
-    }
+    private static string IniFile(int file) => file == 0 ? IniFileHelper.GetWpcIniPath() : Path.Combine(DataFolder(), "config" + file + ".ini");
 
-    private static string IniFile(int file) => file == 0 ? WpcIniPath() : Path.Combine(DataFolder(), "config" + file + ".ini");
-
-    private static string ReadIni(string path, string section, string key)
-    {
-        if (!File.Exists(path))
-        {
-            return null;
-        }
-        string current = null;
-        foreach (string raw in File.ReadAllLines(path, Encoding.Default))
-        {
-            string line = raw.Trim();
-            int equals = line.IndexOf('=');
-            if (line.StartsWith("[") && line.EndsWith("]"))
-            {
-                current = line.Substring(1, line.Length - 2).Trim();
-            }
-            else if (equals > 0 && string.Equals(current, section, StringComparison.OrdinalIgnoreCase)
-                && string.Equals(line.Substring(0, equals).Trim(), key, StringComparison.OrdinalIgnoreCase))
-            {
-                return line.Substring(equals + 1).Trim();
-            }
-        }
-        return null;
-    }
+    private static string ReadIni(string path, string section, string key) => IniFileHelper.ReadValue(section, key, path, null);
 
     private static void WriteIni(string path, string section, string key, string value)
     {
-        var lines = File.Exists(path) ? File.ReadAllLines(path, Encoding.Default).ToList() : new List<string>();
-        int sectionAt = lines.FindIndex(l => string.Equals(l.Trim(), "[" + section + "]", StringComparison.OrdinalIgnoreCase));
-        if (sectionAt < 0)
-        {
-            lines.Add("[" + section + "]");
-            sectionAt = lines.Count - 1;
-        }
-        int at = sectionAt + 1;
-        while (at < lines.Count && !lines[at].Trim().StartsWith("["))
-        {
-            int equals = lines[at].IndexOf('=');
-            if (equals > 0 && string.Equals(lines[at].Substring(0, equals).Trim(), key, StringComparison.OrdinalIgnoreCase))
-            {
-                lines.RemoveAt(at);
-                break;
-            }
-            at++;
-        }
-        lines.Insert(at, key + "=" + value);
         Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
-        File.WriteAllLines(path, lines, Encoding.Default);
-    }
-
-    /// <summary>A C string: up to the first NUL or the end of the array.</summary>
-    private static string AsString(byte[] bytes)
-    {
-        if (bytes == null)
-        {
-            return "";
-        }
-        int length = Array.IndexOf(bytes, (byte)0);
-        return backendEncoding.GetString(bytes, 0, length < 0 ? bytes.Length : length);
+        new IniFileHelper(path).IniWriteValue(section, key, value);
     }
 
     private static void PutString(byte[] buffer, string value, int size)
     {
-        byte[] bytes = backendEncoding.GetBytes(value);
+        byte[] bytes = Encodings.BackendEncoding.GetBytes(value);
         int length = Math.Max(0, Math.Min(bytes.Length, Math.Min(size, buffer.Length) - 1));
         Array.Copy(bytes, buffer, length);
         buffer[length] = 0;
@@ -509,13 +444,11 @@ public static unsafe partial class Module1
     /// <summary>German IBAN: DE, the ISO 7064 mod 97-10 check digits, the 8-digit bank code and the 10-digit account.</summary>
     public static int berechne_iban_DE(byte[] iban, double blz, double kto)
     {
-        string bban = ((long)blz).ToString("D8") + ((long)kto).ToString("D10");
-        int rest = 0;
-        foreach (char digit in bban + "131400")
+        string bank = ((long)blz).ToString("D8"), account = ((long)kto).ToString(), bic = null, result = null;
+        if (SepaTools.Instance.ConvertBlzKonto(ref bank, ref account, ref bic, ref result) == (int)SepaTools.ErrorCode.ALL_OK)
         {
-            rest = (rest * 10 + digit - '0') % 97;
+            PutString(iban, result, iban.Length);
         }
-        PutString(iban, "DE" + (98 - rest).ToString("D2") + bban, iban.Length);
         return 1;
     }
 
@@ -525,7 +458,7 @@ public static unsafe partial class Module1
     /// </summary>
     public static int get_bankname_bic(byte[] bic, int blz, byte[] kto, byte[] name, byte[] bicOut)
     {
-        string wanted = AsString(bic).Trim();
+        string wanted = bic.AsString().Trim();
         IntPtr banks = IntPtr.Zero, bank = IntPtr.Zero;
         xdb_open(15, ref banks, ref bank);
         try
@@ -560,7 +493,7 @@ public static unsafe partial class Module1
     /// </summary>
     public static int dta_checksum(byte[] file)
     {
-        string path = AsString(file);
+        string path = file.AsString();
         path = Path.IsPathRooted(path) ? path : Path.Combine(DataFolder(), path);
         if (!File.Exists(path))
         {
