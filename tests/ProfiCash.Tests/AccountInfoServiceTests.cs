@@ -21,15 +21,8 @@ namespace ProfiCash.Tests
     /// assignment criteria, reservations, depot), set up as MasterDataServiceTests describes.
     /// </summary>
     [Collection("Native backend")]
-    public class AccountInfoServiceTests : IDisposable
+    public class AccountInfoServiceTests : BackendServiceTests
     {
-        private readonly DatabaseLayerTests backend = new DatabaseLayerTests();
-        private readonly SimpleContainer services = IoCRegistrationTests.Container();
-
-        public void Dispose() => backend.Dispose();
-
-        private T Get<T>() => (T)services.GetInstance(typeof(T), null);
-
         private static DateTime March(int day) => new DateTime(2024, 3, day);
 
         private static Balance Balance(string alias, string sort, int day, decimal start, decimal end) =>

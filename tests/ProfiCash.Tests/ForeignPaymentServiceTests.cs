@@ -14,15 +14,8 @@ namespace ProfiCash.Tests
     /// MasterDataServiceTests describes.
     /// </summary>
     [Collection("Native backend")]
-    public class ForeignPaymentServiceTests : IDisposable
+    public class ForeignPaymentServiceTests : BackendServiceTests
     {
-        private readonly DatabaseLayerTests backend = new DatabaseLayerTests();
-        private readonly SimpleContainer services = IoCRegistrationTests.Container();
-
-        public void Dispose() => backend.Dispose();
-
-        private T Get<T>() => (T)services.GetInstance(typeof(T), null);
-
         private static DateTime May(int day) => new DateTime(2024, 5, day);
 
         [Fact]

@@ -19,15 +19,8 @@ namespace ProfiCash.Tests
     /// by DatabaseLayerTests' own setup (an instance of it per test), on an empty temp data folder.
     /// </summary>
     [Collection("Native backend")]
-    public class MasterDataServiceTests : IDisposable
+    public class MasterDataServiceTests : BackendServiceTests
     {
-        private readonly DatabaseLayerTests backend = new DatabaseLayerTests();
-        private readonly SimpleContainer services = IoCRegistrationTests.Container();
-
-        public void Dispose() => backend.Dispose();
-
-        private T Get<T>() => (T)services.GetInstance(typeof(T), null);
-
         [Fact]
         public void ApplicantAccountService_KeysByAlias_FiltersForPaymentOrders_AndDeletes()
         {

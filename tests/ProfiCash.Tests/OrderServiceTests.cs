@@ -17,15 +17,8 @@ namespace ProfiCash.Tests
     /// MasterDataServiceTests describes.
     /// </summary>
     [Collection("Native backend")]
-    public class OrderServiceTests : IDisposable
+    public class OrderServiceTests : BackendServiceTests
     {
-        private readonly DatabaseLayerTests backend = new DatabaseLayerTests();
-        private readonly SimpleContainer services = IoCRegistrationTests.Container();
-
-        public void Dispose() => backend.Dispose();
-
-        private T Get<T>() => (T)services.GetInstance(typeof(T), null);
-
         private static PaymentOrder Order(long nr, string aAlias, string eAlias, DateTime due) =>
             new PaymentOrder { LfdNr = nr, AAlias = aAlias, EAlias = eAlias, EIBAN = "DE" + nr, EBLZ = 10010000, EKtoNr = nr, faellig = due, TxtSchl = "51", Turnus = "e" };
 

@@ -23,13 +23,11 @@ namespace ProfiCash.Tests
     /// message box, so they cannot run under Mono; its text answer can.
     /// </summary>
     [Collection("Native backend")]
-    public class PaymentMessagesTests : IDisposable
+    public class PaymentMessagesTests : BackendServiceTests
     {
         private const string DebtorIban = "DE02100100000000004712";
         private const string CreditorIban = "DE89370400440532013000";
 
-        private readonly DatabaseLayerTests backend = new DatabaseLayerTests();
-        private readonly SimpleContainer services = IoCRegistrationTests.Container();
         private readonly Func<Type, string, object> savedGetInstance = IoC.GetInstance;
         private readonly string daten;
 
@@ -41,13 +39,11 @@ namespace ProfiCash.Tests
             Directory.CreateDirectory(daten);
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             IoC.GetInstance = savedGetInstance;
-            backend.Dispose();
+            base.Dispose();
         }
-
-        private T Get<T>() => (T)services.GetInstance(typeof(T), null);
 
         private static string[] Texts(IDocument document) =>
             ((Document)document).PrintRows.SelectMany(r => r.PrintStrings).OfType<PrintString>().Select(s => s.Value).ToArray();

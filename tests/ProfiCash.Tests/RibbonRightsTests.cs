@@ -20,17 +20,12 @@ namespace ProfiCash.Tests
     /// the test hangs its own items into the same rules.
     /// </summary>
     [Collection("Native backend")]
-    public class RibbonRightsTests : IDisposable
+    public class RibbonRightsTests : BackendServiceTests
     {
-        private readonly DatabaseLayerTests backend = new DatabaseLayerTests();
-        private readonly SimpleContainer services = IoCRegistrationTests.Container();
-
         public RibbonRightsTests()
         {
             IoC.GetInstance = services.GetInstance;
         }
-
-        public void Dispose() => backend.Dispose();
 
         [Fact]
         public void ItemsShowByLicence_AndWorkByTheProfilesRights_WhileMasterMayUseAll()

@@ -14,15 +14,8 @@ namespace ProfiCash.Tests
     /// payee, reporting data), set up as MasterDataServiceTests describes.
     /// </summary>
     [Collection("Native backend")]
-    public class TransferServiceTests : IDisposable
+    public class TransferServiceTests : BackendServiceTests
     {
-        private readonly DatabaseLayerTests backend = new DatabaseLayerTests();
-        private readonly SimpleContainer services = IoCRegistrationTests.Container();
-
-        public void Dispose() => backend.Dispose();
-
-        private T Get<T>() => (T)services.GetInstance(typeof(T), null);
-
         [Fact]
         public void BankParameterAndVopParameterServices_ReadTheBanksParameterFile()
         {

@@ -12,15 +12,8 @@ namespace ProfiCash.Tests
     /// services, set up as MasterDataServiceTests describes.
     /// </summary>
     [Collection("Native backend")]
-    public class TurnoverServiceTests : IDisposable
+    public class TurnoverServiceTests : BackendServiceTests
     {
-        private readonly DatabaseLayerTests backend = new DatabaseLayerTests();
-        private readonly SimpleContainer services = IoCRegistrationTests.Container();
-
-        public void Dispose() => backend.Dispose();
-
-        private T Get<T>() => (T)services.GetInstance(typeof(T), null);
-
         private static DateTime March(int day) => new DateTime(2024, 3, day);
 
         private static TransactionVolume Booking(string alias, int day, long lfdnr, string sh, int valueDay = 0) =>
