@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Caliburn.Micro;
 using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.Models.AssignmentCriteria;
 using ProfiCash.Interfaces.Services;

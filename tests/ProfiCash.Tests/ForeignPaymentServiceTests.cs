@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Caliburn.Micro;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.Services.PaymentOrder;
 using ProfiCash.Models;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Caliburn.Micro;
 using ProfiCash.Common;
 using ProfiCash.Common.Enums;
 using ProfiCash.Interfaces.Models;

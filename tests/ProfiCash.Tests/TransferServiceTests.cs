@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using Caliburn.Micro;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Models;
 using ProfiCash.Models.PaymentOrder;

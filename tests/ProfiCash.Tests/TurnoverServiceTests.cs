@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Caliburn.Micro;
 using ProfiCash.Interfaces.Services.TransactionVolume;
 using ProfiCash.Models.TransactionVolume;
 using Xunit;
