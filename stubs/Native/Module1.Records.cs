@@ -280,6 +280,35 @@ public static unsafe partial class Module1
         return IsNumber(value) && Convert.ToDecimal(value, CultureInfo.InvariantCulture) != 0 ? 1 : 0;
     }
 
+    /// <summary>A copy of the values of every record of table tableNr, in record number order.</summary>
+    private static List<Dictionary<int, object>> Records(int tableNr)
+    {
+        lock (store)
+        {
+            return OpenTable(tableNr).Rows.Values.Select(row => new Dictionary<int, object>(row)).ToList();
+        }
+    }
+
+    /// <summary>Adds a record with the given values to table tableNr through the record functions (DataChanged fires).</summary>
+    private static void AddRecord(int tableNr, Dictionary<int, object> values)
+    {
+        IntPtr pdbf = IntPtr.Zero, prec = IntPtr.Zero;
+        xdb_open(tableNr, ref pdbf, ref prec);
+        try
+        {
+            rec_clear((void*)prec);
+            foreach (var value in values)
+            {
+                field_put(value.Key, (void*)prec, value.Value);
+            }
+            xdb_upd_meld((void*)pdbf, (void*)prec, 0);
+        }
+        finally
+        {
+            xdb_close((void*)pdbf, (void*)prec);
+        }
+    }
+
     private static Table OpenTable(int tableNr)
     {
         if (!tables.TryGetValue(tableNr, out Table table))

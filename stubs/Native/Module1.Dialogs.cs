@@ -1,0 +1,347 @@
+// Stand-in for the native backend: the dialog engine, data-transfer blocks and string lists (see Module1.cs).
+
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using ProfiCash.Common;
+using ProfiCash.Common.Extensions;
+
+public static unsafe partial class Module1
+{
+    private static readonly Dictionary<IntPtr, Dialog> dialogs = new Dictionary<IntPtr, Dialog>();
+
+    private class Dialog
+    {
+        public int Nr;
+        public IntPtr Dt;
+        public IntPtr Window;
+        public string Param;
+        public readonly Dictionary<int, IntPtr[]> Tables = new Dictionary<int, IntPtr[]>();
+        public Dictionary<IntPtr, RecordBuffer> Saved;
+    }
+
+    [UnmanagedFunctionPointer(CallingConvention.StdCall)]
+    private delegate string DialogCallback(int n, string s, string t);
+
+    // ---- dialogs ----
+
+    public static int dlg_create(ref IntPtr window, int dlgNr, IntPtr dataTransfer, string param)
+    {
+        var dialog = new Dialog { Nr = dlgNr, Dt = dataTransfer, Param = param };
+        lock (dialogs)
+        {
+            window = new IntPtr(System.Threading.Interlocked.Increment(ref lastHandle));
+            dialog.Window = window;
+            dialogs[window] = dialog;
+        }
+        return Created(dialog);
+    }
+
+    /// <summary>
+    /// Fills a new dialog's members, by dialog number, and answers what dlg_create answers for
+    /// it: 1 for a dialog that needs nothing filled.
+    /// </summary>
+    private static int Created(Dialog dialog)
+    {
+        switch (dialog.Nr)
+        {
+            default:
+                return 1;
+        }
+    }
+
+    /// <summary>The dialog's own table handle and record buffer for table number tableNr.</summary>
+    public static int getTableInfo(IntPtr window, int tableNr, ref IntPtr pdbf, ref IntPtr prec)
+    {
+        lock (dialogs)
+        {
+            dialogs.TryGetValue(window, out Dialog dialog);
+            if (dialog == null || !dialog.Tables.TryGetValue(tableNr, out IntPtr[] pair))
+            {
+                pair = new IntPtr[2];
+                xdb_open(tableNr, ref pair[0], ref pair[1]);
+                dialog?.Tables.Add(tableNr, pair);
+            }
+            pdbf = pair[0];
+            prec = pair[1];
+            return 1;
+        }
+    }
+
+    public static int dlg_destroy(void* dlg, int flag)
+    {
+        lock (dialogs)
+        {
+            if (dialogs.TryGetValue((IntPtr)dlg, out Dialog dialog))
+            {
+                foreach (var pair in dialog.Tables.Values)
+                {
+                    xdb_close((void*)pair[0], (void*)pair[1]);
+                }
+                dialogs.Remove((IntPtr)dlg);
+            }
+            return 0;
+        }
+    }
+
+    /// <summary>
+    /// A pressed button. Button 1 saves: a dialog bound to tables writes each filled record
+    /// buffer to its table. Then Pressed answers.
+    /// </summary>
+    public static int dlg_button(void* dlg, int id)
+    {
+        Dialog dialog;
+        IntPtr[][] bound;
+        lock (dialogs)
+        {
+            if (!dialogs.TryGetValue((IntPtr)dlg, out dialog))
+            {
+                return 0;
+            }
+            loginConfirmed |= dialog.Nr == 101 && id == 1;
+            bound = dialog.Tables.Values.ToArray();
+        }
+        if (id == 1)
+        {
+            foreach (var pair in bound)
+            {
+                bool filled;
+                lock (store)
+                {
+                    filled = buffers[pair[1]].Values.Count > 0;
+                }
+                if (filled)
+                {
+                    xdb_upd_meld((void*)pair[0], (void*)pair[1], 0);
+                }
+            }
+        }
+        return Pressed(dialog, id);
+    }
+
+    /// <summary>
+    /// What a pressed button does after saving, by dialog number (follow-up dialogs, what the
+    /// dialog stores), and its answer: 2 for button 1 (1 in dialogs 101, 103 and 213, 0 in 212),
+    /// 1 for other buttons, 0 in dialog 220.
+    /// </summary>
+    private static int Pressed(Dialog dialog, int id)
+    {
+        switch (dialog.Nr)
+        {
+            default:
+                if (dialog.Nr == 220)
+                {
+                    return 0;
+                }
+                if (id != 1)
+                {
+                    return 1;
+                }
+                return dialog.Nr == 101 || dialog.Nr == 103 || dialog.Nr == 213 ? 1 : dialog.Nr == 212 ? 0 : 2;
+        }
+    }
+
+    /// <summary>Keeps a copy of the dialog's record buffers (restoreAuftragRecord puts it back).</summary>
+    public static void saveAuftragRecord(void* pdbf)
+    {
+        lock (dialogs)
+        lock (store)
+        {
+            if (dialogs.TryGetValue((IntPtr)pdbf, out Dialog dialog))
+            {
+                dialog.Saved = dialog.Tables.Values.ToDictionary(p => p[1], p => new RecordBuffer { Recno = buffers[p[1]].Recno, Values = new Dictionary<int, object>(buffers[p[1]].Values) });
+            }
+        }
+    }
+
+    public static void restoreAuftragRecord(void* pdbf)
+    {
+        lock (dialogs)
+        lock (store)
+        {
+            if (dialogs.TryGetValue((IntPtr)pdbf, out Dialog dialog) && dialog.Saved != null)
+            {
+                foreach (var saved in dialog.Saved)
+                {
+                    buffers[saved.Key].Recno = saved.Value.Recno;
+                    buffers[saved.Key].Values = new Dictionary<int, object>(saved.Value.Values);
+                    WriteRecno(saved.Key, saved.Value.Recno);
+                }
+            }
+        }
+    }
+
+    public static int dlg_alive(void* doc)
+    {
+        lock (dialogs)
+        {
+            return dialogs.ContainsKey((IntPtr)doc) ? 0 : 1;
+        }
+    }
+
+    public static int dlg_pruef_(void* dlg) => 1;
+    public static int dlg_init(IntPtr dlg) => 1;
+    public static int dlg_char(void* dlg, int c) => 0;
+    public static int dlg_focus_on(void* dlg, int id) => 0;
+    public static int dlg_focus_off(void* dlg, int id) => 0;
+    public static int xtb_user(void* pTb, int a, int b, int c) => 0;
+    public static void api_msg_fkt(uint drawing_area, ushort msg, ushort p1, uint p2) { }
+
+    // ---- data transfer blocks and string lists ----
+
+    public static datatransfer* dt_create()
+    {
+        var dt = (datatransfer*)Marshal.AllocHGlobal(sizeof(datatransfer));
+        *dt = default(datatransfer);
+        return dt;
+    }
+
+    public static void dt_destroy(datatransfer* dt)
+    {
+        if (dt != null)
+        {
+            Marshal.FreeHGlobal((IntPtr)dt);
+        }
+    }
+
+    public static void dt_test(datatransfer* dt) { }
+
+    public static void dt_register_callback(datatransfer* dt, void* fn) => dt->callback = (IntPtr)fn;
+
+    public static void dt_write_pointer(datatransfer* dt, void* p) => dt->pointer = (IntPtr)p;
+
+    private static string CallDialog(IntPtr dt, int n, string s, string t)
+    {
+        var block = (datatransfer*)dt;
+        return block == null || block->callback == IntPtr.Zero ? null
+            : (string)Marshal.GetDelegateForFunctionPointer(block->callback, typeof(DialogCallback)).DynamicInvoke(n, s, t);
+    }
+
+    // ---- the members of a dialog's view model, through its data-transfer callback ----
+
+    /// <summary>
+    /// Fills list member id with the entries: asks the member for its string list ("rp"),
+    /// empties it, appends the entries and tells the member that its list is new ("nl").
+    /// </summary>
+    private static void FillList(Dialog dialog, int id, IEnumerable<string> entries)
+    {
+        var block = (datatransfer*)dialog.Dt;
+        if (block == null)
+        {
+            return;
+        }
+        block->pointer = IntPtr.Zero;
+        CallDialog(dialog.Dt, id, "rp", "");
+        var list = (s_slist*)block->pointer;
+        if (list == null)
+        {
+            return;
+        }
+        for (s_slist_elt* elt = list->head, next; elt != null; elt = next)
+        {
+            next = elt->next;
+            Marshal.FreeHGlobal((IntPtr)elt->key);
+            Marshal.FreeHGlobal((IntPtr)elt);
+        }
+        list->head = null;
+        foreach (string entry in entries)
+        {
+            xvt_slist_add(list, entry, 0);
+        }
+        CallDialog(dialog.Dt, id, "nl", "");
+    }
+
+    /// <summary>The value of member id as its view model reads it ("rv"), without the "0:"; null when it has none.</summary>
+    private static string ReadMember(Dialog dialog, int id)
+    {
+        string answer = CallDialog(dialog.Dt, id, "rv", "");
+        return answer != null && answer.StartsWith("0:") ? answer.Substring(2) : null;
+    }
+
+    /// <summary>Writes the value of member id ("wv").</summary>
+    private static void WriteMember(Dialog dialog, int id, string value) => CallDialog(dialog.Dt, id, "wv", value ?? "");
+
+    /// <summary>Raises a custom callback of the dialog's view model, such as "open_dlg_117".</summary>
+    private static string Raise(Dialog dialog, string name, string parameter = "") => CallDialog(dialog.Dt, -1, name, parameter);
+
+    /// <summary>The open dialog with window handle dlg, or null.</summary>
+    private static Dialog Find(void* dlg)
+    {
+        lock (dialogs)
+        {
+            dialogs.TryGetValue((IntPtr)dlg, out Dialog dialog);
+            return dialog;
+        }
+    }
+
+    public static s_slist* xvt_slist_create()
+    {
+        var list = (s_slist*)Marshal.AllocHGlobal(sizeof(s_slist));
+        list->head = null;
+        list->magic = 0x534c;
+        return list;
+    }
+
+    public static void xvt_slist_destroy(s_slist* sl)
+    {
+        if (sl == null)
+        {
+            return;
+        }
+        for (s_slist_elt* elt = sl->head, next; elt != null; elt = next)
+        {
+            next = elt->next;
+            Marshal.FreeHGlobal((IntPtr)elt->key);
+            Marshal.FreeHGlobal((IntPtr)elt);
+        }
+        Marshal.FreeHGlobal((IntPtr)sl);
+    }
+
+    public static int xvt_slist_count(s_slist* sl)
+    {
+        int count = 0;
+        for (s_slist_elt* elt = sl == null ? null : sl->head; elt != null; elt = elt->next)
+        {
+            count++;
+        }
+        return count;
+    }
+
+    /// <summary>Appends an element with an ANSI copy of key.</summary>
+    public static int xvt_slist_add(s_slist* sl, string key, int data)
+    {
+        var elt = (s_slist_elt*)Marshal.AllocHGlobal(sizeof(s_slist_elt));
+        elt->next = null;
+        elt->key = (sbyte*)Marshal.StringToHGlobalAnsi(key ?? "");
+        elt->data = (IntPtr)data;
+        elt->selected = 0;
+        s_slist_elt** last = &sl->head;
+        while (*last != null)
+        {
+            last = &(*last)->next;
+        }
+        *last = elt;
+        return 1;
+    }
+
+    /// <summary>Frees a native char buffer.</summary>
+    public static void oo(sbyte* p)
+    {
+        if (p != null)
+        {
+            Marshal.FreeHGlobal((IntPtr)p);
+        }
+    }
+
+    public static void __ExceptionPtrCopy(void* dst, void* src)
+    {
+        if (dst != null && src != null)
+        {
+            *(long*)dst = *(long*)src;
+        }
+    }
+
+    public static void __ExceptionPtrDestroy(void* p) { }
+}
