@@ -183,7 +183,22 @@ public static unsafe partial class Module1
 
     public static int dlg_pruef_(void* dlg) => 1;
     public static int dlg_init(IntPtr dlg) => 1;
-    public static int dlg_char(void* dlg, int c) => 0;
+    /// <summary>A member's value changed (c: its id); what follows depends on the dialog: Changed.</summary>
+    public static int dlg_char(void* dlg, int c)
+    {
+        Dialog dialog = Find(dlg);
+        return dialog == null ? 0 : Changed(dialog, c);
+    }
+
+    /// <summary>What a member's change makes the dialog do, by dialog number; answers 0.</summary>
+    private static int Changed(Dialog dialog, int id)
+    {
+        switch (dialog.Nr)
+        {
+            default:
+                return 0;
+        }
+    }
     public static int dlg_focus_on(void* dlg, int id) => 0;
     public static int dlg_focus_off(void* dlg, int id) => 0;
     public static int xtb_user(void* pTb, int a, int b, int c) => 0;
