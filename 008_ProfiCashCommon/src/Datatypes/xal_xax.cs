@@ -93,9 +93,11 @@ namespace ProfiCash.Common.Datatypes
     /// <summary>
     /// The pick list the backend hands to the pick list dialog (DOC_D158 of the native module)
     /// and reads back after it closes. Only the fields the dialog uses are known; their native
-    /// order and sizes are not in the repository, so this layout is the program's own.
+    /// order and sizes are not in the repository, so this layout is the program's own. A class,
+    /// so that the dialog's changes reach the copy that is written back to the backend.
     /// </summary>
-    public struct DOC_PICKLIST
+    [StructLayout(LayoutKind.Sequential)]
+    public class DOC_PICKLIST
     {
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 261)]
         public string titel;
