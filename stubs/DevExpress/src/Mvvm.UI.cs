@@ -1,7 +1,8 @@
 // Stand-in for DevExpress MVVM's WPF side (DevExpress.Mvvm.UI, DevExpress.Mvvm.UI.Interactivity,
 // DevExpress.Mvvm.UI.Native), written from the project's callers. WPF does not run here: behaviors
 // attach to the element they are added to, services register with the view model in the element's
-// DataContext, and dialogs show nothing (a file or folder dialog answers that none was chosen).
+// DataContext; the file dialogs show WPF's own open and save dialogs, the folder dialog the .NET
+// Framework's folder dialog, and they answer the chosen file or folder.
 // The current window service closes, hides, shows and activates the window of its element; the
 // wizard service creates wizard pages by the name of their view.
 using System;
@@ -276,7 +277,7 @@ namespace DevExpress.Mvvm.UI
         }
     }
 
-    /// <summary>A file dialog; nothing is shown here, so it answers that no file was chosen.</summary>
+    /// <summary>A file dialog: shows WPF's own dialog and, on OK, sets File to the chosen file.</summary>
     public abstract class FileDialogServiceBase : ServiceBase
     {
         public string Title { get; set; }
@@ -296,20 +297,59 @@ namespace DevExpress.Mvvm.UI
         public bool ShowDialog(Action<CancelEventArgs> fileOK, IFileInfo file)
         {
             File = null;
-            return false;
+            var dialog = CreateDialog();
+            dialog.Title = Title;
+            dialog.Filter = Filter;
+            dialog.FileName = file?.Name ?? DefaultFileName;
+            dialog.InitialDirectory = file?.DirectoryName ?? InitialDirectory;
+            dialog.RestoreDirectory = RestoreDirectory;
+            if (fileOK != null)
+            {
+                dialog.FileOk += (s, e) => fileOK(e);
+            }
+            if (dialog.ShowDialog(AssociatedObject == null ? null : Window.GetWindow(AssociatedObject)) != true)
+            {
+                return false;
+            }
+            File = new ChosenFile(dialog.FileName);
+            return true;
+        }
+
+        protected abstract Microsoft.Win32.FileDialog CreateDialog();
+
+        private sealed class ChosenFile : IFileInfo
+        {
+            public ChosenFile(string path)
+            {
+                Name = System.IO.Path.GetFileName(path);
+                DirectoryName = System.IO.Path.GetDirectoryName(path);
+            }
+
+            public string Name { get; }
+
+            public string DirectoryName { get; }
         }
     }
 
     public class SaveFileDialogService : FileDialogServiceBase, ISaveFileDialogService
     {
         public string DefaultExt { get; set; }
+
+        protected override Microsoft.Win32.FileDialog CreateDialog()
+        {
+            return new Microsoft.Win32.SaveFileDialog { DefaultExt = DefaultExt };
+        }
     }
 
     public class OpenFileDialogService : FileDialogServiceBase, IOpenFileDialogService
     {
+        protected override Microsoft.Win32.FileDialog CreateDialog()
+        {
+            return new Microsoft.Win32.OpenFileDialog();
+        }
     }
 
-    /// <summary>A folder dialog; nothing is shown here, so it answers that no folder was chosen.</summary>
+    /// <summary>A folder dialog: shows the .NET Framework's folder dialog and, on OK, sets ResultPath.</summary>
     public class FolderBrowserDialogService : ServiceBase, IFolderBrowserDialogService
     {
         public static readonly DependencyProperty DescriptionProperty =
@@ -328,7 +368,15 @@ namespace DevExpress.Mvvm.UI
         public bool ShowDialog()
         {
             ResultPath = null;
-            return false;
+            using (var dialog = new System.Windows.Forms.FolderBrowserDialog { Description = Description, SelectedPath = StartPath ?? string.Empty })
+            {
+                if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                {
+                    return false;
+                }
+                ResultPath = dialog.SelectedPath;
+                return true;
+            }
         }
     }
 
