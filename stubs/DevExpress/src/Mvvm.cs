@@ -380,10 +380,11 @@ namespace DevExpress.Mvvm
         public T GetService<T>(string key, ServiceSearchMode searchMode) where T : class
         {
             // This container knows no parent view model, so both modes search the local services.
-            // Without a key, a service registered without a key is preferred.
+            // Without a key, a service registered without a key is preferred; of several, the one
+            // registered last (a view shown again registers its services anew).
             var found = services.Where(s => s.Value is T && (key == null || s.Key == key)).ToList();
-            var match = found.FirstOrDefault(s => key != null || s.Key == null);
-            return (T)(match.Value ?? found.Select(s => s.Value).FirstOrDefault());
+            var match = found.LastOrDefault(s => key != null || s.Key == null);
+            return (T)(match.Value ?? found.Select(s => s.Value).LastOrDefault());
         }
 
         public T GetRequiredService<T>() where T : class
