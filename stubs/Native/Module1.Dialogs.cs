@@ -47,6 +47,7 @@ public static unsafe partial class Module1
     {
         switch (dialog.Nr)
         {
+            case 101: return LoginCreated(dialog);
             default:
                 return 1;
         }
@@ -130,6 +131,7 @@ public static unsafe partial class Module1
     {
         switch (dialog.Nr)
         {
+            case 101: return LoginPressed(dialog, id);
             default:
                 if (dialog.Nr == 220)
                 {
@@ -195,6 +197,7 @@ public static unsafe partial class Module1
     {
         switch (dialog.Nr)
         {
+            case 101: return LoginChanged(dialog, id);
             default:
                 return 0;
         }

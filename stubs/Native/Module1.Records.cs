@@ -2,7 +2,8 @@
 // tables of records, read and written through a table handle (pdbf) and a record buffer (prec,
 // a REC block). Records are kept for real: per table ident, records of field id -> value, in one
 // file per table under the data folder that wpc.ini names ([INI] daten), so what one run writes
-// the next one reads. Index orders are the key fields the callers pass when they seek.
+// the next one reads. Index orders are the key fields the callers pass when they seek. The
+// country table starts with the few rows the real database ships and the program reads.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -325,9 +326,35 @@ public static unsafe partial class Module1
                     }
                 }
             }
+            if (tableNr == 17)
+            {
+                ShipCountries(table);
+            }
             tables[tableNr] = table;
         }
         return table;
+    }
+
+    /// <summary>
+    /// The rows of the country table (17) that the real database ships and the program reads
+    /// after every login (OnLoginCompleted's currency checks), in their plainest form: the code
+    /// (17000) and today's currency (17003) of Croatia, Sierra Leone, Curacao, Sint Maarten and
+    /// Bulgaria. The first open of the table writes those it lacks.
+    /// </summary>
+    private static void ShipCountries(Table table)
+    {
+        var shipped = new Dictionary<int, string> { { 92, "EUR" }, { 264, "SLE" }, { 633, "XCG" }, { 634, "XCG" }, { 68, "EUR" } };
+        foreach (var country in shipped)
+        {
+            if (!table.Rows.Values.Any(row => row.TryGetValue(17000, out object code) && Convert.ToInt32(code) == country.Key))
+            {
+                var values = new Dictionary<int, object> { { 17000, country.Key }, { 17003, country.Value } };
+                int recno = table.NextRecno++;
+                table.Rows[recno] = values;
+                table.Version++;
+                Append(table, "U\t" + recno + string.Concat(values.Select(v => "\t" + v.Key + "=" + Encode(v.Value))));
+            }
+        }
     }
 
     private static void Replay(Table table, string[] parts)

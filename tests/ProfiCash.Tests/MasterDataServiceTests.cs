@@ -247,7 +247,7 @@ namespace ProfiCash.Tests
             var countries = Get<ICountryService>();
             Assert.True(countries.Update(new Country { LanCode = 4, LanIso = "DE", LanBez = "Deutschland" }));
             Assert.True(countries.Update(new Country { LanCode = 1, LanIso = "FR", LanBez = "Frankreich" }));
-            Assert.Equal(new[] { "FR", "DE" }, countries.GetAll().Select(c => c.LanIso));
+            Assert.Equal(new[] { "FR", "DE" }, countries.GetAll().Select(c => c.LanIso).Where(iso => iso != ""));
             Assert.Equal("Deutschland", countries.GetByPK(4).LanBez);
             Assert.Null(countries.GetByPK(5));
             Assert.True(countries.Delete(countries.GetByPK(1)));

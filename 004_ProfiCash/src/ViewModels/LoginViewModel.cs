@@ -182,7 +182,7 @@ namespace ProfiCash.ViewModels
                 {
                     Set<int>(ref activeUserIndex, value);
                     string userAtIndex;
-                    (DLG_101_LISTEDIT_USER.AsEnumerable as List<string>).TryGetValue(activeUserIndex, out userAtIndex);
+                    new List<string>(DLG_101_LISTEDIT_USER.AsEnumerable).TryGetValue(activeUserIndex, out userAtIndex);
                     if(userAtIndex != null)
                     {
                         DLG_101_LISTEDIT_USER.SelectedItem = userAtIndex;
