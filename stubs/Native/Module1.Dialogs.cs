@@ -47,6 +47,23 @@ public static unsafe partial class Module1
     {
         switch (dialog.Nr)
         {
+            case 114: Created114(dialog); return 1;
+            case 117: Created117(dialog); return 1;
+            case 120: Created120(dialog); return 1;
+            case 123: Created123(dialog); return 1;
+            case 190: Created190(dialog); return 1;
+            case 198: Created198(dialog); return 1;
+            case 200: Created200(dialog); return 1;
+            case 211: Created211(dialog); return 1;
+            case 212: Created212(dialog); return 1;
+            case 214: Created214(dialog); return 1;
+            case 216: Created216(dialog); return 1;
+            case 220: Created220(dialog); return 1;
+            case 221: Created221(dialog); return 1;
+            case 230: Created230(dialog); return 1;
+            case 247: Created247(dialog); return 1;
+            case 248: Created248(dialog); return 1;
+            case 326: Created326(dialog); return 1;
             default:
                 return 1;
         }
@@ -130,6 +147,45 @@ public static unsafe partial class Module1
     {
         switch (dialog.Nr)
         {
+            case 114:
+                if (id == 1) Save114(dialog);
+                if (id == 56) Raise(dialog, "open_dlg_169", "169\t" + ReadMember(dialog, 5));
+                goto default;
+            case 117: Pressed117(dialog, id); goto default;
+            case 119: Pressed119(dialog, id); goto default;
+            case 120:
+                if (id == 8) MoveSelected(dialog, 11, 7);
+                if (id == 9) MoveSelected(dialog, 7, 11);
+                goto default;
+            case 123:
+                if (id == 1) Save123(dialog);
+                if (id == 12) Raise(dialog, "open_dlg_120", "120\t" + ReadMember(dialog, 8));
+                goto default;
+            case 198:
+                if (id == 13 || id == 1) Raise(dialog, "open_dlg_156", "156\t" + ReadMember(dialog, 4));
+                goto default;
+            case 200:
+                if (id == 12) Raise(dialog, "open_new_editor", "");
+                if (id == 11) Raise200Mandate(dialog);
+                goto default;
+            case 211:
+                if (id == 10 || id == 12 || id == 14 || id == 16) Raise(dialog, "open_dlg_247", "247");
+                goto default;
+            case 216:
+                if (id == 1) Raise(dialog, "open_dlg_249", "249");
+                goto default;
+            case 220:
+                if (id == 13) Orders220(dialog, ReadMember(dialog, 13));
+                if (id == 16 && FirstCell(dialog, 14) != "") Raise(dialog, "open_win_221", FirstCell(dialog, 14));
+                goto default;
+            case 224:
+                if (id == 11) Raise(dialog, "open_dlg_245", "");
+                goto default;
+            case 230:
+                if (id == 5) MoveSelected(dialog, 8, 4);
+                if (id == 6) MoveSelected(dialog, 4, 8);
+                goto default;
+            case 248: Pressed248(dialog, id); goto default;
             default:
                 if (dialog.Nr == 220)
                 {
@@ -195,6 +251,12 @@ public static unsafe partial class Module1
     {
         switch (dialog.Nr)
         {
+            case 198:
+                if (id == 4) Entries198(dialog, ReadMember(dialog, 4));
+                return 0;
+            case 248:
+                if (id == 10) PayeeChosen(dialog, ReadMember(dialog, 10));
+                return 0;
             default:
                 return 0;
         }

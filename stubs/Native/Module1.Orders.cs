@@ -1,0 +1,340 @@
+// Stand-in for the native backend: the dialogs of international payments (248 and its sub-dialogs
+// 185, 211, 212, 214, 247, 319; 216) and of payment orders (198, 200, 220, 221, 326). They fill the
+// lists and values the view models read from the records of the store or from plain values, and
+// raise the follow-up callbacks at the buttons that open them (see Module1.cs).
+
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+
+public static unsafe partial class Module1
+{
+    // ---- helpers shared by the dialogs of Module1.Orders.cs and Module1.Settings.cs ----
+
+    /// <summary>Writes entry as the value of list member id and tells the member its selection is new ("ns").</summary>
+    private static void Select(Dialog dialog, int id, string entry)
+    {
+        WriteMember(dialog, id, entry);
+        CallDialog(dialog.Dt, id, "ns", "");
+    }
+
+    /// <summary>Fills table member id: empties it ("tr"), sets the headings ("th") and appends the rows ("td" line:0:text).</summary>
+    private static void FillTable(Dialog dialog, int id, string headings, IEnumerable<string> rows)
+    {
+        CallDialog(dialog.Dt, id, "tr", "");
+        CallDialog(dialog.Dt, id, "th", headings);
+        int line = 0;
+        foreach (string row in rows)
+        {
+            CallDialog(dialog.Dt, id, "td", line++ + ":0:" + row);
+        }
+    }
+
+    /// <summary>The first selected row of table member id ("ti" f), or null.</summary>
+    private static string SelectedRow(Dialog dialog, int id)
+    {
+        string answer = CallDialog(dialog.Dt, id, "ti", "f");
+        return answer != null && answer.Length > 2 && answer.StartsWith("0:") ? answer.Substring(2) : null;
+    }
+
+    /// <summary>The keys of list member id's native list with their selection flags.</summary>
+    private static List<KeyValuePair<string, bool>> ListEntries(Dialog dialog, int id)
+    {
+        var entries = new List<KeyValuePair<string, bool>>();
+        var block = (datatransfer*)dialog.Dt;
+        if (block == null)
+        {
+            return entries;
+        }
+        block->pointer = IntPtr.Zero;
+        CallDialog(dialog.Dt, id, "rp", "");
+        var list = (s_slist*)block->pointer;
+        for (s_slist_elt* elt = list == null ? null : list->head; elt != null; elt = elt->next)
+        {
+            entries.Add(new KeyValuePair<string, bool>(new string(elt->key), elt->selected != 0));
+        }
+        return entries;
+    }
+
+    /// <summary>Moves the selected entries of list member from to list member to.</summary>
+    private static void MoveSelected(Dialog dialog, int from, int to)
+    {
+        var source = ListEntries(dialog, from);
+        var moved = source.Where(e => e.Value).Select(e => e.Key).ToList();
+        if (moved.Count == 0)
+        {
+            return;
+        }
+        FillList(dialog, to, ListEntries(dialog, to).Select(e => e.Key).Concat(moved).ToList());
+        FillList(dialog, from, source.Where(e => !e.Value).Select(e => e.Key).ToList());
+    }
+
+    /// <summary>Field of a dialog's parameter, split at tabs; "" when it has none.</summary>
+    private static string ParamField(Dialog dialog, int index)
+    {
+        string[] fields = (dialog.Param ?? "").Split('\t');
+        return index < fields.Length ? fields[index].Trim() : "";
+    }
+
+    private static string Text(Dictionary<int, object> record, int field) =>
+        record.TryGetValue(field, out object value) && value != null ? Convert.ToString(value, CultureInfo.InvariantCulture) : "";
+
+    private static List<string> Column(int tableNr, int field) =>
+        Records(tableNr).Select(r => Text(r, field)).Where(v => v != "").Distinct().ToList();
+
+    /// <summary>The entries of text block number (table 25000): the header's text counts the texts that follow it.</summary>
+    private static List<string> TextBlock(int number)
+    {
+        var texts = new Dictionary<int, string>();
+        foreach (var r in Records(25))
+        {
+            if (int.TryParse(Text(r, 25000), out int nr))
+            {
+                texts[nr] = Text(r, 25001);
+            }
+        }
+        int.TryParse(texts.TryGetValue(number, out string header) ? header.Trim() : "", out int count);
+        return Enumerable.Range(number + 1, Math.Max(count, 0)).Where(texts.ContainsKey).Select(n => texts[n]).ToList();
+    }
+
+    /// <summary>Applicant account aliases (table 12000).</summary>
+    private static List<string> AccountAliases() => Column(12, 12000);
+
+    // ---- international payments ----
+
+    /// <summary>International payment order (248): applicant accounts, payees, charges, currencies, types and groups.</summary>
+    private static void Created248(Dialog dialog)
+    {
+        var aliases = AccountAliases();
+        FillList(dialog, 4, aliases);
+        FillList(dialog, 10, Column(80, 80000));
+        FillList(dialog, 24, TextBlock(19030).DefaultIfEmpty("SHA").ToList());
+        FillList(dialog, 28, Column(74, 74000).DefaultIfEmpty("EUR").ToList());
+        FillList(dialog, 47, TextBlock(19000));
+        FillList(dialog, 54, Column(85, 85001));
+        var order = ParamField(dialog, 1) == "1055"
+            ? Records(82).FirstOrDefault(r => Text(r, 82000) == ParamField(dialog, 2)) : null;
+        if (order != null)
+        {
+            Select(dialog, 4, Text(order, 82001));
+            Select(dialog, 10, Text(order, 82002));
+            PayeeChosen(dialog, Text(order, 82002));
+        }
+        else if (aliases.Count > 0)
+        {
+            Select(dialog, 4, aliases[0]);
+        }
+    }
+
+    /// <summary>A chosen payee (248/10): his name and his accounts ("lfdnr IBAN").</summary>
+    private static void PayeeChosen(Dialog dialog, string payee)
+    {
+        var customer = Records(80).FirstOrDefault(r => Text(r, 80000) == payee);
+        WriteMember(dialog, 12, customer == null ? "" : Text(customer, 80001));
+        FillList(dialog, 16, Records(81).Where(r => Text(r, 81000) == payee)
+            .Select(r => (Text(r, 81001) + " " + (Text(r, 81013) != "" ? Text(r, 81013) : Text(r, 81002))).Trim()).ToList());
+    }
+
+    /// <summary>
+    /// Buttons of 248 that open a sub-dialog: 14 the payee (212), 16 an account that the payee
+    /// does not have yet (214), 40 the charges account (185), 52 the reporting data (319), 58
+    /// the instruction keys (211).
+    /// </summary>
+    private static void Pressed248(Dialog dialog, int id)
+    {
+        switch (id)
+        {
+            case 14:
+                Raise(dialog, "open_dlg_212", "212\t" + ReadMember(dialog, 10));
+                break;
+            case 16:
+                string payee = ReadMember(dialog, 10);
+                if (!string.IsNullOrEmpty(payee) && !Records(81).Any(r => Text(r, 81000) == payee && Text(r, 81001) == LeadingNumber(ReadMember(dialog, 16))))
+                {
+                    Raise(dialog, "open_dlg_214", "214\t" + payee + "\t0\t ");
+                }
+                break;
+            case 40:
+                Raise(dialog, "open_dlg_185", "185\t" + ReadMember(dialog, 4));
+                break;
+            case 52:
+                Raise(dialog, "open_dlg_319", "319");
+                break;
+            case 58:
+                Raise(dialog, "open_dlg_211", "211");
+                break;
+        }
+    }
+
+    private static string LeadingNumber(string text) => new string((text ?? "").TakeWhile(char.IsDigit).ToArray());
+
+    /// <summary>Instruction keys (211): the four keys 0, the execution list; its key buttons open the key list (247).</summary>
+    private static void Created211(Dialog dialog)
+    {
+        foreach (int id in new[] { 9, 11, 13, 15 })
+        {
+            WriteMember(dialog, id, "0");
+        }
+        FillList(dialog, 18, new[] { "einmalig", "laufend" });
+    }
+
+    /// <summary>The instruction key list (247): "key/text", from text block 22000 or the keys the program knows.</summary>
+    private static void Created247(Dialog dialog)
+    {
+        var keys = TextBlock(22000).Select(t => LeadingNumber(t.Trim()) + "/" + t).Where(t => !t.StartsWith("/")).ToList();
+        if (keys.Count == 0)
+        {
+            keys = new[] { 0, 2, 4, 6, 7, 9, 10, 11, 12, 91 }.Select(k => k.ToString("00") + "/").ToList();
+        }
+        FillList(dialog, 3, keys.GroupBy(k => int.Parse(k.Substring(0, k.IndexOf('/')))).Select(g => g.First()).ToList());
+    }
+
+    /// <summary>Payee (212, parameter "212\tid or name"): the payee's fields and country code; 0 for a new payee.</summary>
+    private static void Created212(Dialog dialog)
+    {
+        string key = ParamField(dialog, 1);
+        var customer = key == "" ? null : Records(80).FirstOrDefault(r => Text(r, 80000) == key || Text(r, 80001) == key);
+        if (customer == null)
+        {
+            WriteMember(dialog, 7, "0");
+            return;
+        }
+        WriteMember(dialog, 5, Text(customer, 80000));
+        WriteMember(dialog, 12, Text(customer, 80001));
+        WriteMember(dialog, 16, Text(customer, 80003));
+        WriteMember(dialog, 18, Text(customer, 80004));
+        WriteMember(dialog, 7, Text(customer, 80005) == "" ? "0" : Text(customer, 80005));
+        WriteMember(dialog, 9, Text(customer, 80009));
+    }
+
+    /// <summary>
+    /// Payee account (214, parameter "214\tpayee\tnumber\tcountry code"): the currencies and the
+    /// account's fields; the country code of the account, else of the parameter or the payee, else 0.
+    /// </summary>
+    private static void Created214(Dialog dialog)
+    {
+        string payee = ParamField(dialog, 1), number = LeadingNumber(ParamField(dialog, 2));
+        var account = Records(81).FirstOrDefault(r => Text(r, 81000) == payee && Text(r, 81001) == number);
+        var customer = Records(80).FirstOrDefault(r => Text(r, 80000) == payee);
+        FillList(dialog, 10, Column(74, 74000).DefaultIfEmpty("EUR").ToList());
+        string code = account != null ? Text(account, 81009) : LeadingNumber(ParamField(dialog, 3));
+        if (code == "" && customer != null)
+        {
+            code = Text(customer, 80005);
+        }
+        WriteMember(dialog, 5, code == "" ? "0" : code);
+        if (account != null)
+        {
+            Select(dialog, 10, Text(account, 81010));
+            WriteMember(dialog, 42, Text(account, 81002));
+            WriteMember(dialog, 38, Text(account, 81003));
+            WriteMember(dialog, 44, Text(account, 81013));
+            WriteMember(dialog, 33, Text(account, 81005));
+            WriteMember(dialog, 34, Text(account, 81006));
+            WriteMember(dialog, 35, Text(account, 81007));
+            WriteMember(dialog, 36, Text(account, 81008));
+        }
+    }
+
+    /// <summary>DTAZV processing (216): the international orders ("number, payee, amount, currency, due date").</summary>
+    private static void Created216(Dialog dialog)
+    {
+        FillList(dialog, 4, Records(82).Select(r => string.Join("\t", Text(r, 82000), Text(r, 82002), Text(r, 82008), Text(r, 82022),
+            r.TryGetValue(82005, out object due) && due is DateTime d ? d.ToString("dd.MM.yyyy") : "")).ToList());
+    }
+
+    // ---- payment orders ----
+
+    /// <summary>Manual account entries (198): the applicant accounts and the entries of the first one.</summary>
+    private static void Created198(Dialog dialog)
+    {
+        var aliases = AccountAliases();
+        FillList(dialog, 4, aliases);
+        if (aliases.Count > 0)
+        {
+            Select(dialog, 4, aliases[0]);
+        }
+        Entries198(dialog, aliases.FirstOrDefault());
+    }
+
+    /// <summary>Table 5 of 198: the turnovers of the account (table 42000).</summary>
+    private static void Entries198(Dialog dialog, string alias)
+    {
+        FillTable(dialog, 5, "D|Datum\tBuchungstext\tA|Betrag", Records(42).Where(r => Text(r, 42000) == alias)
+            .Select(r => string.Join("\t", r.TryGetValue(42001, out object day) && day is DateTime d ? d.ToString("dd.MM.yyyy") : "",
+                Text(r, 42010), (Text(r, 42006) == "S" ? "-" : "") + Text(r, 42005))));
+    }
+
+    /// <summary>SEPA mandates (200, context 14000): the positions (table 14000).</summary>
+    private static void Created200(Dialog dialog)
+    {
+        FillTable(dialog, 14, "Alias\tName\tIBAN\tReferenz\tBLZ\tKonto", Records(14).Select(r => string.Join("\t",
+            Text(r, 14000), Text(r, 14007), Text(r, 14003), Text(r, 14004), Text(r, 14001), Text(r, 14002))));
+    }
+
+    /// <summary>Edit (200/11): opens the mandate (131) of the selected position, "131\t0\talias\tBLZ\taccount\tIBAN\t\t".</summary>
+    private static void Raise200Mandate(Dialog dialog)
+    {
+        string[] cells = (SelectedRow(dialog, 14) ?? "").Split('\t');
+        if (cells.Length >= 6)
+        {
+            Raise(dialog, "open_dlg_131", string.Join("\t", "131", "0", cells[0].Trim(), cells[4].Trim(), cells[5].Trim(), cells[2].Trim(), "", ""));
+        }
+    }
+
+    /// <summary>Standing and scheduled orders (220): the applicant accounts and the orders of the chosen one.</summary>
+    private static void Created220(Dialog dialog)
+    {
+        var aliases = AccountAliases();
+        FillList(dialog, 13, aliases);
+        if (aliases.Count > 0)
+        {
+            Select(dialog, 13, aliases[0]);
+        }
+        Orders220(dialog, aliases.FirstOrDefault());
+    }
+
+    /// <summary>Table 14 of 220: the payment orders (table 20000) of the account.</summary>
+    private static void Orders220(Dialog dialog, string alias)
+    {
+        CallDialog(dialog.Dt, 14, "tr", "");
+        int line = 0;
+        foreach (var r in Records(20).Where(r => Text(r, 20001) == alias))
+        {
+            CallDialog(dialog.Dt, 14, "td", line++ + ":0:" + string.Join("\t", Text(r, 20000), "", Text(r, 20001), "", "", Text(r, 20009), "", Text(r, 20004), "", Text(r, 20007)));
+        }
+    }
+
+    /// <summary>The order editor's context (221, parameter: the order number) holds that order in its table 20 buffer.</summary>
+    private static void Created221(Dialog dialog)
+    {
+        if (!long.TryParse(dialog.Param, out long number))
+        {
+            return;
+        }
+        IntPtr pdbf = IntPtr.Zero, prec = IntPtr.Zero;
+        getTableInfo(dialog.Window, 20, ref pdbf, ref prec);
+        xdb_seek((void*)pdbf, (void*)prec, 1, new[] { 20000 }, new object[] { number }, SEEK_EQUAL);
+    }
+
+    /// <summary>International registration (326): months and years from five years back to this year, this month chosen.</summary>
+    private static void Created326(Dialog dialog)
+    {
+        var months = Enumerable.Range(1, 12).Select(m => m.ToString("00")).ToList();
+        var years = Enumerable.Range(DateTime.Today.Year - 5, 6).Select(y => y.ToString("0000")).ToList();
+        foreach (int id in new[] { 4, 8 })
+        {
+            FillList(dialog, id, months);
+            Select(dialog, id, DateTime.Today.Month.ToString("00"));
+        }
+        foreach (int id in new[] { 5, 7 })
+        {
+            FillList(dialog, id, years);
+            Select(dialog, id, DateTime.Today.Year.ToString("0000"));
+        }
+    }
+
+    /// <summary>The first cell of the first selected row of table member id, or "".</summary>
+    private static string FirstCell(Dialog dialog, int id) => (SelectedRow(dialog, id) ?? "").Split('\t')[0].Trim();
+}
