@@ -263,7 +263,7 @@ public static unsafe partial class Module1
     {
         FillTable(dialog, 5, "D|Datum\tBuchungstext\tA|Betrag", Records(42).Where(r => Text(r, 42000) == alias)
             .Select(r => string.Join("\t", r.TryGetValue(42001, out object day) && day is DateTime d ? d.ToString("dd.MM.yyyy") : "",
-                Text(r, 42010), (Text(r, 42006) == "S" ? "-" : "") + Text(r, 42005))));
+                Text(r, 42010), (Text(r, 42006) == "S" ? "-" : "") + Convert.ToString(r.TryGetValue(42005, out object amount) ? amount : "", CultureInfo.CurrentCulture))));
     }
 
     /// <summary>SEPA mandates (200, context 14000): the positions (table 14000).</summary>
