@@ -1,12 +1,16 @@
-// Stand-in for the native backend: banking helpers, print, batch and maintenance functions (see Module1.cs).
+// Stand-in for the native backend: banking helpers, print, batch and maintenance functions (see
+// Module1.cs). What they ask or show goes through the callbacks of Module1.Callbacks.cs.
 
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Globalization;
 using System.Runtime.InteropServices;
+using System.Text;
 using ProfiCash.Common;
 using ProfiCash.Common.Extensions;
+using DOC_EINGABE = ProfiCash.Common.Datatypes.DOC_EINGABE;
 
 public static unsafe partial class Module1
 {
@@ -28,38 +32,33 @@ public static unsafe partial class Module1
 
     /// <summary>
     /// Name (15001) and BIC (15004) of the bank record (table 15000) with bank code blz, or with
-    /// BIC bic when blz is 0. Answers 0 and leaves the buffers as they are when there is none.
+    /// BIC bic when blz is 0. When several bank records have the bank code, the pick list asks
+    /// which one is meant. Answers 0 and leaves the buffers as they are when there is none (or
+    /// none was picked).
     /// </summary>
     public static int get_bankname_bic(byte[] bic, int blz, byte[] kto, byte[] name, byte[] bicOut)
     {
         string wanted = bic.AsString().Trim();
-        IntPtr banks = IntPtr.Zero, bank = IntPtr.Zero;
-        xdb_open(15, ref banks, ref bank);
-        try
+        var found = Records(15).Where(bank => blz != 0 ? Convert.ToInt32(bank.TryGetValue(15000, out object nr) ? nr : 0) == blz
+            : wanted.Length > 0 && string.Equals(Text(bank, 15004).Trim(), wanted, StringComparison.OrdinalIgnoreCase)).ToList();
+        int? picked = found.Count > 1 ? PickList("Bankauswahl", 3, found.Select(bank => blz + "\t" + Text(bank, 15001) + "\t" + Text(bank, 15004)).ToList()) : 0;
+        if (found.Count == 0 || picked < 0)
         {
-            for (int ok = xdb_move((void*)banks, (void*)bank, 0, MOVE_FIRST); ok != 0; ok = xdb_move((void*)banks, (void*)bank, 0, MOVE_NEXT))
-            {
-                string found = Convert.ToString(field_get(15004, (void*)bank)) ?? "";
-                if (blz != 0 ? Convert.ToInt32(field_get(15000, (void*)bank)) == blz : wanted.Length > 0 && string.Equals(found.Trim(), wanted, StringComparison.OrdinalIgnoreCase))
-                {
-                    if (name != null)
-                    {
-                        PutString(name, Convert.ToString(field_get(15001, (void*)bank)) ?? "", name.Length);
-                    }
-                    if (bicOut != null)
-                    {
-                        PutString(bicOut, found, bicOut.Length);
-                    }
-                    return 1;
-                }
-            }
             return 0;
         }
-        finally
+        var chosen = found[picked ?? 0];
+        if (name != null)
         {
-            xdb_close((void*)banks, (void*)bank);
+            PutString(name, Text(chosen, 15001), name.Length);
         }
+        if (bicOut != null)
+        {
+            PutString(bicOut, Text(chosen, 15004), bicOut.Length);
+        }
+        return 1;
     }
+
+    private static string Text(Dictionary<int, object> record, int field) => record.TryGetValue(field, out object value) ? Convert.ToString(value) ?? "" : "";
 
     /// <summary>
     /// CRC-32 of a file (a name without a folder is taken from the data folder); 0 when there is
@@ -89,44 +88,408 @@ public static unsafe partial class Module1
 
     public static int is_zv_job(uint nArt) => 1;
     public static int mit_assistent() => 0;
-    public static int frm_loeschen() => 0;
-    public static void frm_reorg() { }
-    public static int daten_sichern(int flag) => 0;
-    public static int daten_ruecksichern(int flag, byte[] filename) => 0;
     public static void gad_start_OnlineSupport() { }
-    public static int gad_getOnlineSupportUrl(byte[] url, byte[] phone) => 0;
-    public static int show_file_ptk(int kontotyp, int pKontonummer, int pBlz, int display_mode) => 0;
-    public static int ptk_select() => 0;
     public static int del_ptk_bis_pc12(IntPtr win, byte[] file) => 0;
-    public static int show_angemeldete_user_12(byte[] users, int size) => 0;
     public static int add_IBAN_BIC(int kontotyp, int pKontonummer, int pIban) => 0;
     public static void export_dbase_dateien() { }
-    public static void datenuebernahme_aus_AZV(void* pDBf) { }
-    public static int his_2_izv(int konto_typ, int aud_id) => 0;
-    public static int his_2_azv(int konto_typ, int aud_id) => 0;
     public static int kto_vorbeleg(int kto_typ, int kto_nummer, void* pDlg, void* pService) => 0;
-    public static int pc12_check_upd_mwst() => 1;
     public static int dfue_aktiv(int aKonto, int aFlag) => 0;
     public static int drop_files(IntPtr win, int mode, int count, byte[] files) => 0;
     public static int dta_einlesen(IntPtr win, int tag, byte[] file) => 0;
-    public static int sta_einlesen(byte[] file) => 0;
     public static int get_blz(byte[] bankId) => 0;
     public static int berechne_SEPA_LS_vorlauf(ref int versandShrt, ref int versandLang, ref int hh, ref int mm, int isDomTep, int modus, int aufgabedatum, sbyte vorzeichen, byte[] blz, byte[] bevorzug, int domFinTep) => 0;
     public static int is_HBCI_EBICS_Konto(byte[] alias) => 0;
     public static int validateNewMediaPin(byte[] pin) => 1;
-    public static int get_file_name_dtazv(int mode, byte[] filename) => 0;
-    public static int create_liste(byte[] output, int saldoType, int listType, byte[] extra) => 0;
     public static int change_alias(byte[] oldAlias, byte[] newAlias) => -1;
     public static int change_kategorien(IntPtr win, byte[] oldKat, byte[] oldUkat, byte[] newKat, byte[] newUkat) => 0;
     public static int master_passwort_antrag(int modus, byte[] firma, byte[] antrag, byte[] code) => 0;
-    public static int genolite_vrnws_2_wpc(int mode, byte[] password, byte[] dbName, byte[] user, byte[] serverPassword, byte[] url, int port) => 1;
 
-    /// <summary>The import/export field list is empty.</summary>
-    public static int get_imex_tab_info(int descriptionType, int index, ref int mandatory, ref int dbIndex) => -1;
+    /// <summary>Data takeover from the international program: asks for its data folder (Ask128); takes over nothing.</summary>
+    public static void datenuebernahme_aus_AZV(void* pDBf)
+    {
+        Ask128(new DOC_EINGABE { titel = "Datenübernahme aus PC International", f_text1 = "Datenverzeichnis", eingabe1 = "", len1 = 80, f_text2 = "", eingabe2 = "", f_text3 = "", eingabe3 = "", f_text4 = "", eingabe4 = "", f_text_checkbox = "" });
+    }
 
+    /// <summary>The mass change of payment orders may start: 0.</summary>
+    public static int pc12_check_upd_mwst() => 0;
+
+    /// <summary>The data takeover from the server database succeeded: 0.</summary>
+    public static int genolite_vrnws_2_wpc(int mode, byte[] password, byte[] dbName, byte[] user, byte[] serverPassword, byte[] url, int port) => 0;
+
+    /// <summary>Remote support is offered (1), without an address or phone number of its own.</summary>
+    public static int gad_getOnlineSupportUrl(byte[] url, byte[] phone)
+    {
+        PutString(url, "", url.Length);
+        PutString(phone, "", phone.Length);
+        return 1;
+    }
+
+    // ---- reuse of history orders ----
+
+    /// <summary>Set by the opening call of his_2_izv: the reused orders fall due today, else on their own date.</summary>
+    private static bool reuseToday;
+    private static int reused;
+
+    // history field (table 21) -> payment order field (table 20)
+    private static readonly int[,] historyToOrder =
+    {
+        { 21001, 20001 }, { 21002, 20002 }, { 21003, 20003 }, { 21004, 20037 }, { 21005, 20005 }, { 21006, 20006 }, { 21051, 20007 },
+        { 21050, 20008 }, { 21009, 20009 }, { 21010, 20010 }, { 21010, 20011 }, { 21011, 20013 }, { 21012, 20014 }, { 21013, 20015 },
+        { 21014, 20016 }, { 21015, 20017 }, { 21016, 20018 }, { 21017, 20019 }, { 21007, 20020 }, { 21008, 20021 }, { 21018, 20022 },
+        { 21019, 20023 }, { 21020, 20024 }, { 21021, 20025 }, { 21022, 20026 }, { 21023, 20027 }, { 21024, 20028 }, { 21025, 20029 },
+        { 21026, 20030 }, { 21027, 20031 }, { 21028, 20032 }, { 21029, 20033 }, { 21030, 20034 }, { 21031, 20035 }, { 21034, 20038 },
+        { 21039, 20039 }, { 21040, 20040 }, { 21041, 20041 }, { 21042, 20042 }, { 21043, 20043 }, { 21053, 20044 }, { 21056, 20045 },
+        { 21057, 20046 }, { 21058, 20047 }, { 21059, 20048 }, { 21060, 20049 }, { 21061, 20050 }, { 21062, 20051 },
+    };
+
+    /// <summary>
+    /// Reuse of history orders (table 21) as payment orders (table 20), in three calls. Mode 0
+    /// opens: asks (Ask5) whether the orders keep their due date or fall due today, and answers 1
+    /// (0 when cancelled). Mode 1 adds history record recno as a new order with the next order
+    /// number and answers 0 (1 when there is no such record). Mode 2 ends: the dashboard is
+    /// updated when orders were added; answers 0.
+    /// </summary>
+    public static int his_2_izv(int recno, int mode)
+    {
+        switch (mode)
+        {
+            case 0:
+                int pressed = Ask5("", "Die ausgewählten Aufträge werden wieder als Zahlungsaufträge angelegt.", "Fälligkeit ~beibehalten", "Fälligkeit ~heute", null, null, "~Abbrechen");
+                reuseToday = pressed == 2;
+                reused = 0;
+                return pressed == 5 ? 0 : 1;
+            case 1:
+                Dictionary<int, object> history;
+                lock (store)
+                {
+                    if (!OpenTable(21).Rows.TryGetValue(recno, out history))
+                    {
+                        return 1;
+                    }
+                    history = new Dictionary<int, object>(history);
+                }
+                var order = new Dictionary<int, object>();
+                for (int i = 0; i < historyToOrder.GetLength(0); i++)
+                {
+                    if (history.TryGetValue(historyToOrder[i, 0], out object value))
+                    {
+                        order[historyToOrder[i, 1]] = value;
+                    }
+                }
+                order[20000] = Records(20).Select(o => o.TryGetValue(20000, out object nr) ? Convert.ToInt64(nr) : 0L).DefaultIfEmpty(0L).Max() + 1;
+                if (reuseToday)
+                {
+                    order[20010] = order[20011] = DateTime.Today;
+                }
+                AddRecord(20, order);
+                reused++;
+                return 0;
+            default:
+                if (reused > 0)
+                {
+                    Call("CallCSharp", typeof(CallCSharpCallback), DLG_UpdateDashboard, 0);
+                }
+                reused = 0;
+                return 0;
+        }
+    }
+
+    /// <summary>Reuse of international history orders: the opening call (0, 0) answers 1, the others 0; nothing is taken over.</summary>
+    public static int his_2_azv(int recno, int mode) => recno == 0 && mode == 0 ? 1 : 0;
+
+    // ---- company, backup, protocols ----
+
+    /// <summary>
+    /// Deletes the logged-in user's company (table 30) and its users (table 32) once the question
+    /// was answered yes; answers 1 then, else 0.
+    /// </summary>
+    public static int frm_loeschen()
+    {
+        string[] user = loggedIn;
+        if (user == null || !Ask("Soll die Firma " + user[0] + " mit ihren Benutzern gelöscht werden?", "~Löschen", "~Abbrechen"))
+        {
+            return 0;
+        }
+        int company = int.Parse(user[0]);
+        DeleteRecords(32, 32000, company);
+        DeleteRecords(30, 30000, company);
+        loggedIn = null;
+        Message("PC12Log", "Firma " + company + " gelöscht");
+        return 1;
+    }
+
+    /// <summary>Deletes the records of table tableNr whose field holds value.</summary>
+    private static void DeleteRecords(int tableNr, int field, int value)
+    {
+        IntPtr pdbf = IntPtr.Zero, prec = IntPtr.Zero;
+        xdb_open(tableNr, ref pdbf, ref prec);
+        try
+        {
+            for (int ok = xdb_move((void*)pdbf, (void*)prec, 0, MOVE_FIRST); ok != 0; ok = xdb_move((void*)pdbf, (void*)prec, 0, MOVE_NEXT))
+            {
+                object found = field_get(field, (void*)prec);
+                if (found != null && Convert.ToInt32(found) == value)
+                {
+                    xdb_del_meld((void*)pdbf, (void*)prec, 0);
+                }
+            }
+        }
+        finally
+        {
+            xdb_close((void*)pdbf, (void*)prec);
+        }
+    }
+
+    /// <summary>Reorganisation: goes through the tables of the data folder, reporting each with its record count; changes nothing.</summary>
+    public static void frm_reorg()
+    {
+        Status(DOC_OPEN, "Reorganisation", "");
+        foreach (string file in DataFolder() == "" ? new string[0] : Directory.GetFiles(DataFolder(), "*.records"))
+        {
+            if (int.TryParse(Path.GetFileNameWithoutExtension(file), out int ident))
+            {
+                Status(DOC_UPDATE, "Reorganisation", "Tabelle " + ident, Records(ident / 1000).Count + " Sätze");
+            }
+        }
+        Status(DOC_CLOSE, "Reorganisation");
+        Message("Sysmeld", "Reorganisation beendet");
+    }
+
+    /// <summary>
+    /// Backup: asks for the backup file (proposed beside the data folder) and writes the data
+    /// folder's record files into it, each after a line "F", tab, its name. Answers 2 (log in
+    /// again), or 0 when there is no data folder or the request was cancelled.
+    /// </summary>
+    public static int daten_sichern(int flag)
+    {
+        string folder = DataFolder();
+        string file = folder == "" ? null : AskFile("Datensicherung", "Datensicherung (*.sav)|*.sav", BesideDataFolder(), "Sicherung " + DateTime.Today.ToString("yyyyMMdd") + ".sav", "sav");
+        if (file == null)
+        {
+            return 0;
+        }
+        Status(DOC_OPEN, "Datensicherung", file);
+        var lines = new List<string>();
+        foreach (string records in Directory.GetFiles(folder, "*.records"))
+        {
+            Status(DOC_UPDATE, "Datensicherung", file, Path.GetFileName(records));
+            lines.Add("F\t" + Path.GetFileName(records));
+            lock (store)
+            {
+                lines.AddRange(File.ReadAllLines(records, Encoding.UTF8));
+            }
+        }
+        File.WriteAllLines(file, lines, Encoding.UTF8);
+        Status(DOC_CLOSE, "Datensicherung");
+        Message("PC12Log", "Datensicherung nach " + file);
+        Message("Sysmeld", "Datensicherung beendet");
+        return 2;
+    }
+
+    /// <summary>The folder that holds the data folder, where backups are proposed.</summary>
+    private static string BesideDataFolder() => Path.GetDirectoryName(Path.GetFullPath(DataFolder()).TrimEnd('\\', '/')) ?? DataFolder();
+
+    /// <summary>
+    /// Restore: asks for the backup file when none is given, and whether the data may be
+    /// replaced; then the data folder's record files are those of the backup. Answers 1 (log in
+    /// again), else 0.
+    /// </summary>
+    public static int daten_ruecksichern(int flag, byte[] filename)
+    {
+        string folder = DataFolder(), file = filename.AsString();
+        if (folder == "")
+        {
+            return 0;
+        }
+        if (file == "")
+        {
+            file = AskFile("Datenrücksicherung", "Datensicherung (*.sav)|*.sav", BesideDataFolder());
+        }
+        if (file == null || !File.Exists(file) || !Ask("Die Daten werden durch die Sicherung " + file + " ersetzt. Fortfahren?", "~Ja", "~Nein"))
+        {
+            return 0;
+        }
+        string[] backup = File.ReadAllLines(file, Encoding.UTF8);
+        if (backup.Length == 0 || !backup[0].StartsWith("F\t"))
+        {
+            Message("XvtDmPostError", file + " ist keine Datensicherung.");
+            return 0;
+        }
+        Status(DOC_OPEN, "Datenrücksicherung", file);
+        lock (store)
+        {
+            foreach (string records in Directory.GetFiles(folder, "*.records"))
+            {
+                File.Delete(records);
+            }
+            string target = null;
+            var lines = new List<string>();
+            foreach (string line in backup.Concat(new[] { "F\t" }))
+            {
+                if (line.StartsWith("F\t"))
+                {
+                    if (target != null)
+                    {
+                        File.WriteAllLines(Path.Combine(folder, Path.GetFileName(target)), lines, Encoding.UTF8);
+                    }
+                    target = line.Substring(2);
+                    lines.Clear();
+                }
+                else
+                {
+                    lines.Add(line);
+                }
+            }
+            ResetStore();
+        }
+        Status(DOC_CLOSE, "Datenrücksicherung");
+        Message("PC12Log", "Datenrücksicherung aus " + file);
+        Message("Sysmeld", "Datenrücksicherung beendet");
+        return 1;
+    }
+
+    /// <summary>The logged-in user's line "company;user;computer;login time in seconds since 1970;mode"; empty before a login.</summary>
+    public static int show_angemeldete_user_12(byte[] users, int size)
+    {
+        string[] user = loggedIn;
+        PutString(users, user == null ? "" : user[0] + ";" + user[1] + ";" + Environment.MachineName + ";" + user[2] + ";0", size);
+        return user == null ? 0 : 1;
+    }
+
+    /// <summary>
+    /// Shows the logged-in company's protocol file (logbook, HBCI 1298, EBICS 1047) in the
+    /// data folder in the log viewer.
+    /// </summary>
+    public static int show_file_ptk(int kontotyp, int pKontonummer, int pBlz, int display_mode)
+    {
+        string name = int.Parse(loggedIn?[0] ?? "0").ToString("0000") + (pKontonummer == 1298 ? "HBCI" : pKontonummer == 1047 ? "DFUE" : "") + ".ptk";
+        ShowDocument("ShowLog", name, FileLines(Path.Combine(DataFolder(), name)));
+        return 1;
+    }
+
+    /// <summary>Repeated print: asks for a protocol or list file and hands it to the print preview.</summary>
+    public static int ptk_select()
+    {
+        string file = AskFile("Druck wiederholen", "Protokolle (*.ptk)|*.ptk|Alle Dateien (*.*)|*.*", DataFolder());
+        if (file == null || !File.Exists(file))
+        {
+            return 0;
+        }
+        ShowDocument("PrintPreview", Path.GetFileName(file), FileLines(file));
+        return 1;
+    }
+
+    private static IEnumerable<string> FileLines(string file) => File.Exists(file) ? File.ReadAllLines(file, Encodings.BackendEncoding) : new string[0];
+
+    // ---- imports and lists ----
+
+    /// <summary>CAMT/STA import: asks for the file when none is given; imports nothing. Answers 1 when there is a file.</summary>
+    public static int sta_einlesen(byte[] file)
+    {
+        string name = file.AsString();
+        if (name == "")
+        {
+            name = AskFile("CAMT/STA-Datei einlesen", "CAMT/STA-Dateien (*.xml;*.sta)|*.xml;*.sta|Alle Dateien (*.*)|*.*", DataFolder());
+        }
+        return name != null && File.Exists(name) ? 1 : 0;
+    }
+
+    /// <summary>
+    /// A DTAZV file (asked for when none is given): mode 1 shows it in the print preview, mode 2
+    /// reads it (nothing is taken over). Answers 1 when there is a file.
+    /// </summary>
+    public static int get_file_name_dtazv(int mode, byte[] filename)
+    {
+        string name = filename.AsString();
+        if (name == "")
+        {
+            name = AskFile("DTAZV-Datei", "DTAZV-Dateien (*.*)|*.*", DataFolder());
+        }
+        if (name == null || !File.Exists(name))
+        {
+            return 0;
+        }
+        if (mode == 1)
+        {
+            ShowDocument("PrintPreview", Path.GetFileName(name), FileLines(name));
+        }
+        return 1;
+    }
+
+    /// <summary>
+    /// A list from output "from;to;interval;accounts;" (dates yyyyMMdd, one account a line): the
+    /// period, then the accounts, handed to the print preview.
+    /// </summary>
+    public static int create_liste(byte[] output, int saldoType, int listType, byte[] extra)
+    {
+        string[] parts = output.AsString().Split(';');
+        var lines = new List<string> { "F:Zeitraum " + Day(parts.ElementAtOrDefault(0)) + " - " + Day(parts.ElementAtOrDefault(1)) };
+        lines.AddRange((parts.ElementAtOrDefault(3) ?? "").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
+        ShowDocument("PrintPreview", "Liste", lines);
+        return 1;
+    }
+
+    private static string Day(string yyyyMMdd) => DateTime.TryParseExact(yyyyMMdd, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day) ? day.ToString("dd.MM.yyyy") : yyyyMMdd;
+
+    // ---- import/export descriptions ----
+
+    /// <summary>The table whose fields an import/export description type (ImportExportDescriptionType) lays out.</summary>
+    private static int ImexTable(int descriptionType)
+    {
+        switch (descriptionType)
+        {
+            case 1093: case 1098: return 10;
+            case 1095: case 1099: return 15;
+            case 1096: case 1256: case 1100: return 20;
+            case 1101: return 21;
+            case 1155: return 40;
+            case 1154: return 42;
+            default: return 0;
+        }
+    }
+
+    // per table, its fields in id order: name, ':', type letter (C text, N number, D date,
+    // L logical), length and ",decimals"
+    private static readonly Dictionary<int, string> imexFields = new Dictionary<int, string>
+    {
+            { 10, "KndAlias:C35 KndName:C35 KndZusatz:C35 KndAddr1:C35 KndAddr2:C35 KndKndnr:C35 KndFibu:C35 KndStknd:L1 KndLs:L1 KndSkonto:N12,2 KndZweck:C35 KndZweck2:C35 KndZweck3:C35 KndZweck4:C35 KndGrp:N10 KndKat:C35 KndUkat:C35 KndZahlungsziel:N10 KndReferenz:C35" },
+            { 15, "BnkBlz:N10 BnkName:C35 BnkOrt:C35 BnkPzv:C35 BnkBic:C35" },
+            { 20, "IzvLfdnr:N12 IzvAalias:C35 IzvAblz:N10 IzvAktonr:N12 IzvEalias:C35 IzvEblz:N10 IzvEktonr:N12 IzvEiban:C35 IzvWkz:C35 IzvBetrag:N12,2 IzvFaellig:D10 IzvBeginn:D10 IzvEnde:D10 IzvTurnus:C35 IzvGrp:N10 IzvTxtschl:C35 IzvJahr:C35 IzvBrutto:N12,2 IzvSkontopro:N12,2 IzvSkontoabs:N12,2 IzvZweck1:C35 IzvZweck2:C35 IzvZweck3:C35 IzvZweck4:C35 IzvZweck5:C35 IzvZweck6:C35 IzvZweck7:C35 IzvZweck8:C35 IzvZweck9:C35 IzvZweck10:C35 IzvZweck11:C35 IzvZweck12:C35 IzvZweck13:C35 IzvZweck14:C35 IzvAbsname2:C35 IzvEmpname2:C35 IzvAbsname1:C35 IzvEmpname1:C35 IzvBelegnr:C35 IzvKat:C35 IzvUkat:C35 IzvFibu:C35 IzvMwstpro:N12,2 IzvMwstabs:N12,2 IzvBankVw:L1 IzvRefAuftr:C35 IzvRefMandat:C35 IzvDatMandat:D10 IzvLsArt:N10 IzvPurpcode:C35 IzvUltimateAg:C35 IzvUltimateKnd:C35 IzvX:C35" },
+            { 21, "HisLfdnr:N12 HisAalias:C35 HisAblz:N10 HisAktonr:N12 HisEname:C35 HisEblz:N10 HisEktonr:N12 HisZweck1:C35 HisZweck2:C35 HisBetrag:N12,2 HisFaellig:D10 HisTurnus:C35 HisGruppe:N10 HisTxtschl:C35 HisJahr:C35 HisBrutto:N12,2 HisSkontopro:N12,2 HisSkontoabs:N12,2 HisZweck3:C35 HisZweck4:C35 HisZweck5:C35 HisZweck6:C35 HisZweck7:C35 HisZweck8:C35 HisZweck9:C35 HisZweck10:C35 HisZweck11:C35 HisZweck12:C35 HisZweck13:C35 HisZweck14:C35 HisAbsname2:C35 HisEmpname2:C35 HisJobnr:N10 HisSumme:N12,2 HisBelegnr:C35 HisUmsbudat:D10 HisUmszeit:N10 HisUmslfdnr:N12 HisSpllfdnr:N10 HisKat:C35 HisUkat:C35 HisFibu:C35 HisMwstpro:N12,2 HisMwstabs:N12,2 HisNetto:N12,2 HisEfibu:C35 HisAfibu:C35 HisStfibu:C35 HisSkfibu:C35 HisLfdnrizv:N12 HisWkz:C35 HisEiban:C35 HisEswift:C35 HisBankVw:L1 HisAiban:C35 HisAbic:C35 HisRefAuftr:C35 HisRefMandat:C35 HisDatMandat:D10 HisLsArt:N10 HisPurpcode:C35 HisUltimateAg:C35 HisUltimateKnd:C35" },
+            { 40, "SslAlias:C35 SslSort:C35 SslAuszugsnr:N10 SslDatum:D10 SslSumhaben:N12,2 SslSumsoll:N12,2 SslStartsld:N12,2 SslStartsh:C35 SslEndsld:N12,2 SslEndsh:C35 SslTyp:N10 SslWkz:C35 SslAblz:N10 SslAktonr:N12" },
+            { 42, "UmsAlias:C35 UmsBudat:D10 UmsValdat:D10 UmsZeit:N10 UmsLfdnr:N12 UmsBetrag:N12,2 UmsSh:C35 UmsWkz:C35 UmsBuschl:C35 UmsRef:C35 UmsButext:C35 UmsPrinota:C35 UmsGvcode:C35 UmsAblz:C35 UmsAktoIban:C35 UmsTschlerg:C35 UmsGrbunr:C35 UmsAnzpos:C35 UmsBtxtan:C35 UmsBnkref:C35 UmsName:C35 UmsZusatz:C35 UmsZweck1:C35 UmsZweck2:C35 UmsInfo:C35 UmsZweck3:C35 UmsZweck4:C35 UmsZweck5:C35 UmsZweck6:C35 UmsZweck7:C35 UmsZweck8:C35 UmsZweck9:C35 UmsZweck10:C35 UmsZweck11:C35 UmsZweck12:C35 UmsZweck13:C35 UmsZweck14:C35 UmsKategorie:C35 UmsUkategorie:C35 UmsFeld28:C35 UmsWeitereRef:C35 UmsArt:C35 UmsBetragVz:N12,2 UmsHs:C35 UmsBetragDesc:C35 UmsBetragAsc:C35 UmsCamt:N10 UmsUName:C35 UmsName2:C35 UmsUName2:C35 UmsIban2:C35 UmsGidCred:C35 UmsRefE2e:C35 UmsRefMandat:C35 UmsPurpcode:C35 UmsCheqnr:C35 UmsRetCode:C35 UmsRetInf:C35 UmsRefC54:C35 UmsPayinfId:C35 UmsBicCred:C35 UmsBicDebt:C35 UmsBanktxcode:C35 UmsCrdeswap:L1" },
+    };
+
+    /// <summary>
+    /// Field index of the type's table: answers 1 with the field's id in dbIndex (not
+    /// mandatory), -1 past the last field.
+    /// </summary>
+    public static int get_imex_tab_info(int descriptionType, int index, ref int mandatory, ref int dbIndex)
+    {
+        int table = ImexTable(descriptionType);
+        if (!imexFields.TryGetValue(table, out string fields) || index >= fields.Split(' ').Length)
+        {
+            return -1;
+        }
+        mandatory = 0;
+        dbIndex = table * 1000 + index;
+        return 1;
+    }
+
+    /// <summary>Name, type letter, length and decimals of field fldDescrDb (a field id); answers 0 for an unknown field (text).</summary>
     public static int get_db_fld_descr(int fldDescrDb, int index, byte[] fieldName, byte[] fieldDescr, ref int fldLen, ref int fldDec)
     {
-        PutString(fieldDescr, "C", fieldDescr.Length);
-        return 0;
+        string[] field = imexFields.TryGetValue(fldDescrDb / 1000, out string fields) ? fields.Split(' ').ElementAtOrDefault(fldDescrDb % 1000)?.Split(':') : null;
+        if (field == null)
+        {
+            PutString(fieldDescr, "C", fieldDescr.Length);
+            return 0;
+        }
+        string[] size = field[1].Substring(1).Split(',');
+        PutString(fieldName, field[0], fieldName.Length);
+        PutString(fieldDescr, field[1].Substring(0, 1), fieldDescr.Length);
+        fldLen = int.Parse(size[0]);
+        fldDec = size.Length > 1 ? int.Parse(size[1]) : 0;
+        return 1;
     }
 }

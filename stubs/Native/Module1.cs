@@ -2,8 +2,10 @@
 // calls: program start and end, login, the INI functions, the dialog engine, the string lists
 // and data-transfer blocks, and the banking, print and batch functions. Only the record
 // functions (Module1.Records.cs), the INI functions and the banking helpers (bank code check,
-// IBAN, bank name and BIC, file checksum) do real work; the rest shows nothing and answers
-// what its callers take for success. The licence check never passes.
+// IBAN, bank name and BIC, file checksum) do real work, and the maintenance functions that work
+// on the records (reuse of history orders, company deletion, backup and restore); the rest draws
+// nothing itself, asks and shows through the managed callbacks (Module1.Callbacks.cs) and
+// answers what its callers take for success. The licence check never passes.
 
 using System;
 using System.Collections.Generic;
