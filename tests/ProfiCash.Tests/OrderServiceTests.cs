@@ -91,6 +91,21 @@ namespace ProfiCash.Tests
         }
 
         [Fact]
+        public void ImportExportDescriptionService_LaysOutTheDefaultDescriptionFromTheTablesFields()
+        {
+            var layouts = Get<IImportExportDescriptionService>();
+            var fields = layouts.GetDatabaseFieldList(ImportExportDescriptionType.ExportBanks).ToList();
+            Assert.Equal(new[] { "BnkBlz", "BnkName", "BnkOrt", "BnkPzv", "BnkBic" }, fields.Select(f => f.Fieldname));
+
+            var bank = layouts.GetDefaultDescription(ImportExportDescriptionType.ExportBanks, "Banken");
+            Assert.Equal("Banken", bank.db_alias);
+            Assert.Equal(new[] { 1, 2, 3, 4, 5 }, new[] { bank.pos_feld1, bank.pos_feld2, bank.pos_feld3, bank.pos_feld4, bank.pos_feld5 });
+            Assert.Equal(new string('n', 10), bank.des_feld1);
+            Assert.Equal(10 + 4 * 35, bank.db_lensatz);
+            Assert.Equal("nnnnnnnnnn,nn", layouts.GetDefaultDescription(ImportExportDescriptionType.ExportJobs).des_feld10);
+        }
+
+        [Fact]
         public void HistoryService_ListsExecutedOrdersByDueDate_AndFindsThePayeesLastOne()
         {
             var history = Get<IHistoryService>();
