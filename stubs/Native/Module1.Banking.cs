@@ -58,8 +58,6 @@ public static unsafe partial class Module1
         return 1;
     }
 
-    private static string Text(Dictionary<int, object> record, int field) => record.TryGetValue(field, out object value) ? Convert.ToString(value) ?? "" : "";
-
     /// <summary>
     /// CRC-32 of a file (a name without a folder is taken from the data folder); 0 when there is
     /// no such file.

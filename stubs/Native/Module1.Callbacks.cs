@@ -50,12 +50,9 @@ public static unsafe partial class Module1
     [UnmanagedFunctionPointer(CallingConvention.StdCall)]
     private delegate void DocumentCallback(IntPtr pDoc, string title);
 
-    /// <summary>Company number, user name and login time of the logged-in user; null before a login.</summary>
-    private static string[] loggedIn;
-
     /// <summary>
-    /// Keeps the logged-in user (for the backup, the company deletion, the protocols and the
-    /// logged-in users' list) and tells the managed side who it is (SetCurrentUser,
+    /// Keeps the logged-in user as company number, user name and login time (for the backup,
+    /// the company deletion, the protocols and the logged-in users' list) and tells the managed side who it is (SetCurrentUser,
     /// "company:user"). The login calls it once the user is known.
     /// </summary>
     private static void LoggedIn(string company, string user)

@@ -14,7 +14,13 @@ public static unsafe partial class Module1
     public static int Logon(byte[] companyNr, byte[] userName)
     {
         int.TryParse(companyNr.AsString().Trim(), out int company);
-        return FindUser(company, userName.AsString()) != null ? 1 : 0;
+        string[] found = FindUser(company, userName.AsString());
+        if (found == null)
+        {
+            return 0;
+        }
+        LoggedIn(found[0], found[1]);
+        return 1;
     }
 
     /// <summary>
@@ -47,6 +53,7 @@ public static unsafe partial class Module1
         }
         PutString(company, found[0], company.Length);
         PutString(user, found[1], user.Length);
+        LoggedIn(found[0], found[1]);
         Call("CallCSharp", typeof(CallCSharpCallback), DLGT_LOGIN_SUCCESS, 0);
         return 1;
     }
@@ -54,7 +61,7 @@ public static unsafe partial class Module1
     /// <summary>Set when button 1 (OK) of a login dialog (101) is pressed.</summary>
     private static bool loginConfirmed;
 
-    /// <summary>Company number and user name that button 1 of the login dialog (101) found.</summary>
+    /// <summary>Company number and user name that button 1 of the login dialog (101) found; after the login also its time (LoggedIn).</summary>
     private static string[] loggedIn;
 
     /// <summary>

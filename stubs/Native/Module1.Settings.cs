@@ -52,7 +52,7 @@ public static unsafe partial class Module1
         return keys.Count > 0 ? keys : new List<string> { "04 $ Lastschrift", "05 $ Lastschrift", "51 $ Überweisung", "53 $ Lohn/Gehalt", "54 $ Vermögenswirksame Leistung" };
     }
 
-    /// <summary>The company the login chose (after an auto-login: the first company that has a user).</summary>
+    /// <summary>The company the login chose (before any login: the first company that has a user).</summary>
     private static string CurrentCompany() => (loggedIn ?? FindUser(null, null))?[0] ?? "";
 
     private static List<Dictionary<int, object>> CompanyUsers() => Records(32).Where(r => Text(r, 32000) == CurrentCompany()).ToList();
