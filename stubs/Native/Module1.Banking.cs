@@ -107,8 +107,6 @@ public static unsafe partial class Module1
     public static int kto_vorbeleg(int kto_typ, int kto_nummer, void* pDlg, void* pService) => 0;
     public static int pc12_check_upd_mwst() => 1;
     public static int dfue_aktiv(int aKonto, int aFlag) => 0;
-    public static int drop_files(IntPtr win, int mode, int count, byte[] files) => 0;
-    public static int dta_einlesen(IntPtr win, int tag, byte[] file) => 0;
     public static int sta_einlesen(byte[] file) => 0;
     public static int get_blz(byte[] bankId) => 0;
     public static int berechne_SEPA_LS_vorlauf(ref int versandShrt, ref int versandLang, ref int hh, ref int mm, int isDomTep, int modus, int aufgabedatum, sbyte vorzeichen, byte[] blz, byte[] bevorzug, int domFinTep) => 0;

@@ -47,6 +47,18 @@ public static unsafe partial class Module1
     {
         switch (dialog.Nr)
         {
+            case 115: return CreatedMassSelection(dialog);
+            case 116: return CreatedJobCreation(dialog);
+            case 124: return CreatedJobExecution(dialog);
+            case 135: return CreatedExternalFile(dialog);
+            case 226: return CreatedAccounts(dialog, 6);
+            case 227: return CreatedStatements(dialog);
+            case 229: return CreatedReleaseEbics(dialog);
+            case 235: return CreatedAccounts(dialog, 12);
+            case 243: return CreatedFinanceGroup(dialog);
+            case 251: return CreatedRebooking(dialog);
+            case 252: return CreatedCashManagement(dialog);
+            case 253: return CreatedRelease(dialog);
             default:
                 return 1;
         }
@@ -81,8 +93,20 @@ public static unsafe partial class Module1
                     xdb_close((void*)pair[0], (void*)pair[1]);
                 }
                 dialogs.Remove((IntPtr)dlg);
+                return Destroyed(dialog);
             }
             return 0;
+        }
+    }
+
+    /// <summary>What dlg_destroy answers, by dialog number (above 0 the view model gets "afterdestroy" with it); 0 for most.</summary>
+    private static int Destroyed(Dialog dialog)
+    {
+        switch (dialog.Nr)
+        {
+            case 116: return DestroyAnswer(dialog);
+            default:
+                return 0;
         }
     }
 
@@ -130,6 +154,18 @@ public static unsafe partial class Module1
     {
         switch (dialog.Nr)
         {
+            case 116 when id == 1: CreateJobs(dialog); goto default;
+            case 124 when id == 1: Transfer(); goto default;
+            case 124 when id == JOB_TIMER_BUTTON: RunUnattended(dialog); goto default;
+            case 226 when id == 6: PrepaidAccount(dialog); goto default;
+            case 226 when id == 8: PrepaidProvider(dialog); goto default;
+            case 229 when id == 5: ReleaseEbicsBank(dialog); goto default;
+            case 235 when id == 12: ShowAccount(dialog, 12, 22, 24); goto default;
+            case 251 when id == 1: Raise(dialog, "open_dlg_116", "11"); goto default;
+            case 251 when id == 4: RebookingGroup(dialog); goto default;
+            case 252 when id == 30: CashManagementOverview(dialog); goto default;
+            case 253 when id == 12: ShowAccount(dialog, 12, 18, 19); goto default;
+            case 253 when id == 1 || id == 16 || id == 22 || id == 23 || id == 26: Transfer(); goto default;
             default:
                 if (dialog.Nr == 220)
                 {

@@ -1,0 +1,437 @@
+// Stand-in for the native backend: the dialogs of account information and data transfer and the
+// file drops (see Module1.cs). They fill the lists and values their view models read, from the
+// records (accounts, jobs, bank accesses), the bank parameter files of the data folder or plain
+// values, and raise the follow-up dialog, the end of a transfer or the end of an unattended run
+// that the view models wait for. Nothing is sent, created or imported.
+
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
+using ProfiCash.Common;
+using ProfiCash.Common.Extensions;
+
+public static unsafe partial class Module1
+{
+    // DatabaseCallbacks.DelegateTypeEnum.DLGT_EndOfDataTransferAndNav; its p2: 0 starts, 1 ends a transfer
+    private const int DLGT_END_OF_DATA_TRANSFER = 9;
+
+    // fields of the applicant accounts (table 12000), the jobs (33000), the EBICS bank accesses (35000)
+    // and the HBCI accesses (60000)
+    private const int FKO_ALIAS = 12000, FKO_BLZ = 12002, FKO_KTONR = 12003, FKO_INHABER = 12004, FKO_CM_GRUPPE = 12038,
+        FKO_CM_SOCKEL = 12039, FKO_CM_SMAX = 12041, FKO_CM_KREDIT = 12043, FKO_CM_ZIELKONTO = 12047;
+    private const int JOB_NR = 33000, JOB_ALIAS = 33001, JOB_SUM_LAST = 33008, JOB_SUM_UEB = 33009, JOB_FAELLIG = 33014,
+        JOB_ART = 33016, JOB_ERRMELD = 33021, JOB_AUFTR_ART = 33047;
+    private const int BPD_USER = 35000, BPD_BLZ = 35002;
+    private const int HBCI_ID = 60001;
+
+    // the job execution dialog's timer button (JobExecutionViewModel.DLG_124_TIMER_DUMMY_BTN)
+    private const int JOB_TIMER_BUTTON = 999;
+
+    /// <summary>Job creation dialogs (116) whose jobs were made; their destroy opens the job execution.</summary>
+    private static readonly HashSet<Dialog> jobsMade = new HashSet<Dialog>();
+
+    /// <summary>Unattended job runs (124, mode 11029) that have ended.</summary>
+    private static readonly HashSet<Dialog> runsEnded = new HashSet<Dialog>();
+
+    [UnmanagedFunctionPointer(CallingConvention.StdCall)]
+    private delegate void AppDestroyCallback();
+
+    [UnmanagedFunctionPointer(CallingConvention.StdCall)]
+    private delegate int FileOpenCallback(string title, IntPtr filter, IntPtr filename, IntPtr path, IntPtr ext);
+
+    // ---- when a dialog is created ----
+
+    /// <summary>Turnover lists and import/export selections (115): the accounts and the four dates (this month).</summary>
+    private static int CreatedMassSelection(Dialog dialog)
+    {
+        FillList(dialog, 10, Aliases());
+        string from = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).ToString("dd.MM.yy", CultureInfo.InvariantCulture);
+        string to = DateTime.Today.ToString("dd.MM.yy", CultureInfo.InvariantCulture);
+        WriteMember(dialog, 16, from);
+        WriteMember(dialog, 18, from);
+        WriteMember(dialog, 23, to);
+        WriteMember(dialog, 25, to);
+        return 1;
+    }
+
+    /// <summary>Payment job creation (116): the accounts as bank code, account number, alias and holder.</summary>
+    private static int CreatedJobCreation(Dialog dialog)
+    {
+        FillList(dialog, 6, Records(12).Select(a => Text(a, FKO_BLZ) + "\t" + Text(a, FKO_KTONR) + "\t" + Text(a, FKO_ALIAS) + "\t" + Text(a, FKO_INHABER)));
+        return 1;
+    }
+
+    /// <summary>
+    /// Job execution (124): the jobs as number, alias, kind, due date, method, order type, sum and
+    /// message; in the unattended run (11029) the jobs that are due.
+    /// </summary>
+    private static int CreatedJobExecution(Dialog dialog)
+    {
+        var jobs = Records(33);
+        if (dialog.Param == "11029")
+        {
+            jobs = jobs.Where(j => j.TryGetValue(JOB_FAELLIG, out object due) && due is DateTime d && d.Date <= DateTime.Today).ToList();
+        }
+        FillList(dialog, 24, jobs.OrderBy(j => Convert.ToInt32(j[JOB_NR])).Select(JobRow));
+        return 1;
+    }
+
+    /// <summary>
+    /// A job row: the method column reads "EBICS" for request-to-pay jobs (CU3, CU4), else
+    /// "HBCI 0" (no signature yet).
+    /// </summary>
+    private static string JobRow(Dictionary<int, object> job)
+    {
+        string type = Text(job, JOB_AUFTR_ART);
+        decimal sum = Number(job, JOB_SUM_LAST) + Number(job, JOB_SUM_UEB);
+        string due = job.TryGetValue(JOB_FAELLIG, out object value) && value is DateTime d ? d.ToString("dd.MM.yy", CultureInfo.InvariantCulture) : "";
+        return string.Join("\t", Text(job, JOB_NR), Text(job, JOB_ALIAS), Text(job, JOB_ART), due,
+            type.StartsWith("CU") ? "EBICS" : "HBCI 0", type, sum.ToString("0.00", CultureInfo.GetCultureInfo("de-DE")), Text(job, JOB_ERRMELD));
+    }
+
+    /// <summary>External file jobs (135): the order types, for HBCI (1048) or EBICS (1341).</summary>
+    private static int CreatedExternalFile(Dialog dialog)
+    {
+        FillList(dialog, 6, dialog.Param == "1341"
+            ? new[] { "CCT", "CDD", "CDB", "CCC", "CDC", "AZV" }
+            : new[] { "SEPA-Überweisung", "SEPA-Lastschrift", "SEPA-Firmenlastschrift", "Auslandszahlung" });
+        return 1;
+    }
+
+    /// <summary>Electronic account statements (227): the accounts and the statement table's six columns.</summary>
+    private static int CreatedStatements(Dialog dialog)
+    {
+        FillList(dialog, 4, Aliases());
+        CallDialog(dialog.Dt, 5, "th", "S|Nr\tS|Jahr\tD|Datum\tS|Art\tS|Abholung\tS|Quittung");
+        return 1;
+    }
+
+    /// <summary>Release of submitted files (253): the accounts and the file table's seven columns.</summary>
+    private static int CreatedRelease(Dialog dialog)
+    {
+        FillList(dialog, 12, Aliases());
+        CallDialog(dialog.Dt, 13, "th", "S|Art\tS|Datum\tS|Ausführung\tS|Anzahl\tN|Summe\tS|Status\tS|Datei");
+        return 1;
+    }
+
+    /// <summary>Cash management parameters (252): the accounts and the text keys.</summary>
+    private static int CreatedCashManagement(Dialog dialog)
+    {
+        FillList(dialog, 4, Aliases());
+        FillList(dialog, 20, new[] { "51", "53", "54" });
+        return 1;
+    }
+
+    /// <summary>A dialog whose list member id holds the accounts (226: 6, 235: 12).</summary>
+    private static int CreatedAccounts(Dialog dialog, int id)
+    {
+        FillList(dialog, id, Aliases());
+        return 1;
+    }
+
+    /// <summary>EBICS release (229): the bank accesses.</summary>
+    private static int CreatedReleaseEbics(Dialog dialog)
+    {
+        FillList(dialog, 5, Records(35).Select(b => Text(b, BPD_USER)).Where(u => u.Length > 0));
+        return 1;
+    }
+
+    /// <summary>Finance group data (243): the HBCI accesses.</summary>
+    private static int CreatedFinanceGroup(Dialog dialog)
+    {
+        FillList(dialog, 5, Records(60).Select(h => Text(h, HBCI_ID)).Where(h => h.Length > 0));
+        return 1;
+    }
+
+    /// <summary>Rebooking advisor (251): the account groups.</summary>
+    private static int CreatedRebooking(Dialog dialog)
+    {
+        FillList(dialog, 4, Records(12).Select(a => Text(a, FKO_CM_GRUPPE)).Where(g => g.Length > 0).Distinct());
+        return 1;
+    }
+
+    // ---- when a button is pressed ----
+
+    /// <summary>
+    /// Creating payment jobs (116, button 1) opens the dispatcher (201) with the dialog's mode;
+    /// in a job mode the dialog's destroy then opens the job execution.
+    /// </summary>
+    private static void CreateJobs(Dialog dialog)
+    {
+        Raise(dialog, "open_dlg_201", dialog.Param);
+        if (new[] { "11", "12", "1160", "1135", "1301" }.Contains(dialog.Param))
+        {
+            lock (jobsMade)
+            {
+                jobsMade.Add(dialog);
+            }
+        }
+    }
+
+    /// <summary>
+    /// What dlg_destroy answers for a dialog: 1032 (the job execution in send mode) for a job
+    /// creation dialog whose jobs were made, else 0.
+    /// </summary>
+    private static int DestroyAnswer(Dialog dialog)
+    {
+        lock (jobsMade)
+        {
+            return jobsMade.Remove(dialog) ? 1032 : 0;
+        }
+    }
+
+    /// <summary>The start and the end of a data transfer (CallCSharp), which the view models wait for.</summary>
+    private static void Transfer()
+    {
+        Call("CallCSharp", typeof(CallCSharpCallback), DLGT_END_OF_DATA_TRANSFER, 0);
+        Call("CallCSharp", typeof(CallCSharpCallback), DLGT_END_OF_DATA_TRANSFER, 1);
+    }
+
+    /// <summary>
+    /// The unattended run (124 in mode 11029), at its first timer tick: sends the listed due jobs
+    /// (a transfer) and ends the program (XvtAppDestroy).
+    /// </summary>
+    private static void RunUnattended(Dialog dialog)
+    {
+        lock (runsEnded)
+        {
+            if (dialog.Param != "11029" || !runsEnded.Add(dialog))
+            {
+                return;
+            }
+        }
+        Transfer();
+        Call("XvtAppDestroy", typeof(AppDestroyCallback));
+    }
+
+    /// <summary>The chosen account's bank code and account number into the given members.</summary>
+    private static Dictionary<int, object> ShowAccount(Dialog dialog, int listId, int blzId, int ktonrId)
+    {
+        string alias = ReadMember(dialog, listId);
+        var account = Records(12).FirstOrDefault(a => Text(a, FKO_ALIAS) == alias);
+        if (account != null)
+        {
+            WriteMember(dialog, blzId, Text(account, FKO_BLZ));
+            WriteMember(dialog, ktonrId, Text(account, FKO_KTONR));
+        }
+        return account;
+    }
+
+    /// <summary>Prepaid top-up (226), account chosen: its bank code and number, and the providers of its bank.</summary>
+    private static void PrepaidAccount(Dialog dialog)
+    {
+        var account = ShowAccount(dialog, 6, 22, 23);
+        if (account != null)
+        {
+            FillList(dialog, 8, Providers(Text(account, FKO_BLZ)).Select(p => p[1]));
+        }
+    }
+
+    /// <summary>
+    /// Prepaid top-up (226), provider chosen: the range of a free amount ("min - max", member 18)
+    /// and the fixed amounts as the labels of the four amount buttons (12 to 15).
+    /// </summary>
+    private static void PrepaidProvider(Dialog dialog)
+    {
+        string name = ReadMember(dialog, 8);
+        var provider = Providers(ReadMember(dialog, 22)).FirstOrDefault(p => p[1] == name);
+        if (provider == null)
+        {
+            return;
+        }
+        bool free = provider[3].ToUpperInvariant() == "J";
+        WriteMember(dialog, 18, free ? provider[4] + " - " + provider[5] : "");
+        string[] amounts = provider.Skip(free ? 6 : 4).Take(provider.Length - (free ? 7 : 5)).ToArray();
+        for (int i = 0; i < 4; i++)
+        {
+            CallDialog(dialog.Dt, 12 + i, "tx", i < amounts.Length ? amounts[i] + " EUR" : "");
+            CallDialog(dialog.Dt, 12 + i, "vi", i < amounts.Length ? "1" : "0");
+        }
+    }
+
+    /// <summary>
+    /// The prepaid providers in the bank's parameter file (data folder, "BLZ.hbp", the newest
+    /// HIPPDS section): each MOBILFUNK_ key's value split at ';' (number, name, product, J/N,
+    /// [min, max,] amounts).
+    /// </summary>
+    private static List<string[]> Providers(string blz)
+    {
+        string file = Path.Combine(DataFolder(), blz + ".hbp");
+        if (blz.Length == 0 || !File.Exists(file))
+        {
+            return new List<string[]>();
+        }
+        var ini = new IniFileHelper(file);
+        string section = ini.ReadSections().Where(s => s.ToUpperInvariant().StartsWith("HIPPDS"))
+            .OrderBy(s => int.TryParse(s.Substring(6), out int v) ? v : int.TryParse(ini.IniReadValue(s, "V"), out v) ? v : 0)
+            .LastOrDefault();
+        return section == null ? new List<string[]>()
+            : ini.ReadKeys(section).Where(k => k.ToUpperInvariant().StartsWith("MOBILFUNK_")).Select(k => ini.IniReadValue(section, k).Split(';')).Where(p => p.Length >= 4).ToList();
+    }
+
+    /// <summary>EBICS release (229), bank access chosen: its bank code (member 18).</summary>
+    private static void ReleaseEbicsBank(Dialog dialog)
+    {
+        string user = ReadMember(dialog, 5);
+        var access = Records(35).FirstOrDefault(b => Text(b, BPD_USER) == user);
+        if (access != null)
+        {
+            WriteMember(dialog, 18, Text(access, BPD_BLZ));
+        }
+    }
+
+    /// <summary>
+    /// Rebooking advisor (251), group chosen: the disposition table (9) with three lines per
+    /// account of the group: alias, base and maximum amount; bank code and account number; and
+    /// "Zielkonto" for the group's target account.
+    /// </summary>
+    private static void RebookingGroup(Dialog dialog)
+    {
+        string group = ReadMember(dialog, 4);
+        CallDialog(dialog.Dt, 9, "tr", "");
+        int line = 0;
+        foreach (var account in Records(12).Where(a => Text(a, FKO_CM_GRUPPE) == group))
+        {
+            bool target = account.TryGetValue(FKO_CM_ZIELKONTO, out object t) && t is bool b && b;
+            CallDialog(dialog.Dt, 9, "td", line++ + ":0:" + Text(account, FKO_ALIAS) + "\t" + Text(account, FKO_CM_SOCKEL) + "\t" + Text(account, FKO_CM_SMAX) + "\t\t");
+            CallDialog(dialog.Dt, 9, "td", line++ + ":0:" + Text(account, FKO_BLZ) + "\t" + Text(account, FKO_KTONR) + "\t\t\t");
+            CallDialog(dialog.Dt, 9, "td", line++ + ":0:" + (target ? "Zielkonto" : "") + "\t\t\t\t");
+        }
+    }
+
+    /// <summary>
+    /// Cash management overview (252, button 30): a document (DOC, a bold title, then one line
+    /// per account of a group: alias, group, base, maximum and credit amount) handed to the
+    /// view model as "open_win_110" with its address. The preview reads it when the backend call
+    /// has returned, so it stays allocated.
+    /// </summary>
+    private static void CashManagementOverview(Dialog dialog)
+    {
+        var lines = Records(12).Where(a => Text(a, FKO_CM_GRUPPE).Length > 0)
+            .Select(a => string.Format("{0,-15} {1,-15} {2,15} {3,15} {4,15}", Text(a, FKO_ALIAS), Text(a, FKO_CM_GRUPPE), Text(a, FKO_CM_SOCKEL), Text(a, FKO_CM_SMAX), Text(a, FKO_CM_KREDIT)))
+            .ToList();
+        IntPtr first = IntPtr.Zero;
+        for (int i = lines.Count - 1; i >= 0; i--)
+        {
+            first = Node(0x80, lines[i], first);
+        }
+        var doc = new ProfiCash.Common.Datatypes.DOC { titles = Node((byte)'F', "Übersicht Cash Management Parameter", IntPtr.Zero), ntitles = 1, lines = first, nlines = lines.Count, dlgbox_title = "Übersicht Cash Management Parameter" };
+        IntPtr pDoc = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(ProfiCash.Common.Datatypes.DOC)));
+        Marshal.StructureToPtr(doc, pDoc, false);
+        Raise(dialog, "open_win_110", pDoc.ToInt64().ToString(CultureInfo.InvariantCulture));
+    }
+
+    /// <summary>A list node (LST_NODE: line, next) whose line is the kind byte (0x80 normal, 'F' bold), then the text in ANSI.</summary>
+    private static IntPtr Node(byte kind, string text, IntPtr next)
+    {
+        byte[] line = new[] { kind }.Concat(Encodings.BackendEncoding.GetBytes(text)).Concat(new byte[] { 0 }).ToArray();
+        IntPtr node = Marshal.AllocHGlobal(2 * IntPtr.Size), buffer = Marshal.AllocHGlobal(line.Length);
+        Marshal.Copy(line, 0, buffer, line.Length);
+        Marshal.WriteIntPtr(node, buffer);
+        Marshal.WriteIntPtr(node, IntPtr.Size, next);
+        return node;
+    }
+
+    // ---- file drops and imports ----
+
+    /// <summary>
+    /// Dropped files (';'-separated): payment files for HBCI (1160 SEPA, 1135 DTAZV) and EBICS
+    /// (1301 SEPA) open the job creation (116), EBICS external files (1341) the external file job
+    /// (135); an import (0) or conversion (1362) of a direct debit file asks for its mandate data
+    /// (126). Answers 1 when a dialog was opened.
+    /// </summary>
+    public static int drop_files(IntPtr win, int mode, int count, byte[] files)
+    {
+        Dialog dialog = Find((void*)win);
+        if (dialog == null)
+        {
+            return 0;
+        }
+        switch (mode)
+        {
+            case 1160:
+            case 1135:
+            case 1301:
+                Raise(dialog, "open_dlg_116", mode.ToString(CultureInfo.InvariantCulture));
+                return 1;
+            case 1341:
+                Raise(dialog, "open_dlg_135", "1341");
+                return 1;
+            default:
+                int opened = 0;
+                foreach (string file in files.AsString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Where(IsDirectDebitFile))
+                {
+                    Raise(dialog, "open_dlg_126", file);
+                    opened = 1;
+                }
+                return opened;
+        }
+    }
+
+    /// <summary>
+    /// Reads a DTA or SEPA file: asks for it (DmPostFileOpen) when none is given; a direct debit
+    /// file asks for its mandate data (126). Answers 1 when a dialog was opened.
+    /// </summary>
+    public static int dta_einlesen(IntPtr win, int tag, byte[] file)
+    {
+        Dialog dialog = Find((void*)win);
+        string name = file.AsString();
+        if (name.Length == 0)
+        {
+            name = AskFile("DTA/SEPA-Datei einlesen", "DTA/SEPA\0*.*\0");
+        }
+        if (dialog == null || name.Length == 0 || !IsDirectDebitFile(name))
+        {
+            return 0;
+        }
+        Raise(dialog, "open_dlg_126", name);
+        return 1;
+    }
+
+    /// <summary>A SEPA direct debit file (pain.008) or a DTA file of direct debits (header "0128ALK").</summary>
+    private static bool IsDirectDebitFile(string file)
+    {
+        if (!File.Exists(file))
+        {
+            return false;
+        }
+        string head = Encoding.ASCII.GetString(File.ReadAllBytes(file).Take(4096).ToArray());
+        return head.Contains("pain.008") || head.StartsWith("0128ALK");
+    }
+
+    /// <summary>The file the user picks through the registered file dialog (DmPostFileOpen); "" when none.</summary>
+    private static string AskFile(string title, string filter)
+    {
+        IntPtr filterText = Marshal.StringToHGlobalAnsi(filter + "\0"), name = Marshal.AllocHGlobal(257), path = Marshal.AllocHGlobal(261), ext = Marshal.AllocHGlobal(256);
+        try
+        {
+            Marshal.WriteByte(name, 0);
+            Marshal.WriteByte(path, 0);
+            Marshal.WriteByte(ext, 0);
+            object answer = Call("DmPostFileOpen", typeof(FileOpenCallback), title, filterText, name, path, ext);
+            string picked = Marshal.PtrToStringAnsi(name);
+            return answer is int rc && rc == 0 && !string.IsNullOrEmpty(picked) ? Path.Combine(Marshal.PtrToStringAnsi(path) ?? "", picked) : "";
+        }
+        finally
+        {
+            Marshal.FreeHGlobal(filterText);
+            Marshal.FreeHGlobal(name);
+            Marshal.FreeHGlobal(path);
+            Marshal.FreeHGlobal(ext);
+        }
+    }
+
+    // ---- records ----
+
+    private static IEnumerable<string> Aliases() => Records(12).Select(a => Text(a, FKO_ALIAS)).Where(a => a.Length > 0);
+
+    private static string Text(Dictionary<int, object> record, int field)
+        => record.TryGetValue(field, out object value) && value != null ? Convert.ToString(value, CultureInfo.InvariantCulture).Trim() : "";
+
+    private static decimal Number(Dictionary<int, object> record, int field)
+        => record.TryGetValue(field, out object value) && IsNumber(value) ? Convert.ToDecimal(value, CultureInfo.InvariantCulture) : 0;
+}
