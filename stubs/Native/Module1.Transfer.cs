@@ -34,6 +34,9 @@ public static unsafe partial class Module1
     /// <summary>Job creation dialogs (116) whose jobs were made; their destroy opens the job execution.</summary>
     private static readonly HashSet<Dialog> jobsMade = new HashSet<Dialog>();
 
+    /// <summary>The dropped file whose job creation (116, 135) drop_files opens: its file name member gets it.</summary>
+    private static string droppedFile;
+
     /// <summary>Unattended job runs (124, mode 11029) that have ended.</summary>
     private static readonly HashSet<Dialog> runsEnded = new HashSet<Dialog>();
 
@@ -58,9 +61,13 @@ public static unsafe partial class Module1
         return 1;
     }
 
-    /// <summary>Payment job creation (116): the accounts as bank code, account number, alias and holder.</summary>
+    /// <summary>
+    /// Payment job creation (116): the accounts as bank code, account number, alias and holder;
+    /// opened for a dropped file, that file (member 4).
+    /// </summary>
     private static int CreatedJobCreation(Dialog dialog)
     {
+        WriteDroppedFile(dialog, 4);
         FillList(dialog, 6, Records(12).Select(a => Text(a, FKO_BLZ) + "\t" + Text(a, FKO_KTONR) + "\t" + Text(a, FKO_ALIAS) + "\t" + Text(a, FKO_INHABER)));
         return 1;
     }
@@ -96,10 +103,20 @@ public static unsafe partial class Module1
     /// <summary>External file jobs (135): the order types, for HBCI (1048) or EBICS (1341).</summary>
     private static int CreatedExternalFile(Dialog dialog)
     {
+        WriteDroppedFile(dialog, 8);
         FillList(dialog, 6, dialog.Param == "1341"
             ? new[] { "CCT", "CDD", "CDB", "CCC", "CDC", "AZV" }
             : new[] { "SEPA-Überweisung", "SEPA-Lastschrift", "SEPA-Firmenlastschrift", "Auslandszahlung" });
         return 1;
+    }
+
+    private static void WriteDroppedFile(Dialog dialog, int id)
+    {
+        string file = System.Threading.Interlocked.Exchange(ref droppedFile, null);
+        if (file != null)
+        {
+            WriteMember(dialog, id, file);
+        }
     }
 
     /// <summary>Electronic account statements (227): the accounts and the statement table's six columns.</summary>
@@ -278,7 +295,7 @@ public static unsafe partial class Module1
     {
         string user = ReadMember(dialog, 5);
         var access = Records(35).FirstOrDefault(b => Text(b, BPD_USER) == user);
-        if (access != null)
+        if (access != null && Text(access, BPD_BLZ).Length > 0)
         {
             WriteMember(dialog, 18, Text(access, BPD_BLZ));
         }
@@ -341,8 +358,8 @@ public static unsafe partial class Module1
     /// <summary>
     /// Dropped files (';'-separated): payment files for HBCI (1160 SEPA, 1135 DTAZV) and EBICS
     /// (1301 SEPA) open the job creation (116), EBICS external files (1341) the external file job
-    /// (135); an import (0) or conversion (1362) of a direct debit file asks for its mandate data
-    /// (126). Answers 1 when a dialog was opened.
+    /// (135), each with the first file in its file name member; an import (0) or conversion (1362)
+    /// of a direct debit file asks for its mandate data (126). Answers 1 when a dialog was opened.
     /// </summary>
     public static int drop_files(IntPtr win, int mode, int count, byte[] files)
     {
@@ -351,6 +368,8 @@ public static unsafe partial class Module1
         {
             return 0;
         }
+        string[] names = files.AsString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+        droppedFile = mode != 0 && mode != 1362 ? names.FirstOrDefault() : null;
         switch (mode)
         {
             case 1160:
@@ -363,7 +382,7 @@ public static unsafe partial class Module1
                 return 1;
             default:
                 int opened = 0;
-                foreach (string file in files.AsString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Where(IsDirectDebitFile))
+                foreach (string file in names.Where(IsDirectDebitFile))
                 {
                     Raise(dialog, "open_dlg_126", file);
                     opened = 1;
