@@ -104,7 +104,8 @@ public static unsafe partial class Module1
     {
         switch (dialog.Nr)
         {
-            case 116: return DestroyAnswer(dialog);
+            case 116:
+            case 124: return DestroyAnswer(dialog);
             default:
                 return 0;
         }

@@ -83,7 +83,7 @@ public static unsafe partial class Module1
         {
             jobs = jobs.Where(j => j.TryGetValue(JOB_FAELLIG, out object due) && due is DateTime d && d.Date <= DateTime.Today).ToList();
         }
-        FillList(dialog, 24, jobs.OrderBy(j => Convert.ToInt32(j[JOB_NR])).Select(JobRow));
+        FillList(dialog, 24, jobs.OrderBy(j => Number(j, JOB_NR)).Select(JobRow));
         return 1;
     }
 
@@ -191,10 +191,14 @@ public static unsafe partial class Module1
 
     /// <summary>
     /// What dlg_destroy answers for a dialog: 1032 (the job execution in send mode) for a job
-    /// creation dialog whose jobs were made, else 0.
+    /// creation dialog whose jobs were made, else 0; the dialog is forgotten.
     /// </summary>
     private static int DestroyAnswer(Dialog dialog)
     {
+        lock (runsEnded)
+        {
+            runsEnded.Remove(dialog);
+        }
         lock (jobsMade)
         {
             return jobsMade.Remove(dialog) ? 1032 : 0;
