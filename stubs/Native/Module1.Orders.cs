@@ -77,8 +77,9 @@ public static unsafe partial class Module1
         return index < fields.Length ? fields[index].Trim() : "";
     }
 
+    /// <summary>A record's field as trimmed invariant text; "" when it has none.</summary>
     private static string Text(Dictionary<int, object> record, int field) =>
-        record.TryGetValue(field, out object value) && value != null ? Convert.ToString(value, CultureInfo.InvariantCulture) : "";
+        record.TryGetValue(field, out object value) && value != null ? Convert.ToString(value, CultureInfo.InvariantCulture).Trim() : "";
 
     private static List<string> Column(int tableNr, int field) =>
         Records(tableNr).Select(r => Text(r, field)).Where(v => v != "").Distinct().ToList();
