@@ -291,24 +291,7 @@ public static unsafe partial class Module1
     }
 
     /// <summary>Adds a record with the given values to table tableNr through the record functions (DataChanged fires).</summary>
-    private static void AddRecord(int tableNr, Dictionary<int, object> values)
-    {
-        IntPtr pdbf = IntPtr.Zero, prec = IntPtr.Zero;
-        xdb_open(tableNr, ref pdbf, ref prec);
-        try
-        {
-            rec_clear((void*)prec);
-            foreach (var value in values)
-            {
-                field_put(value.Key, (void*)prec, value.Value);
-            }
-            xdb_upd_meld((void*)pdbf, (void*)prec, 0);
-        }
-        finally
-        {
-            xdb_close((void*)pdbf, (void*)prec);
-        }
-    }
+    private static void AddRecord(int tableNr, Dictionary<int, object> values) => StoreRecord(tableNr, record => false, values);
 
     private static Table OpenTable(int tableNr)
     {
