@@ -1,11 +1,12 @@
 // Stand-in for the native backend (Module1 of the legacy core) that DatabaseCallbacks (002)
-// calls: program start and end, login, the INI functions, the dialog engine, the string lists
-// and data-transfer blocks, and the banking, print and batch functions. Only the record
-// functions (Module1.Records.cs), the INI functions and the banking helpers (bank code check,
-// IBAN, bank name and BIC, file checksum) do real work, and the maintenance functions that work
-// on the records (reuse of history orders, company deletion, backup and restore); the rest draws
-// nothing itself, asks and shows through the managed callbacks (Module1.Callbacks.cs) and
-// answers what its callers take for success. The licence check never passes.
+// calls, split into partial files by area: program start and end and the callbacks into the
+// managed side (here), records (Module1.Records.cs), INI (Module1.Ini.cs), login
+// (Module1.Login.cs), the dialog engine, string lists and data-transfer blocks
+// (Module1.Dialogs.cs) and the dialogs of each area (Module1.Transfer.cs, Module1.Orders.cs,
+// Module1.Settings.cs), banking, print, batch and maintenance functions (Module1.Banking.cs) and
+// the callbacks they raise (Module1.Callbacks.cs). It does no banking and draws nothing: it
+// keeps records for real, fills the dialogs' members from them and answers what its callers
+// take for success. The licence check never passes.
 
 using System;
 using System.Collections.Generic;
