@@ -804,6 +804,7 @@ namespace ProfiCash.ViewModels.HbciAdmin
             // The current selection is remembered so it can be restored when the wizard is
             // cancelled.
             string hbciid = SelectedHbciId;
+            SiHsdPfadDialog ??= new SiHsdPfadViewModel();
             HbciWizzardModel = new HbciWizzardModel()
             {
                 HbciParameter = null,
