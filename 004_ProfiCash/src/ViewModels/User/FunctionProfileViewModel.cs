@@ -64,7 +64,7 @@ namespace ProfiCash.ViewModels.User
 
         public string UserId { get; set; }
         public AccessType Type { get; set; }
-        private string[] SplitRelatedFunctions;
+        private string[] SplitRelatedFunctions = new string[0];
         private bool splitErlaubtOrg;
         private bool splitErlaubt = false;
         public bool SplitErlaubt
@@ -404,9 +404,7 @@ namespace ProfiCash.ViewModels.User
 
         private bool isMenuEnabled(Menu menu)
         {
-            // With split allowed, menus whose key is in SplitRelatedFunctions are disabled. While
-            // split is off, the array is never read because of the short circuit; once split is
-            // on, it must be set, or Contains throws.
+            // With split allowed, menus whose key is in SplitRelatedFunctions are disabled.
             return (!SplitErlaubt) || (!SplitRelatedFunctions.Contains(menu.Key));
         }
 
