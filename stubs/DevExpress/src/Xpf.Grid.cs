@@ -1,17 +1,23 @@
-// Stand-in for the DevExpress WPF grid (DevExpress.Xpf.Grid, DevExpress.Xpf.Grid.Themes), written from the project's callers. WPF does not run here: the grid holds its
+// Stand-in for the DevExpress WPF grid (DevExpress.Xpf.Grid, DevExpress.Xpf.Grid.Themes), written from the project's callers. The grid holds its
 // columns, view and items; rows are the items of ItemsSource in their order (row handle = visible
 // index = list index; nothing is grouped, filtered or sorted and no master row is expanded), and no
-// summary is calculated.
+// summary is calculated. It shows its rows in a plain WPF DataGrid (a column per GridColumn, or
+// columns made from the rows' properties), takes the user's selection of one row or, with a
+// SelectionMode other than None, several, and raises its view's RowDoubleClick. WPF does not run
+// here: this is built, not run.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Input;
+using System.Windows.Threading;
 using DevExpress.Data;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Editors.Settings;
@@ -204,7 +210,7 @@ namespace DevExpress.Xpf.Grid
     {
         public bool ShowFixedTotalSummary { get; set; }
 
-        /// <summary>The element showing a cell; nothing is shown here.</summary>
+        /// <summary>The element showing a cell; not looked up here.</summary>
         public FrameworkElement GetCellElementByRowHandleAndColumn(int rowHandle, GridColumn column)
         {
             return null;
@@ -224,7 +230,7 @@ namespace DevExpress.Xpf.Grid
 
     public class TableView : DataViewBase
     {
-        /// <summary>Raised when a row is double-clicked; no rows are shown here, so it is not raised.</summary>
+        /// <summary>Raised by the grid when the user double-clicks it, with the row hit (if any).</summary>
         public static readonly RoutedEvent RowDoubleClickEvent =
             EventManager.RegisterRoutedEvent("RowDoubleClick", RoutingStrategy.Direct, typeof(RowDoubleClickEventHandler), typeof(TableView));
 
@@ -298,27 +304,65 @@ namespace DevExpress.Xpf.Grid
         public ICommand ShowSearchPanel { get; }
     }
 
+    /// <summary>
+    /// Shows its rows in a DataGrid and mirrors the DataGrid's selection both ways: SelectedItem and
+    /// CurrentItem are the (first) selected row, SelectedItems all of them. Once rows are there and
+    /// none is selected, the first one (or the SelectedItem set before the rows came) is selected,
+    /// as the focused row of a loaded grid. A double click raises the view's RowDoubleClick.
+    /// </summary>
     public class GridControl : ItemsControl
     {
         public static readonly DependencyProperty SelectedItemProperty =
-            DependencyProperty.Register("SelectedItem", typeof(object), typeof(GridControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+            DependencyProperty.Register("SelectedItem", typeof(object), typeof(GridControl),
+                new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((GridControl)d).OnSelectedItemChanged(e.NewValue)));
 
         public static readonly DependencyProperty CurrentItemProperty =
-            DependencyProperty.Register("CurrentItem", typeof(object), typeof(GridControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+            DependencyProperty.Register("CurrentItem", typeof(object), typeof(GridControl),
+                new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((GridControl)d).OnCurrentItemChanged(e.NewValue)));
 
         /// <summary>The selected rows; a binding may hand in the list to keep them in, and the grid
         /// keeps its own list while none is bound.</summary>
         public static readonly DependencyProperty SelectedItemsProperty =
             DependencyProperty.Register("SelectedItems", typeof(IList), typeof(GridControl),
-                new PropertyMetadata(null, null, (d, value) => value ?? ((GridControl)d).ownSelectedItems));
+                new PropertyMetadata(null, (d, e) => ((GridControl)d).OnSelectedItemsChanged((IList)e.OldValue, (IList)e.NewValue), (d, value) => value ?? ((GridControl)d).ownSelectedItems));
+
+        /// <summary>None: one row can be selected; Row or MultipleRow: several.</summary>
+        public static readonly DependencyProperty SelectionModeProperty =
+            DependencyProperty.Register("SelectionMode", typeof(MultiSelectMode), typeof(GridControl),
+                new PropertyMetadata(MultiSelectMode.None, (d, e) => ((GridControl)d).rows.SelectionMode = (MultiSelectMode)e.NewValue == MultiSelectMode.None ? DataGridSelectionMode.Single : DataGridSelectionMode.Extended));
 
         private readonly IList ownSelectedItems = new ObservableCollection<object>();
 
+        private readonly DataGrid rows = new DataGrid
+        {
+            IsReadOnly = true,
+            CanUserAddRows = false,
+            CanUserDeleteRows = false,
+            CanUserSortColumns = false,
+            SelectionMode = DataGridSelectionMode.Single,
+            SelectionUnit = DataGridSelectionUnit.FullRow,
+        };
+
         private DataViewBase view;
+
+        private bool selecting;
+
+        private bool firstRowPending;
 
         public GridControl()
         {
             CoerceValue(SelectedItemsProperty);
+            Columns.CollectionChanged += (sender, e) => ShowColumns();
+            rows.SelectionChanged += (sender, e) =>
+            {
+                if (e.OriginalSource == rows)
+                {
+                    Select(() => { });
+                }
+            };
+            rows.MouseDoubleClick += OnRowsDoubleClick;
+            ((INotifyCollectionChanged)rows.Items).CollectionChanged += (sender, e) => SelectFirstRowLater();
+            Template = new ControlTemplate(typeof(GridControl)) { VisualTree = new FrameworkElementFactory(typeof(Border), "PART_Host") };
         }
 
         public event EventHandler<ItemsSourceChangedEventArgs> ItemsSourceChanged;
@@ -339,6 +383,12 @@ namespace DevExpress.Xpf.Grid
         {
             get { return (IList)GetValue(SelectedItemsProperty); }
             set { SetValue(SelectedItemsProperty, value); }
+        }
+
+        public MultiSelectMode SelectionMode
+        {
+            get { return (MultiSelectMode)GetValue(SelectionModeProperty); }
+            set { SetValue(SelectionModeProperty, value); }
         }
 
         public object SelectedItem
@@ -502,10 +552,150 @@ namespace DevExpress.Xpf.Grid
         {
         }
 
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            ((Border)GetTemplateChild("PART_Host")).Child = rows;
+        }
+
         protected override void OnItemsSourceChanged(IEnumerable oldValue, IEnumerable newValue)
         {
             base.OnItemsSourceChanged(oldValue, newValue);
+            rows.ItemsSource = newValue;
             ItemsSourceChanged?.Invoke(this, new ItemsSourceChangedEventArgs(newValue));
+        }
+
+        /// <summary>A column per visible GridColumn (FieldName, HeaderCaption); without any, the
+        /// DataGrid makes them from the rows' properties.</summary>
+        private void ShowColumns()
+        {
+            rows.AutoGenerateColumns = Columns.Count == 0;
+            rows.Columns.Clear();
+            foreach (var column in Columns.Where(c => c.Visible && !string.IsNullOrEmpty(c.FieldName)))
+            {
+                rows.Columns.Add(new DataGridTextColumn
+                {
+                    Header = column.HeaderCaption ?? column.FieldName,
+                    Binding = new Binding(column.FieldName) { Mode = BindingMode.OneWay },
+                });
+            }
+        }
+
+        /// <summary>Runs a change of the DataGrid's selection, then mirrors that selection into
+        /// SelectedItem, CurrentItem and SelectedItems (unless a change is already running).</summary>
+        private void Select(Action change)
+        {
+            if (selecting)
+            {
+                return;
+            }
+            selecting = true;
+            try
+            {
+                change();
+                SetCurrentValue(SelectedItemProperty, rows.SelectedItem);
+                SetCurrentValue(CurrentItemProperty, rows.SelectedItem);
+                var selectedItems = SelectedItems;
+                foreach (var item in selectedItems.Cast<object>().Where(i => !rows.SelectedItems.Contains(i)).ToList())
+                {
+                    selectedItems.Remove(item);
+                }
+                foreach (var item in rows.SelectedItems.Cast<object>().Where(i => !selectedItems.Contains(i)).ToList())
+                {
+                    selectedItems.Add(item);
+                }
+            }
+            finally
+            {
+                selecting = false;
+            }
+        }
+
+        /// <summary>Selects the rows of a list in the DataGrid (the first one only while one row can be selected).</summary>
+        private void SelectRows(IList items)
+        {
+            var shown = items.Cast<object>().Where(rows.Items.Contains).ToList();
+            if (rows.SelectionMode == DataGridSelectionMode.Single)
+            {
+                rows.SelectedItem = shown.FirstOrDefault();
+                return;
+            }
+            rows.SelectedItems.Clear();
+            shown.ForEach(item => rows.SelectedItems.Add(item));
+        }
+
+        private void OnSelectedItemChanged(object item)
+        {
+            if (!selecting && (item == null || rows.Items.Contains(item)))
+            {
+                Select(() => rows.SelectedItem = item);
+            }
+        }
+
+        private void OnCurrentItemChanged(object item)
+        {
+            if (!selecting && item != null && rows.Items.Contains(item))
+            {
+                rows.CurrentItem = item;
+                rows.ScrollIntoView(item);
+            }
+        }
+
+        /// <summary>A list handed in takes the grid's selection, if it has one; otherwise the grid
+        /// selects the list's rows. Later changes of the list are selected in the grid.</summary>
+        private void OnSelectedItemsChanged(IList oldValue, IList newValue)
+        {
+            if (oldValue is INotifyCollectionChanged oldItems)
+            {
+                oldItems.CollectionChanged -= OnSelectedItemsListChanged;
+            }
+            if (newValue is INotifyCollectionChanged newItems)
+            {
+                newItems.CollectionChanged += OnSelectedItemsListChanged;
+            }
+            if (rows.SelectedItems.Count > 0)
+            {
+                Select(() => { });
+            }
+            else
+            {
+                Select(() => SelectRows(newValue));
+            }
+        }
+
+        private void OnSelectedItemsListChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            Select(() => SelectRows(SelectedItems));
+        }
+
+        /// <summary>Once the rows are there (after the bindings and layout of this change), selects the
+        /// SelectedItem if it is one of them, else the first row, unless a row is selected.</summary>
+        private void SelectFirstRowLater()
+        {
+            if (firstRowPending)
+            {
+                return;
+            }
+            firstRowPending = true;
+            Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(() =>
+            {
+                firstRowPending = false;
+                if (rows.SelectedItem == null && rows.Items.Count > 0)
+                {
+                    var item = SelectedItem != null && rows.Items.Contains(SelectedItem) ? SelectedItem : rows.Items[0];
+                    Select(() => rows.SelectedItem = item);
+                }
+            }));
+        }
+
+        private void OnRowsDoubleClick(object sender, MouseButtonEventArgs e)
+        {
+            if (View is TableView tableView)
+            {
+                var row = ItemsControl.ContainerFromElement(rows, (DependencyObject)e.OriginalSource) as DataGridRow;
+                var hitInfo = new GridHitInfo(row?.GetIndex() ?? -1, row != null);
+                tableView.RaiseEvent(new RowDoubleClickEventArgs(hitInfo) { RoutedEvent = TableView.RowDoubleClickEvent });
+            }
         }
     }
 
