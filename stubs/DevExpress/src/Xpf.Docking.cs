@@ -14,7 +14,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using System.Windows.Media;
 using System.Xml.Linq;
 using DevExpress.Xpf.Core.Serialization;
 using DevExpress.Xpf.Docking.Base;
