@@ -223,6 +223,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
 
                 ItemViewModels.Clear();
                 ItemViewModels.AddRange(tempItems);
+                SortedItemViewModels.ReplaceRange(tempItems);
 
                 gridControlService?.EndEdit();
 

@@ -170,6 +170,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
 
                 ItemViewModels.Clear();
                 ItemViewModels.AddRange(tempItems);
+                SortedItemViewModels.ReplaceRange(tempItems);
 
                 service?.EndEdit();
 
