@@ -366,6 +366,7 @@ namespace ProfiCash.ViewModels.Ribbon
             Button(group, Captions.RibbonButton_ManualAccountEntry, FunctionIDs.ManualAccountEntryButton, () => mw.ShowManualAccountEntries(), mw.CanShowManualAccountEntries);
             Button(group, Captions.RibbonButton_CheckSubmission, FunctionIDs.CheckSubmissionButton, () => mw.ShowCheckDeposit(), mw.CanShowCheckDeposit);
             Button(group, Captions.RibbonButton_ShowOrderHistoryCaption, FunctionIDs.ShowOrderHistoryButton, () => mw.ShowHistoricalOrderGrid(), mw.CanShowHistoricalOrderGrid);
+            Button(group, Captions.RibbonButton_IZV_MassOrdersCaption, FunctionIDs.MassOrdersButton, mw.ShowMassOrdersView, mw.CanShowMassOrdersView);
             var calculatory = Sub(group, Captions.RibbonSubItem_CalculatoryPaymentOrdersCaption, FunctionIDs.CalculatoryPaymentOrdersSubItem);
             Button(calculatory, Captions.RibbonButton_CalculatoryPaymentOrderCreate, FunctionIDs.CreateCalculatoryPaymentOrderButton, mw.CreateImputedOrder, mw.CanCreateImputedOrder);
             Button(calculatory, Captions.RibbonButton_CalculatoryPaymentOrderEdit, FunctionIDs.EditCalculatoryPaymentOrderButton, mw.EditImputedOrders, mw.CanEditImputedOrders);
@@ -412,12 +413,12 @@ namespace ProfiCash.ViewModels.Ribbon
             group = Group(page, Captions.RibbonPageGroup_ApplicantAccountCaption, FunctionIDs.ApplicantAccountGroup);
             Button(group, Captions.RibbonButton_EditApplicantAccounts_Caption, FunctionIDs.EditApplicantAccountsButton, () => mw.ShowAccountListView(), mw.CanShowAccountListView);
 
-            // MassChangeTransactionVolumesCategoriesButton gets no button: no method does its job.
             group = Group(page, Captions.RibbonPageGroup_ManageMassDataCaption, FunctionIDs.ManageMassDataPageGroup);
             Button(group, Captions.RibbonButton_MassDelete, FunctionIDs.MassDeleteButton, mw.ShowMassDeleteView, mw.CanShowMassDeleteView);
             var massChanges = Sub(group, Captions.RibbonSubItem_MassChangesCaption, FunctionIDs.MassChangesSubItem);
             Button(massChanges, Captions.RibbonButton_MassOrdersCaption, FunctionIDs.MassChangeOrdersButton, mw.ShowMassChangePaymentOrdersView, mw.CanShowMassChangePaymentOrdersView, Captions.RibbonButton_MassOrders_FavoriteCaption);
             Button(massChanges, Captions.RibbonButton_MassCategoriesCaption, FunctionIDs.MassChangeCategoriesButton, mw.ShowMassChangeCategoriesView, mw.CanShowMassChangeCategoriesView, Captions.RibbonButton_MassCategories_FavoriteCaption);
+            MassSelectionButton(massChanges, Captions.RibbonButton_MassTransactionVolumeCategorization, FunctionIDs.MassChangeTransactionVolumesCategoriesButton, DlgTags.MASSAEND_KAT);
             Button(massChanges, Captions.RibbonButton_MassIbanBicUpdateCaption, FunctionIDs.MassChangeIbanBicUpdateButton, mw.ShowMassIbanBicUpdateView, mw.CanShowMassIbanBicUpdateView);
 
             group = Group(page, Captions.RibbonPageGroup_MiscellaneousSettingsCaption, FunctionIDs.MiscellaneousSettingsPageGroup);
