@@ -286,6 +286,7 @@ namespace ProfiCash.ViewModels
             WIN_248_LISTEDIT_AUFID.PropertyChanged += AuftragsID_Changed;
             WIN_248_LISTEDIT_EMPIDNAME.PropertyChanged += EmpfaengerID_Changed;
             WIN_248_LISTEDIT_EMPNAME.PropertyChanged += EmpfaengerName_Changed;
+            WIN_248_EDIT_EMPNAME.PropertyChanged += EMPNAME_Changed;
             WIN_248_LISTBUTTON_EMPKONTO.PropertyChanged += EmpfaengerKonto_Changed;
             WIN_248_LISTBUTTON_GEB.PropertyChanged += Gebuehr_Changed;
             WIN_248_LISTBUTTON_GRUPPE.PropertyChanged += Gruppe_Changed;
