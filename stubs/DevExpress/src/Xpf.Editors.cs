@@ -1,7 +1,10 @@
 // Stand-in for the DevExpress WPF editors (DevExpress.Xpf.Editors and its sub-namespaces), written
-// from the project's callers. WPF does not run here: editors hold their value and settings
-// (dependency properties where bindings set them) and show nothing.
+// from the project's callers. Editors hold their value and settings (dependency properties where
+// bindings set them); the two that views show, the date and the combo box editor, show a plain
+// WPF DatePicker and ComboBox (WPF does not run here, so this is built, not run); the others show
+// nothing.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
@@ -46,6 +49,8 @@ namespace DevExpress.Xpf.Editors
     }
 
     public delegate void EditValueChangedEventHandler(object sender, EditValueChangedEventArgs e);
+
+    public delegate void EditValueChangingEventHandler(object sender, EditValueChangingEventArgs e);
 
     public class EditValueChangingEventArgs : RoutedEventArgs
     {
@@ -177,8 +182,15 @@ namespace DevExpress.Xpf.Editors
         public FrameworkElement PopupElement => null;
     }
 
+    /// <summary>Shows a WPF DatePicker bound to the edit value.</summary>
     public class DateEdit : PopupBaseEdit
     {
+        public DateEdit()
+        {
+            var picker = new FrameworkElementFactory(typeof(DatePicker));
+            picker.SetBinding(DatePicker.SelectedDateProperty, new Binding(nameof(EditValue)) { RelativeSource = RelativeSource.TemplatedParent, Mode = BindingMode.TwoWay });
+            Template = new ControlTemplate(typeof(DateEdit)) { VisualTree = picker };
+        }
     }
 
     public class MemoEdit : PopupBaseEdit
@@ -190,8 +202,75 @@ namespace DevExpress.Xpf.Editors
         public bool ShowWaitIndicator { get; set; }
     }
 
+    /// <summary>
+    /// Shows a WPF ComboBox of ItemsSource (else Items). A choice raises EditValueChanging first;
+    /// when that is cancelled the combo box goes back to the edit value, else the choice becomes it.
+    /// </summary>
     public class ComboBoxEdit : PopupBaseEdit
     {
+        public static readonly DependencyProperty ItemsSourceProperty =
+            DependencyProperty.Register("ItemsSource", typeof(IEnumerable), typeof(ComboBoxEdit), new PropertyMetadata(null));
+
+        private ComboBox combo;
+        private bool syncing;
+
+        public ComboBoxEdit()
+        {
+            var factory = new FrameworkElementFactory(typeof(ComboBox), "PART_Combo");
+            Template = new ControlTemplate(typeof(ComboBoxEdit)) { VisualTree = factory };
+            EditValueChanged += (sender, e) => Show(EditValue);
+        }
+
+        public event EditValueChangingEventHandler EditValueChanging;
+
+        public IEnumerable ItemsSource
+        {
+            get { return (IEnumerable)GetValue(ItemsSourceProperty); }
+            set { SetValue(ItemsSourceProperty, value); }
+        }
+
+        public string DisplayMember { get; set; }
+
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            combo = GetTemplateChild("PART_Combo") as ComboBox;
+            if (combo == null)
+            {
+                return;
+            }
+            combo.DisplayMemberPath = DisplayMember;
+            combo.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(nameof(ItemsSource)) { Source = this, TargetNullValue = Items, FallbackValue = Items });
+            Show(EditValue);
+            combo.SelectionChanged += (sender, e) =>
+            {
+                if (syncing || Equals(combo.SelectedItem, EditValue))
+                {
+                    return;
+                }
+                var changing = new EditValueChangingEventArgs();
+                EditValueChanging?.Invoke(this, changing);
+                if (changing.IsCancel)
+                {
+                    Show(EditValue);
+                }
+                else
+                {
+                    SetCurrentValue(EditValueProperty, combo.SelectedItem);
+                }
+            };
+        }
+
+        private void Show(object value)
+        {
+            if (combo != null && !Equals(combo.SelectedItem, value))
+            {
+                syncing = true;
+                combo.SelectedItem = value;
+                syncing = false;
+            }
+        }
+
         public double PopupWidth { get; set; } = double.NaN;
 
         public bool ShowSizeGrip { get; set; }
