@@ -8,11 +8,11 @@ using ProfiCash.Interfaces.DragAndDrop;
 namespace ProfiCash.Behaviors
 {
     /// <summary>
-    /// Starts a drag of the row under the mouse of a list whose rows are IDragableItem, when
+    /// Starts a drag of the row (or ribbon item) under the mouse whose data context is IDragableItem, when
     /// Dragable allows it. The data carries this behavior, Dragable and the row in the formats
     /// DropBehavior reads. No drag adorner is shown.
     /// </summary>
-    public class DragBehavior : Behavior<ItemsControl>, IDragBehavior
+    public class DragBehavior : Behavior<FrameworkElement>, IDragBehavior
     {
         public static readonly DependencyProperty DragableProperty =
             DependencyProperty.Register("Dragable", typeof(IDragable), typeof(DragBehavior));
@@ -62,7 +62,7 @@ namespace ProfiCash.Behaviors
 
             var dragged = item;
             item = null;
-            if (Dragable == null || !Dragable.CanDrag(AssociatedObject.ItemsSource, dragged))
+            if (Dragable == null || !Dragable.CanDrag((AssociatedObject as ItemsControl)?.ItemsSource, dragged))
             {
                 return;
             }
