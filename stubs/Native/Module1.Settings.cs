@@ -62,7 +62,9 @@ public static unsafe partial class Module1
     /// <summary>
     /// HBCI administration (119), button 6 does what member 6 names: "liste" fills the accesses
     /// (table 60000), "anzeigen" and "neuanlage" open the access (190), "einreichungsfristen" the
-    /// submission deadlines (245).
+    /// submission deadlines (245); "aendern", "speichern" and "neuanlage_epilog" store the access
+    /// the view model hands over, "loeschen" deletes the access the view model names ("hbci_id"), and each of these
+    /// ends with "BearbeitungBeendet".
     /// </summary>
     private static void Pressed119(Dialog dialog, int id)
     {
@@ -85,6 +87,60 @@ public static unsafe partial class Module1
             case "einreichungsfristen":
                 Raise(dialog, "open_dlg_245", "");
                 break;
+            case "aendern":
+            case "speichern":
+            case "neuanlage_epilog":
+                SaveAccess119(Answer(Raise(dialog, "hbci_parameter_speichern")));
+                Raise(dialog, "BearbeitungBeendet");
+                break;
+            case "loeschen":
+                DeleteAccess119(Answer(Raise(dialog, "hbci_id")));
+                Raise(dialog, "BearbeitungBeendet");
+                break;
+        }
+    }
+
+    /// <summary>
+    /// Stores the access the view model hands over ("medium;HBCI id;bank code;user id;customer
+    /// id;address;PIN") under its HBCI id in table 60000, for the logged-in user.
+    /// </summary>
+    private static void SaveAccess119(string access)
+    {
+        string[] fields = access.Split(';');
+        if (fields.Length < 6 || fields[1] == "")
+        {
+            return;
+        }
+        int.TryParse(fields[0], out int medium);
+        int.TryParse(fields[2], out int bank);
+        StoreRecord(60, r => Text(r, 60001) == fields[1], new Dictionary<int, object>
+        {
+            { 60000, loggedIn?[1] ?? "" }, { 60001, fields[1] }, { 60002, bank }, { 60003, fields[3] },
+            { 60004, fields[4] }, { 60007, medium }, { 60009, fields[5] },
+        });
+    }
+
+    /// <summary>A callback's answer without its "0:"; empty for any other answer.</summary>
+    private static string Answer(string answer) => answer != null && answer.StartsWith("0:") ? answer.Substring(2) : "";
+
+    /// <summary>Deletes the access with HBCI id id from table 60000.</summary>
+    private static void DeleteAccess119(string id)
+    {
+        IntPtr pdbf = IntPtr.Zero, prec = IntPtr.Zero;
+        xdb_open(60, ref pdbf, ref prec);
+        try
+        {
+            for (int ok = xdb_move((void*)pdbf, (void*)prec, 0, MOVE_FIRST); ok != 0; ok = xdb_move((void*)pdbf, (void*)prec, 0, MOVE_NEXT))
+            {
+                if (id != "" && Convert.ToString(field_get(60001, (void*)prec)) == id)
+                {
+                    xdb_del_meld((void*)pdbf, (void*)prec, 0);
+                }
+            }
+        }
+        finally
+        {
+            xdb_close((void*)pdbf, (void*)prec);
         }
     }
 
