@@ -2,7 +2,8 @@
 // 224, applicant accounts 114) and of the backstage (company 117 and its purpose keys 230, users
 // 123, account profiles 120). They fill the lists and values the view models read from the
 // records of the store or from plain values, raise the follow-up callbacks at the buttons that
-// open them, and store a saved applicant account (114) and user (123) (see Module1.cs).
+// open them, and store a saved applicant account (114), HBCI access (119), company name (117)
+// and user (123) (see Module1.cs).
 
 using System;
 using System.Collections.Generic;
@@ -243,14 +244,33 @@ public static unsafe partial class Module1
 
     // ---- backstage ----
 
-    /// <summary>Company management (117): the text keys.</summary>
-    private static void Created117(Dialog dialog) => FillList(dialog, 26, TextKeys());
+    /// <summary>Company management (117): the text keys and the company's name (member 6, field 30001).</summary>
+    private static void Created117(Dialog dialog)
+    {
+        FillList(dialog, 26, TextKeys());
+        var company = Records(30).FirstOrDefault(r => Text(r, 30000) == CurrentCompany());
+        if (company != null)
+        {
+            WriteMember(dialog, 6, Text(company, 30001));
+        }
+    }
 
-    /// <summary>Buttons of 117 that open a sub-dialog: 64 mandate data (207), 52 taxes (178), 66 TORDEREL (148), 65 purpose keys (230).</summary>
+    /// <summary>Saving 117 (button 1) stores the company's name (member 6) in its record of table 30000.</summary>
+    private static void Save117(Dialog dialog)
+    {
+        string name = ReadMember(dialog, 6), company = CurrentCompany();
+        if (name != null && int.TryParse(company, out int companyNr))
+        {
+            StoreRecord(30, r => Text(r, 30000) == company, new Dictionary<int, object> { { 30000, companyNr }, { 30001, name } });
+        }
+    }
+
+    /// <summary>Buttons of 117: 1 saves the name (Save117); these open a sub-dialog: 64 mandate data (207), 52 taxes (178), 66 TORDEREL (148), 65 purpose keys (230).</summary>
     private static void Pressed117(Dialog dialog, int id)
     {
         switch (id)
         {
+            case 1: Save117(dialog); break;
             case 64: Raise(dialog, "open_dlg_207", "207"); break;
             case 52: Raise(dialog, "open_dlg_178", "178"); break;
             case 66: Raise(dialog, "open_dlg_148", "148"); break;
