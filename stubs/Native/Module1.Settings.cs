@@ -2,7 +2,8 @@
 // 224, applicant accounts 114) and of the backstage (company 117 and its purpose keys 230, users
 // 123, account profiles 120). They fill the lists and values the view models read from the
 // records of the store or from plain values, raise the follow-up callbacks at the buttons that
-// open them, and store a saved applicant account (114) and user (123) (see Module1.cs).
+// open them, and store a saved applicant account (114), HBCI access (119), company name (117)
+// and user (123) (see Module1.cs).
 
 using System;
 using System.Collections.Generic;
@@ -62,7 +63,9 @@ public static unsafe partial class Module1
     /// <summary>
     /// HBCI administration (119), button 6 does what member 6 names: "liste" fills the accesses
     /// (table 60000), "anzeigen" and "neuanlage" open the access (190), "einreichungsfristen" the
-    /// submission deadlines (245).
+    /// submission deadlines (245); "aendern", "speichern" and "neuanlage_epilog" store the access
+    /// the view model hands over, "loeschen" deletes the access the view model names ("hbci_id"), and each of these
+    /// ends with "BearbeitungBeendet".
     /// </summary>
     private static void Pressed119(Dialog dialog, int id)
     {
@@ -85,6 +88,60 @@ public static unsafe partial class Module1
             case "einreichungsfristen":
                 Raise(dialog, "open_dlg_245", "");
                 break;
+            case "aendern":
+            case "speichern":
+            case "neuanlage_epilog":
+                SaveAccess119(Answer(Raise(dialog, "hbci_parameter_speichern")));
+                Raise(dialog, "BearbeitungBeendet");
+                break;
+            case "loeschen":
+                DeleteAccess119(Answer(Raise(dialog, "hbci_id")));
+                Raise(dialog, "BearbeitungBeendet");
+                break;
+        }
+    }
+
+    /// <summary>
+    /// Stores the access the view model hands over ("medium;HBCI id;bank code;user id;customer
+    /// id;address;PIN") under its HBCI id in table 60000, for the logged-in user.
+    /// </summary>
+    private static void SaveAccess119(string access)
+    {
+        string[] fields = access.Split(';');
+        if (fields.Length < 6 || fields[1] == "")
+        {
+            return;
+        }
+        int.TryParse(fields[0], out int medium);
+        int.TryParse(fields[2], out int bank);
+        StoreRecord(60, r => Text(r, 60001) == fields[1], new Dictionary<int, object>
+        {
+            { 60000, loggedIn?[1] ?? "" }, { 60001, fields[1] }, { 60002, bank }, { 60003, fields[3] },
+            { 60004, fields[4] }, { 60007, medium }, { 60009, fields[5] },
+        });
+    }
+
+    /// <summary>A callback's answer without its "0:"; empty for any other answer.</summary>
+    private static string Answer(string answer) => answer != null && answer.StartsWith("0:") ? answer.Substring(2) : "";
+
+    /// <summary>Deletes the access with HBCI id id from table 60000.</summary>
+    private static void DeleteAccess119(string id)
+    {
+        IntPtr pdbf = IntPtr.Zero, prec = IntPtr.Zero;
+        xdb_open(60, ref pdbf, ref prec);
+        try
+        {
+            for (int ok = xdb_move((void*)pdbf, (void*)prec, 0, MOVE_FIRST); ok != 0; ok = xdb_move((void*)pdbf, (void*)prec, 0, MOVE_NEXT))
+            {
+                if (id != "" && Convert.ToString(field_get(60001, (void*)prec)) == id)
+                {
+                    xdb_del_meld((void*)pdbf, (void*)prec, 0);
+                }
+            }
+        }
+        finally
+        {
+            xdb_close((void*)pdbf, (void*)prec);
         }
     }
 
@@ -187,14 +244,33 @@ public static unsafe partial class Module1
 
     // ---- backstage ----
 
-    /// <summary>Company management (117): the text keys.</summary>
-    private static void Created117(Dialog dialog) => FillList(dialog, 26, TextKeys());
+    /// <summary>Company management (117): the text keys and the company's name (member 6, field 30001).</summary>
+    private static void Created117(Dialog dialog)
+    {
+        FillList(dialog, 26, TextKeys());
+        var company = Records(30).FirstOrDefault(r => Text(r, 30000) == CurrentCompany());
+        if (company != null)
+        {
+            WriteMember(dialog, 6, Text(company, 30001));
+        }
+    }
 
-    /// <summary>Buttons of 117 that open a sub-dialog: 64 mandate data (207), 52 taxes (178), 66 TORDEREL (148), 65 purpose keys (230).</summary>
+    /// <summary>Saving 117 (button 1) stores the company's name (member 6) in its record of table 30000.</summary>
+    private static void Save117(Dialog dialog)
+    {
+        string name = ReadMember(dialog, 6), company = CurrentCompany();
+        if (name != null && int.TryParse(company, out int companyNr))
+        {
+            StoreRecord(30, r => Text(r, 30000) == company, new Dictionary<int, object> { { 30000, companyNr }, { 30001, name } });
+        }
+    }
+
+    /// <summary>Buttons of 117: 1 saves the name (Save117); these open a sub-dialog: 64 mandate data (207), 52 taxes (178), 66 TORDEREL (148), 65 purpose keys (230).</summary>
     private static void Pressed117(Dialog dialog, int id)
     {
         switch (id)
         {
+            case 1: Save117(dialog); break;
             case 64: Raise(dialog, "open_dlg_207", "207"); break;
             case 52: Raise(dialog, "open_dlg_178", "178"); break;
             case 66: Raise(dialog, "open_dlg_148", "148"); break;
