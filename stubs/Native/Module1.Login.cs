@@ -108,16 +108,21 @@ public static unsafe partial class Module1
         }
         int company = ChosenCompany(dialog);
         string user = ReadMember(dialog, 6) ?? "";
-        if (company > 0 && !Records(30).Any(c => Convert.ToInt32(c[30000]) == company))
+        bool added = company > 0 && !Records(30).Any(c => Convert.ToInt32(c[30000]) == company);
+        if (added)
         {
             AddRecord(30, new Dictionary<int, object> { { 30000, company } });
             AddRecord(32, new Dictionary<int, object> { { 32000, company }, { 32001, user } });
-            Raise(dialog, "open_dlg_117");
         }
         string[] found = FindUser(company, user);
         lock (dialogs)
         {
             loggedIn = found;
+        }
+        if (added)
+        {
+            // The company dialog (117) that saves the name is one of the new company (CurrentCompany).
+            Raise(dialog, "open_dlg_117");
         }
         return found != null ? 1 : 0;
     }
