@@ -449,7 +449,22 @@ namespace DevExpress.Mvvm
             canExecute = canExecuteMethod;
         }
 
-        public event EventHandler CanExecuteChanged;
+        private EventHandler canExecuteChanged;
+
+        /// <summary>Raised by RaiseCanExecuteChanged and, as WPF asks again, by CommandManager.RequerySuggested.</summary>
+        public event EventHandler CanExecuteChanged
+        {
+            add
+            {
+                canExecuteChanged += value;
+                CommandManager.RequerySuggested += value;
+            }
+            remove
+            {
+                canExecuteChanged -= value;
+                CommandManager.RequerySuggested -= value;
+            }
+        }
 
         public bool CanExecute(object parameter)
         {
@@ -466,7 +481,7 @@ namespace DevExpress.Mvvm
 
         public void RaiseCanExecuteChanged()
         {
-            CanExecuteChanged?.Invoke(this, EventArgs.Empty);
+            canExecuteChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 
@@ -487,7 +502,22 @@ namespace DevExpress.Mvvm
             canExecute = canExecuteMethod;
         }
 
-        public event EventHandler CanExecuteChanged;
+        private EventHandler canExecuteChanged;
+
+        /// <summary>Raised by RaiseCanExecuteChanged and, as WPF asks again, by CommandManager.RequerySuggested.</summary>
+        public event EventHandler CanExecuteChanged
+        {
+            add
+            {
+                canExecuteChanged += value;
+                CommandManager.RequerySuggested += value;
+            }
+            remove
+            {
+                canExecuteChanged -= value;
+                CommandManager.RequerySuggested -= value;
+            }
+        }
 
         public bool CanExecute(object parameter)
         {
@@ -504,7 +534,7 @@ namespace DevExpress.Mvvm
 
         public void RaiseCanExecuteChanged()
         {
-            CanExecuteChanged?.Invoke(this, EventArgs.Empty);
+            canExecuteChanged?.Invoke(this, EventArgs.Empty);
         }
 
         private static T Convert(object parameter)
