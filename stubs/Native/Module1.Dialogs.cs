@@ -189,11 +189,13 @@ public static unsafe partial class Module1
                 if (id == 12) Raise(dialog, "open_dlg_120", "120\t" + ReadMember(dialog, 8));
                 goto default;
             case 198:
-                if (id == 13 || id == 1) Raise(dialog, "open_dlg_156", "156\t" + ReadMember(dialog, 4));
+                if (id == 13 || id == 1) Raise(dialog, "open_dlg_156", "156\t" + ReadMember(dialog, 4) + (id == 1 ? "\t1" : ""));
                 goto default;
+            case 156 when id == 1: Save156(dialog); goto default;
             case 200:
                 if (id == 12) Raise(dialog, "open_new_editor", "");
                 if (id == 11) Raise200Mandate(dialog);
+                if (id == 13 || id == -99) Created200(dialog);
                 goto default;
             case 211:
                 if (id == 10 || id == 12 || id == 14 || id == 16) Raise(dialog, "open_dlg_247", "247");

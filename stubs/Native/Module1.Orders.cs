@@ -1,5 +1,5 @@
 // Stand-in for the native backend: the dialogs of international payments (248 and its sub-dialogs
-// 185, 211, 212, 214, 247, 319; 216) and of payment orders (198, 200, 220, 221, 326). They fill the
+// 185, 211, 212, 214, 247, 319; 216) and of payment orders (198 with 156, 200, 220, 221, 326). They fill the
 // lists and values the view models read from the records of the store or from plain values, and
 // raise the follow-up callbacks at the buttons that open them (see Module1.cs).
 
@@ -267,9 +267,45 @@ public static unsafe partial class Module1
                 Text(r, 42010), (Text(r, 42006) == "S" ? "-" : "") + Convert.ToString(r.TryGetValue(42005, out object amount) ? amount : "", CultureInfo.CurrentCulture))));
     }
 
-    /// <summary>SEPA mandates (200, context 14000): the positions (table 14000).</summary>
+    /// <summary>
+    /// Save (156/1) of a new manual entry of 198's account (parameter "156\talias"): stores it as
+    /// a turnover (table 42000) and refills the entries of the open dialog 198. An edited entry
+    /// (parameter "156\talias\t1") is not stored.
+    /// </summary>
+    private static void Save156(Dialog dialog)
+    {
+        string alias = ParamField(dialog, 1);
+        if (alias == "" || ParamField(dialog, 2) == "1" || !DateTime.TryParseExact(ReadMember(dialog, 4)?.Trim(), new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day)
+            || !decimal.TryParse(ReadMember(dialog, 8), NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount))
+        {
+            return;
+        }
+        int lfdnr = Records(42).Where(r => Text(r, 42000) == alias).Select(r => int.TryParse(Text(r, 42004), out int n) ? n : 0).DefaultIfEmpty(0).Max() + 1;
+        AddRecord(42, new Dictionary<int, object>
+        {
+            { 42000, alias }, { 42001, day }, { 42002, day }, { 42004, lfdnr }, { 42005, Math.Abs(amount) },
+            { 42006, ReadMember(dialog, 9) == "+" ? "H" : "S" }, { 42007, string.IsNullOrWhiteSpace(ReadMember(dialog, 6)) ? "EUR" : ReadMember(dialog, 6).Trim() }, { 42010, ReadMember(dialog, 11) ?? "" },
+            { 42037, ReadMember(dialog, 13) ?? "" }, { 42038, ReadMember(dialog, 15) ?? "" },
+        });
+        Dialog entries;
+        lock (dialogs)
+        {
+            entries = dialogs.Values.LastOrDefault(d => d.Nr == 198);
+        }
+        if (entries != null)
+        {
+            Entries198(entries, ReadMember(entries, 4));
+        }
+    }
+
+    /// <summary>SEPA mandates (200, context 14000): the positions (table 14000); mass orders (200 without context): the payees (table 10000).</summary>
     private static void Created200(Dialog dialog)
     {
+        if (dialog.Param != "14000")
+        {
+            FillTable(dialog, 14, "ID\tName\tZusatz\tGruppe", Records(10).Select(r => string.Join("\t", Text(r, 10000), Text(r, 10001), Text(r, 10002), Text(r, 10014))));
+            return;
+        }
         FillTable(dialog, 14, "Alias\tName\tIBAN\tReferenz\tBLZ\tKonto", Records(14).Select(r => string.Join("\t",
             Text(r, 14000), Text(r, 14007), Text(r, 14003), Text(r, 14004), Text(r, 14001), Text(r, 14002))));
     }
