@@ -123,7 +123,8 @@ public static unsafe partial class Module1
         switch (dialog.Nr)
         {
             case 116:
-            case 124: return DestroyAnswer(dialog);
+            case 124:
+            case 216: return DestroyAnswer(dialog);
             default:
                 return 0;
         }
@@ -198,9 +199,7 @@ public static unsafe partial class Module1
             case 211:
                 if (id == 10 || id == 12 || id == 14 || id == 16) Raise(dialog, "open_dlg_247", "247");
                 goto default;
-            case 216:
-                if (id == 1) Raise(dialog, "open_dlg_249", "249");
-                goto default;
+            case 216: Pressed216(dialog, id); goto default;
             case 220:
                 if (id == 13) Orders220(dialog, ReadMember(dialog, 13));
                 if (id == 16 && FirstCell(dialog, 14) != "") Raise(dialog, "open_win_221", FirstCell(dialog, 14));
@@ -213,10 +212,12 @@ public static unsafe partial class Module1
                 if (id == 6) MoveSelected(dialog, 4, 8);
                 goto default;
             case 248: Pressed248(dialog, id); goto default;
+            case 115 when id == 1: MassSelectionList(dialog); goto default;
             case 116 when id == 1: CreateJobs(dialog); goto default;
             case 124 when id == 1: Transfer(); goto default;
             case 124 when id == JOB_TIMER_BUTTON: RunUnattended(dialog); goto default;
             case 226 when id == 6: PrepaidAccount(dialog); goto default;
+            case 227 when id == 4: ShowAccount(dialog, 4, 13, 14); goto default;
             case 226 when id == 8: PrepaidProvider(dialog); goto default;
             case 229 when id == 5: ReleaseEbicsBank(dialog); goto default;
             case 235 when id == 12: ShowAccount(dialog, 12, 22, 24); goto default;

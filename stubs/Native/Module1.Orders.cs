@@ -1,7 +1,8 @@
 // Stand-in for the native backend: the dialogs of international payments (248 and its sub-dialogs
 // 185, 211, 212, 214, 247, 319; 216) and of payment orders (198, 200, 220, 221, 326). They fill the
 // lists and values the view models read from the records of the store or from plain values, and
-// raise the follow-up callbacks at the buttons that open them (see Module1.cs).
+// raise the follow-up callbacks at the buttons that open them; 248 stores the international order
+// it saves and deletes the one it deletes (table 82000) (see Module1.cs).
 
 using System;
 using System.Collections.Generic;
@@ -121,6 +122,15 @@ public static unsafe partial class Module1
             Select(dialog, 4, Text(order, 82001));
             Select(dialog, 10, Text(order, 82002));
             PayeeChosen(dialog, Text(order, 82002));
+            Select(dialog, 16, (Text(order, 82034) + " " + Text(order, 82004)).Trim());
+            Select(dialog, 28, Text(order, 82022));
+            WriteMember(dialog, 30, Convert.ToString(order.TryGetValue(82008, out object amount) ? amount : "", CultureInfo.CurrentCulture));
+            WriteMember(dialog, 49, order.TryGetValue(82005, out object due) && due is DateTime d ? d.ToString("dd.MM.yy", CultureInfo.InvariantCulture) : "");
+            for (int i = 0; i < 4; i++)
+            {
+                WriteMember(dialog, 34 + i, Text(order, 82012 + i));
+            }
+            WriteMember(dialog, 56, Text(order, 82049));
         }
         else if (aliases.Count > 0)
         {
@@ -165,7 +175,44 @@ public static unsafe partial class Module1
             case 58:
                 Raise(dialog, "open_dlg_211", "211");
                 break;
+            case 1 when ParamField(dialog, 1) == "1053":
+            case 75 when ParamField(dialog, 1) == "1055":
+                Save248(dialog);
+                break;
+            case 73 when ParamField(dialog, 1) == "1055":
+                DeleteRecords(82, 82000, int.Parse(ParamField(dialog, 2)));
+                break;
         }
+    }
+
+    /// <summary>
+    /// Stores the order of 248 (table 82000): a new one (1053) under the next number, an edited
+    /// one (1055) under its own; account, payee and his account ("lfdnr IBAN"), amount, currency,
+    /// due date, type, charges, purpose lines, group and voucher number.
+    /// </summary>
+    private static void Save248(Dialog dialog)
+    {
+        long number = ParamField(dialog, 1) == "1055" ? long.Parse(ParamField(dialog, 2))
+            : Records(82).Select(r => long.TryParse(Text(r, 82000), out long n) ? n : 0).DefaultIfEmpty(0).Max() + 1;
+        string account = ReadMember(dialog, 16) ?? "", group = ReadMember(dialog, 54);
+        DateTime.TryParseExact(ReadMember(dialog, 49), new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime due);
+        decimal.TryParse(ReadMember(dialog, 30), NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount);
+        int.TryParse(LeadingNumber(account), out int accountNr);
+        var groupRecord = Records(85).FirstOrDefault(r => Text(r, 85001) == group);
+        var values = new Dictionary<int, object>
+        {
+            { 82000, number }, { 82001, ReadMember(dialog, 4) ?? "" }, { 82002, ReadMember(dialog, 10) ?? "" },
+            { 82003, ReadMember(dialog, 18) ?? "" }, { 82004, account.Substring(LeadingNumber(account).Length).Trim() },
+            { 82005, due }, { 82041, due }, { 82040, due }, { 82008, amount }, { 82022, ReadMember(dialog, 28) ?? "" },
+            { 82006, LeadingNumber(ReadMember(dialog, 47)) == "" ? "00" : LeadingNumber(ReadMember(dialog, 47)) },
+            { 82026, ReadMember(dialog, 24) ?? "" }, { 82034, accountNr }, { 82049, ReadMember(dialog, 56) ?? "" },
+            { 82036, groupRecord == null ? 0 : (int)Number(groupRecord, 85000) },
+        };
+        for (int i = 0; i < 4; i++)
+        {
+            values[82012 + i] = ReadMember(dialog, 34 + i) ?? "";
+        }
+        StoreRecord(82, r => Text(r, 82000) == number.ToString(CultureInfo.InvariantCulture), values);
     }
 
     private static string LeadingNumber(string text) => new string((text ?? "").TakeWhile(char.IsDigit).ToArray());
@@ -243,6 +290,26 @@ public static unsafe partial class Module1
     {
         FillList(dialog, 4, Records(82).Select(r => string.Join("\t", Text(r, 82000), Text(r, 82002), Text(r, 82008), Text(r, 82022),
             r.TryGetValue(82005, out object due) && due is DateTime d ? d.ToString("dd.MM.yyyy") : "")).ToList());
+    }
+
+    /// <summary>
+    /// DTAZV processing (216), button 1: opens the dispatcher (249); in the send modes (5 HBCI,
+    /// 6 EBICS) the dialog's destroy then opens the job execution.
+    /// </summary>
+    private static void Pressed216(Dialog dialog, int id)
+    {
+        if (id != 1)
+        {
+            return;
+        }
+        Raise(dialog, "open_dlg_249", "249");
+        if (dialog.Param == "5" || dialog.Param == "6")
+        {
+            lock (jobsMade)
+            {
+                jobsMade.Add(dialog);
+            }
+        }
     }
 
     // ---- payment orders ----

@@ -2,7 +2,8 @@
 // file drops (see Module1.cs). They fill the lists and values their view models read, from the
 // records (accounts, jobs, bank accesses), the bank parameter files of the data folder or plain
 // values, and raise the follow-up dialog, the end of a transfer or the end of an unattended run
-// that the view models wait for. Nothing is sent, created or imported.
+// that the view models wait for; the turnover lists (115) show the stored turnovers as a print
+// preview. Nothing is sent, created or imported.
 
 using System;
 using System.Collections.Generic;
@@ -169,6 +170,56 @@ public static unsafe partial class Module1
     }
 
     // ---- when a button is pressed ----
+
+    /// <summary>
+    /// Turnover lists (115, button 1; the tag is the first int of the block the parameter
+    /// addresses): the turnovers (table 42000) of the chosen accounts (all when none is chosen)
+    /// from member 16 to 23 (dd.MM.yy) as a print preview: a list (1118), a list per account
+    /// (1119), the sums per account and day (1238) or per category (1284).
+    /// </summary>
+    private static void MassSelectionList(Dialog dialog)
+    {
+        int tag = long.TryParse(dialog.Param, out long block) && block != 0 ? Marshal.ReadInt32(new IntPtr(block)) : 0;
+        if (tag != 1118 && tag != 1119 && tag != 1238 && tag != 1284)
+        {
+            return;
+        }
+        var entries = ListEntries(dialog, 10);
+        var chosen = entries.Where(e => e.Value).Select(e => e.Key.Split('\t')[0].Trim()).ToList();
+        var formats = new[] { "dd.MM.yy", "dd.MM.yyyy" };
+        bool hasFrom = DateTime.TryParseExact(ReadMember(dialog, 16), formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime from);
+        bool hasTo = DateTime.TryParseExact(ReadMember(dialog, 23), formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime to);
+        var turnovers = Records(42)
+            .Where(r => chosen.Count == 0 || chosen.Contains(Text(r, 42000)))
+            .Select(r => new { Alias = Text(r, 42000), Day = r.TryGetValue(42001, out object d) && d is DateTime day ? day.Date : DateTime.MinValue,
+                Amount = (Text(r, 42006) == "S" ? -1 : 1) * Number(r, 42005), Text = Text(r, 42010), Category = Text(r, 42037) })
+            .Where(t => (!hasFrom || t.Day >= from) && (!hasTo || t.Day <= to))
+            .OrderBy(t => t.Alias).ThenBy(t => t.Day).ToList();
+        var culture = CultureInfo.GetCultureInfo("de-DE");
+        string Line(DateTime day, string alias, decimal amount, string text) => string.Format(culture, "{0:dd.MM.yyyy}  {1,-15} {2,15:N2}  {3}", day, alias, amount, text);
+        var lines = new List<string> { "F:Zeitraum " + (hasFrom ? from.ToString("dd.MM.yyyy") : "") + " - " + (hasTo ? to.ToString("dd.MM.yyyy") : "") };
+        switch (tag)
+        {
+            case 1118:
+                lines.AddRange(turnovers.Select(t => Line(t.Day, t.Alias, t.Amount, t.Text)));
+                break;
+            case 1119:
+                foreach (var account in turnovers.GroupBy(t => t.Alias))
+                {
+                    lines.Add("F:" + account.Key);
+                    lines.AddRange(account.Select(t => Line(t.Day, t.Alias, t.Amount, t.Text)));
+                }
+                break;
+            case 1238:
+                lines.AddRange(turnovers.GroupBy(t => new { t.Alias, t.Day }).Select(g => Line(g.Key.Day, g.Key.Alias, g.Sum(t => t.Amount), "")));
+                break;
+            default:
+                lines.AddRange(turnovers.GroupBy(t => t.Category).OrderBy(g => g.Key).Select(g => string.Format(culture, "{0,-30} {1,15:N2}", g.Key, g.Sum(t => t.Amount))));
+                break;
+        }
+        lines.Add(string.Format(culture, "F:Summe {0:N2}", turnovers.Sum(t => t.Amount)));
+        ShowDocument("PrintPreview", tag == 1284 ? "Umsätze je Kategorie" : tag == 1238 ? "Umsätze je Tag" : "Umsatzliste", lines);
+    }
 
     /// <summary>
     /// Creating payment jobs (116, button 1) opens the dispatcher (201) with the dialog's mode;
