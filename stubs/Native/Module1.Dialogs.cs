@@ -196,6 +196,10 @@ public static unsafe partial class Module1
                 if (id == 12) Raise(dialog, "open_new_editor", "");
                 if (id == 11) Raise200Mandate(dialog);
                 goto default;
+            case 212: return Pressed212(dialog, id);
+            case 214:
+                if (id == 1) Save214(dialog);
+                goto default;
             case 211:
                 if (id == 10 || id == 12 || id == 14 || id == 16) Raise(dialog, "open_dlg_247", "247");
                 goto default;

@@ -2,7 +2,8 @@
 // 185, 211, 212, 214, 247, 319; 216) and of payment orders (198, 200, 220, 221, 326). They fill the
 // lists and values the view models read from the records of the store or from plain values, and
 // raise the follow-up callbacks at the buttons that open them; 248 stores the international order
-// it saves and deletes the one it deletes (table 82000) (see Module1.cs).
+// it saves and deletes the one it deletes (table 82000), 212 and 214 the payee and his accounts
+// (80000, 81000) (see Module1.cs).
 
 using System;
 using System.Collections.Generic;
@@ -254,6 +255,98 @@ public static unsafe partial class Module1
         WriteMember(dialog, 18, Text(customer, 80004));
         WriteMember(dialog, 7, Text(customer, 80005) == "" ? "0" : Text(customer, 80005));
         WriteMember(dialog, 9, Text(customer, 80009));
+    }
+
+    /// <summary>
+    /// Buttons of the payee (212) and their answers: 1 stores the payee (table 80000) under his
+    /// id and answers 0 (1 without an id), 21 deletes him with his accounts and answers 0, 29
+    /// deletes his account whose number member 26 holds and answers 2; other buttons 1.
+    /// </summary>
+    private static int Pressed212(Dialog dialog, int id)
+    {
+        string payee = ReadMember(dialog, 5) ?? "";
+        if (payee == "")
+        {
+            payee = ParamField(dialog, 1);
+        }
+        switch (id)
+        {
+            case 1:
+                if (payee == "")
+                {
+                    return 1;
+                }
+                int.TryParse(ReadMember(dialog, 7), out int code);
+                StoreRecord(80, r => Text(r, 80000) == payee, new Dictionary<int, object>
+                {
+                    { 80000, payee }, { 80001, ReadMember(dialog, 12) ?? "" }, { 80002, ReadMember(dialog, 14) ?? "" },
+                    { 80003, ReadMember(dialog, 16) ?? "" }, { 80004, ReadMember(dialog, 18) ?? "" }, { 80005, code },
+                    { 80009, ReadMember(dialog, 9) ?? "" },
+                });
+                return 0;
+            case 21:
+                DeleteWhere(81, r => Text(r, 81000) == payee);
+                DeleteWhere(80, r => Text(r, 80000) == payee);
+                return 0;
+            case 29:
+                string number = LeadingNumber(ReadMember(dialog, 26));
+                DeleteWhere(81, r => Text(r, 81000) == payee && Text(r, 81001) == number);
+                return 2;
+            default:
+                return 1;
+        }
+    }
+
+    /// <summary>
+    /// Saving a payee account (214, button 1): stores it (table 81000) under the payee and number
+    /// of the parameter, a new one (number 0 or none) under the payee's next number.
+    /// </summary>
+    private static void Save214(Dialog dialog)
+    {
+        string payee = ParamField(dialog, 1);
+        int.TryParse(LeadingNumber(ParamField(dialog, 2)), out int number);
+        if (number == 0)
+        {
+            number = Records(81).Where(r => Text(r, 81000) == payee).Select(r => (int)Number(r, 81001)).DefaultIfEmpty(0).Max() + 1;
+        }
+        int.TryParse(ReadMember(dialog, 5), out int code);
+        var values = new Dictionary<int, object>
+        {
+            { 81000, payee }, { 81001, number }, { 81002, ReadMember(dialog, 42) ?? "" }, { 81003, ReadMember(dialog, 38) ?? "" },
+            { 81009, code }, { 81010, ReadMember(dialog, 10) ?? "" }, { 81012, ReadMember(dialog, 16) ?? "" },
+            { 81013, ReadMember(dialog, 44) ?? "" }, { 81021, ReadMember(dialog, 13) ?? "" },
+        };
+        for (int i = 0; i < 4; i++)
+        {
+            values[81005 + i] = ReadMember(dialog, 33 + i) ?? "";
+        }
+        StoreRecord(81, r => Text(r, 81000) == payee && (int)Number(r, 81001) == number, values);
+    }
+
+    /// <summary>Deletes the records of table tableNr that match.</summary>
+    private static void DeleteWhere(int tableNr, Func<Dictionary<int, object>, bool> matches)
+    {
+        IntPtr pdbf = IntPtr.Zero, prec = IntPtr.Zero;
+        xdb_open(tableNr, ref pdbf, ref prec);
+        try
+        {
+            for (int ok = xdb_move((void*)pdbf, (void*)prec, 0, MOVE_FIRST); ok != 0; ok = xdb_move((void*)pdbf, (void*)prec, 0, MOVE_NEXT))
+            {
+                bool found;
+                lock (store)
+                {
+                    found = matches(buffers[prec].Values);
+                }
+                if (found)
+                {
+                    xdb_del_meld((void*)pdbf, (void*)prec, 0);
+                }
+            }
+        }
+        finally
+        {
+            xdb_close((void*)pdbf, (void*)prec);
+        }
     }
 
     /// <summary>
