@@ -228,6 +228,9 @@ public static unsafe partial class Module1
             case 251 when id == 1: Raise(dialog, "open_dlg_116", "11"); goto default;
             case 251 when id == 4: RebookingGroup(dialog); goto default;
             case 252 when id == 30: CashManagementOverview(dialog); goto default;
+            case 252 when id == 4: CashManagementAccount(dialog); goto default;
+            case 252 when id == 17: CashManagementTarget(dialog); goto default;
+            case 252 when id == 1: SaveCashManagement(dialog); goto default;
             case 253 when id == 12: ShowAccount(dialog, 12, 18, 19); goto default;
             case 253 when id == 1 || id == 16 || id == 22 || id == 23 || id == 26: Transfer(); goto default;
             default:

@@ -3,7 +3,8 @@
 // records (accounts, jobs, bank accesses), the bank parameter files of the data folder or plain
 // values, and raise the follow-up dialog, the end of a transfer or the end of an unattended run
 // that the view models wait for; the turnover lists (115) show the stored turnovers as a print
-// preview. Nothing is sent, created or imported.
+// preview, the cash management parameters (252) are stored in their account. Nothing is sent,
+// created or imported.
 
 using System;
 using System.Collections.Generic;
@@ -133,12 +134,74 @@ public static unsafe partial class Module1
         return 1;
     }
 
-    /// <summary>Cash management parameters (252): the accounts and the text keys.</summary>
+    /// <summary>Cash management parameters (252): the accounts, the account groups and the text keys.</summary>
     private static int CreatedCashManagement(Dialog dialog)
     {
         FillList(dialog, 4, Aliases());
+        FillList(dialog, 7, Records(12).Select(a => Text(a, FKO_CM_GRUPPE)).Where(g => g.Length > 0).Distinct());
         FillList(dialog, 20, new[] { "51", "53", "54" });
         return 1;
+    }
+
+    // the amount and sign members of 252 (base, maximum, credit) with their account fields (12039 to 12044)
+    private static readonly int[,] cashManagementFields = { { 9, 12039 }, { 10, 12040 }, { 12, 12041 }, { 13, 12042 }, { 15, 12043 }, { 16, 12044 } };
+
+    /// <summary>
+    /// Cash management parameters (252), account chosen (button 4): its group, amounts with
+    /// signs, target flag, text key and purpose; the base and maximum amounts show for an
+    /// account that is not the target account.
+    /// </summary>
+    private static void CashManagementAccount(Dialog dialog)
+    {
+        string alias = ReadMember(dialog, 4);
+        var account = Records(12).FirstOrDefault(a => Text(a, FKO_ALIAS) == alias);
+        if (account == null)
+        {
+            return;
+        }
+        bool target = account.TryGetValue(FKO_CM_ZIELKONTO, out object t) && t is bool b && b;
+        WriteMember(dialog, 7, Text(account, FKO_CM_GRUPPE));
+        for (int i = 0; i < cashManagementFields.GetLength(0); i++)
+        {
+            int field = cashManagementFields[i, 1];
+            WriteMember(dialog, cashManagementFields[i, 0], field % 2 == 1 ? Convert.ToString(Number(account, field), CultureInfo.CurrentCulture) : Text(account, field));
+        }
+        WriteMember(dialog, 17, target ? "1" : "0");
+        Select(dialog, 20, Text(account, 12045));
+        WriteMember(dialog, 25, Text(account, 12048));
+        CashManagementTarget(dialog);
+    }
+
+    /// <summary>Cash management parameters (252), target flag (17) changed: the base and maximum amounts show unless it is set.</summary>
+    private static void CashManagementTarget(Dialog dialog)
+    {
+        string visible = ReadMember(dialog, 17) == "1" ? "0" : "1";
+        foreach (int id in new[] { 9, 10, 12, 13 })
+        {
+            CallDialog(dialog.Dt, id, "vi", visible);
+        }
+    }
+
+    /// <summary>Cash management parameters (252), saved (button 1): the members into the chosen account (table 12000).</summary>
+    private static void SaveCashManagement(Dialog dialog)
+    {
+        string alias = ReadMember(dialog, 4);
+        if (string.IsNullOrEmpty(alias) || !Records(12).Any(a => Text(a, FKO_ALIAS) == alias))
+        {
+            return;
+        }
+        var values = new Dictionary<int, object>
+        {
+            { FKO_CM_GRUPPE, ReadMember(dialog, 7) ?? "" }, { FKO_CM_ZIELKONTO, ReadMember(dialog, 17) == "1" },
+            { 12045, ReadMember(dialog, 20) ?? "" }, { 12048, ReadMember(dialog, 25) ?? "" },
+        };
+        for (int i = 0; i < cashManagementFields.GetLength(0); i++)
+        {
+            string value = ReadMember(dialog, cashManagementFields[i, 0]) ?? "";
+            decimal.TryParse(value, NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount);
+            values[cashManagementFields[i, 1]] = cashManagementFields[i, 1] % 2 == 1 ? (object)amount : value;
+        }
+        StoreRecord(12, a => Text(a, FKO_ALIAS) == alias, values);
     }
 
     /// <summary>A dialog whose list member id holds the accounts (226: 6, 235: 12).</summary>
