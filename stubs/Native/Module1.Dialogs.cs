@@ -123,7 +123,8 @@ public static unsafe partial class Module1
         switch (dialog.Nr)
         {
             case 116:
-            case 124: return DestroyAnswer(dialog);
+            case 124:
+            case 216: return DestroyAnswer(dialog);
             default:
                 return 0;
         }
@@ -197,12 +198,14 @@ public static unsafe partial class Module1
                 if (id == 11) Raise200Mandate(dialog);
                 if (id == 13 || id == -99) Created200(dialog);
                 goto default;
+            case 212: return Pressed212(dialog, id);
+            case 214:
+                if (id == 1) Save214(dialog);
+                goto default;
             case 211:
                 if (id == 10 || id == 12 || id == 14 || id == 16) Raise(dialog, "open_dlg_247", "247");
                 goto default;
-            case 216:
-                if (id == 1) Raise(dialog, "open_dlg_249", "249");
-                goto default;
+            case 216: Pressed216(dialog, id); goto default;
             case 220:
                 if (id == 13) Orders220(dialog, ReadMember(dialog, 13));
                 if (id == 16 && FirstCell(dialog, 14) != "") Raise(dialog, "open_win_221", FirstCell(dialog, 14));
@@ -215,16 +218,21 @@ public static unsafe partial class Module1
                 if (id == 6) MoveSelected(dialog, 4, 8);
                 goto default;
             case 248: Pressed248(dialog, id); goto default;
+            case 115 when id == 1: MassSelectionList(dialog); goto default;
             case 116 when id == 1: CreateJobs(dialog); goto default;
             case 124 when id == 1: Transfer(); goto default;
             case 124 when id == JOB_TIMER_BUTTON: RunUnattended(dialog); goto default;
             case 226 when id == 6: PrepaidAccount(dialog); goto default;
+            case 227 when id == 4: ShowAccount(dialog, 4, 13, 14); goto default;
             case 226 when id == 8: PrepaidProvider(dialog); goto default;
             case 229 when id == 5: ReleaseEbicsBank(dialog); goto default;
             case 235 when id == 12: ShowAccount(dialog, 12, 22, 24); goto default;
             case 251 when id == 1: Raise(dialog, "open_dlg_116", "11"); goto default;
             case 251 when id == 4: RebookingGroup(dialog); goto default;
             case 252 when id == 30: CashManagementOverview(dialog); goto default;
+            case 252 when id == 4: CashManagementAccount(dialog); goto default;
+            case 252 when id == 17: CashManagementTarget(dialog); goto default;
+            case 252 when id == 1: SaveCashManagement(dialog); goto default;
             case 253 when id == 12: ShowAccount(dialog, 12, 18, 19); goto default;
             case 253 when id == 1 || id == 16 || id == 22 || id == 23 || id == 26: Transfer(); goto default;
             default:

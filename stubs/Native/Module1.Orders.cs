@@ -1,7 +1,9 @@
 // Stand-in for the native backend: the dialogs of international payments (248 and its sub-dialogs
 // 185, 211, 212, 214, 247, 319; 216) and of payment orders (198 with 156, 200, 220, 221, 326). They fill the
 // lists and values the view models read from the records of the store or from plain values, and
-// raise the follow-up callbacks at the buttons that open them (see Module1.cs).
+// raise the follow-up callbacks at the buttons that open them; 248 stores the international order
+// it saves and deletes the one it deletes (table 82000), 212 and 214 the payee and his accounts
+// (80000, 81000) (see Module1.cs).
 
 using System;
 using System.Collections.Generic;
@@ -121,6 +123,15 @@ public static unsafe partial class Module1
             Select(dialog, 4, Text(order, 82001));
             Select(dialog, 10, Text(order, 82002));
             PayeeChosen(dialog, Text(order, 82002));
+            Select(dialog, 16, (Text(order, 82034) + " " + Text(order, 82004)).Trim());
+            Select(dialog, 28, Text(order, 82022));
+            WriteMember(dialog, 30, Convert.ToString(order.TryGetValue(82008, out object amount) ? amount : "", CultureInfo.CurrentCulture));
+            WriteMember(dialog, 49, order.TryGetValue(82005, out object due) && due is DateTime d ? d.ToString("dd.MM.yy", CultureInfo.InvariantCulture) : "");
+            for (int i = 0; i < 4; i++)
+            {
+                WriteMember(dialog, 34 + i, Text(order, 82012 + i));
+            }
+            WriteMember(dialog, 56, Text(order, 82049));
         }
         else if (aliases.Count > 0)
         {
@@ -165,7 +176,44 @@ public static unsafe partial class Module1
             case 58:
                 Raise(dialog, "open_dlg_211", "211");
                 break;
+            case 1 when ParamField(dialog, 1) == "1053":
+            case 75 when ParamField(dialog, 1) == "1055":
+                Save248(dialog);
+                break;
+            case 73 when ParamField(dialog, 1) == "1055":
+                DeleteRecords(82, 82000, int.Parse(ParamField(dialog, 2)));
+                break;
         }
+    }
+
+    /// <summary>
+    /// Stores the order of 248 (table 82000): a new one (1053) under the next number, an edited
+    /// one (1055) under its own; account, payee and his account ("lfdnr IBAN"), amount, currency,
+    /// due date, type, charges, purpose lines, group and voucher number.
+    /// </summary>
+    private static void Save248(Dialog dialog)
+    {
+        long number = ParamField(dialog, 1) == "1055" ? long.Parse(ParamField(dialog, 2))
+            : Records(82).Select(r => long.TryParse(Text(r, 82000), out long n) ? n : 0).DefaultIfEmpty(0).Max() + 1;
+        string account = ReadMember(dialog, 16) ?? "", group = ReadMember(dialog, 54);
+        DateTime.TryParseExact(ReadMember(dialog, 49), new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime due);
+        decimal.TryParse(ReadMember(dialog, 30), NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount);
+        int.TryParse(LeadingNumber(account), out int accountNr);
+        var groupRecord = Records(85).FirstOrDefault(r => Text(r, 85001) == group);
+        var values = new Dictionary<int, object>
+        {
+            { 82000, number }, { 82001, ReadMember(dialog, 4) ?? "" }, { 82002, ReadMember(dialog, 10) ?? "" },
+            { 82003, ReadMember(dialog, 18) ?? "" }, { 82004, account.Substring(LeadingNumber(account).Length).Trim() },
+            { 82005, due }, { 82041, due }, { 82040, due }, { 82008, amount }, { 82022, ReadMember(dialog, 28) ?? "" },
+            { 82006, LeadingNumber(ReadMember(dialog, 47)) == "" ? "00" : LeadingNumber(ReadMember(dialog, 47)) },
+            { 82026, ReadMember(dialog, 24) ?? "" }, { 82034, accountNr }, { 82049, ReadMember(dialog, 56) ?? "" },
+            { 82036, groupRecord == null ? 0 : (int)Number(groupRecord, 85000) },
+        };
+        for (int i = 0; i < 4; i++)
+        {
+            values[82012 + i] = ReadMember(dialog, 34 + i) ?? "";
+        }
+        StoreRecord(82, r => Text(r, 82000) == number.ToString(CultureInfo.InvariantCulture), values);
     }
 
     private static string LeadingNumber(string text) => new string((text ?? "").TakeWhile(char.IsDigit).ToArray());
@@ -210,6 +258,98 @@ public static unsafe partial class Module1
     }
 
     /// <summary>
+    /// Buttons of the payee (212) and their answers: 1 stores the payee (table 80000) under his
+    /// id and answers 0 (1 without an id), 21 deletes him with his accounts and answers 0, 29
+    /// deletes his account whose number member 26 holds and answers 2; other buttons 1.
+    /// </summary>
+    private static int Pressed212(Dialog dialog, int id)
+    {
+        string payee = ReadMember(dialog, 5) ?? "";
+        if (payee == "")
+        {
+            payee = ParamField(dialog, 1);
+        }
+        switch (id)
+        {
+            case 1:
+                if (payee == "")
+                {
+                    return 1;
+                }
+                int.TryParse(ReadMember(dialog, 7), out int code);
+                StoreRecord(80, r => Text(r, 80000) == payee, new Dictionary<int, object>
+                {
+                    { 80000, payee }, { 80001, ReadMember(dialog, 12) ?? "" }, { 80002, ReadMember(dialog, 14) ?? "" },
+                    { 80003, ReadMember(dialog, 16) ?? "" }, { 80004, ReadMember(dialog, 18) ?? "" }, { 80005, code },
+                    { 80009, ReadMember(dialog, 9) ?? "" },
+                });
+                return 0;
+            case 21:
+                DeleteWhere(81, r => Text(r, 81000) == payee);
+                DeleteWhere(80, r => Text(r, 80000) == payee);
+                return 0;
+            case 29:
+                string number = LeadingNumber(ReadMember(dialog, 26));
+                DeleteWhere(81, r => Text(r, 81000) == payee && Text(r, 81001) == number);
+                return 2;
+            default:
+                return 1;
+        }
+    }
+
+    /// <summary>
+    /// Saving a payee account (214, button 1): stores it (table 81000) under the payee and number
+    /// of the parameter, a new one (number 0 or none) under the payee's next number.
+    /// </summary>
+    private static void Save214(Dialog dialog)
+    {
+        string payee = ParamField(dialog, 1);
+        int.TryParse(LeadingNumber(ParamField(dialog, 2)), out int number);
+        if (number == 0)
+        {
+            number = Records(81).Where(r => Text(r, 81000) == payee).Select(r => (int)Number(r, 81001)).DefaultIfEmpty(0).Max() + 1;
+        }
+        int.TryParse(ReadMember(dialog, 5), out int code);
+        var values = new Dictionary<int, object>
+        {
+            { 81000, payee }, { 81001, number }, { 81002, ReadMember(dialog, 42) ?? "" }, { 81003, ReadMember(dialog, 38) ?? "" },
+            { 81009, code }, { 81010, ReadMember(dialog, 10) ?? "" }, { 81012, ReadMember(dialog, 16) ?? "" },
+            { 81013, ReadMember(dialog, 44) ?? "" }, { 81021, ReadMember(dialog, 13) ?? "" },
+        };
+        for (int i = 0; i < 4; i++)
+        {
+            values[81005 + i] = ReadMember(dialog, 33 + i) ?? "";
+        }
+        StoreRecord(81, r => Text(r, 81000) == payee && (int)Number(r, 81001) == number, values);
+    }
+
+    /// <summary>Deletes the records of table tableNr that match.</summary>
+    private static void DeleteWhere(int tableNr, Func<Dictionary<int, object>, bool> matches)
+    {
+        IntPtr pdbf = IntPtr.Zero, prec = IntPtr.Zero;
+        xdb_open(tableNr, ref pdbf, ref prec);
+        try
+        {
+            for (int ok = xdb_move((void*)pdbf, (void*)prec, 0, MOVE_FIRST); ok != 0; ok = xdb_move((void*)pdbf, (void*)prec, 0, MOVE_NEXT))
+            {
+                bool found;
+                lock (store)
+                {
+                    found = matches(buffers[prec].Values);
+                }
+                if (found)
+                {
+                    xdb_del_meld((void*)pdbf, (void*)prec, 0);
+                }
+            }
+        }
+        finally
+        {
+            xdb_close((void*)pdbf, (void*)prec);
+        }
+    }
+
+    /// <summary>
     /// Payee account (214, parameter "214\tpayee\tnumber\tcountry code"): the currencies and the
     /// account's fields; the country code of the account, else of the parameter or the payee, else 0.
     /// </summary>
@@ -243,6 +383,26 @@ public static unsafe partial class Module1
     {
         FillList(dialog, 4, Records(82).Select(r => string.Join("\t", Text(r, 82000), Text(r, 82002), Text(r, 82008), Text(r, 82022),
             r.TryGetValue(82005, out object due) && due is DateTime d ? d.ToString("dd.MM.yyyy") : "")).ToList());
+    }
+
+    /// <summary>
+    /// DTAZV processing (216), button 1: opens the dispatcher (249); in the send modes (5 HBCI,
+    /// 6 EBICS) the dialog's destroy then opens the job execution.
+    /// </summary>
+    private static void Pressed216(Dialog dialog, int id)
+    {
+        if (id != 1)
+        {
+            return;
+        }
+        Raise(dialog, "open_dlg_249", "249");
+        if (dialog.Param == "5" || dialog.Param == "6")
+        {
+            lock (jobsMade)
+            {
+                jobsMade.Add(dialog);
+            }
+        }
     }
 
     // ---- payment orders ----

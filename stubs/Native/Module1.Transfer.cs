@@ -2,7 +2,9 @@
 // file drops (see Module1.cs). They fill the lists and values their view models read, from the
 // records (accounts, jobs, bank accesses), the bank parameter files of the data folder or plain
 // values, and raise the follow-up dialog, the end of a transfer or the end of an unattended run
-// that the view models wait for. Nothing is sent, created or imported.
+// that the view models wait for; the turnover lists (115) show the stored turnovers as a print
+// preview, the cash management parameters (252) are stored in their account. Nothing is sent,
+// created or imported.
 
 using System;
 using System.Collections.Generic;
@@ -132,12 +134,74 @@ public static unsafe partial class Module1
         return 1;
     }
 
-    /// <summary>Cash management parameters (252): the accounts and the text keys.</summary>
+    /// <summary>Cash management parameters (252): the accounts, the account groups and the text keys.</summary>
     private static int CreatedCashManagement(Dialog dialog)
     {
         FillList(dialog, 4, Aliases());
+        FillList(dialog, 7, Records(12).Select(a => Text(a, FKO_CM_GRUPPE)).Where(g => g.Length > 0).Distinct());
         FillList(dialog, 20, new[] { "51", "53", "54" });
         return 1;
+    }
+
+    // the amount and sign members of 252 (base, maximum, credit) with their account fields (12039 to 12044)
+    private static readonly int[,] cashManagementFields = { { 9, 12039 }, { 10, 12040 }, { 12, 12041 }, { 13, 12042 }, { 15, 12043 }, { 16, 12044 } };
+
+    /// <summary>
+    /// Cash management parameters (252), account chosen (button 4): its group, amounts with
+    /// signs, target flag, text key and purpose; the base and maximum amounts show for an
+    /// account that is not the target account.
+    /// </summary>
+    private static void CashManagementAccount(Dialog dialog)
+    {
+        string alias = ReadMember(dialog, 4);
+        var account = Records(12).FirstOrDefault(a => Text(a, FKO_ALIAS) == alias);
+        if (account == null)
+        {
+            return;
+        }
+        bool target = account.TryGetValue(FKO_CM_ZIELKONTO, out object t) && t is bool b && b;
+        WriteMember(dialog, 7, Text(account, FKO_CM_GRUPPE));
+        for (int i = 0; i < cashManagementFields.GetLength(0); i++)
+        {
+            int field = cashManagementFields[i, 1];
+            WriteMember(dialog, cashManagementFields[i, 0], field % 2 == 1 ? Convert.ToString(Number(account, field), CultureInfo.CurrentCulture) : Text(account, field));
+        }
+        WriteMember(dialog, 17, target ? "1" : "0");
+        Select(dialog, 20, Text(account, 12045));
+        WriteMember(dialog, 25, Text(account, 12048));
+        CashManagementTarget(dialog);
+    }
+
+    /// <summary>Cash management parameters (252), target flag (17) changed: the base and maximum amounts show unless it is set.</summary>
+    private static void CashManagementTarget(Dialog dialog)
+    {
+        string visible = ReadMember(dialog, 17) == "1" ? "0" : "1";
+        foreach (int id in new[] { 9, 10, 12, 13 })
+        {
+            CallDialog(dialog.Dt, id, "vi", visible);
+        }
+    }
+
+    /// <summary>Cash management parameters (252), saved (button 1): the members into the chosen account (table 12000).</summary>
+    private static void SaveCashManagement(Dialog dialog)
+    {
+        string alias = ReadMember(dialog, 4);
+        if (string.IsNullOrEmpty(alias) || !Records(12).Any(a => Text(a, FKO_ALIAS) == alias))
+        {
+            return;
+        }
+        var values = new Dictionary<int, object>
+        {
+            { FKO_CM_GRUPPE, ReadMember(dialog, 7) ?? "" }, { FKO_CM_ZIELKONTO, ReadMember(dialog, 17) == "1" },
+            { 12045, ReadMember(dialog, 20) ?? "" }, { 12048, ReadMember(dialog, 25) ?? "" },
+        };
+        for (int i = 0; i < cashManagementFields.GetLength(0); i++)
+        {
+            string value = ReadMember(dialog, cashManagementFields[i, 0]) ?? "";
+            decimal.TryParse(value, NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount);
+            values[cashManagementFields[i, 1]] = cashManagementFields[i, 1] % 2 == 1 ? (object)amount : value;
+        }
+        StoreRecord(12, a => Text(a, FKO_ALIAS) == alias, values);
     }
 
     /// <summary>A dialog whose list member id holds the accounts (226: 6, 235: 12).</summary>
@@ -169,6 +233,56 @@ public static unsafe partial class Module1
     }
 
     // ---- when a button is pressed ----
+
+    /// <summary>
+    /// Turnover lists (115, button 1; the tag is the first int of the block the parameter
+    /// addresses): the turnovers (table 42000) of the chosen accounts (all when none is chosen)
+    /// from member 16 to 23 (dd.MM.yy) as a print preview: a list (1118), a list per account
+    /// (1119), the sums per account and day (1238) or per category (1284).
+    /// </summary>
+    private static void MassSelectionList(Dialog dialog)
+    {
+        int tag = long.TryParse(dialog.Param, out long block) && block != 0 ? Marshal.ReadInt32(new IntPtr(block)) : 0;
+        if (tag != 1118 && tag != 1119 && tag != 1238 && tag != 1284)
+        {
+            return;
+        }
+        var entries = ListEntries(dialog, 10);
+        var chosen = entries.Where(e => e.Value).Select(e => e.Key.Split('\t')[0].Trim()).ToList();
+        var formats = new[] { "dd.MM.yy", "dd.MM.yyyy" };
+        bool hasFrom = DateTime.TryParseExact(ReadMember(dialog, 16), formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime from);
+        bool hasTo = DateTime.TryParseExact(ReadMember(dialog, 23), formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime to);
+        var turnovers = Records(42)
+            .Where(r => chosen.Count == 0 || chosen.Contains(Text(r, 42000)))
+            .Select(r => new { Alias = Text(r, 42000), Day = r.TryGetValue(42001, out object d) && d is DateTime day ? day.Date : DateTime.MinValue,
+                Amount = (Text(r, 42006) == "S" ? -1 : 1) * Number(r, 42005), Text = Text(r, 42010), Category = Text(r, 42037) })
+            .Where(t => (!hasFrom || t.Day >= from) && (!hasTo || t.Day <= to))
+            .OrderBy(t => t.Alias).ThenBy(t => t.Day).ToList();
+        var culture = CultureInfo.GetCultureInfo("de-DE");
+        string Line(DateTime day, string alias, decimal amount, string text) => string.Format(culture, "{0:dd.MM.yyyy}  {1,-15} {2,15:N2}  {3}", day, alias, amount, text);
+        var lines = new List<string> { "F:Zeitraum " + (hasFrom ? from.ToString("dd.MM.yyyy") : "") + " - " + (hasTo ? to.ToString("dd.MM.yyyy") : "") };
+        switch (tag)
+        {
+            case 1118:
+                lines.AddRange(turnovers.Select(t => Line(t.Day, t.Alias, t.Amount, t.Text)));
+                break;
+            case 1119:
+                foreach (var account in turnovers.GroupBy(t => t.Alias))
+                {
+                    lines.Add("F:" + account.Key);
+                    lines.AddRange(account.Select(t => Line(t.Day, t.Alias, t.Amount, t.Text)));
+                }
+                break;
+            case 1238:
+                lines.AddRange(turnovers.GroupBy(t => new { t.Alias, t.Day }).Select(g => Line(g.Key.Day, g.Key.Alias, g.Sum(t => t.Amount), "")));
+                break;
+            default:
+                lines.AddRange(turnovers.GroupBy(t => t.Category).OrderBy(g => g.Key).Select(g => string.Format(culture, "{0,-30} {1,15:N2}", g.Key, g.Sum(t => t.Amount))));
+                break;
+        }
+        lines.Add(string.Format(culture, "F:Summe {0:N2}", turnovers.Sum(t => t.Amount)));
+        ShowDocument("PrintPreview", tag == 1284 ? "Umsätze je Kategorie" : tag == 1238 ? "Umsätze je Tag" : "Umsatzliste", lines);
+    }
 
     /// <summary>
     /// Creating payment jobs (116, button 1) opens the dispatcher (201) with the dialog's mode;
