@@ -90,8 +90,8 @@ public static unsafe partial class Module1
         => (int?)Call("DmPostAsk5", typeof(Ask5Callback), defaultButton, button1, button2, button3, button4, title, text, 0u, 0u, null, IntPtr.Zero) ?? 0;
 
     /// <summary>
-    /// The input dialog (DmPostAsk128, dialog 128) for the block: its address goes as the
-    /// parameter, and the block comes back as the dialog left it.
+    /// The input dialog (DmPostAsk128, dialog 128: Created128, Save128) for the block: its
+    /// address goes as the parameter, and the block comes back as the dialog left it.
     /// </summary>
     private static DOC_EINGABE Ask128(DOC_EINGABE input)
     {
@@ -106,6 +106,53 @@ public static unsafe partial class Module1
         {
             Marshal.FreeHGlobal(p);
         }
+    }
+
+    // the input dialog's (128) members: the captions and the inputs of its four lines, and the checkbox
+    private static readonly int[] ASK128_TEXTS = { 3, 6, 9, 13 }, ASK128_INPUTS = { 4, 7, 10, 14 };
+    private const int ASK128_CHECKBOX = 12;
+
+    /// <summary>
+    /// The input dialog (128) opened for a DOC_EINGABE block (its address the parameter): each
+    /// line with a caption shows the caption and its input, the checkbox its state.
+    /// </summary>
+    private static void Created128(Dialog dialog)
+    {
+        if (!long.TryParse(dialog.Param, out long address) || address == 0)
+        {
+            return;
+        }
+        var input = (DOC_EINGABE)Marshal.PtrToStructure(new IntPtr(address), typeof(DOC_EINGABE));
+        string[] texts = { input.f_text1, input.f_text2, input.f_text3, input.f_text4 };
+        string[] values = { input.eingabe1, input.eingabe2, input.eingabe3, input.eingabe4 };
+        for (int i = 0; i < 4; i++)
+        {
+            string shown = string.IsNullOrEmpty(texts[i]) ? "0" : "1";
+            WriteMember(dialog, ASK128_TEXTS[i], texts[i]);
+            WriteMember(dialog, ASK128_INPUTS[i], values[i]);
+            CallDialog(dialog.Dt, ASK128_TEXTS[i], "vi", shown);
+            CallDialog(dialog.Dt, ASK128_INPUTS[i], "vi", shown);
+        }
+        WriteMember(dialog, ASK128_CHECKBOX, input.checked4 != 0 ? "1" : "0");
+        CallDialog(dialog.Dt, ASK128_CHECKBOX, "vi", string.IsNullOrEmpty(input.f_text_checkbox) ? "0" : "1");
+    }
+
+    /// <summary>The input dialog (128), OK: the inputs and the checkbox go back into its block, with ok = 1.</summary>
+    private static void Save128(Dialog dialog)
+    {
+        if (!long.TryParse(dialog.Param, out long address) || address == 0)
+        {
+            return;
+        }
+        var p = new IntPtr(address);
+        var input = (DOC_EINGABE)Marshal.PtrToStructure(p, typeof(DOC_EINGABE));
+        input.eingabe1 = ReadMember(dialog, ASK128_INPUTS[0]) ?? input.eingabe1;
+        input.eingabe2 = ReadMember(dialog, ASK128_INPUTS[1]) ?? input.eingabe2;
+        input.eingabe3 = ReadMember(dialog, ASK128_INPUTS[2]) ?? input.eingabe3;
+        input.eingabe4 = ReadMember(dialog, ASK128_INPUTS[3]) ?? input.eingabe4;
+        input.checked4 = ReadMember(dialog, ASK128_CHECKBOX) == "1" ? 1 : 0;
+        input.ok = 1;
+        Marshal.StructureToPtr(input, p, false);
     }
 
     /// <summary>

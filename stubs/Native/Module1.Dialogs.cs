@@ -52,6 +52,7 @@ public static unsafe partial class Module1
             case 117: Created117(dialog); return 1;
             case 120: Created120(dialog); return 1;
             case 123: Created123(dialog); return 1;
+            case 128: Created128(dialog); return 1;
             case 190: Created190(dialog); return 1;
             case 198: Created198(dialog); return 1;
             case 200: Created200(dialog); return 1;
@@ -68,7 +69,9 @@ public static unsafe partial class Module1
             case 115: return CreatedMassSelection(dialog);
             case 116: return CreatedJobCreation(dialog);
             case 124: return CreatedJobExecution(dialog);
+            case 133: return CreatedFetchJobs(dialog);
             case 135: return CreatedExternalFile(dialog);
+            case 171: return CreatedTransfer(dialog);
             case 226: return CreatedAccounts(dialog, 6);
             case 227: return CreatedStatements(dialog);
             case 229: return CreatedReleaseEbics(dialog);
@@ -184,6 +187,7 @@ public static unsafe partial class Module1
                 if (id == 8) MoveSelected(dialog, 11, 7);
                 if (id == 9) MoveSelected(dialog, 7, 11);
                 goto default;
+            case 128 when id == 1: Save128(dialog); goto default;
             case 123:
                 if (id == 1) Save123(dialog);
                 if (id == 12) Raise(dialog, "open_dlg_120", "120\t" + ReadMember(dialog, 8));
@@ -214,7 +218,8 @@ public static unsafe partial class Module1
                 goto default;
             case 248: Pressed248(dialog, id); goto default;
             case 116 when id == 1: CreateJobs(dialog); goto default;
-            case 124 when id == 1: Transfer(); goto default;
+            case 124 when id == 1: Transfer(dialog); goto default;
+            case 135 when id == 7: ExternalFile(dialog); goto default;
             case 124 when id == JOB_TIMER_BUTTON: RunUnattended(dialog); goto default;
             case 226 when id == 6: PrepaidAccount(dialog); goto default;
             case 226 when id == 8: PrepaidProvider(dialog); goto default;
@@ -224,7 +229,7 @@ public static unsafe partial class Module1
             case 251 when id == 4: RebookingGroup(dialog); goto default;
             case 252 when id == 30: CashManagementOverview(dialog); goto default;
             case 253 when id == 12: ShowAccount(dialog, 12, 18, 19); goto default;
-            case 253 when id == 1 || id == 16 || id == 22 || id == 23 || id == 26: Transfer(); goto default;
+            case 253 when id == 1 || id == 16 || id == 22 || id == 23 || id == 26: Transfer(dialog); goto default;
             default:
                 if (dialog.Nr == 220)
                 {

@@ -59,13 +59,24 @@ public static unsafe partial class Module1
     }
 
     /// <summary>
-    /// Payment job creation (116): the accounts as bank code, account number, alias and holder;
-    /// opened for a dropped file, that file (member 4).
+    /// Payment job creation (116): the accounts (AccountRows); opened for a dropped file, that
+    /// file (member 4).
     /// </summary>
     private static int CreatedJobCreation(Dialog dialog)
     {
         WriteDroppedFile(dialog, 4);
-        FillList(dialog, 6, Records(12).Select(a => Text(a, FKO_BLZ) + "\t" + Text(a, FKO_KTONR) + "\t" + Text(a, FKO_ALIAS) + "\t" + Text(a, FKO_INHABER)));
+        FillList(dialog, 6, AccountRows());
+        return 1;
+    }
+
+    /// <summary>The accounts as rows of bank code, account number, alias and holder.</summary>
+    private static IEnumerable<string> AccountRows()
+        => Records(12).Select(a => Text(a, FKO_BLZ) + "\t" + Text(a, FKO_KTONR) + "\t" + Text(a, FKO_ALIAS) + "\t" + Text(a, FKO_INHABER));
+
+    /// <summary>Fetch job creation (133): the accounts (AccountRows, member 4).</summary>
+    private static int CreatedFetchJobs(Dialog dialog)
+    {
+        FillList(dialog, 4, AccountRows());
         return 1;
     }
 
@@ -97,10 +108,11 @@ public static unsafe partial class Module1
             type.StartsWith("CU") ? "EBICS" : "HBCI 0", type, sum.ToString("0.00", CultureInfo.GetCultureInfo("de-DE")), Text(job, JOB_ERRMELD));
     }
 
-    /// <summary>External file jobs (135): the order types, for HBCI (1048) or EBICS (1341).</summary>
+    /// <summary>External file jobs (135): the accounts (AccountRows, member 4) and the order types, for HBCI (1048) or EBICS (1341).</summary>
     private static int CreatedExternalFile(Dialog dialog)
     {
         WriteDroppedFile(dialog, 8);
+        FillList(dialog, 4, AccountRows());
         FillList(dialog, 6, dialog.Param == "1341"
             ? new[] { "CCT", "CDD", "CDB", "CCC", "CDC", "AZV" }
             : new[] { "SEPA-Überweisung", "SEPA-Lastschrift", "SEPA-Firmenlastschrift", "Auslandszahlung" });
@@ -199,6 +211,48 @@ public static unsafe partial class Module1
         lock (jobsMade)
         {
             return jobsMade.Remove(dialog) ? 1032 : 0;
+        }
+    }
+
+    /// <summary>
+    /// A transfer started from dialog: its data transfer view ("open_datatransfer_viewmodel",
+    /// dialog 171, which CreatedTransfer ends at once), then the start and end (Transfer).
+    /// </summary>
+    private static void Transfer(Dialog dialog)
+    {
+        Raise(dialog, "open_datatransfer_viewmodel", "");
+        Transfer();
+    }
+
+    /// <summary>
+    /// The data transfer dialog (171): there is nothing to transfer, so it reports the end at once
+    /// (WM_HBCI_DONE posted to the window that "get_window_handle" answers), which closes its view.
+    /// </summary>
+    private static int CreatedTransfer(Dialog dialog)
+    {
+        string answer = Raise(dialog, "get_window_handle");
+        if (answer != null && answer.StartsWith("0:") && long.TryParse(answer.Substring(2), out long hwnd) && hwnd != 0)
+        {
+            PostMessage(new IntPtr(hwnd), WM_HBCI_DONE, IntPtr.Zero, IntPtr.Zero);
+        }
+        return 1;
+    }
+
+    // ProfiCash.Helpers.WM.HBCI_DONE
+    private const uint WM_HBCI_DONE = 0x0400 + 54;
+
+    [DllImport("user32.dll")]
+    private static extern bool PostMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
+
+    /// <summary>External file jobs (135), file button: asks for the file (DmPostFileOpen) into the file name member (8).</summary>
+    private static void ExternalFile(Dialog dialog)
+    {
+        string current = ReadMember(dialog, 8) ?? "";
+        string folder = Path.GetDirectoryName(current);
+        string file = AskFile("Datei auswählen", "Alle Dateien (*.*)|*.*", string.IsNullOrEmpty(folder) ? DataFolder() : folder, Path.GetFileName(current));
+        if (file != null)
+        {
+            WriteMember(dialog, 8, file);
         }
     }
 
