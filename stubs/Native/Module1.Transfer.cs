@@ -1,8 +1,9 @@
 // Stand-in for the native backend: the dialogs of account information and data transfer and the
 // file drops (see Module1.cs). They fill the lists and values their view models read, from the
 // records (accounts, jobs, bank accesses), the bank parameter files of the data folder or plain
-// values, and raise the follow-up dialog, the end of a transfer or the end of an unattended run
-// that the view models wait for. Nothing is sent, created or imported.
+// values, ask for files, and raise the follow-up dialog, the data transfer view, the end of a
+// transfer or the end of an unattended run that the view models wait for. Nothing is sent,
+// created or imported.
 
 using System;
 using System.Collections.Generic;
