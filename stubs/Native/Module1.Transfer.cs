@@ -4,8 +4,8 @@
 // values, ask for files, and raise the follow-up dialog, the data transfer view, the end of a
 // transfer or the end of an unattended run that the view models wait for; the turnover lists
 // (115) show the stored turnovers as a print preview, the cash management parameters (252) are
-// stored in their account. Nothing is sent,
-// created or imported.
+// stored in their account, creating payment jobs stores a job per chosen account with orders.
+// Nothing is sent or imported.
 
 using System;
 using System.Collections.Generic;
@@ -29,6 +29,8 @@ public static unsafe partial class Module1
     private const int JOB_NR = 33000, JOB_ALIAS = 33001, JOB_SUM_LAST = 33008, JOB_SUM_UEB = 33009, JOB_FAELLIG = 33014,
         JOB_ART = 33016, JOB_ERRMELD = 33021, JOB_AUFTR_ART = 33047;
     private const int BPD_USER = 35000, BPD_BLZ = 35002;
+    // fields of the payment orders (table 20000): the applicant account's alias, the amount and the text key
+    private const int IZV_AALIAS = 20001, IZV_BETRAG = 20009, IZV_TXTSCHL = 20015;
     private const int HBCI_ID = 60001;
 
     // the job execution dialog's timer button (JobExecutionViewModel.DLG_124_TIMER_DUMMY_BTN)
@@ -298,11 +300,29 @@ public static unsafe partial class Module1
     }
 
     /// <summary>
-    /// Creating payment jobs (116, button 1) opens the dispatcher (201) with the dialog's mode;
-    /// in a job mode the dialog's destroy then opens the job execution.
+    /// Creating payment jobs (116, button 1): each chosen account (list 6) with payment orders
+    /// gets a job (table 33000) due today with the sums of its transfers and its debits; then the
+    /// dispatcher (201) opens with the dialog's mode, and in a job mode the dialog's destroy opens
+    /// the job execution.
     /// </summary>
     private static void CreateJobs(Dialog dialog)
     {
+        var aliases = ListEntries(dialog, 6).Where(e => e.Value).Select(e => (e.Key.Split('\t').ElementAtOrDefault(2) ?? "").Trim());
+        int.TryParse(dialog.Param, out int kind);
+        foreach (string alias in aliases)
+        {
+            var orders = Records(20).Where(o => Text(o, IZV_AALIAS) == alias).ToList();
+            if (orders.Count > 0)
+            {
+                AddRecord(33, new Dictionary<int, object>
+                {
+                    { JOB_NR, (int)Records(33).Select(j => Number(j, JOB_NR)).DefaultIfEmpty(0).Max() + 1 }, { JOB_ALIAS, alias },
+                    { JOB_ART, kind }, { JOB_FAELLIG, DateTime.Today }, { JOB_AUFTR_ART, "" },
+                    { JOB_SUM_UEB, orders.Where(o => !IsDebit(o)).Sum(o => Number(o, IZV_BETRAG)) },
+                    { JOB_SUM_LAST, orders.Where(IsDebit).Sum(o => Number(o, IZV_BETRAG)) },
+                });
+            }
+        }
         Raise(dialog, "open_dlg_201", dialog.Param);
         if (new[] { "11", "12", "1160", "1135", "1301" }.Contains(dialog.Param))
         {
@@ -312,6 +332,9 @@ public static unsafe partial class Module1
             }
         }
     }
+
+    /// <summary>A payment order is a debit when its text key is below 60, as the order editor reads it.</summary>
+    private static bool IsDebit(Dictionary<int, object> order) => int.TryParse(Text(order, IZV_TXTSCHL), out int key) && key < 60;
 
     /// <summary>
     /// What dlg_destroy answers for a dialog: 1032 (the job execution in send mode) for a job
