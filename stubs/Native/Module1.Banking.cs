@@ -190,8 +190,53 @@ public static unsafe partial class Module1
         }
     }
 
-    /// <summary>Reuse of international history orders: the opening call (0, 0) answers 1, the others 0; nothing is taken over.</summary>
-    public static int his_2_azv(int recno, int mode) => recno == 0 && mode == 0 ? 1 : 0;
+    // international history field (table 84) -> international order field (table 82), by their names
+    private static readonly int[,] foreignHistoryToOrder =
+    {
+        { 84001, 82001 }, { 84010, 82002 }, { 84013, 82003 }, { 84014, 82004 }, { 84018, 82005 }, { 84019, 82006 }, { 84020, 82007 },
+        { 84021, 82008 }, { 84022, 82009 }, { 84023, 82010 }, { 84024, 82011 }, { 84025, 82012 }, { 84026, 82013 }, { 84027, 82014 },
+        { 84028, 82015 }, { 84029, 82016 }, { 84030, 82017 }, { 84031, 82018 }, { 84032, 82019 }, { 84033, 82020 }, { 84034, 82021 },
+        { 84035, 82022 }, { 84036, 82023 }, { 84037, 82024 }, { 84038, 82025 }, { 84039, 82026 }, { 84041, 82027 }, { 84042, 82028 },
+        { 84043, 82029 }, { 84044, 82030 }, { 84045, 82031 }, { 84046, 82032 }, { 84047, 82033 }, { 84048, 82034 }, { 84049, 82036 },
+        { 84050, 82037 }, { 84051, 82038 }, { 84052, 82039 }, { 84053, 82040 }, { 84054, 82042 }, { 84055, 82043 }, { 84056, 82044 },
+        { 84057, 82045 }, { 84058, 82046 }, { 84059, 82047 }, { 84060, 82035 }, { 84062, 82049 }, { 84063, 82050 }, { 84064, 82051 },
+        { 84065, 82052 }, { 84066, 82053 }, { 84067, 82054 }, { 84068, 82055 }, { 84069, 82056 }, { 84070, 82057 }, { 84071, 82058 },
+        { 84072, 82059 }, { 84073, 82060 },
+    };
+
+    /// <summary>
+    /// Reuse of international history orders (table 84) as international orders (table 82), in
+    /// three calls: the opening call (0, 0) answers 1; each record call adds history record recno
+    /// as a new order with the next order number and answers 0 (1 when there is no such record);
+    /// the closing call answers 0.
+    /// </summary>
+    public static int his_2_azv(int recno, int mode)
+    {
+        if (mode != 1)
+        {
+            return mode == 0 ? 1 : 0;
+        }
+        Dictionary<int, object> history;
+        lock (store)
+        {
+            if (!OpenTable(84).Rows.TryGetValue(recno, out history))
+            {
+                return 1;
+            }
+            history = new Dictionary<int, object>(history);
+        }
+        var order = new Dictionary<int, object>();
+        for (int i = 0; i < foreignHistoryToOrder.GetLength(0); i++)
+        {
+            if (history.TryGetValue(foreignHistoryToOrder[i, 0], out object value))
+            {
+                order[foreignHistoryToOrder[i, 1]] = value;
+            }
+        }
+        order[82000] = Records(82).Select(o => o.TryGetValue(82000, out object nr) ? Convert.ToInt64(nr) : 0L).DefaultIfEmpty(0L).Max() + 1;
+        AddRecord(82, order);
+        return 0;
+    }
 
     // ---- company, backup, protocols ----
 
