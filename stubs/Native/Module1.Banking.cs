@@ -155,24 +155,11 @@ public static unsafe partial class Module1
                 reused = 0;
                 return pressed == 5 ? 0 : 1;
             case 1:
-                Dictionary<int, object> history;
-                lock (store)
+                var order = OrderFromHistory(21, recno, historyToOrder, 20, 20000);
+                if (order == null)
                 {
-                    if (!OpenTable(21).Rows.TryGetValue(recno, out history))
-                    {
-                        return 1;
-                    }
-                    history = new Dictionary<int, object>(history);
+                    return 1;
                 }
-                var order = new Dictionary<int, object>();
-                for (int i = 0; i < historyToOrder.GetLength(0); i++)
-                {
-                    if (history.TryGetValue(historyToOrder[i, 0], out object value))
-                    {
-                        order[historyToOrder[i, 1]] = value;
-                    }
-                }
-                order[20000] = Records(20).Select(o => o.TryGetValue(20000, out object nr) ? Convert.ToInt64(nr) : 0L).DefaultIfEmpty(0L).Max() + 1;
                 if (reuseToday)
                 {
                     order[20010] = order[20011] = DateTime.Today;
@@ -216,26 +203,41 @@ public static unsafe partial class Module1
         {
             return mode == 0 ? 1 : 0;
         }
+        var order = OrderFromHistory(84, recno, foreignHistoryToOrder, 82, 82000);
+        if (order == null)
+        {
+            return 1;
+        }
+        AddRecord(82, order);
+        return 0;
+    }
+
+    /// <summary>
+    /// A new order of table orderTable from history record recno of table historyTable: the
+    /// fields as mapped (history field, order field), the next order number in numberField; null
+    /// when there is no such record.
+    /// </summary>
+    private static Dictionary<int, object> OrderFromHistory(int historyTable, int recno, int[,] fields, int orderTable, int numberField)
+    {
         Dictionary<int, object> history;
         lock (store)
         {
-            if (!OpenTable(84).Rows.TryGetValue(recno, out history))
+            if (!OpenTable(historyTable).Rows.TryGetValue(recno, out history))
             {
-                return 1;
+                return null;
             }
             history = new Dictionary<int, object>(history);
         }
         var order = new Dictionary<int, object>();
-        for (int i = 0; i < foreignHistoryToOrder.GetLength(0); i++)
+        for (int i = 0; i < fields.GetLength(0); i++)
         {
-            if (history.TryGetValue(foreignHistoryToOrder[i, 0], out object value))
+            if (history.TryGetValue(fields[i, 0], out object value))
             {
-                order[foreignHistoryToOrder[i, 1]] = value;
+                order[fields[i, 1]] = value;
             }
         }
-        order[82000] = Records(82).Select(o => o.TryGetValue(82000, out object nr) ? Convert.ToInt64(nr) : 0L).DefaultIfEmpty(0L).Max() + 1;
-        AddRecord(82, order);
-        return 0;
+        order[numberField] = NextNumber(Records(orderTable), numberField);
+        return order;
     }
 
     // ---- company, backup, protocols ----

@@ -359,18 +359,35 @@ public static unsafe partial class Module1
     /// </summary>
     private static void FillList(Dialog dialog, int id, IEnumerable<string> entries)
     {
-        var block = (datatransfer*)dialog.Dt;
-        if (block == null)
-        {
-            return;
-        }
-        block->pointer = IntPtr.Zero;
-        CallDialog(dialog.Dt, id, "rp", "");
-        var list = (s_slist*)block->pointer;
+        var list = ListOf(dialog, id);
         if (list == null)
         {
             return;
         }
+        EmptyList(list);
+        foreach (string entry in entries)
+        {
+            xvt_slist_add(list, entry, 0);
+        }
+        CallDialog(dialog.Dt, id, "nl", "");
+    }
+
+    /// <summary>The native string list of list member id, which the member hands over on "rp"; null when it has none.</summary>
+    private static s_slist* ListOf(Dialog dialog, int id)
+    {
+        var block = (datatransfer*)dialog.Dt;
+        if (block == null)
+        {
+            return null;
+        }
+        block->pointer = IntPtr.Zero;
+        CallDialog(dialog.Dt, id, "rp", "");
+        return (s_slist*)block->pointer;
+    }
+
+    /// <summary>Frees the elements of a native string list and leaves it empty.</summary>
+    private static void EmptyList(s_slist* list)
+    {
         for (s_slist_elt* elt = list->head, next; elt != null; elt = next)
         {
             next = elt->next;
@@ -378,11 +395,6 @@ public static unsafe partial class Module1
             Marshal.FreeHGlobal((IntPtr)elt);
         }
         list->head = null;
-        foreach (string entry in entries)
-        {
-            xvt_slist_add(list, entry, 0);
-        }
-        CallDialog(dialog.Dt, id, "nl", "");
     }
 
     /// <summary>The value of member id as its view model reads it ("rv"), without the "0:"; null when it has none.</summary>
@@ -422,12 +434,7 @@ public static unsafe partial class Module1
         {
             return;
         }
-        for (s_slist_elt* elt = sl->head, next; elt != null; elt = next)
-        {
-            next = elt->next;
-            Marshal.FreeHGlobal((IntPtr)elt->key);
-            Marshal.FreeHGlobal((IntPtr)elt);
-        }
+        EmptyList(sl);
         Marshal.FreeHGlobal((IntPtr)sl);
     }
 

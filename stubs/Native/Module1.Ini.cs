@@ -1,10 +1,7 @@
 // Stand-in for the native backend: the INI functions (see Module1.cs).
 
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Linq;
-using System.Runtime.InteropServices;
 using ProfiCash.Common;
 using ProfiCash.Common.Extensions;
 

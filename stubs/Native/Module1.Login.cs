@@ -2,10 +2,7 @@
 
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
-using ProfiCash.Common;
 using ProfiCash.Common.Extensions;
 
 public static unsafe partial class Module1

@@ -44,14 +44,7 @@ public static unsafe partial class Module1
     private static List<KeyValuePair<string, bool>> ListEntries(Dialog dialog, int id)
     {
         var entries = new List<KeyValuePair<string, bool>>();
-        var block = (datatransfer*)dialog.Dt;
-        if (block == null)
-        {
-            return entries;
-        }
-        block->pointer = IntPtr.Zero;
-        CallDialog(dialog.Dt, id, "rp", "");
-        var list = (s_slist*)block->pointer;
+        var list = ListOf(dialog, id);
         for (s_slist_elt* elt = list == null ? null : list->head; elt != null; elt = elt->next)
         {
             entries.Add(new KeyValuePair<string, bool>(new string(elt->key), elt->selected != 0));
@@ -78,6 +71,10 @@ public static unsafe partial class Module1
         string[] fields = (dialog.Param ?? "").Split('\t');
         return index < fields.Length ? fields[index].Trim() : "";
     }
+
+    /// <summary>The number after the highest whole number in field of the records, 1 when there is none.</summary>
+    private static long NextNumber(IEnumerable<Dictionary<int, object>> records, int field) =>
+        records.Select(r => long.TryParse(Text(r, field), out long n) ? n : 0).DefaultIfEmpty(0).Max() + 1;
 
     /// <summary>A record's field as trimmed invariant text; "" when it has none.</summary>
     private static string Text(Dictionary<int, object> record, int field) =>
@@ -194,7 +191,7 @@ public static unsafe partial class Module1
     private static void Save248(Dialog dialog)
     {
         long number = ParamField(dialog, 1) == "1055" ? long.Parse(ParamField(dialog, 2))
-            : Records(82).Select(r => long.TryParse(Text(r, 82000), out long n) ? n : 0).DefaultIfEmpty(0).Max() + 1;
+            : NextNumber(Records(82), 82000);
         string account = ReadMember(dialog, 16) ?? "", group = ReadMember(dialog, 54);
         DateTime.TryParseExact(ReadMember(dialog, 49), new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime due);
         decimal.TryParse(ReadMember(dialog, 30), NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount);
@@ -307,7 +304,7 @@ public static unsafe partial class Module1
         int.TryParse(LeadingNumber(ParamField(dialog, 2)), out int number);
         if (number == 0)
         {
-            number = Records(81).Where(r => Text(r, 81000) == payee).Select(r => (int)Number(r, 81001)).DefaultIfEmpty(0).Max() + 1;
+            number = (int)NextNumber(Records(81).Where(r => Text(r, 81000) == payee), 81001);
         }
         int.TryParse(ReadMember(dialog, 5), out int code);
         var values = new Dictionary<int, object>
@@ -440,7 +437,7 @@ public static unsafe partial class Module1
         {
             return;
         }
-        int lfdnr = Records(42).Where(r => Text(r, 42000) == alias).Select(r => int.TryParse(Text(r, 42004), out int n) ? n : 0).DefaultIfEmpty(0).Max() + 1;
+        int lfdnr = (int)NextNumber(Records(42).Where(r => Text(r, 42000) == alias), 42004);
         AddRecord(42, new Dictionary<int, object>
         {
             { 42000, alias }, { 42001, day }, { 42002, day }, { 42004, lfdnr }, { 42005, Math.Abs(amount) },

@@ -53,7 +53,7 @@ public static unsafe partial class Module1
     /// <summary>Turnover lists and import/export selections (115): the accounts and the four dates (this month).</summary>
     private static int CreatedMassSelection(Dialog dialog)
     {
-        FillList(dialog, 10, Aliases());
+        FillList(dialog, 10, AccountAliases());
         string from = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).ToString("dd.MM.yy", CultureInfo.InvariantCulture);
         string to = DateTime.Today.ToString("dd.MM.yy", CultureInfo.InvariantCulture);
         WriteMember(dialog, 16, from);
@@ -136,7 +136,7 @@ public static unsafe partial class Module1
     /// <summary>Electronic account statements (227): the accounts and the statement table's six columns.</summary>
     private static int CreatedStatements(Dialog dialog)
     {
-        FillList(dialog, 4, Aliases());
+        FillList(dialog, 4, AccountAliases());
         CallDialog(dialog.Dt, 5, "th", "S|Nr\tS|Jahr\tD|Datum\tS|Art\tS|Abholung\tS|Quittung");
         return 1;
     }
@@ -144,7 +144,7 @@ public static unsafe partial class Module1
     /// <summary>Release of submitted files (253): the accounts and the file table's seven columns.</summary>
     private static int CreatedRelease(Dialog dialog)
     {
-        FillList(dialog, 12, Aliases());
+        FillList(dialog, 12, AccountAliases());
         CallDialog(dialog.Dt, 13, "th", "S|Art\tS|Datum\tS|Ausführung\tS|Anzahl\tN|Summe\tS|Status\tS|Datei");
         return 1;
     }
@@ -152,7 +152,7 @@ public static unsafe partial class Module1
     /// <summary>Cash management parameters (252): the accounts, the account groups and the text keys.</summary>
     private static int CreatedCashManagement(Dialog dialog)
     {
-        FillList(dialog, 4, Aliases());
+        FillList(dialog, 4, AccountAliases());
         FillList(dialog, 7, Records(12).Select(a => Text(a, FKO_CM_GRUPPE)).Where(g => g.Length > 0).Distinct());
         FillList(dialog, 20, new[] { "51", "53", "54" });
         return 1;
@@ -222,7 +222,7 @@ public static unsafe partial class Module1
     /// <summary>A dialog whose list member id holds the accounts (226: 6, 235: 12).</summary>
     private static int CreatedAccounts(Dialog dialog, int id)
     {
-        FillList(dialog, id, Aliases());
+        FillList(dialog, id, AccountAliases());
         return 1;
     }
 
@@ -316,7 +316,7 @@ public static unsafe partial class Module1
             {
                 AddRecord(33, new Dictionary<int, object>
                 {
-                    { JOB_NR, (int)Records(33).Select(j => Number(j, JOB_NR)).DefaultIfEmpty(0).Max() + 1 }, { JOB_ALIAS, alias },
+                    { JOB_NR, (int)NextNumber(Records(33), JOB_NR) }, { JOB_ALIAS, alias },
                     { JOB_ART, kind }, { JOB_FAELLIG, DateTime.Today }, { JOB_AUFTR_ART, "" },
                     { JOB_SUM_UEB, orders.Where(o => !IsDebit(o)).Sum(o => Number(o, IZV_BETRAG)) },
                     { JOB_SUM_LAST, orders.Where(IsDebit).Sum(o => Number(o, IZV_BETRAG)) },
@@ -616,8 +616,6 @@ public static unsafe partial class Module1
     }
 
     // ---- records ----
-
-    private static IEnumerable<string> Aliases() => Records(12).Select(a => Text(a, FKO_ALIAS)).Where(a => a.Length > 0);
 
     private static decimal Number(Dictionary<int, object> record, int field)
         => record.TryGetValue(field, out object value) && IsNumber(value) ? Convert.ToDecimal(value, CultureInfo.InvariantCulture) : 0;
