@@ -432,8 +432,34 @@ namespace DevExpress.Mvvm
         public System.Windows.Controls.Dock Placement { get; set; } = System.Windows.Controls.Dock.Right;
     }
 
+    /// <summary>What both delegate commands share: their CanExecuteChanged.</summary>
+    public abstract class DelegateCommandBase
+    {
+        private EventHandler canExecuteChanged;
+
+        /// <summary>Raised by RaiseCanExecuteChanged and, as WPF asks again, by CommandManager.RequerySuggested.</summary>
+        public event EventHandler CanExecuteChanged
+        {
+            add
+            {
+                canExecuteChanged += value;
+                CommandManager.RequerySuggested += value;
+            }
+            remove
+            {
+                canExecuteChanged -= value;
+                CommandManager.RequerySuggested -= value;
+            }
+        }
+
+        public void RaiseCanExecuteChanged()
+        {
+            canExecuteChanged?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
     /// <summary>A command that runs its delegate when it can execute.</summary>
-    public class DelegateCommand : ICommand
+    public class DelegateCommand : DelegateCommandBase, ICommand
     {
         private readonly Action execute;
         private readonly Func<bool> canExecute;
@@ -449,23 +475,6 @@ namespace DevExpress.Mvvm
             canExecute = canExecuteMethod;
         }
 
-        private EventHandler canExecuteChanged;
-
-        /// <summary>Raised by RaiseCanExecuteChanged and, as WPF asks again, by CommandManager.RequerySuggested.</summary>
-        public event EventHandler CanExecuteChanged
-        {
-            add
-            {
-                canExecuteChanged += value;
-                CommandManager.RequerySuggested += value;
-            }
-            remove
-            {
-                canExecuteChanged -= value;
-                CommandManager.RequerySuggested -= value;
-            }
-        }
-
         public bool CanExecute(object parameter)
         {
             return canExecute == null || canExecute();
@@ -478,15 +487,10 @@ namespace DevExpress.Mvvm
                 execute?.Invoke();
             }
         }
-
-        public void RaiseCanExecuteChanged()
-        {
-            canExecuteChanged?.Invoke(this, EventArgs.Empty);
-        }
     }
 
     /// <summary>A command with a parameter of type T that runs its delegate when it can execute.</summary>
-    public class DelegateCommand<T> : ICommand
+    public class DelegateCommand<T> : DelegateCommandBase, ICommand
     {
         private readonly Action<T> execute;
         private readonly Func<T, bool> canExecute;
@@ -502,23 +506,6 @@ namespace DevExpress.Mvvm
             canExecute = canExecuteMethod;
         }
 
-        private EventHandler canExecuteChanged;
-
-        /// <summary>Raised by RaiseCanExecuteChanged and, as WPF asks again, by CommandManager.RequerySuggested.</summary>
-        public event EventHandler CanExecuteChanged
-        {
-            add
-            {
-                canExecuteChanged += value;
-                CommandManager.RequerySuggested += value;
-            }
-            remove
-            {
-                canExecuteChanged -= value;
-                CommandManager.RequerySuggested -= value;
-            }
-        }
-
         public bool CanExecute(object parameter)
         {
             return canExecute == null || canExecute(Convert(parameter));
@@ -530,11 +517,6 @@ namespace DevExpress.Mvvm
             {
                 execute?.Invoke(Convert(parameter));
             }
-        }
-
-        public void RaiseCanExecuteChanged()
-        {
-            canExecuteChanged?.Invoke(this, EventArgs.Empty);
         }
 
         private static T Convert(object parameter)
