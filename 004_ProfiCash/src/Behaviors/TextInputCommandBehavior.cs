@@ -8,8 +8,9 @@ namespace ProfiCash.Behaviors
 {
     /// <summary>
     /// Hands what the user types into a text box to the editor's typed-payee commands: the ID and
-    /// name commands take AutoSuggestEditTextChangedEventArgs with the given Reason, the IBAN
-    /// command takes ProcessNewValueEventArgs. Text set by a binding is not handed on.
+    /// name commands take AutoSuggestEditTextChangedEventArgs with the given Reason on every change,
+    /// the IBAN command takes ProcessNewValueEventArgs once, when the typed text is taken (the box
+    /// loses the focus or Enter is pressed). Text set by a binding is not handed on.
     /// </summary>
     public class TextInputCommandBehavior : Behavior<TextBox>
     {
@@ -40,15 +41,21 @@ namespace ProfiCash.Behaviors
             set { SetValue(ReasonProperty, value); }
         }
 
+        private bool typed;
+
         protected override void OnAttached()
         {
             base.OnAttached();
             AssociatedObject.TextChanged += OnTextChanged;
+            AssociatedObject.LostFocus += OnLostFocus;
+            AssociatedObject.PreviewKeyDown += OnPreviewKeyDown;
         }
 
         protected override void OnDetaching()
         {
             AssociatedObject.TextChanged -= OnTextChanged;
+            AssociatedObject.LostFocus -= OnLostFocus;
+            AssociatedObject.PreviewKeyDown -= OnPreviewKeyDown;
             base.OnDetaching();
         }
 
@@ -60,9 +67,33 @@ namespace ProfiCash.Behaviors
                 return;
             }
 
+            typed = true;
             var text = AssociatedObject.Text;
             TextChangedCommand?.Execute(new AutoSuggestEditTextChangedEventArgs(text, Reason));
-            NewValueCommand?.Execute(new ProcessNewValueEventArgs(text));
+        }
+
+        private void OnLostFocus(object sender, RoutedEventArgs e)
+        {
+            TakeNewValue();
+        }
+
+        private void OnPreviewKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Enter)
+            {
+                TakeNewValue();
+            }
+        }
+
+        private void TakeNewValue()
+        {
+            // Text the command's own bindings write back meanwhile is not typed, so the flag is
+            // cleared after it.
+            if (typed)
+            {
+                NewValueCommand?.Execute(new ProcessNewValueEventArgs(AssociatedObject.Text));
+                typed = false;
+            }
         }
     }
 }
