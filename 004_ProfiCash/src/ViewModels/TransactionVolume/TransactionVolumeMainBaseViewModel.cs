@@ -940,6 +940,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
                         // Replace raises CollectionChanged, which unhooks ExpandedChanged from the
                         // old item and hooks it on the new one.
                         this.ItemViewModels.Replace(oldItem, newItem);
+                        this.SortedItemViewModels.Replace(oldItem, newItem);
 
                         if(newItem.HasSubItems)
                         {
