@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.Windows;
+using System.Windows.Markup;
 using ProfiCash.Helpers;
 
 namespace ProfiCash
@@ -14,6 +16,9 @@ namespace ProfiCash
 
         protected override void OnStartup(StartupEventArgs e)
         {
+            // Bindings convert typed amounts and dates with the user's culture, not with en-US.
+            FrameworkElement.LanguageProperty.OverrideMetadata(typeof(FrameworkElement), new FrameworkPropertyMetadata(XmlLanguage.GetLanguage(CultureInfo.CurrentCulture.IetfLanguageTag)));
+
             CommandLineParser.Parse(e.Args);
 
             // The bootstrapper hooks its OnStartup to the Startup event, which base.OnStartup
