@@ -244,8 +244,6 @@ namespace ProfiCash.Common
 
 		public static readonly Guid ShowOrderHistoryButton;
 
-		public static readonly Guid MassOrdersButton;
-
 		public static readonly Guid CalculatoryPaymentOrdersSubItem;
 
 		public static readonly Guid CreateCalculatoryPaymentOrderButton;
@@ -540,7 +538,6 @@ namespace ProfiCash.Common
 			ManualAccountEntryButton = new Guid("7a81a707-3abc-41ee-bce1-565239be4e28");
 			CheckSubmissionButton = new Guid("454771fb-f4ad-40f9-a9dc-b5e27b762866");
 			ShowOrderHistoryButton = new Guid("67dd35eb-d0cb-451d-8fb4-5cfb4bdb7546");
-			MassOrdersButton = new Guid("393bbebc-2f18-45ba-818d-98bb094515ac");
 			CalculatoryPaymentOrdersSubItem = new Guid("6f3a25dd-96ee-47fc-8b40-9f340f74820a");
 			CreateCalculatoryPaymentOrderButton = new Guid("671ed443-76cf-43c9-97bc-b19d482252ac");
 			EditCalculatoryPaymentOrderButton = new Guid("684267e8-4233-4727-97de-6c194017c364");

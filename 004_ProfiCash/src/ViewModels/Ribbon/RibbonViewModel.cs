@@ -366,7 +366,6 @@ namespace ProfiCash.ViewModels.Ribbon
             Button(group, Captions.RibbonButton_ManualAccountEntry, FunctionIDs.ManualAccountEntryButton, () => mw.ShowManualAccountEntries(), mw.CanShowManualAccountEntries);
             Button(group, Captions.RibbonButton_CheckSubmission, FunctionIDs.CheckSubmissionButton, () => mw.ShowCheckDeposit(), mw.CanShowCheckDeposit);
             Button(group, Captions.RibbonButton_ShowOrderHistoryCaption, FunctionIDs.ShowOrderHistoryButton, () => mw.ShowHistoricalOrderGrid(), mw.CanShowHistoricalOrderGrid);
-            Button(group, Captions.RibbonButton_IZV_MassOrdersCaption, FunctionIDs.MassOrdersButton, mw.ShowMassOrdersView, mw.CanShowMassOrdersView);
             var calculatory = Sub(group, Captions.RibbonSubItem_CalculatoryPaymentOrdersCaption, FunctionIDs.CalculatoryPaymentOrdersSubItem);
             Button(calculatory, Captions.RibbonButton_CalculatoryPaymentOrderCreate, FunctionIDs.CreateCalculatoryPaymentOrderButton, mw.CreateImputedOrder, mw.CanCreateImputedOrder);
             Button(calculatory, Captions.RibbonButton_CalculatoryPaymentOrderEdit, FunctionIDs.EditCalculatoryPaymentOrderButton, mw.EditImputedOrders, mw.CanEditImputedOrders);
