@@ -82,13 +82,50 @@ public static unsafe partial class Module1
         return unchecked((int)~crc);
     }
 
+    /// <summary>
+    /// Fills the IBAN and BIC that the stored applicant accounts (table 12000) and payee accounts
+    /// (11000) lack: the German IBAN from bank code and account number (berechne_iban_DE), the BIC
+    /// from the bank table (15004). The caller asks for both with (1, 1, 1). Answers how many
+    /// accounts it filled.
+    /// </summary>
+    public static int add_IBAN_BIC(int kontotyp, int pKontonummer, int pIban)
+    {
+        var bics = Records(15).Where(bank => Text(bank, 15004) != "").GroupBy(bank => Text(bank, 15000)).ToDictionary(g => g.Key, g => Text(g.First(), 15004));
+        int filled = 0;
+        // table, key fields, bank code, account number, IBAN, BIC
+        foreach (int[] f in new[] { new[] { 12, 12000, 12000, 12002, 12003, 12028, 12029 }, new[] { 11, 11000, 11003, 11001, 11002, 11006, 11008 } })
+        {
+            foreach (var account in Records(f[0]))
+            {
+                var values = new Dictionary<int, object>();
+                long.TryParse(Text(account, f[3]), out long blz);
+                long.TryParse(Text(account, f[4]), out long kto);
+                byte[] iban = new byte[35];
+                if (Text(account, f[5]) == "" && blz_is_ok((int)blz) == 1 && kto > 0 && berechne_iban_DE(iban, blz, kto) == 1 && iban.AsString() != "")
+                {
+                    values[f[5]] = iban.AsString();
+                }
+                if (Text(account, f[6]) == "" && bics.TryGetValue(Text(account, f[3]), out string bic))
+                {
+                    values[f[6]] = bic;
+                }
+                if (values.Count > 0)
+                {
+                    StoreRecord(f[0], r => Text(r, f[1]) == Text(account, f[1]) && Text(r, f[2]) == Text(account, f[2]), values);
+                    filled++;
+                }
+            }
+        }
+        Message("Sysmeld", "IBAN und BIC bei " + filled + " Konten ergänzt");
+        return filled;
+    }
+
     // ---- banking helpers, print, batch and maintenance: nothing done ----
 
     public static int is_zv_job(uint nArt) => 1;
     public static int mit_assistent() => 0;
     public static void gad_start_OnlineSupport() { }
     public static int del_ptk_bis_pc12(IntPtr win, byte[] file) => 0;
-    public static int add_IBAN_BIC(int kontotyp, int pKontonummer, int pIban) => 0;
     public static void export_dbase_dateien() { }
     public static int kto_vorbeleg(int kto_typ, int kto_nummer, void* pDlg, void* pService) => 0;
     public static int dfue_aktiv(int aKonto, int aFlag) => 0;
