@@ -132,12 +132,13 @@ public static unsafe partial class Module1
     }
 
     /// <summary>
-    /// Fills the user list (member 6) with the names (32001) of the company's users (32000); when
-    /// the chosen user is not among them, chooses the first.
+    /// Fills the user list (member 6) with the names (32001) of the company's users (32000; not
+    /// its profiles, whose 32039 is "M" or "K"); when the chosen user is not among them, chooses
+    /// the first.
     /// </summary>
     private static void FillUsers(Dialog dialog, int company)
     {
-        var users = Records(32).Where(u => u.TryGetValue(32000, out object nr) && Convert.ToInt32(nr) == company).Select(u => Convert.ToString(u[32001])).ToList();
+        var users = Records(32).Where(u => u.TryGetValue(32000, out object nr) && Convert.ToInt32(nr) == company && Text(u, 32039) == "").Select(u => Convert.ToString(u[32001])).ToList();
         FillList(dialog, 6, users);
         if (users.Count > 0 && !users.Contains(ReadMember(dialog, 6)))
         {
@@ -145,7 +146,7 @@ public static unsafe partial class Module1
         }
     }
 
-    /// <summary>Company number and user name of the first user (of the given company and name).</summary>
+    /// <summary>Company number and user name of the first user (of the given company and name), profiles left out.</summary>
     private static string[] FindUser(int? company, string name)
     {
         IntPtr users = IntPtr.Zero, userRec = IntPtr.Zero, companies = IntPtr.Zero, companyRec = IntPtr.Zero;
@@ -156,7 +157,7 @@ public static unsafe partial class Module1
             for (int ok = xdb_move((void*)users, (void*)userRec, 0, MOVE_FIRST); ok != 0; ok = xdb_move((void*)users, (void*)userRec, 0, MOVE_NEXT))
             {
                 object nr = field_get(32000, (void*)userRec), userName = field_get(32001, (void*)userRec);
-                if (nr == null || (company != null && Convert.ToInt32(nr) != company) || (name != null && !string.Equals(Convert.ToString(userName), name, StringComparison.OrdinalIgnoreCase)))
+                if (nr == null || Convert.ToString(field_get(32039, (void*)userRec)) != "" || (company != null && Convert.ToInt32(nr) != company) || (name != null && !string.Equals(Convert.ToString(userName), name, StringComparison.OrdinalIgnoreCase)))
                 {
                     continue;
                 }
