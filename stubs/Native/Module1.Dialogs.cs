@@ -53,6 +53,10 @@ public static unsafe partial class Module1
             case 120: Created120(dialog); return 1;
             case 123: Created123(dialog); return 1;
             case 128: Created128(dialog); return 1;
+            case 148:
+            case 178:
+            case 207: ShowCompany(dialog); return 1;
+            case 154: Created154(dialog); return 1;
             case 190: Created190(dialog); return 1;
             case 198: Created198(dialog); return 1;
             case 200: Created200(dialog); return 1;
@@ -171,7 +175,8 @@ public static unsafe partial class Module1
     /// <summary>
     /// What a pressed button does after saving, by dialog number (follow-up dialogs, what the
     /// dialog stores), and its answer: 2 for button 1 (1 in dialogs 101, 103 and 213, 0 in 212),
-    /// 1 for other buttons, 0 in dialog 220.
+    /// 1 for other buttons, 0 in dialog 220; the deletes of 114 (button 64) and 154 (button 1)
+    /// answer 2 only where they deleted something, else 1.
     /// </summary>
     private static int Pressed(Dialog dialog, int id)
     {
@@ -180,19 +185,18 @@ public static unsafe partial class Module1
             case 101: return LoginPressed(dialog, id);
             case 114:
                 if (id == 1) Save114(dialog);
+                if (id == 64) return Delete114(dialog);
                 if (id == 56) Raise(dialog, "open_dlg_169", "169\t" + ReadMember(dialog, 5));
                 goto default;
             case 117: Pressed117(dialog, id); goto default;
             case 119: Pressed119(dialog, id); goto default;
-            case 120:
-                if (id == 8) MoveSelected(dialog, 11, 7);
-                if (id == 9) MoveSelected(dialog, 7, 11);
-                goto default;
+            case 120: Pressed120(dialog, id); goto default;
             case 128 when id == 1: Save128(dialog); goto default;
-            case 123:
-                if (id == 1) Save123(dialog);
-                if (id == 12) Raise(dialog, "open_dlg_120", "120\t" + ReadMember(dialog, 8));
-                goto default;
+            case 123: Pressed123(dialog, id); goto default;
+            case 148 when id == 1:
+            case 178 when id == 1:
+            case 207 when id == 1: SaveCompany(dialog); goto default;
+            case 154 when id == 1: return MassDelete154(dialog);
             case 198:
                 if (id == 13 || id == 1) Raise(dialog, "open_dlg_156", "156\t" + ReadMember(dialog, 4) + (id == 1 ? "\t1" : ""));
                 goto default;
@@ -218,6 +222,7 @@ public static unsafe partial class Module1
                 if (id == 11) Raise(dialog, "open_dlg_245", "");
                 goto default;
             case 230:
+                if (id == 1) Save230(dialog);
                 if (id == 5) MoveSelected(dialog, 8, 4);
                 if (id == 6) MoveSelected(dialog, 4, 8);
                 goto default;
@@ -306,6 +311,9 @@ public static unsafe partial class Module1
         switch (dialog.Nr)
         {
             case 101: return LoginChanged(dialog, id);
+            case 123:
+                if (id == 8) Load123(dialog, ReadMember(dialog, 8) ?? "");
+                return 0;
             case 198:
                 if (id == 4) Entries198(dialog, ReadMember(dialog, 4));
                 return 0;
