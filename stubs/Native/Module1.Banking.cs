@@ -122,8 +122,6 @@ public static unsafe partial class Module1
 
     // ---- reuse of history orders ----
 
-    /// <summary>Set by the opening call of his_2_izv: the reused orders fall due today, else on their own date.</summary>
-    private static bool reuseToday;
     private static int reused;
 
     // history field (table 21) -> payment order field (table 20)
@@ -140,29 +138,22 @@ public static unsafe partial class Module1
 
     /// <summary>
     /// Reuse of history orders (table 21) as payment orders (table 20), in three calls. Mode 0
-    /// opens: asks (Ask5) whether the orders keep their due date or fall due today, and answers 1
-    /// (0 when cancelled). Mode 1 adds history record recno as a new order with the next order
-    /// number and answers 0 (1 when there is no such record). Mode 2 ends: the dashboard is
-    /// updated when orders were added; answers 0.
+    /// opens and answers 1. Mode 1 adds history record recno as a new order with its dates and
+    /// the next order number and answers 0 (1 when there is no such record). Mode 2 ends: the
+    /// dashboard is updated when orders were added; answers 0.
     /// </summary>
     public static int his_2_izv(int recno, int mode)
     {
         switch (mode)
         {
             case 0:
-                int pressed = Ask5("", "Die ausgewählten Aufträge werden wieder als Zahlungsaufträge angelegt.", "Fälligkeit ~beibehalten", "Fälligkeit ~heute", null, null, "~Abbrechen");
-                reuseToday = pressed == 2;
                 reused = 0;
-                return pressed == 5 ? 0 : 1;
+                return 1;
             case 1:
                 var order = OrderFromHistory(21, recno, historyToOrder, 20, 20000);
                 if (order == null)
                 {
                     return 1;
-                }
-                if (reuseToday)
-                {
-                    order[20010] = order[20011] = DateTime.Today;
                 }
                 AddRecord(20, order);
                 reused++;
