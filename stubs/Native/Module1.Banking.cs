@@ -97,13 +97,53 @@ public static unsafe partial class Module1
     public static int is_HBCI_EBICS_Konto(byte[] alias) => 0;
     public static int validateNewMediaPin(byte[] pin) => 1;
     public static int change_alias(byte[] oldAlias, byte[] newAlias) => -1;
-    public static int change_kategorien(IntPtr win, byte[] oldKat, byte[] oldUkat, byte[] newKat, byte[] newUkat) => 0;
     public static int master_passwort_antrag(int modus, byte[] firma, byte[] antrag, byte[] code) => 0;
 
     /// <summary>Data takeover from the international program: asks for its data folder (Ask128); takes over nothing.</summary>
     public static void datenuebernahme_aus_AZV(void* pDBf)
     {
         Ask128(new DOC_EINGABE { titel = "Datenübernahme aus PC International", f_text1 = "Datenverzeichnis", eingabe1 = "", len1 = 80, f_text2 = "", eingabe2 = "", f_text3 = "", eingabe3 = "", f_text4 = "", eingabe4 = "", f_text_checkbox = "" });
+    }
+
+    // the tables that hold a category and subcategory pair, with the pair's first field (the
+    // subcategory is the next): payees, imputed and payment orders, history, order groups,
+    // categories, turnovers, split entries, cheques, securities
+    private static readonly int[,] categoryFields =
+    {
+        { 10, 10015 }, { 19, 20039 }, { 20, 20039 }, { 21, 21039 }, { 22, 22029 }, { 23, 23000 }, { 42, 42037 }, { 43, 43012 }, { 48, 48014 }, { 62, 62044 },
+    };
+
+    /// <summary>
+    /// Mass change of a category: renames the pair oldKat/oldUkat to newKat/newUkat in the
+    /// tables that hold it and in the logged-in company's assignment criteria
+    /// (&lt;company&gt;_KRI.TXT in the data folder, each line ending in :"category","subcategory","info"). Answers 1;
+    /// without an old category it renames nothing and answers 0.
+    /// </summary>
+    public static int change_kategorien(IntPtr win, byte[] oldKat, byte[] oldUkat, byte[] newKat, byte[] newUkat)
+    {
+        string category = oldKat.AsString().Trim(), subcategory = oldUkat.AsString().Trim(), newCategory = newKat.AsString(), newSubcategory = newUkat.AsString();
+        if (category == "")
+        {
+            return 0;
+        }
+        for (int i = 0; i < categoryFields.GetLength(0); i++)
+        {
+            int field = categoryFields[i, 1];
+            UpdateWhere(categoryFields[i, 0], r => Text(r, field) == category && Text(r, field + 1) == subcategory,
+                new Dictionary<int, object> { { field, newCategory }, { field + 1, newSubcategory } });
+        }
+        string criteria = Path.Combine(DataFolder(), (int.TryParse(CurrentCompany(), out int company) ? company : 0).ToString("D4") + "_KRI.TXT");
+        if (DataFolder() != "" && File.Exists(criteria))
+        {
+            string pair = ":\"" + category + "\",\"" + subcategory + "\",";
+            File.WriteAllLines(criteria, File.ReadAllLines(criteria, Encoding.Default).Select(line =>
+            {
+                int at = line.LastIndexOf("\":\"", StringComparison.Ordinal) + 1;
+                return at > 0 && string.CompareOrdinal(line, at, pair, 0, pair.Length) == 0
+                    ? line.Substring(0, at) + ":\"" + newCategory + "\",\"" + newSubcategory + "\"," + line.Substring(at + pair.Length) : line;
+            }).ToArray(), Encoding.Default);
+        }
+        return 1;
     }
 
     /// <summary>The mass change of payment orders may start: 0.</summary>
@@ -253,26 +293,8 @@ public static unsafe partial class Module1
     }
 
     /// <summary>Deletes the records of table tableNr whose field holds value.</summary>
-    private static void DeleteRecords(int tableNr, int field, int value)
-    {
-        IntPtr pdbf = IntPtr.Zero, prec = IntPtr.Zero;
-        xdb_open(tableNr, ref pdbf, ref prec);
-        try
-        {
-            for (int ok = xdb_move((void*)pdbf, (void*)prec, 0, MOVE_FIRST); ok != 0; ok = xdb_move((void*)pdbf, (void*)prec, 0, MOVE_NEXT))
-            {
-                object found = field_get(field, (void*)prec);
-                if (found != null && Convert.ToInt32(found) == value)
-                {
-                    xdb_del_meld((void*)pdbf, (void*)prec, 0);
-                }
-            }
-        }
-        finally
-        {
-            xdb_close((void*)pdbf, (void*)prec);
-        }
-    }
+    private static void DeleteRecords(int tableNr, int field, int value) =>
+        DeleteWhere(tableNr, r => r.TryGetValue(field, out object found) && found != null && Convert.ToInt32(found) == value);
 
     /// <summary>Reorganisation: goes through the tables of the data folder, reporting each with its record count; changes nothing.</summary>
     public static void frm_reorg()

@@ -321,13 +321,29 @@ public static unsafe partial class Module1
     }
 
     /// <summary>Deletes the records of table tableNr that match.</summary>
-    private static void DeleteWhere(int tableNr, Func<Dictionary<int, object>, bool> matches)
+    private static void DeleteWhere(int tableNr, Func<Dictionary<int, object>, bool> matches) =>
+        EachRecord(tableNr, matches, (pdbf, prec) => xdb_del_meld((void*)pdbf, (void*)prec, 0));
+
+    /// <summary>Writes the values to every record of table tableNr that matches.</summary>
+    private static void UpdateWhere(int tableNr, Func<Dictionary<int, object>, bool> matches, Dictionary<int, object> values) =>
+        EachRecord(tableNr, matches, (pdbf, prec) =>
+        {
+            foreach (var value in values)
+            {
+                field_put(value.Key, (void*)prec, value.Value);
+            }
+            xdb_upd_meld((void*)pdbf, (void*)prec, 0);
+        });
+
+    /// <summary>Runs change (with the table handle and record buffer) on each record of table tableNr that matches, in record order.</summary>
+    private static void EachRecord(int tableNr, Func<Dictionary<int, object>, bool> matches, Action<IntPtr, IntPtr> change)
     {
         IntPtr pdbf = IntPtr.Zero, prec = IntPtr.Zero;
         xdb_open(tableNr, ref pdbf, ref prec);
         try
         {
-            for (int ok = xdb_move((void*)pdbf, (void*)prec, 0, MOVE_FIRST); ok != 0; ok = xdb_move((void*)pdbf, (void*)prec, 0, MOVE_NEXT))
+            // index -1 is none: the records in record order, which no change moves
+            for (int ok = xdb_move((void*)pdbf, (void*)prec, -1, MOVE_FIRST); ok != 0; ok = xdb_move((void*)pdbf, (void*)prec, -1, MOVE_NEXT))
             {
                 bool found;
                 lock (store)
@@ -336,7 +352,7 @@ public static unsafe partial class Module1
                 }
                 if (found)
                 {
-                    xdb_del_meld((void*)pdbf, (void*)prec, 0);
+                    change(pdbf, prec);
                 }
             }
         }
