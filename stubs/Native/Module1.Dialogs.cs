@@ -20,6 +20,7 @@ public static unsafe partial class Module1
         public string Param;
         public readonly Dictionary<int, IntPtr[]> Tables = new Dictionary<int, IntPtr[]>();
         public Dictionary<IntPtr, RecordBuffer> Saved;
+        public int Row = -1;
     }
 
     [UnmanagedFunctionPointer(CallingConvention.StdCall)]
@@ -53,6 +54,7 @@ public static unsafe partial class Module1
             case 120: Created120(dialog); return 1;
             case 123: Created123(dialog); return 1;
             case 128: Created128(dialog); return 1;
+            case 156: Created156(dialog); return 1;
             case 190: Created190(dialog); return 1;
             case 198: Created198(dialog); return 1;
             case 200: Created200(dialog); return 1;
@@ -193,9 +195,7 @@ public static unsafe partial class Module1
                 if (id == 1) Save123(dialog);
                 if (id == 12) Raise(dialog, "open_dlg_120", "120\t" + ReadMember(dialog, 8));
                 goto default;
-            case 198:
-                if (id == 13 || id == 1) Raise(dialog, "open_dlg_156", "156\t" + ReadMember(dialog, 4) + (id == 1 ? "\t1" : ""));
-                goto default;
+            case 198: Pressed198(dialog, id); goto default;
             case 156 when id == 1: Save156(dialog); goto default;
             case 200:
                 if (id == 12) Raise(dialog, "open_new_editor", "");
@@ -318,7 +318,19 @@ public static unsafe partial class Module1
     }
     public static int dlg_focus_on(void* dlg, int id) => 0;
     public static int dlg_focus_off(void* dlg, int id) => 0;
-    public static int xtb_user(void* pTb, int a, int b, int c) => 0;
+    /// <summary>
+    /// A table's selection (a 101: row b chosen when c is 1, no longer chosen when 0; a 102: no row
+    /// chosen): the dialog keeps its chosen row (-1 for none). Answers 0.
+    /// </summary>
+    public static int xtb_user(void* pTb, int a, int b, int c)
+    {
+        Dialog dialog = Find(pTb);
+        if (dialog != null && (a == 102 || (a == 101 && (c != 0 || dialog.Row == b))))
+        {
+            dialog.Row = a == 101 && c != 0 ? b : -1;
+        }
+        return 0;
+    }
     public static void api_msg_fkt(uint drawing_area, ushort msg, ushort p1, uint p2) { }
 
     // ---- data transfer blocks and string lists ----

@@ -3,7 +3,7 @@
 // lists and values the view models read from the records of the store or from plain values, and
 // raise the follow-up callbacks at the buttons that open them; 248 stores the international order
 // it saves and deletes the one it deletes (table 82000), 212 and 214 the payee and his accounts
-// (80000, 81000) (see Module1.cs).
+// (80000, 81000), 198 and 156 show, store and delete the manual entries (42000) (see Module1.cs).
 
 using System;
 using System.Collections.Generic;
@@ -83,6 +83,48 @@ public static unsafe partial class Module1
     private static List<string> Column(int tableNr, int field) =>
         Records(tableNr).Select(r => Text(r, field)).Where(v => v != "").Distinct().ToList();
 
+    /// <summary>The first record of table tableNr whose field holds value; an empty record when there is none.</summary>
+    private static Dictionary<int, object> Record(int tableNr, int field, string value) =>
+        Records(tableNr).FirstOrDefault(r => Text(r, field) == value) ?? new Dictionary<int, object>();
+
+    /// <summary>A record's field; null when the record or the field is missing.</summary>
+    private static object Value(Dictionary<int, object> record, int field) =>
+        record != null && record.TryGetValue(field, out object value) ? value : null;
+
+    /// <summary>A record's date field as "dd.MM.yyyy"; "" when it has none.</summary>
+    private static string DateText(Dictionary<int, object> record, int field) =>
+        Value(record, field) is DateTime day ? day.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture) : "";
+
+    /// <summary>A value as a member shows it: a check "1" or "0", a date "dd.MM.yy" ("" for none), an amount in the current culture, else invariant text.</summary>
+    private static string MemberText(object value)
+    {
+        switch (value)
+        {
+            case bool on: return on ? "1" : "0";
+            case DateTime day: return day == DateTime.MinValue ? "" : day.ToString("dd.MM.yy", CultureInfo.InvariantCulture);
+            case decimal amount: return amount.ToString(CultureInfo.CurrentCulture);
+            default: return Convert.ToString(value, CultureInfo.InvariantCulture) ?? "";
+        }
+    }
+
+    /// <summary>Writes the record's fields to the members of a member-field map (member, field); a missing record or field empties the member.</summary>
+    private static void ShowRecord(Dialog dialog, Dictionary<int, object> record, int[,] fields)
+    {
+        for (int i = 0; i < fields.GetLength(0); i++)
+        {
+            WriteMember(dialog, fields[i, 0], MemberText(Value(record, fields[i, 1])));
+        }
+    }
+
+    /// <summary>The open dialog number nr opened last, or null.</summary>
+    private static Dialog OpenDialog(int nr)
+    {
+        lock (dialogs)
+        {
+            return dialogs.Values.LastOrDefault(d => d.Nr == nr);
+        }
+    }
+
     /// <summary>The entries of text block number (table 25000): the header's text counts the texts that follow it.</summary>
     private static List<string> TextBlock(int number)
     {
@@ -122,8 +164,8 @@ public static unsafe partial class Module1
             PayeeChosen(dialog, Text(order, 82002));
             Select(dialog, 16, (Text(order, 82034) + " " + Text(order, 82004)).Trim());
             Select(dialog, 28, Text(order, 82022));
-            WriteMember(dialog, 30, Convert.ToString(order.TryGetValue(82008, out object amount) ? amount : "", CultureInfo.CurrentCulture));
-            WriteMember(dialog, 49, order.TryGetValue(82005, out object due) && due is DateTime d ? d.ToString("dd.MM.yy", CultureInfo.InvariantCulture) : "");
+            WriteMember(dialog, 30, MemberText(Value(order, 82008)));
+            WriteMember(dialog, 49, MemberText(Value(order, 82005)));
             for (int i = 0; i < 4; i++)
             {
                 WriteMember(dialog, 34 + i, Text(order, 82012 + i));
@@ -394,8 +436,7 @@ public static unsafe partial class Module1
     /// <summary>DTAZV processing (216): the international orders ("number, payee, amount, currency, due date").</summary>
     private static void Created216(Dialog dialog)
     {
-        FillList(dialog, 4, Records(82).Select(r => string.Join("\t", Text(r, 82000), Text(r, 82002), Text(r, 82008), Text(r, 82022),
-            r.TryGetValue(82005, out object due) && due is DateTime d ? d.ToString("dd.MM.yyyy") : "")).ToList());
+        FillList(dialog, 4, Records(82).Select(r => string.Join("\t", Text(r, 82000), Text(r, 82002), Text(r, 82008), Text(r, 82022), DateText(r, 82005))).ToList());
     }
 
     /// <summary>
@@ -420,51 +461,98 @@ public static unsafe partial class Module1
 
     // ---- payment orders ----
 
-    /// <summary>Manual account entries (198): the applicant accounts and the entries of the first one.</summary>
-    private static void Created198(Dialog dialog)
+    /// <summary>Fills list member id with the applicant accounts and chooses the first; answers it (null when there is none).</summary>
+    private static string FirstAccount(Dialog dialog, int id)
     {
         var aliases = AccountAliases();
-        FillList(dialog, 4, aliases);
+        FillList(dialog, id, aliases);
         if (aliases.Count > 0)
         {
-            Select(dialog, 4, aliases[0]);
+            Select(dialog, id, aliases[0]);
         }
-        Entries198(dialog, aliases.FirstOrDefault());
+        return aliases.FirstOrDefault();
     }
 
-    /// <summary>Table 5 of 198: the turnovers of the account (table 42000).</summary>
+    /// <summary>Manual account entries (198): the applicant accounts and the entries of the first one.</summary>
+    private static void Created198(Dialog dialog) => Entries198(dialog, FirstAccount(dialog, 4));
+
+    /// <summary>The turnovers of the account (table 42000) that 198 lists, in its order.</summary>
+    private static IEnumerable<Dictionary<int, object>> Entries(string alias) => Records(42).Where(r => Text(r, 42000) == alias);
+
+    /// <summary>Table 5 of 198: the turnovers of the account.</summary>
     private static void Entries198(Dialog dialog, string alias)
     {
-        FillTable(dialog, 5, "D|Datum\tBuchungstext\tA|Betrag", Records(42).Where(r => Text(r, 42000) == alias)
-            .Select(r => string.Join("\t", r.TryGetValue(42001, out object day) && day is DateTime d ? d.ToString("dd.MM.yyyy") : "",
-                Text(r, 42010), (Text(r, 42006) == "S" ? "-" : "") + Convert.ToString(r.TryGetValue(42005, out object amount) ? amount : "", CultureInfo.CurrentCulture))));
+        FillTable(dialog, 5, "D|Datum\tBuchungstext\tA|Betrag", Entries(alias)
+            .Select(r => string.Join("\t", DateText(r, 42001), Text(r, 42010), (Text(r, 42006) == "S" ? "-" : "") + MemberText(Value(r, 42005)))));
     }
 
     /// <summary>
-    /// Save (156/1) of a new manual entry of 198's account (parameter "156\talias"): stores it as
-    /// a turnover (table 42000) and refills the entries of the open dialog 198. An edited entry
-    /// (parameter "156\talias\t1") is not stored.
+    /// Buttons of 198: 13 opens a new entry of the account (156, "156\talias"), 1 the entry of the
+    /// chosen row ("156\talias\t1\tlfdnr"), 14 deletes that entry and refills the entries.
+    /// </summary>
+    private static void Pressed198(Dialog dialog, int id)
+    {
+        string alias = ReadMember(dialog, 4);
+        string lfdnr = Text(Entries(alias).ElementAtOrDefault(dialog.Row) ?? new Dictionary<int, object>(), 42004);
+        switch (id)
+        {
+            case 13:
+                Raise(dialog, "open_dlg_156", "156\t" + alias);
+                break;
+            case 1:
+                Raise(dialog, "open_dlg_156", "156\t" + alias + "\t1\t" + lfdnr);
+                break;
+            case 14 when lfdnr != "":
+                DeleteWhere(42, r => Text(r, 42000) == alias && Text(r, 42004) == lfdnr);
+                Entries198(dialog, alias);
+                break;
+        }
+    }
+
+    // members of 156 and the fields of its turnover (table 42000); member 9 holds the sign
+    private static readonly int[,] entryFields = { { 4, 42001 }, { 6, 42007 }, { 8, 42005 }, { 11, 42010 }, { 13, 42037 }, { 15, 42038 } };
+
+    /// <summary>A manual entry (156): the account's currency; an edited one ("156\talias\t1\tlfdnr") shows its turnover.</summary>
+    private static void Created156(Dialog dialog)
+    {
+        var entry = Entries(ParamField(dialog, 1)).FirstOrDefault(r => ParamField(dialog, 3) != "" && Text(r, 42004) == ParamField(dialog, 3));
+        if (entry == null)
+        {
+            WriteMember(dialog, 6, Currency(ParamField(dialog, 1)));
+            return;
+        }
+        ShowRecord(dialog, entry, entryFields);
+        WriteMember(dialog, 9, Text(entry, 42006) == "H" ? "+" : "-");
+    }
+
+    /// <summary>The currency of applicant account alias (table 12000); EUR when it names none.</summary>
+    private static string Currency(string alias)
+    {
+        string currency = Text(Record(12, 12000, alias), 12024);
+        return currency == "" ? "EUR" : currency;
+    }
+
+    /// <summary>
+    /// Save (156/1) of a manual entry of 198's account (parameter "156\talias", an edited one
+    /// "156\talias\t1\tlfdnr"): stores it as a turnover (table 42000), an edited one over its
+    /// own, and refills the entries of the open dialog 198.
     /// </summary>
     private static void Save156(Dialog dialog)
     {
         string alias = ParamField(dialog, 1);
-        if (alias == "" || ParamField(dialog, 2) == "1" || !DateTime.TryParseExact(ReadMember(dialog, 4)?.Trim(), new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day)
+        if (alias == "" || !DateTime.TryParseExact(ReadMember(dialog, 4)?.Trim(), new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day)
             || !decimal.TryParse(ReadMember(dialog, 8), NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount))
         {
             return;
         }
-        int lfdnr = (int)NextNumber(Records(42).Where(r => Text(r, 42000) == alias), 42004);
-        AddRecord(42, new Dictionary<int, object>
+        int lfdnr = int.TryParse(ParamField(dialog, 3), out int edited) ? edited : (int)NextNumber(Entries(alias), 42004);
+        StoreRecord(42, r => Text(r, 42000) == alias && Text(r, 42004) == lfdnr.ToString(CultureInfo.InvariantCulture), new Dictionary<int, object>
         {
             { 42000, alias }, { 42001, day }, { 42002, day }, { 42004, lfdnr }, { 42005, Math.Abs(amount) },
             { 42006, ReadMember(dialog, 9) == "+" ? "H" : "S" }, { 42007, string.IsNullOrWhiteSpace(ReadMember(dialog, 6)) ? "EUR" : ReadMember(dialog, 6).Trim() }, { 42010, ReadMember(dialog, 11) ?? "" },
             { 42037, ReadMember(dialog, 13) ?? "" }, { 42038, ReadMember(dialog, 15) ?? "" },
         });
-        Dialog entries;
-        lock (dialogs)
-        {
-            entries = dialogs.Values.LastOrDefault(d => d.Nr == 198);
-        }
+        Dialog entries = OpenDialog(198);
         if (entries != null)
         {
             Entries198(entries, ReadMember(entries, 4));
