@@ -56,6 +56,7 @@ public static unsafe partial class Module1
             case 128: Created128(dialog); return 1;
             case 156: Created156(dialog); return 1;
             case 190: Created190(dialog); return 1;
+            case 192: Created192(dialog); return 1;
             case 198: Created198(dialog); return 1;
             case 200: Created200(dialog); return 1;
             case 211: Created211(dialog); return 1;
@@ -197,6 +198,7 @@ public static unsafe partial class Module1
                 goto default;
             case 198: Pressed198(dialog, id); goto default;
             case 156 when id == 1: Save156(dialog); goto default;
+            case 192: Pressed192(dialog, id); goto default;
             case 200:
                 if (id == 12) Raise(dialog, "open_new_editor", "");
                 if (id == 11) Raise200Mandate(dialog);

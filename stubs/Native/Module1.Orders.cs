@@ -1,9 +1,10 @@
 // Stand-in for the native backend: the dialogs of international payments (248 and its sub-dialogs
-// 185, 211, 212, 214, 247, 319; 216) and of payment orders (198 with 156, 200, 220, 221, 326). They fill the
+// 185, 211, 212, 214, 247, 319; 216) and of payment orders (198 with 156, 192, 200, 220, 221, 326). They fill the
 // lists and values the view models read from the records of the store or from plain values, and
 // raise the follow-up callbacks at the buttons that open them; 248 stores the international order
 // it saves and deletes the one it deletes (table 82000), 212 and 214 the payee and his accounts
-// (80000, 81000), 198 and 156 show, store and delete the manual entries (42000) (see Module1.cs).
+// (80000, 81000), 198 and 156 show, store and delete the manual entries (42000); 192 stores
+// cheques (48000) (see Module1.cs).
 
 using System;
 using System.Collections.Generic;
@@ -556,6 +557,58 @@ public static unsafe partial class Module1
         if (entries != null)
         {
             Entries198(entries, ReadMember(entries, 4));
+        }
+    }
+
+    private const string NewCheques = "000  neue Schecks erfassen";
+
+    /// <summary>
+    /// Cheques (192): the applicant accounts (4) with the first chosen, the runs (24: new cheques,
+    /// then the job numbers of the stored cheques) with new cheques chosen, and their cheques (5).
+    /// </summary>
+    private static void Created192(Dialog dialog)
+    {
+        FirstAccount(dialog, 4);
+        FillList(dialog, 24, new[] { NewCheques }.Concat(Records(48).Select(r => Number(r, 48000)).Where(n => n != 0).Distinct().Select(n => n.ToString("000"))).ToList());
+        Select(dialog, 24, NewCheques);
+        Cheques192(dialog);
+    }
+
+    /// <summary>The job number of 192's chosen run (0 for new cheques).</summary>
+    private static int Run192(Dialog dialog) => int.TryParse(LeadingNumber(ReadMember(dialog, 24)), out int run) ? run : 0;
+
+    /// <summary>List 5 of 192: the cheques (table 48000) of the chosen run and account, "number IBAN amount currency".</summary>
+    private static void Cheques192(Dialog dialog)
+    {
+        string alias = ReadMember(dialog, 4);
+        int run = Run192(dialog);
+        FillList(dialog, 5, Records(48).Where(r => Number(r, 48000) == run && Text(r, 48002) == alias)
+            .Select(r => string.Join("  ", Text(r, 48009), Text(r, 48012), MemberText(Value(r, 48006)), Text(r, 48005))).ToList());
+    }
+
+    /// <summary>
+    /// Buttons of 192: 1 stores the cheque (number, IBAN, amount, info and categories) under the
+    /// next number of the chosen run for the chosen account (table 48000); 1 and the account (4)
+    /// and run (24) lists refill the cheques.
+    /// </summary>
+    private static void Pressed192(Dialog dialog, int id)
+    {
+        if (id == 1)
+        {
+            int run = Run192(dialog);
+            string alias = ReadMember(dialog, 4) ?? "";
+            long.TryParse(ReadMember(dialog, 7), out long number);
+            decimal.TryParse(ReadMember(dialog, 11), NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount);
+            AddRecord(48, new Dictionary<int, object>
+            {
+                { 48000, run }, { 48001, (int)NextNumber(Records(48).Where(r => Number(r, 48000) == run), 48001) }, { 48002, alias },
+                { 48003, DateTime.Today }, { 48005, Currency(alias) }, { 48006, amount }, { 48009, number }, { 48012, ReadMember(dialog, 9) ?? "" },
+                { 48013, ReadMember(dialog, 13) ?? "" }, { 48014, ReadMember(dialog, 15) ?? "" }, { 48015, ReadMember(dialog, 17) ?? "" },
+            });
+        }
+        if (id == 1 || id == 4 || id == 24)
+        {
+            Cheques192(dialog);
         }
     }
 
