@@ -49,11 +49,15 @@ public static unsafe partial class Module1
         switch (dialog.Nr)
         {
             case 101: return LoginCreated(dialog);
+            case 102: Created102(dialog); return 1;
+            case 112: Created112(dialog); return 1;
             case 114: Created114(dialog); return 1;
             case 117: Created117(dialog); return 1;
             case 120: Created120(dialog); return 1;
             case 123: Created123(dialog); return 1;
             case 128: Created128(dialog); return 1;
+            case 131: Created131(dialog); return 1;
+            case 144: Created144(dialog); return 1;
             case 156: Created156(dialog); return 1;
             case 190: Created190(dialog); return 1;
             case 192: Created192(dialog); return 1;
@@ -173,7 +177,8 @@ public static unsafe partial class Module1
 
     /// <summary>
     /// What a pressed button does after saving, by dialog number (follow-up dialogs, what the
-    /// dialog stores), and its answer: 2 for button 1 (1 in dialogs 101, 103 and 213, 0 in 212),
+    /// dialog stores), and its answer: 2 for button 1 (1 in dialogs 101, 103 and 213, 0 in 212; 102,
+    /// 131 and 144 answer as their functions say),
     /// 1 for other buttons, 0 in dialog 220.
     /// </summary>
     private static int Pressed(Dialog dialog, int id)
@@ -198,10 +203,15 @@ public static unsafe partial class Module1
                 goto default;
             case 198: Pressed198(dialog, id); goto default;
             case 156 when id == 1: Save156(dialog); goto default;
+            case 102: return Pressed102(dialog, id);
+            case 112 when id == 1: Save112(dialog); goto default;
+            case 131: return Pressed131(dialog, id);
+            case 144: return Pressed144(dialog, id);
             case 192: Pressed192(dialog, id); goto default;
             case 200:
                 if (id == 12) Raise(dialog, "open_new_editor", "");
                 if (id == 11) Raise200Mandate(dialog);
+                if (id == 10 && dialog.Param == "14000") Delete200Mandate(dialog);
                 if (id == 13 || id == -99) Created200(dialog);
                 goto default;
             case 212: return Pressed212(dialog, id);

@@ -1,10 +1,12 @@
 // Stand-in for the native backend: the dialogs of international payments (248 and its sub-dialogs
-// 185, 211, 212, 214, 247, 319; 216) and of payment orders (198 with 156, 192, 200, 220, 221, 326). They fill the
-// lists and values the view models read from the records of the store or from plain values, and
-// raise the follow-up callbacks at the buttons that open them; 248 stores the international order
-// it saves and deletes the one it deletes (table 82000), 212 and 214 the payee and his accounts
-// (80000, 81000), 198 and 156 show, store and delete the manual entries (42000); 192 stores
-// cheques (48000) (see Module1.cs).
+// 185, 211, 212, 214, 247, 319; 216), of payment orders (198 with 156, 192, 200, 220, 221, 326) and
+// of payees (102 with 144, 112, 131). They fill the lists and values the view models read from the
+// records of the store or from plain values, and raise the follow-up callbacks at the buttons that
+// open them; 248 stores the international order it saves and deletes the one it deletes (table
+// 82000), 212 and 214 the payee and his accounts (80000, 81000); 102, 112 and 131 show and store the
+// payee, his accounts and mandates (10000, 11000, 14000), 144 renames the payee, 200 deletes a
+// mandate; 198 and 156 show, store and delete the manual entries (42000); 192 stores cheques
+// (48000) (see Module1.cs).
 
 using System;
 using System.Collections.Generic;
@@ -108,6 +110,32 @@ public static unsafe partial class Module1
         }
     }
 
+    // the fields of the tables the payee and mandate dialogs store that hold no text
+    private static readonly Dictionary<int, TypeCode> fieldTypes = new Dictionary<int, TypeCode>
+    {
+        { 10007, TypeCode.Boolean }, { 10008, TypeCode.Boolean }, { 10009, TypeCode.Decimal }, { 10014, TypeCode.Int32 }, { 10017, TypeCode.Int32 },
+        { 11001, TypeCode.Int32 }, { 11002, TypeCode.Int64 }, { 11003, TypeCode.Int32 }, { 11004, TypeCode.Boolean },
+        { 14001, TypeCode.Int32 }, { 14002, TypeCode.Int64 }, { 14005, TypeCode.DateTime }, { 14006, TypeCode.Int32 }, { 14008, TypeCode.Int32 },
+        { 14009, TypeCode.Int32 }, { 14010, TypeCode.DateTime },
+    };
+
+    /// <summary>A member's text as the value of field, typed as fieldTypes says (text by default).</summary>
+    private static object FieldValue(int field, string text)
+    {
+        text = (text ?? "").Trim();
+        switch (fieldTypes.TryGetValue(field, out TypeCode type) ? type : TypeCode.String)
+        {
+            case TypeCode.Boolean: return text == "1";
+            case TypeCode.Int32: return int.TryParse(text, out int number) ? number : 0;
+            case TypeCode.Int64: return long.TryParse(new string(text.Where(char.IsDigit).ToArray()), out long digits) ? digits : 0L;
+            case TypeCode.Decimal: return decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount) ? amount : 0m;
+            case TypeCode.DateTime:
+                DateTime.TryParseExact(text, new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day);
+                return day;
+            default: return text;
+        }
+    }
+
     /// <summary>Writes the record's fields to the members of a member-field map (member, field); a missing record or field empties the member.</summary>
     private static void ShowRecord(Dialog dialog, Dictionary<int, object> record, int[,] fields)
     {
@@ -115,6 +143,17 @@ public static unsafe partial class Module1
         {
             WriteMember(dialog, fields[i, 0], MemberText(Value(record, fields[i, 1])));
         }
+    }
+
+    /// <summary>The values of a member-field map's fields, read from their members.</summary>
+    private static Dictionary<int, object> ReadRecord(Dialog dialog, int[,] fields)
+    {
+        var values = new Dictionary<int, object>();
+        for (int i = 0; i < fields.GetLength(0); i++)
+        {
+            values[fields[i, 1]] = FieldValue(fields[i, 1], ReadMember(dialog, fields[i, 0]));
+        }
+        return values;
     }
 
     /// <summary>The open dialog number nr opened last, or null.</summary>
@@ -460,6 +499,190 @@ public static unsafe partial class Module1
         }
     }
 
+    // ---- payees, their accounts and mandates ----
+
+    // members of the payee (102) and the fields of table 10000 they show
+    private static readonly int[,] payeeFields =
+    {
+        { 4, 10000 }, { 6, 10001 }, { 8, 10002 }, { 10, 10003 }, { 11, 10004 }, { 13, 10005 }, { 14, 10007 }, { 15, 10008 }, { 17, 10006 },
+        { 19, 10014 }, { 21, 10009 }, { 23, 10017 }, { 25, 10018 }, { 27, 10010 }, { 28, 10011 }, { 29, 10012 }, { 30, 10013 }, { 32, 10015 }, { 33, 10016 },
+    };
+
+    /// <summary>Payee (102, parameter "102\talias", a new one "102\t"): the order groups (19, 0 for none) and the stored payee (table 10000).</summary>
+    private static void Created102(Dialog dialog)
+    {
+        var payee = Record(10, 10000, ParamField(dialog, 1));
+        FillList(dialog, 19, new[] { "0" }.Concat(Column(22, 22000)).Distinct().ToList());
+        if (payee.Count > 0)
+        {
+            ShowRecord(dialog, payee, payeeFields);
+        }
+        Select(dialog, 19, payee.Count > 0 ? Text(payee, 10014) : "0");
+    }
+
+    /// <summary>
+    /// Buttons of the payee (102): 48 opens his ID (144); 1 stores him under his alias (member 4)
+    /// in table 10000 and answers 2, or answers 1 without an alias; other buttons answer 1.
+    /// </summary>
+    private static int Pressed102(Dialog dialog, int id)
+    {
+        string alias = (ReadMember(dialog, 4) ?? "").Trim();
+        if (id == 48)
+        {
+            Raise(dialog, "open_dlg_144", "144\t" + alias);
+        }
+        if (id != 1 || alias == "")
+        {
+            return 1;
+        }
+        StoreRecord(10, r => Text(r, 10000) == alias, ReadRecord(dialog, payeeFields));
+        return 2;
+    }
+
+    /// <summary>The payee's ID (144, parameter "144\talias"): the old ID.</summary>
+    private static void Created144(Dialog dialog) => WriteMember(dialog, 4, ParamField(dialog, 1));
+
+    // the fields that hold a payee's ID (alias): payees, their accounts and mandates, imputed and payment orders
+    private static readonly int[,] payeeIds = { { 10, 10000 }, { 11, 11000 }, { 14, 14000 }, { 19, 20004 }, { 20, 20004 } };
+
+    /// <summary>
+    /// Buttons of the payee's ID (144): 7 proposes the payee's name as the new ID (member 6); 1
+    /// gives the payee the new ID in the fields that hold it and in the open payee dialog (102) and
+    /// answers 2, or answers 1 when either ID is empty or the new one another payee's; other
+    /// buttons answer 1.
+    /// </summary>
+    private static int Pressed144(Dialog dialog, int id)
+    {
+        string old = ParamField(dialog, 1), renamed = (ReadMember(dialog, 6) ?? "").Trim();
+        if (id == 7)
+        {
+            WriteMember(dialog, 6, Text(Record(10, 10000, old), 10001));
+        }
+        if (id != 1 || old == "" || renamed == "" || Record(10, 10000, renamed).Count > 0)
+        {
+            return 1;
+        }
+        for (int i = 0; i < payeeIds.GetLength(0); i++)
+        {
+            int field = payeeIds[i, 1];
+            UpdateWhere(payeeIds[i, 0], r => Text(r, field) == old, new Dictionary<int, object> { { field, renamed } });
+        }
+        Dialog payee = OpenDialog(102);
+        if (payee != null)
+        {
+            WriteMember(payee, 4, renamed);
+        }
+        return 2;
+    }
+
+    // members of the payee account (112) and the fields of table 11000 they show
+    private static readonly int[,] payeeAccountFields = { { 6, 11003 }, { 12, 11002 }, { 14, 11001 }, { 21, 11006 }, { 23, 11008 }, { 25, 11005 }, { 26, 11004 } };
+
+    /// <summary>Whether account record r (table 11000) has the payee, bank code, account number and IBAN of key.</summary>
+    private static bool IsAccount(Dictionary<int, object> r, Dictionary<int, object> key) =>
+        new[] { 11000, 11001, 11002, 11006 }.All(field => Text(r, field) == Text(key, field));
+
+    /// <summary>The account that 112's parameter "112\talias\tBLZ\taccount\tIBAN" names (empty for a new one).</summary>
+    private static Dictionary<int, object> Account112(Dialog dialog) => new Dictionary<int, object>
+    {
+        { 11000, ParamField(dialog, 1) }, { 11001, ParamField(dialog, 2) }, { 11002, ParamField(dialog, 3) }, { 11006, ParamField(dialog, 4) },
+    };
+
+    /// <summary>Payee account (112): the payee's ID and name and the stored account (table 11000).</summary>
+    private static void Created112(Dialog dialog)
+    {
+        WriteMember(dialog, 4, ParamField(dialog, 1));
+        WriteMember(dialog, 8, Text(Record(10, 10000, ParamField(dialog, 1)), 10001));
+        var account = Records(11).FirstOrDefault(r => IsAccount(r, Account112(dialog)));
+        if (account != null)
+        {
+            ShowRecord(dialog, account, payeeAccountFields);
+        }
+    }
+
+    /// <summary>Saving the payee account (112/1) stores it in table 11000, over the account of the parameter, a new one over one with its own key.</summary>
+    private static void Save112(Dialog dialog)
+    {
+        var values = ReadRecord(dialog, payeeAccountFields);
+        values[11000] = ParamField(dialog, 1);
+        var key = ParamField(dialog, 3) + ParamField(dialog, 4) != "" ? Account112(dialog) : values;
+        StoreRecord(11, r => IsAccount(r, key), values);
+    }
+
+    // members of the mandate (131) and the fields of table 14000 they show; 24 (one-off) is the
+    // sequence, 27 (firm direct debit) the direct debit type, their other radio buttons 23 and 26
+    private static readonly int[,] mandateFields =
+    {
+        { 4, 14019 }, { 6, 14006 }, { 11, 14004 }, { 13, 14005 }, { 16, 14010 }, { 19, 14007 }, { 21, 14012 }, { 24, 14008 }, { 27, 14009 }, { 38, 14011 },
+    };
+
+    /// <summary>Whether mandate record r (table 14000) is the one of payee alias, IBAN iban and reference.</summary>
+    private static bool IsMandate(Dictionary<int, object> r, string alias, string iban, string reference) =>
+        Text(r, 14000) == alias && Text(r, 14003) == iban && Text(r, 14004) == reference;
+
+    /// <summary>
+    /// Mandate (131, parameter "131\t0\talias\tBLZ\taccount\tIBAN\treference\tyyyyMMdd", a new
+    /// one without reference): the payee's ID, name and IBAN, the creditor identifiers (8) and the
+    /// stored mandate (table 14000) with its creditor identifier chosen.
+    /// </summary>
+    private static void Created131(Dialog dialog)
+    {
+        string alias = ParamField(dialog, 2), iban = ParamField(dialog, 5), reference = ParamField(dialog, 6);
+        WriteMember(dialog, 31, alias);
+        WriteMember(dialog, 32, Text(Record(10, 10000, alias), 10001));
+        WriteMember(dialog, 34, iban);
+        FillList(dialog, 8, Column(18, 18001));
+        var mandate = Records(14).FirstOrDefault(r => reference != "" && IsMandate(r, alias, iban, reference));
+        if (mandate == null)
+        {
+            return;
+        }
+        ShowRecord(dialog, mandate, mandateFields);
+        WriteMember(dialog, 23, Text(mandate, 14008) == "1" ? "0" : "1");
+        WriteMember(dialog, 26, Text(mandate, 14009) == "1" ? "0" : "1");
+        var identifier = Record(18, 18000, Text(mandate, 14011));
+        if (identifier.Count > 0)
+        {
+            Select(dialog, 8, Text(identifier, 18001));
+        }
+    }
+
+    /// <summary>
+    /// Buttons of the mandate (131): 1 stores it (table 14000) over the one of the parameter's
+    /// reference, a new one over one with its own, and answers 1, or answers 0 without a reference;
+    /// 8 takes the chosen creditor identifier's ID (38); 9 opens the creditor identifiers (136) and
+    /// lists them again; other buttons answer 1.
+    /// </summary>
+    private static int Pressed131(Dialog dialog, int id)
+    {
+        string alias = ParamField(dialog, 2), iban = ParamField(dialog, 5);
+        switch (id)
+        {
+            case 1:
+                var values = ReadRecord(dialog, mandateFields);
+                string reference = Text(values, 14004), kept = ParamField(dialog, 6) == "" ? reference : ParamField(dialog, 6);
+                if (reference == "")
+                {
+                    return 0;
+                }
+                values[14000] = alias;
+                values[14001] = FieldValue(14001, ParamField(dialog, 3));
+                values[14002] = FieldValue(14002, ParamField(dialog, 4));
+                values[14003] = iban;
+                StoreRecord(14, r => IsMandate(r, alias, iban, kept), values);
+                return 1;
+            case 8:
+                WriteMember(dialog, 38, Text(Record(18, 18001, ReadMember(dialog, 8)), 18000));
+                return 1;
+            case 9:
+                Raise(dialog, "open_dlg_136", ReadMember(dialog, 38));
+                FillList(dialog, 8, Column(18, 18001));
+                return 1;
+            default:
+                return 1;
+        }
+    }
+
     // ---- payment orders ----
 
     /// <summary>Fills list member id with the applicant accounts and chooses the first; answers it (null when there is none).</summary>
@@ -624,14 +847,32 @@ public static unsafe partial class Module1
             Text(r, 14000), Text(r, 14007), Text(r, 14003), Text(r, 14004), Text(r, 14001), Text(r, 14002))));
     }
 
-    /// <summary>Edit (200/11): opens the mandate (131) of the selected position, "131\t0\talias\tBLZ\taccount\tIBAN\t\t".</summary>
+    /// <summary>Edit (200/11): opens the mandate (131) of the selected position, "131\t0\talias\tBLZ\taccount\tIBAN\treference\t".</summary>
     private static void Raise200Mandate(Dialog dialog)
     {
-        string[] cells = (SelectedRow(dialog, 14) ?? "").Split('\t');
-        if (cells.Length >= 6)
+        string[] cells = SelectedPosition(dialog);
+        if (cells != null)
         {
-            Raise(dialog, "open_dlg_131", string.Join("\t", "131", "0", cells[0].Trim(), cells[4].Trim(), cells[5].Trim(), cells[2].Trim(), "", ""));
+            Raise(dialog, "open_dlg_131", string.Join("\t", "131", "0", cells[0], cells[4], cells[5], cells[2], cells[3], ""));
         }
+    }
+
+    /// <summary>Delete (200/10, context 14000): deletes the mandate of the selected position (table 14000) and lists the positions again.</summary>
+    private static void Delete200Mandate(Dialog dialog)
+    {
+        string[] cells = SelectedPosition(dialog);
+        if (cells != null)
+        {
+            DeleteWhere(14, r => IsMandate(r, cells[0], cells[2], cells[3]));
+            Created200(dialog);
+        }
+    }
+
+    /// <summary>The cells of the selected position of 200 (alias, name, IBAN, reference, BLZ, account), or null.</summary>
+    private static string[] SelectedPosition(Dialog dialog)
+    {
+        string[] cells = (SelectedRow(dialog, 14) ?? "").Split('\t').Select(c => c.Trim()).ToArray();
+        return cells.Length >= 6 ? cells : null;
     }
 
     /// <summary>Standing and scheduled orders (220): the applicant accounts and the orders of the chosen one.</summary>
