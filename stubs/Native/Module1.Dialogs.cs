@@ -57,6 +57,8 @@ public static unsafe partial class Module1
             case 123: Created123(dialog); return 1;
             case 128: Created128(dialog); return 1;
             case 131: Created131(dialog); return 1;
+            case 136:
+            case 318: CreatedKeyed(dialog); return 1;
             case 144: Created144(dialog); return 1;
             case 156: Created156(dialog); return 1;
             case 190: Created190(dialog); return 1;
@@ -178,7 +180,7 @@ public static unsafe partial class Module1
     /// <summary>
     /// What a pressed button does after saving, by dialog number (follow-up dialogs, what the
     /// dialog stores), and its answer: 2 for button 1 (1 in dialogs 101, 103 and 213, 0 in 212; 102,
-    /// 131 and 144 answer as their functions say),
+    /// 131, 136, 144 and 318 answer as their functions say),
     /// 1 for other buttons, 0 in dialog 220.
     /// </summary>
     private static int Pressed(Dialog dialog, int id)
@@ -206,8 +208,11 @@ public static unsafe partial class Module1
             case 102: return Pressed102(dialog, id);
             case 112 when id == 1: Save112(dialog); goto default;
             case 131: return Pressed131(dialog, id);
+            case 136:
+            case 318: return PressedKeyed(dialog, id);
             case 144: return Pressed144(dialog, id);
             case 192: Pressed192(dialog, id); goto default;
+            case 326 when id == 9: Reports326(dialog); goto default;
             case 200:
                 if (id == 12) Raise(dialog, "open_new_editor", "");
                 if (id == 11) Raise200Mandate(dialog);
@@ -324,6 +329,8 @@ public static unsafe partial class Module1
             case 248:
                 if (id == 10) PayeeChosen(dialog, ReadMember(dialog, 10));
                 return 0;
+            case 136:
+            case 318: ShowKeyed(dialog, id); return 0;
             default:
                 return 0;
         }

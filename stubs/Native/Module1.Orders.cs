@@ -1,12 +1,13 @@
 // Stand-in for the native backend: the dialogs of international payments (248 and its sub-dialogs
-// 185, 211, 212, 214, 247, 319; 216), of payment orders (198 with 156, 192, 200, 220, 221, 326) and
-// of payees (102 with 144, 112, 131). They fill the lists and values the view models read from the
-// records of the store or from plain values, and raise the follow-up callbacks at the buttons that
-// open them; 248 stores the international order it saves and deletes the one it deletes (table
-// 82000), 212 and 214 the payee and his accounts (80000, 81000); 102, 112 and 131 show and store the
-// payee, his accounts and mandates (10000, 11000, 14000), 144 renames the payee, 200 deletes a
-// mandate; 198 and 156 show, store and delete the manual entries (42000); 192 stores cheques
-// (48000) (see Module1.cs).
+// 185, 211, 212, 214, 247, 319; 216), of payment orders (198 with 156, 192, 200, 220, 221, 326 with
+// 318) and of payees (102 with 144, 112, 131, 136). They fill the lists and values the view models
+// read from the records of the store or from plain values, and raise the follow-up callbacks at the
+// buttons that open them; 248 stores the international order it saves and deletes the one it
+// deletes (table 82000), 212 and 214 the payee and his accounts (80000, 81000); 102, 112 and 131
+// show and store the payee, his accounts and mandates (10000, 11000, 14000), 144 renames the payee,
+// 200 deletes a mandate; 136 and 318 show, store and delete the creditor identifiers (18000) and
+// the reporting data (70000), 198 and 156 the manual entries (42000); 192 stores cheques (48000)
+// (see Module1.cs).
 
 using System;
 using System.Collections.Generic;
@@ -110,13 +111,13 @@ public static unsafe partial class Module1
         }
     }
 
-    // the fields of the tables the payee and mandate dialogs store that hold no text
+    // the fields of the tables the payee, mandate and reporting dialogs store that hold no text
     private static readonly Dictionary<int, TypeCode> fieldTypes = new Dictionary<int, TypeCode>
     {
         { 10007, TypeCode.Boolean }, { 10008, TypeCode.Boolean }, { 10009, TypeCode.Decimal }, { 10014, TypeCode.Int32 }, { 10017, TypeCode.Int32 },
         { 11001, TypeCode.Int32 }, { 11002, TypeCode.Int64 }, { 11003, TypeCode.Int32 }, { 11004, TypeCode.Boolean },
         { 14001, TypeCode.Int32 }, { 14002, TypeCode.Int64 }, { 14005, TypeCode.DateTime }, { 14006, TypeCode.Int32 }, { 14008, TypeCode.Int32 },
-        { 14009, TypeCode.Int32 }, { 14010, TypeCode.DateTime },
+        { 14009, TypeCode.Int32 }, { 14010, TypeCode.DateTime }, { 70000, TypeCode.Int64 }, { 70001, TypeCode.Int64 },
     };
 
     /// <summary>A member's text as the value of field, typed as fieldTypes says (text by default).</summary>
@@ -499,7 +500,7 @@ public static unsafe partial class Module1
         }
     }
 
-    // ---- payees, their accounts and mandates ----
+    // ---- payees, their accounts and mandates, creditor identifiers, reporting data ----
 
     // members of the payee (102) and the fields of table 10000 they show
     private static readonly int[,] payeeFields =
@@ -681,6 +682,65 @@ public static unsafe partial class Module1
             default:
                 return 1;
         }
+    }
+
+    // the dialogs that keep the records of a table by a key, with their member-field maps; the
+    // first member is the list of the stored keys, its field the key: creditor identifiers (136,
+    // table 18000) and reporting data (318, table 70000)
+    private static readonly Dictionary<int, int[,]> keyedFields = new Dictionary<int, int[,]>
+    {
+        { 136, new[,] { { 4, 18000 }, { 6, 18001 }, { 8, 18002 }, { 10, 18003 }, { 12, 18004 } } },
+        { 318, new[,] { { 5, 70000 }, { 7, 70001 }, { 9, 70002 }, { 18, 70003 }, { 19, 70004 }, { 20, 70005 }, { 21, 70006 }, { 22, 70007 },
+            { 23, 70008 }, { 24, 70009 }, { 25, 70010 }, { 26, 70011 }, { 27, 70012 }, { 28, 70013 } } },
+    };
+
+    /// <summary>A keyed dialog (136, 318) opens with the stored keys listed and the record of the parameter's key, else the first one, shown.</summary>
+    private static void CreatedKeyed(Dialog dialog)
+    {
+        var fields = keyedFields[dialog.Nr];
+        var keys = Column(fields[0, 1] / 1000, fields[0, 1]);
+        FillList(dialog, fields[0, 0], keys);
+        ShowKeyed(dialog, fields[0, 0], keys.Contains((dialog.Param ?? "").Trim()) ? dialog.Param.Trim() : keys.FirstOrDefault());
+    }
+
+    /// <summary>A keyed dialog's key member id changed: shows the record of the key it holds (key, when given), if one is stored.</summary>
+    private static void ShowKeyed(Dialog dialog, int id, string key = null)
+    {
+        var fields = keyedFields[dialog.Nr];
+        var record = id == fields[0, 0] ? Record(fields[0, 1] / 1000, fields[0, 1], key ?? ReadMember(dialog, id)) : null;
+        if (record?.Count > 0)
+        {
+            ShowRecord(dialog, record, fields);
+        }
+    }
+
+    /// <summary>
+    /// Buttons of a keyed dialog (136, 318): 1 stores the record under its key and answers 2 (1
+    /// without a key); 14 deletes the record of the key, 15 empties the members; each of them
+    /// lists the stored keys again. Other buttons answer 1.
+    /// </summary>
+    private static int PressedKeyed(Dialog dialog, int id)
+    {
+        var fields = keyedFields[dialog.Nr];
+        int table = fields[0, 1] / 1000;
+        string key = (ReadMember(dialog, fields[0, 0]) ?? "").Trim();
+        switch (id)
+        {
+            case 1 when key != "":
+                StoreRecord(table, r => Text(r, fields[0, 1]) == key, ReadRecord(dialog, fields));
+                break;
+            case 14:
+                DeleteWhere(table, r => Text(r, fields[0, 1]) == key);
+                ShowRecord(dialog, null, fields);
+                break;
+            case 15:
+                ShowRecord(dialog, null, fields);
+                break;
+            default:
+                return 1;
+        }
+        FillList(dialog, fields[0, 0], Column(table, fields[0, 1]));
+        return id == 1 ? 2 : 1;
     }
 
     // ---- payment orders ----
@@ -925,6 +985,20 @@ public static unsafe partial class Module1
             FillList(dialog, id, years);
             Select(dialog, id, DateTime.Today.Year.ToString("0000"));
         }
+        Reports326(dialog);
+    }
+
+    /// <summary>
+    /// Table 13 of 326 (at the start and "show", 9): the stored report rows (table 71000) booked
+    /// from the first of the from-month (4, 5) to the end of the to-month (8, 7).
+    /// </summary>
+    private static void Reports326(Dialog dialog)
+    {
+        DateTime.TryParseExact(ReadMember(dialog, 4) + "." + ReadMember(dialog, 5), "MM.yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime from);
+        DateTime.TryParseExact(ReadMember(dialog, 8) + "." + ReadMember(dialog, 7), "MM.yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime to);
+        FillTable(dialog, 13, "Nr\tD|Buchungsdatum\tFormular\tKonto\tBetrag\tWkz\tLand\tZweck", Records(71)
+            .Where(r => Value(r, 71003) is DateTime day && day >= from && day < to.AddMonths(1))
+            .Select(r => string.Join("\t", Text(r, 71000), DateText(r, 71003), Text(r, 71004), Text(r, 71023), Text(r, 71008), Text(r, 71009), Text(r, 71011), Text(r, 71014))));
     }
 
     /// <summary>The first cell of the first selected row of table member id, or "".</summary>
