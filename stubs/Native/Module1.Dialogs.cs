@@ -20,6 +20,7 @@ public static unsafe partial class Module1
         public string Param;
         public readonly Dictionary<int, IntPtr[]> Tables = new Dictionary<int, IntPtr[]>();
         public Dictionary<IntPtr, RecordBuffer> Saved;
+        public int Row = -1;
     }
 
     [UnmanagedFunctionPointer(CallingConvention.StdCall)]
@@ -48,6 +49,8 @@ public static unsafe partial class Module1
         switch (dialog.Nr)
         {
             case 101: return LoginCreated(dialog);
+            case 102: Created102(dialog); return 1;
+            case 112: Created112(dialog); return 1;
             case 114: Created114(dialog); return 1;
             case 117: Created117(dialog); return 1;
             case 120: Created120(dialog); return 1;
@@ -57,7 +60,13 @@ public static unsafe partial class Module1
             case 178:
             case 207: ShowCompany(dialog); return 1;
             case 154: Created154(dialog); return 1;
+            case 131: Created131(dialog); return 1;
+            case 136:
+            case 318: CreatedKeyed(dialog); return 1;
+            case 144: Created144(dialog); return 1;
+            case 156: Created156(dialog); return 1;
             case 190: Created190(dialog); return 1;
+            case 192: Created192(dialog); return 1;
             case 198: Created198(dialog); return 1;
             case 200: Created200(dialog); return 1;
             case 211: Created211(dialog); return 1;
@@ -174,7 +183,8 @@ public static unsafe partial class Module1
 
     /// <summary>
     /// What a pressed button does after saving, by dialog number (follow-up dialogs, what the
-    /// dialog stores), and its answer: 2 for button 1 (1 in dialogs 101, 103 and 213, 0 in 212),
+    /// dialog stores), and its answer: 2 for button 1 (1 in dialogs 101, 103 and 213, 0 in 212; 102,
+    /// 131, 136, 144 and 318 answer as their functions say),
     /// 1 for other buttons, 0 in dialog 220; the deletes of 114 (button 64) and 154 (button 1)
     /// answer 2 only where they deleted something, else 1.
     /// </summary>
@@ -197,13 +207,20 @@ public static unsafe partial class Module1
             case 178 when id == 1:
             case 207 when id == 1: SaveCompany(dialog); goto default;
             case 154 when id == 1: return MassDelete154(dialog);
-            case 198:
-                if (id == 13 || id == 1) Raise(dialog, "open_dlg_156", "156\t" + ReadMember(dialog, 4) + (id == 1 ? "\t1" : ""));
-                goto default;
+            case 198: Pressed198(dialog, id); goto default;
             case 156 when id == 1: Save156(dialog); goto default;
+            case 102: return Pressed102(dialog, id);
+            case 112 when id == 1: Save112(dialog); goto default;
+            case 131: return Pressed131(dialog, id);
+            case 136:
+            case 318: return PressedKeyed(dialog, id);
+            case 144: return Pressed144(dialog, id);
+            case 192: Pressed192(dialog, id); goto default;
+            case 326 when id == 9: Reports326(dialog); goto default;
             case 200:
                 if (id == 12) Raise(dialog, "open_new_editor", "");
                 if (id == 11) Raise200Mandate(dialog);
+                if (id == 10 && dialog.Param == "14000") Delete200Mandate(dialog);
                 if (id == 13 || id == -99) Created200(dialog);
                 goto default;
             case 212: return Pressed212(dialog, id);
@@ -320,13 +337,27 @@ public static unsafe partial class Module1
             case 248:
                 if (id == 10) PayeeChosen(dialog, ReadMember(dialog, 10));
                 return 0;
+            case 136:
+            case 318: ShowKeyed(dialog, id); return 0;
             default:
                 return 0;
         }
     }
     public static int dlg_focus_on(void* dlg, int id) => 0;
     public static int dlg_focus_off(void* dlg, int id) => 0;
-    public static int xtb_user(void* pTb, int a, int b, int c) => 0;
+    /// <summary>
+    /// A table's selection (a 101: row b chosen when c is 1, no longer chosen when 0; a 102: no row
+    /// chosen): the dialog keeps its chosen row (-1 for none). Answers 0.
+    /// </summary>
+    public static int xtb_user(void* pTb, int a, int b, int c)
+    {
+        Dialog dialog = Find(pTb);
+        if (dialog != null && (a == 102 || (a == 101 && (c != 0 || dialog.Row == b))))
+        {
+            dialog.Row = a == 101 && c != 0 ? b : -1;
+        }
+        return 0;
+    }
     public static void api_msg_fkt(uint drawing_area, ushort msg, ushort p1, uint p2) { }
 
     // ---- data transfer blocks and string lists ----

@@ -1,9 +1,13 @@
 // Stand-in for the native backend: the dialogs of international payments (248 and its sub-dialogs
-// 185, 211, 212, 214, 247, 319; 216) and of payment orders (198 with 156, 200, 220, 221, 326). They fill the
-// lists and values the view models read from the records of the store or from plain values, and
-// raise the follow-up callbacks at the buttons that open them; 248 stores the international order
-// it saves and deletes the one it deletes (table 82000), 212 and 214 the payee and his accounts
-// (80000, 81000) (see Module1.cs).
+// 185, 211, 212, 214, 247, 319; 216), of payment orders (198 with 156, 192, 200, 220, 221, 326 with
+// 318) and of payees (102 with 144, 112, 131, 136). They fill the lists and values the view models
+// read from the records of the store or from plain values, and raise the follow-up callbacks at the
+// buttons that open them; 248 stores the international order it saves and deletes the one it
+// deletes (table 82000), 212 and 214 the payee and his accounts (80000, 81000); 102, 112 and 131
+// show and store the payee, his accounts and mandates (10000, 11000, 14000), 144 renames the payee,
+// 200 deletes a mandate; 136 and 318 show, store and delete the creditor identifiers (18000) and
+// the reporting data (70000), 198 and 156 the manual entries (42000); 192 stores cheques (48000)
+// (see Module1.cs).
 
 using System;
 using System.Collections.Generic;
@@ -83,6 +87,85 @@ public static unsafe partial class Module1
     private static List<string> Column(int tableNr, int field) =>
         Records(tableNr).Select(r => Text(r, field)).Where(v => v != "").Distinct().ToList();
 
+    /// <summary>The first record of table tableNr whose field holds value; an empty record when there is none.</summary>
+    private static Dictionary<int, object> Record(int tableNr, int field, string value) =>
+        Records(tableNr).FirstOrDefault(r => Text(r, field) == value) ?? new Dictionary<int, object>();
+
+    /// <summary>A record's field; null when the record or the field is missing.</summary>
+    private static object Value(Dictionary<int, object> record, int field) =>
+        record != null && record.TryGetValue(field, out object value) ? value : null;
+
+    /// <summary>A record's date field as "dd.MM.yyyy"; "" when it has none.</summary>
+    private static string DateText(Dictionary<int, object> record, int field) =>
+        Value(record, field) is DateTime day ? day.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture) : "";
+
+    /// <summary>A value as a member shows it: a check "1" or "0", a date "dd.MM.yy" ("" for none), an amount in the current culture, else invariant text.</summary>
+    private static string MemberText(object value)
+    {
+        switch (value)
+        {
+            case bool on: return on ? "1" : "0";
+            case DateTime day: return day == DateTime.MinValue ? "" : day.ToString("dd.MM.yy", CultureInfo.InvariantCulture);
+            case decimal amount: return amount.ToString(CultureInfo.CurrentCulture);
+            default: return Convert.ToString(value, CultureInfo.InvariantCulture) ?? "";
+        }
+    }
+
+    // the fields of the tables the payee, mandate and reporting dialogs store that hold no text
+    private static readonly Dictionary<int, TypeCode> fieldTypes = new Dictionary<int, TypeCode>
+    {
+        { 10007, TypeCode.Boolean }, { 10008, TypeCode.Boolean }, { 10009, TypeCode.Decimal }, { 10014, TypeCode.Int32 }, { 10017, TypeCode.Int32 },
+        { 11001, TypeCode.Int32 }, { 11002, TypeCode.Int64 }, { 11003, TypeCode.Int32 }, { 11004, TypeCode.Boolean },
+        { 14001, TypeCode.Int32 }, { 14002, TypeCode.Int64 }, { 14005, TypeCode.DateTime }, { 14006, TypeCode.Int32 }, { 14008, TypeCode.Int32 },
+        { 14009, TypeCode.Int32 }, { 14010, TypeCode.DateTime }, { 70000, TypeCode.Int64 }, { 70001, TypeCode.Int64 },
+    };
+
+    /// <summary>A member's text as the value of field, typed as fieldTypes says (text by default).</summary>
+    private static object FieldValue(int field, string text)
+    {
+        text = (text ?? "").Trim();
+        switch (fieldTypes.TryGetValue(field, out TypeCode type) ? type : TypeCode.String)
+        {
+            case TypeCode.Boolean: return text == "1";
+            case TypeCode.Int32: return int.TryParse(text, out int number) ? number : 0;
+            case TypeCode.Int64: return long.TryParse(new string(text.Where(char.IsDigit).ToArray()), out long digits) ? digits : 0L;
+            case TypeCode.Decimal: return decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount) ? amount : 0m;
+            case TypeCode.DateTime:
+                DateTime.TryParseExact(text, new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day);
+                return day;
+            default: return text;
+        }
+    }
+
+    /// <summary>Writes the record's fields to the members of a member-field map (member, field); a missing record or field empties the member.</summary>
+    private static void ShowRecord(Dialog dialog, Dictionary<int, object> record, int[,] fields)
+    {
+        for (int i = 0; i < fields.GetLength(0); i++)
+        {
+            WriteMember(dialog, fields[i, 0], MemberText(Value(record, fields[i, 1])));
+        }
+    }
+
+    /// <summary>The values of a member-field map's fields, read from their members.</summary>
+    private static Dictionary<int, object> ReadRecord(Dialog dialog, int[,] fields)
+    {
+        var values = new Dictionary<int, object>();
+        for (int i = 0; i < fields.GetLength(0); i++)
+        {
+            values[fields[i, 1]] = FieldValue(fields[i, 1], ReadMember(dialog, fields[i, 0]));
+        }
+        return values;
+    }
+
+    /// <summary>The open dialog number nr opened last, or null.</summary>
+    private static Dialog OpenDialog(int nr)
+    {
+        lock (dialogs)
+        {
+            return dialogs.Values.LastOrDefault(d => d.Nr == nr);
+        }
+    }
+
     /// <summary>The entries of text block number (table 25000): the header's text counts the texts that follow it.</summary>
     private static List<string> TextBlock(int number)
     {
@@ -122,8 +205,8 @@ public static unsafe partial class Module1
             PayeeChosen(dialog, Text(order, 82002));
             Select(dialog, 16, (Text(order, 82034) + " " + Text(order, 82004)).Trim());
             Select(dialog, 28, Text(order, 82022));
-            WriteMember(dialog, 30, Convert.ToString(order.TryGetValue(82008, out object amount) ? amount : "", CultureInfo.CurrentCulture));
-            WriteMember(dialog, 49, order.TryGetValue(82005, out object due) && due is DateTime d ? d.ToString("dd.MM.yy", CultureInfo.InvariantCulture) : "");
+            WriteMember(dialog, 30, MemberText(Value(order, 82008)));
+            WriteMember(dialog, 49, MemberText(Value(order, 82005)));
             for (int i = 0; i < 4; i++)
             {
                 WriteMember(dialog, 34 + i, Text(order, 82012 + i));
@@ -321,13 +404,29 @@ public static unsafe partial class Module1
     }
 
     /// <summary>Deletes the records of table tableNr that match.</summary>
-    private static void DeleteWhere(int tableNr, Func<Dictionary<int, object>, bool> matches)
+    private static void DeleteWhere(int tableNr, Func<Dictionary<int, object>, bool> matches) =>
+        EachRecord(tableNr, matches, (pdbf, prec) => xdb_del_meld((void*)pdbf, (void*)prec, 0));
+
+    /// <summary>Writes the values to every record of table tableNr that matches.</summary>
+    private static void UpdateWhere(int tableNr, Func<Dictionary<int, object>, bool> matches, Dictionary<int, object> values) =>
+        EachRecord(tableNr, matches, (pdbf, prec) =>
+        {
+            foreach (var value in values)
+            {
+                field_put(value.Key, (void*)prec, value.Value);
+            }
+            xdb_upd_meld((void*)pdbf, (void*)prec, 0);
+        });
+
+    /// <summary>Runs change (with the table handle and record buffer) on each record of table tableNr that matches, in record order.</summary>
+    private static void EachRecord(int tableNr, Func<Dictionary<int, object>, bool> matches, Action<IntPtr, IntPtr> change)
     {
         IntPtr pdbf = IntPtr.Zero, prec = IntPtr.Zero;
         xdb_open(tableNr, ref pdbf, ref prec);
         try
         {
-            for (int ok = xdb_move((void*)pdbf, (void*)prec, 0, MOVE_FIRST); ok != 0; ok = xdb_move((void*)pdbf, (void*)prec, 0, MOVE_NEXT))
+            // index -1 is none: the records in record order, which no change moves
+            for (int ok = xdb_move((void*)pdbf, (void*)prec, -1, MOVE_FIRST); ok != 0; ok = xdb_move((void*)pdbf, (void*)prec, -1, MOVE_NEXT))
             {
                 bool found;
                 lock (store)
@@ -336,7 +435,7 @@ public static unsafe partial class Module1
                 }
                 if (found)
                 {
-                    xdb_del_meld((void*)pdbf, (void*)prec, 0);
+                    change(pdbf, prec);
                 }
             }
         }
@@ -378,8 +477,7 @@ public static unsafe partial class Module1
     /// <summary>DTAZV processing (216): the international orders ("number, payee, amount, currency, due date").</summary>
     private static void Created216(Dialog dialog)
     {
-        FillList(dialog, 4, Records(82).Select(r => string.Join("\t", Text(r, 82000), Text(r, 82002), Text(r, 82008), Text(r, 82022),
-            r.TryGetValue(82005, out object due) && due is DateTime d ? d.ToString("dd.MM.yyyy") : "")).ToList());
+        FillList(dialog, 4, Records(82).Select(r => string.Join("\t", Text(r, 82000), Text(r, 82002), Text(r, 82008), Text(r, 82022), DateText(r, 82005))).ToList());
     }
 
     /// <summary>
@@ -402,56 +500,398 @@ public static unsafe partial class Module1
         }
     }
 
-    // ---- payment orders ----
+    // ---- payees, their accounts and mandates, creditor identifiers, reporting data ----
 
-    /// <summary>Manual account entries (198): the applicant accounts and the entries of the first one.</summary>
-    private static void Created198(Dialog dialog)
+    // members of the payee (102) and the fields of table 10000 they show
+    private static readonly int[,] payeeFields =
     {
-        var aliases = AccountAliases();
-        FillList(dialog, 4, aliases);
-        if (aliases.Count > 0)
+        { 4, 10000 }, { 6, 10001 }, { 8, 10002 }, { 10, 10003 }, { 11, 10004 }, { 13, 10005 }, { 14, 10007 }, { 15, 10008 }, { 17, 10006 },
+        { 19, 10014 }, { 21, 10009 }, { 23, 10017 }, { 25, 10018 }, { 27, 10010 }, { 28, 10011 }, { 29, 10012 }, { 30, 10013 }, { 32, 10015 }, { 33, 10016 },
+    };
+
+    /// <summary>Payee (102, parameter "102\talias", a new one "102\t"): the order groups (19, 0 for none) and the stored payee (table 10000).</summary>
+    private static void Created102(Dialog dialog)
+    {
+        var payee = Record(10, 10000, ParamField(dialog, 1));
+        FillList(dialog, 19, new[] { "0" }.Concat(Column(22, 22000)).Distinct().ToList());
+        if (payee.Count > 0)
         {
-            Select(dialog, 4, aliases[0]);
+            ShowRecord(dialog, payee, payeeFields);
         }
-        Entries198(dialog, aliases.FirstOrDefault());
-    }
-
-    /// <summary>Table 5 of 198: the turnovers of the account (table 42000).</summary>
-    private static void Entries198(Dialog dialog, string alias)
-    {
-        FillTable(dialog, 5, "D|Datum\tBuchungstext\tA|Betrag", Records(42).Where(r => Text(r, 42000) == alias)
-            .Select(r => string.Join("\t", r.TryGetValue(42001, out object day) && day is DateTime d ? d.ToString("dd.MM.yyyy") : "",
-                Text(r, 42010), (Text(r, 42006) == "S" ? "-" : "") + Convert.ToString(r.TryGetValue(42005, out object amount) ? amount : "", CultureInfo.CurrentCulture))));
+        Select(dialog, 19, payee.Count > 0 ? Text(payee, 10014) : "0");
     }
 
     /// <summary>
-    /// Save (156/1) of a new manual entry of 198's account (parameter "156\talias"): stores it as
-    /// a turnover (table 42000) and refills the entries of the open dialog 198. An edited entry
-    /// (parameter "156\talias\t1") is not stored.
+    /// Buttons of the payee (102): 48 opens his ID (144); 1 stores him under his alias (member 4)
+    /// in table 10000 and answers 2, or answers 1 without an alias; other buttons answer 1.
+    /// </summary>
+    private static int Pressed102(Dialog dialog, int id)
+    {
+        string alias = (ReadMember(dialog, 4) ?? "").Trim();
+        if (id == 48)
+        {
+            Raise(dialog, "open_dlg_144", "144\t" + alias);
+        }
+        if (id != 1 || alias == "")
+        {
+            return 1;
+        }
+        StoreRecord(10, r => Text(r, 10000) == alias, ReadRecord(dialog, payeeFields));
+        return 2;
+    }
+
+    /// <summary>The payee's ID (144, parameter "144\talias"): the old ID.</summary>
+    private static void Created144(Dialog dialog) => WriteMember(dialog, 4, ParamField(dialog, 1));
+
+    // the fields that hold a payee's ID (alias): payees, their accounts and mandates, imputed and payment orders
+    private static readonly int[,] payeeIds = { { 10, 10000 }, { 11, 11000 }, { 14, 14000 }, { 19, 20004 }, { 20, 20004 } };
+
+    /// <summary>
+    /// Buttons of the payee's ID (144): 7 proposes the payee's name as the new ID (member 6); 1
+    /// gives the payee the new ID in the fields that hold it and in the open payee dialog (102) and
+    /// answers 2, or answers 1 when either ID is empty or the new one another payee's; other
+    /// buttons answer 1.
+    /// </summary>
+    private static int Pressed144(Dialog dialog, int id)
+    {
+        string old = ParamField(dialog, 1), renamed = (ReadMember(dialog, 6) ?? "").Trim();
+        if (id == 7)
+        {
+            WriteMember(dialog, 6, Text(Record(10, 10000, old), 10001));
+        }
+        if (id != 1 || old == "" || renamed == "" || Record(10, 10000, renamed).Count > 0)
+        {
+            return 1;
+        }
+        for (int i = 0; i < payeeIds.GetLength(0); i++)
+        {
+            int field = payeeIds[i, 1];
+            UpdateWhere(payeeIds[i, 0], r => Text(r, field) == old, new Dictionary<int, object> { { field, renamed } });
+        }
+        Dialog payee = OpenDialog(102);
+        if (payee != null)
+        {
+            WriteMember(payee, 4, renamed);
+        }
+        return 2;
+    }
+
+    // members of the payee account (112) and the fields of table 11000 they show
+    private static readonly int[,] payeeAccountFields = { { 6, 11003 }, { 12, 11002 }, { 14, 11001 }, { 21, 11006 }, { 23, 11008 }, { 25, 11005 }, { 26, 11004 } };
+
+    /// <summary>Whether account record r (table 11000) has the payee, bank code, account number and IBAN of key.</summary>
+    private static bool IsAccount(Dictionary<int, object> r, Dictionary<int, object> key) =>
+        new[] { 11000, 11001, 11002, 11006 }.All(field => Text(r, field) == Text(key, field));
+
+    /// <summary>The account that 112's parameter "112\talias\tBLZ\taccount\tIBAN" names (empty for a new one).</summary>
+    private static Dictionary<int, object> Account112(Dialog dialog) => new Dictionary<int, object>
+    {
+        { 11000, ParamField(dialog, 1) }, { 11001, ParamField(dialog, 2) }, { 11002, ParamField(dialog, 3) }, { 11006, ParamField(dialog, 4) },
+    };
+
+    /// <summary>Payee account (112): the payee's ID and name and the stored account (table 11000).</summary>
+    private static void Created112(Dialog dialog)
+    {
+        WriteMember(dialog, 4, ParamField(dialog, 1));
+        WriteMember(dialog, 8, Text(Record(10, 10000, ParamField(dialog, 1)), 10001));
+        var account = Records(11).FirstOrDefault(r => IsAccount(r, Account112(dialog)));
+        if (account != null)
+        {
+            ShowRecord(dialog, account, payeeAccountFields);
+        }
+    }
+
+    /// <summary>Saving the payee account (112/1) stores it in table 11000, over the account of the parameter, a new one over one with its own key.</summary>
+    private static void Save112(Dialog dialog)
+    {
+        var values = ReadRecord(dialog, payeeAccountFields);
+        values[11000] = ParamField(dialog, 1);
+        var key = ParamField(dialog, 3) + ParamField(dialog, 4) != "" ? Account112(dialog) : values;
+        StoreRecord(11, r => IsAccount(r, key), values);
+    }
+
+    // members of the mandate (131) and the fields of table 14000 they show; 24 (one-off) is the
+    // sequence, 27 (firm direct debit) the direct debit type, their other radio buttons 23 and 26
+    private static readonly int[,] mandateFields =
+    {
+        { 4, 14019 }, { 6, 14006 }, { 11, 14004 }, { 13, 14005 }, { 16, 14010 }, { 19, 14007 }, { 21, 14012 }, { 24, 14008 }, { 27, 14009 }, { 38, 14011 },
+    };
+
+    /// <summary>Whether mandate record r (table 14000) is the one of payee alias, IBAN iban and reference.</summary>
+    private static bool IsMandate(Dictionary<int, object> r, string alias, string iban, string reference) =>
+        Text(r, 14000) == alias && Text(r, 14003) == iban && Text(r, 14004) == reference;
+
+    /// <summary>
+    /// Mandate (131, parameter "131\t0\talias\tBLZ\taccount\tIBAN\treference\tyyyyMMdd", a new
+    /// one without reference): the payee's ID, name and IBAN, the creditor identifiers (8) and the
+    /// stored mandate (table 14000) with its creditor identifier chosen.
+    /// </summary>
+    private static void Created131(Dialog dialog)
+    {
+        string alias = ParamField(dialog, 2), iban = ParamField(dialog, 5), reference = ParamField(dialog, 6);
+        WriteMember(dialog, 31, alias);
+        WriteMember(dialog, 32, Text(Record(10, 10000, alias), 10001));
+        WriteMember(dialog, 34, iban);
+        FillList(dialog, 8, Column(18, 18001));
+        var mandate = Records(14).FirstOrDefault(r => reference != "" && IsMandate(r, alias, iban, reference));
+        if (mandate == null)
+        {
+            return;
+        }
+        ShowRecord(dialog, mandate, mandateFields);
+        WriteMember(dialog, 23, Text(mandate, 14008) == "1" ? "0" : "1");
+        WriteMember(dialog, 26, Text(mandate, 14009) == "1" ? "0" : "1");
+        var identifier = Record(18, 18000, Text(mandate, 14011));
+        if (identifier.Count > 0)
+        {
+            Select(dialog, 8, Text(identifier, 18001));
+        }
+    }
+
+    /// <summary>
+    /// Buttons of the mandate (131): 1 stores it (table 14000) over the one of the parameter's
+    /// reference, a new one over one with its own, and answers 1, or answers 0 without a reference;
+    /// 8 takes the chosen creditor identifier's ID (38); 9 opens the creditor identifiers (136) and
+    /// lists them again; other buttons answer 1.
+    /// </summary>
+    private static int Pressed131(Dialog dialog, int id)
+    {
+        string alias = ParamField(dialog, 2), iban = ParamField(dialog, 5);
+        switch (id)
+        {
+            case 1:
+                var values = ReadRecord(dialog, mandateFields);
+                string reference = Text(values, 14004), kept = ParamField(dialog, 6) == "" ? reference : ParamField(dialog, 6);
+                if (reference == "")
+                {
+                    return 0;
+                }
+                values[14000] = alias;
+                values[14001] = FieldValue(14001, ParamField(dialog, 3));
+                values[14002] = FieldValue(14002, ParamField(dialog, 4));
+                values[14003] = iban;
+                StoreRecord(14, r => IsMandate(r, alias, iban, kept), values);
+                return 1;
+            case 8:
+                WriteMember(dialog, 38, Text(Record(18, 18001, ReadMember(dialog, 8)), 18000));
+                return 1;
+            case 9:
+                Raise(dialog, "open_dlg_136", ReadMember(dialog, 38));
+                FillList(dialog, 8, Column(18, 18001));
+                return 1;
+            default:
+                return 1;
+        }
+    }
+
+    // the dialogs that keep the records of a table by a key, with their member-field maps; the
+    // first member is the list of the stored keys, its field the key: creditor identifiers (136,
+    // table 18000) and reporting data (318, table 70000)
+    private static readonly Dictionary<int, int[,]> keyedFields = new Dictionary<int, int[,]>
+    {
+        { 136, new[,] { { 4, 18000 }, { 6, 18001 }, { 8, 18002 }, { 10, 18003 }, { 12, 18004 } } },
+        { 318, new[,] { { 5, 70000 }, { 7, 70001 }, { 9, 70002 }, { 18, 70003 }, { 19, 70004 }, { 20, 70005 }, { 21, 70006 }, { 22, 70007 },
+            { 23, 70008 }, { 24, 70009 }, { 25, 70010 }, { 26, 70011 }, { 27, 70012 }, { 28, 70013 } } },
+    };
+
+    /// <summary>A keyed dialog (136, 318) opens with the stored keys listed and the record of the parameter's key, else the first one, shown.</summary>
+    private static void CreatedKeyed(Dialog dialog)
+    {
+        var fields = keyedFields[dialog.Nr];
+        var keys = Column(fields[0, 1] / 1000, fields[0, 1]);
+        FillList(dialog, fields[0, 0], keys);
+        ShowKeyed(dialog, fields[0, 0], keys.Contains((dialog.Param ?? "").Trim()) ? dialog.Param.Trim() : keys.FirstOrDefault());
+    }
+
+    /// <summary>A keyed dialog's key member id changed: shows the record of the key it holds (key, when given), if one is stored.</summary>
+    private static void ShowKeyed(Dialog dialog, int id, string key = null)
+    {
+        var fields = keyedFields[dialog.Nr];
+        var record = id == fields[0, 0] ? Record(fields[0, 1] / 1000, fields[0, 1], key ?? ReadMember(dialog, id)) : null;
+        if (record?.Count > 0)
+        {
+            ShowRecord(dialog, record, fields);
+        }
+    }
+
+    /// <summary>
+    /// Buttons of a keyed dialog (136, 318): 1 stores the record under its key and answers 2 (1
+    /// without a key); 14 deletes the record of the key, 15 empties the members; each of them
+    /// lists the stored keys again. Other buttons answer 1.
+    /// </summary>
+    private static int PressedKeyed(Dialog dialog, int id)
+    {
+        var fields = keyedFields[dialog.Nr];
+        int table = fields[0, 1] / 1000;
+        string key = (ReadMember(dialog, fields[0, 0]) ?? "").Trim();
+        switch (id)
+        {
+            case 1 when key != "":
+                StoreRecord(table, r => Text(r, fields[0, 1]) == key, ReadRecord(dialog, fields));
+                break;
+            case 14:
+                DeleteWhere(table, r => Text(r, fields[0, 1]) == key);
+                ShowRecord(dialog, null, fields);
+                break;
+            case 15:
+                ShowRecord(dialog, null, fields);
+                break;
+            default:
+                return 1;
+        }
+        FillList(dialog, fields[0, 0], Column(table, fields[0, 1]));
+        return id == 1 ? 2 : 1;
+    }
+
+    // ---- payment orders ----
+
+    /// <summary>Fills list member id with the applicant accounts and chooses the first; answers it (null when there is none).</summary>
+    private static string FirstAccount(Dialog dialog, int id)
+    {
+        var aliases = AccountAliases();
+        FillList(dialog, id, aliases);
+        if (aliases.Count > 0)
+        {
+            Select(dialog, id, aliases[0]);
+        }
+        return aliases.FirstOrDefault();
+    }
+
+    /// <summary>Manual account entries (198): the applicant accounts and the entries of the first one.</summary>
+    private static void Created198(Dialog dialog) => Entries198(dialog, FirstAccount(dialog, 4));
+
+    /// <summary>The turnovers of the account (table 42000) that 198 lists, in its order.</summary>
+    private static IEnumerable<Dictionary<int, object>> Entries(string alias) => Records(42).Where(r => Text(r, 42000) == alias);
+
+    /// <summary>Table 5 of 198: the turnovers of the account.</summary>
+    private static void Entries198(Dialog dialog, string alias)
+    {
+        FillTable(dialog, 5, "D|Datum\tBuchungstext\tA|Betrag", Entries(alias)
+            .Select(r => string.Join("\t", DateText(r, 42001), Text(r, 42010), (Text(r, 42006) == "S" ? "-" : "") + MemberText(Value(r, 42005)))));
+    }
+
+    /// <summary>
+    /// Buttons of 198: 13 opens a new entry of the account (156, "156\talias"), 1 the entry of the
+    /// chosen row ("156\talias\t1\tlfdnr"), 14 deletes that entry and refills the entries.
+    /// </summary>
+    private static void Pressed198(Dialog dialog, int id)
+    {
+        string alias = ReadMember(dialog, 4);
+        string lfdnr = Text(Entries(alias).ElementAtOrDefault(dialog.Row) ?? new Dictionary<int, object>(), 42004);
+        switch (id)
+        {
+            case 13:
+                Raise(dialog, "open_dlg_156", "156\t" + alias);
+                break;
+            case 1:
+                Raise(dialog, "open_dlg_156", "156\t" + alias + "\t1\t" + lfdnr);
+                break;
+            case 14 when lfdnr != "":
+                DeleteWhere(42, r => Text(r, 42000) == alias && Text(r, 42004) == lfdnr);
+                Entries198(dialog, alias);
+                break;
+        }
+    }
+
+    // members of 156 and the fields of its turnover (table 42000); member 9 holds the sign
+    private static readonly int[,] entryFields = { { 4, 42001 }, { 6, 42007 }, { 8, 42005 }, { 11, 42010 }, { 13, 42037 }, { 15, 42038 } };
+
+    /// <summary>A manual entry (156): the account's currency; an edited one ("156\talias\t1\tlfdnr") shows its turnover.</summary>
+    private static void Created156(Dialog dialog)
+    {
+        var entry = Entries(ParamField(dialog, 1)).FirstOrDefault(r => ParamField(dialog, 3) != "" && Text(r, 42004) == ParamField(dialog, 3));
+        if (entry == null)
+        {
+            WriteMember(dialog, 6, Currency(ParamField(dialog, 1)));
+            return;
+        }
+        ShowRecord(dialog, entry, entryFields);
+        WriteMember(dialog, 9, Text(entry, 42006) == "H" ? "+" : "-");
+    }
+
+    /// <summary>The currency of applicant account alias (table 12000); EUR when it names none.</summary>
+    private static string Currency(string alias)
+    {
+        string currency = Text(Record(12, 12000, alias), 12024);
+        return currency == "" ? "EUR" : currency;
+    }
+
+    /// <summary>
+    /// Save (156/1) of a manual entry of 198's account (parameter "156\talias", an edited one
+    /// "156\talias\t1\tlfdnr"): stores it as a turnover (table 42000), an edited one over its
+    /// own, and refills the entries of the open dialog 198.
     /// </summary>
     private static void Save156(Dialog dialog)
     {
         string alias = ParamField(dialog, 1);
-        if (alias == "" || ParamField(dialog, 2) == "1" || !DateTime.TryParseExact(ReadMember(dialog, 4)?.Trim(), new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day)
+        if (alias == "" || !DateTime.TryParseExact(ReadMember(dialog, 4)?.Trim(), new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day)
             || !decimal.TryParse(ReadMember(dialog, 8), NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount))
         {
             return;
         }
-        int lfdnr = (int)NextNumber(Records(42).Where(r => Text(r, 42000) == alias), 42004);
-        AddRecord(42, new Dictionary<int, object>
+        int lfdnr = int.TryParse(ParamField(dialog, 3), out int edited) ? edited : (int)NextNumber(Entries(alias), 42004);
+        StoreRecord(42, r => Text(r, 42000) == alias && Text(r, 42004) == lfdnr.ToString(CultureInfo.InvariantCulture), new Dictionary<int, object>
         {
             { 42000, alias }, { 42001, day }, { 42002, day }, { 42004, lfdnr }, { 42005, Math.Abs(amount) },
             { 42006, ReadMember(dialog, 9) == "+" ? "H" : "S" }, { 42007, string.IsNullOrWhiteSpace(ReadMember(dialog, 6)) ? "EUR" : ReadMember(dialog, 6).Trim() }, { 42010, ReadMember(dialog, 11) ?? "" },
             { 42037, ReadMember(dialog, 13) ?? "" }, { 42038, ReadMember(dialog, 15) ?? "" },
         });
-        Dialog entries;
-        lock (dialogs)
-        {
-            entries = dialogs.Values.LastOrDefault(d => d.Nr == 198);
-        }
+        Dialog entries = OpenDialog(198);
         if (entries != null)
         {
             Entries198(entries, ReadMember(entries, 4));
+        }
+    }
+
+    private const string NewCheques = "000  neue Schecks erfassen";
+
+    /// <summary>
+    /// Cheques (192): the applicant accounts (4) with the first chosen, the runs (24: new cheques,
+    /// then the job numbers of the stored cheques) with new cheques chosen, and their cheques (5).
+    /// </summary>
+    private static void Created192(Dialog dialog)
+    {
+        FirstAccount(dialog, 4);
+        FillList(dialog, 24, new[] { NewCheques }.Concat(Records(48).Select(r => Number(r, 48000)).Where(n => n != 0).Distinct().Select(n => n.ToString("000"))).ToList());
+        Select(dialog, 24, NewCheques);
+        Cheques192(dialog);
+    }
+
+    /// <summary>The job number of 192's chosen run (0 for new cheques).</summary>
+    private static int Run192(Dialog dialog) => int.TryParse(LeadingNumber(ReadMember(dialog, 24)), out int run) ? run : 0;
+
+    /// <summary>List 5 of 192: the cheques (table 48000) of the chosen run and account, "number IBAN amount currency".</summary>
+    private static void Cheques192(Dialog dialog)
+    {
+        string alias = ReadMember(dialog, 4);
+        int run = Run192(dialog);
+        FillList(dialog, 5, Records(48).Where(r => Number(r, 48000) == run && Text(r, 48002) == alias)
+            .Select(r => string.Join("  ", Text(r, 48009), Text(r, 48012), MemberText(Value(r, 48006)), Text(r, 48005))).ToList());
+    }
+
+    /// <summary>
+    /// Buttons of 192: 1 stores the cheque (number, IBAN, amount, info and categories) under the
+    /// next number of the chosen run for the chosen account (table 48000); 1 and the account (4)
+    /// and run (24) lists refill the cheques.
+    /// </summary>
+    private static void Pressed192(Dialog dialog, int id)
+    {
+        if (id == 1)
+        {
+            int run = Run192(dialog);
+            string alias = ReadMember(dialog, 4) ?? "";
+            long.TryParse(ReadMember(dialog, 7), out long number);
+            decimal.TryParse(ReadMember(dialog, 11), NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount);
+            AddRecord(48, new Dictionary<int, object>
+            {
+                { 48000, run }, { 48001, (int)NextNumber(Records(48).Where(r => Number(r, 48000) == run), 48001) }, { 48002, alias },
+                { 48003, DateTime.Today }, { 48005, Currency(alias) }, { 48006, amount }, { 48009, number }, { 48012, ReadMember(dialog, 9) ?? "" },
+                { 48013, ReadMember(dialog, 13) ?? "" }, { 48014, ReadMember(dialog, 15) ?? "" }, { 48015, ReadMember(dialog, 17) ?? "" },
+            });
+        }
+        if (id == 1 || id == 4 || id == 24)
+        {
+            Cheques192(dialog);
         }
     }
 
@@ -467,14 +907,32 @@ public static unsafe partial class Module1
             Text(r, 14000), Text(r, 14007), Text(r, 14003), Text(r, 14004), Text(r, 14001), Text(r, 14002))));
     }
 
-    /// <summary>Edit (200/11): opens the mandate (131) of the selected position, "131\t0\talias\tBLZ\taccount\tIBAN\t\t".</summary>
+    /// <summary>Edit (200/11): opens the mandate (131) of the selected position, "131\t0\talias\tBLZ\taccount\tIBAN\treference\t".</summary>
     private static void Raise200Mandate(Dialog dialog)
     {
-        string[] cells = (SelectedRow(dialog, 14) ?? "").Split('\t');
-        if (cells.Length >= 6)
+        string[] cells = SelectedPosition(dialog);
+        if (cells != null)
         {
-            Raise(dialog, "open_dlg_131", string.Join("\t", "131", "0", cells[0].Trim(), cells[4].Trim(), cells[5].Trim(), cells[2].Trim(), "", ""));
+            Raise(dialog, "open_dlg_131", string.Join("\t", "131", "0", cells[0], cells[4], cells[5], cells[2], cells[3], ""));
         }
+    }
+
+    /// <summary>Delete (200/10, context 14000): deletes the mandate of the selected position (table 14000) and lists the positions again.</summary>
+    private static void Delete200Mandate(Dialog dialog)
+    {
+        string[] cells = SelectedPosition(dialog);
+        if (cells != null)
+        {
+            DeleteWhere(14, r => IsMandate(r, cells[0], cells[2], cells[3]));
+            Created200(dialog);
+        }
+    }
+
+    /// <summary>The cells of the selected position of 200 (alias, name, IBAN, reference, BLZ, account), or null.</summary>
+    private static string[] SelectedPosition(Dialog dialog)
+    {
+        string[] cells = (SelectedRow(dialog, 14) ?? "").Split('\t').Select(c => c.Trim()).ToArray();
+        return cells.Length >= 6 ? cells : null;
     }
 
     /// <summary>Standing and scheduled orders (220): the applicant accounts and the orders of the chosen one.</summary>
@@ -527,6 +985,20 @@ public static unsafe partial class Module1
             FillList(dialog, id, years);
             Select(dialog, id, DateTime.Today.Year.ToString("0000"));
         }
+        Reports326(dialog);
+    }
+
+    /// <summary>
+    /// Table 13 of 326 (at the start and "show", 9): the stored report rows (table 71000) booked
+    /// from the first of the from-month (4, 5) to the end of the to-month (8, 7).
+    /// </summary>
+    private static void Reports326(Dialog dialog)
+    {
+        DateTime.TryParseExact(ReadMember(dialog, 4) + "." + ReadMember(dialog, 5), "MM.yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime from);
+        DateTime.TryParseExact(ReadMember(dialog, 8) + "." + ReadMember(dialog, 7), "MM.yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime to);
+        FillTable(dialog, 13, "Nr\tD|Buchungsdatum\tFormular\tKonto\tBetrag\tWkz\tLand\tZweck", Records(71)
+            .Where(r => Value(r, 71003) is DateTime day && day >= from && day < to.AddMonths(1))
+            .Select(r => string.Join("\t", Text(r, 71000), DateText(r, 71003), Text(r, 71004), Text(r, 71023), Text(r, 71008), Text(r, 71009), Text(r, 71011), Text(r, 71014))));
     }
 
     /// <summary>The first cell of the first selected row of table member id, or "".</summary>
