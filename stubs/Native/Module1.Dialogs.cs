@@ -212,7 +212,8 @@ public static unsafe partial class Module1
             case 216: Pressed216(dialog, id); goto default;
             case 220:
                 if (id == 13) Orders220(dialog, ReadMember(dialog, 13));
-                if (id == 16 && FirstCell(dialog, 14) != "") Raise(dialog, "open_win_221", FirstCell(dialog, 14));
+                if (id == 16 && FirstCell(dialog, 14) != "" && Raise(dialog, "open_win_221", FirstCell(dialog, 14)) == "0:") Transfer(dialog);
+                if (id >= 17 && id <= 19) Transfer(dialog);
                 goto default;
             case 224:
                 if (id == 11) Raise(dialog, "open_dlg_245", "");
