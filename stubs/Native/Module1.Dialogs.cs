@@ -205,6 +205,7 @@ public static unsafe partial class Module1
             case 212: return Pressed212(dialog, id);
             case 214:
                 if (id == 1) Save214(dialog);
+                if (id == 2) dlg_destroy((void*)dialog.Window, 0);
                 goto default;
             case 211:
                 if (id == 10 || id == 12 || id == 14 || id == 16) Raise(dialog, "open_dlg_247", "247");
