@@ -72,10 +72,10 @@ public static unsafe partial class Module1
             case 133: return CreatedFetchJobs(dialog);
             case 135: return CreatedExternalFile(dialog);
             case 171: return CreatedTransfer(dialog);
-            case 226: return CreatedAccounts(dialog, 6);
+            case 226: return CreatedAccounts(dialog, 6, PrepaidAccount);
             case 227: return CreatedStatements(dialog);
             case 229: return CreatedReleaseEbics(dialog);
-            case 235: return CreatedAccounts(dialog, 12);
+            case 235: return CreatedAccounts(dialog, 12, d => ShowAccount(d, 12, 22, 24));
             case 243: return CreatedFinanceGroup(dialog);
             case 251: return CreatedRebooking(dialog);
             case 252: return CreatedCashManagement(dialog);
@@ -232,6 +232,7 @@ public static unsafe partial class Module1
             case 226 when id == 6: PrepaidAccount(dialog); goto default;
             case 227 when id == 4: ShowAccount(dialog, 4, 13, 14); goto default;
             case 226 when id == 8: PrepaidProvider(dialog); goto default;
+            case 227 when id == 1 || id == 8: Transfer(dialog); goto default;
             case 229 when id == 5: ReleaseEbicsBank(dialog); goto default;
             case 235 when id == 12: ShowAccount(dialog, 12, 22, 24); goto default;
             case 251 when id == 1: Raise(dialog, "open_dlg_116", "11"); goto default;

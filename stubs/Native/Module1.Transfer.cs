@@ -1,11 +1,11 @@
 // Stand-in for the native backend: the dialogs of account information and data transfer and the
 // file drops (see Module1.cs). They fill the lists and values their view models read, from the
 // records (accounts, jobs, bank accesses), the bank parameter files of the data folder or plain
-// values, ask for files, and raise the follow-up dialog, the data transfer view, the end of a
-// transfer or the end of an unattended run that the view models wait for; the turnover lists
-// (115) show the stored turnovers as a print preview, the cash management parameters (252) are
-// stored in their account, creating payment jobs stores a job per chosen account with orders.
-// Nothing is sent or imported.
+// values, choose the first entry of a list they fill as the user would, ask for files, and raise
+// the follow-up dialog, the data transfer view, the end of a transfer or the end of an unattended
+// run that the view models wait for; the turnover lists (115) show the stored turnovers as a
+// print preview, the cash management parameters (252) are stored in their account, creating
+// payment jobs stores a job per chosen account with orders. Nothing is sent or imported.
 
 using System;
 using System.Collections.Generic;
@@ -61,6 +61,21 @@ public static unsafe partial class Module1
         WriteMember(dialog, 23, to);
         WriteMember(dialog, 25, to);
         return 1;
+    }
+
+    /// <summary>
+    /// Fills list member id with the entries and, when there is one, chooses the first as the user
+    /// would (Select) and shows what goes with it (chosen), so the preselected entry is the
+    /// chosen one.
+    /// </summary>
+    private static void FillAndChoose(Dialog dialog, int id, List<string> entries, Action<Dialog> chosen = null)
+    {
+        FillList(dialog, id, entries);
+        if (entries.Count > 0)
+        {
+            Select(dialog, id, entries[0]);
+            chosen?.Invoke(dialog);
+        }
     }
 
     /// <summary>
@@ -133,28 +148,28 @@ public static unsafe partial class Module1
         }
     }
 
-    /// <summary>Electronic account statements (227): the accounts and the statement table's six columns.</summary>
+    /// <summary>Electronic account statements (227): the accounts, the first one chosen, and the statement table's six columns.</summary>
     private static int CreatedStatements(Dialog dialog)
     {
-        FillList(dialog, 4, AccountAliases());
+        FillAndChoose(dialog, 4, AccountAliases(), d => ShowAccount(d, 4, 13, 14));
         CallDialog(dialog.Dt, 5, "th", "S|Nr\tS|Jahr\tD|Datum\tS|Art\tS|Abholung\tS|Quittung");
         return 1;
     }
 
-    /// <summary>Release of submitted files (253): the accounts and the file table's seven columns.</summary>
+    /// <summary>Release of submitted files (253): the accounts, the first one chosen, and the file table's seven columns.</summary>
     private static int CreatedRelease(Dialog dialog)
     {
-        FillList(dialog, 12, AccountAliases());
+        FillAndChoose(dialog, 12, AccountAliases(), d => ShowAccount(d, 12, 18, 19));
         CallDialog(dialog.Dt, 13, "th", "S|Art\tS|Datum\tS|Ausführung\tS|Anzahl\tN|Summe\tS|Status\tS|Datei");
         return 1;
     }
 
-    /// <summary>Cash management parameters (252): the accounts, the account groups and the text keys.</summary>
+    /// <summary>Cash management parameters (252): the account groups, the text keys and the accounts, the first one chosen.</summary>
     private static int CreatedCashManagement(Dialog dialog)
     {
-        FillList(dialog, 4, AccountAliases());
         FillList(dialog, 7, Records(12).Select(a => Text(a, FKO_CM_GRUPPE)).Where(g => g.Length > 0).Distinct());
         FillList(dialog, 20, new[] { "51", "53", "54" });
+        FillAndChoose(dialog, 4, AccountAliases(), CashManagementAccount);
         return 1;
     }
 
@@ -219,17 +234,17 @@ public static unsafe partial class Module1
         StoreRecord(12, a => Text(a, FKO_ALIAS) == alias, values);
     }
 
-    /// <summary>A dialog whose list member id holds the accounts (226: 6, 235: 12).</summary>
-    private static int CreatedAccounts(Dialog dialog, int id)
+    /// <summary>A dialog whose list member id holds the accounts (226: 6, 235: 12), the first one chosen and shown (chosen).</summary>
+    private static int CreatedAccounts(Dialog dialog, int id, Action<Dialog> chosen)
     {
-        FillList(dialog, id, AccountAliases());
+        FillAndChoose(dialog, id, AccountAliases(), chosen);
         return 1;
     }
 
-    /// <summary>EBICS release (229): the bank accesses.</summary>
+    /// <summary>EBICS release (229): the bank accesses, the first one chosen.</summary>
     private static int CreatedReleaseEbics(Dialog dialog)
     {
-        FillList(dialog, 5, Records(35).Select(b => Text(b, BPD_USER)).Where(u => u.Length > 0));
+        FillAndChoose(dialog, 5, Records(35).Select(b => Text(b, BPD_USER)).Where(u => u.Length > 0).ToList(), ReleaseEbicsBank);
         return 1;
     }
 
@@ -240,10 +255,10 @@ public static unsafe partial class Module1
         return 1;
     }
 
-    /// <summary>Rebooking advisor (251): the account groups.</summary>
+    /// <summary>Rebooking advisor (251): the account groups, the first one chosen.</summary>
     private static int CreatedRebooking(Dialog dialog)
     {
-        FillList(dialog, 4, Records(12).Select(a => Text(a, FKO_CM_GRUPPE)).Where(g => g.Length > 0).Distinct());
+        FillAndChoose(dialog, 4, Records(12).Select(a => Text(a, FKO_CM_GRUPPE)).Where(g => g.Length > 0).Distinct().ToList(), RebookingGroup);
         return 1;
     }
 
@@ -431,13 +446,13 @@ public static unsafe partial class Module1
         return account;
     }
 
-    /// <summary>Prepaid top-up (226), account chosen: its bank code and number, and the providers of its bank.</summary>
+    /// <summary>Prepaid top-up (226), account chosen: its bank code and number, and the providers of its bank, the first one chosen.</summary>
     private static void PrepaidAccount(Dialog dialog)
     {
         var account = ShowAccount(dialog, 6, 22, 23);
         if (account != null)
         {
-            FillList(dialog, 8, Providers(Text(account, FKO_BLZ)).Select(p => p[1]));
+            FillAndChoose(dialog, 8, Providers(Text(account, FKO_BLZ)).Select(p => p[1]).ToList(), PrepaidProvider);
         }
     }
 
