@@ -72,11 +72,13 @@ public static unsafe partial class Module1
             case 133: return CreatedFetchJobs(dialog);
             case 135: return CreatedExternalFile(dialog);
             case 171: return CreatedTransfer(dialog);
+            case 201: return CreatedDispatcher(dialog);
             case 226: return CreatedAccounts(dialog, 6, PrepaidAccount);
             case 227: return CreatedStatements(dialog);
             case 229: return CreatedReleaseEbics(dialog);
             case 235: return CreatedAccounts(dialog, 12, d => ShowAccount(d, 12, 22, 24));
             case 243: return CreatedFinanceGroup(dialog);
+            case 249: return CreatedForeignDispatcher(dialog);
             case 251: return CreatedRebooking(dialog);
             case 252: return CreatedCashManagement(dialog);
             case 253: return CreatedRelease(dialog);
@@ -210,7 +212,10 @@ public static unsafe partial class Module1
             case 211:
                 if (id == 10 || id == 12 || id == 14 || id == 16) Raise(dialog, "open_dlg_247", "247");
                 goto default;
-            case 216: Pressed216(dialog, id); goto default;
+            case 216:
+                if (id == 1) CreateForeignJobs(dialog);
+                Pressed216(dialog, id);
+                goto default;
             case 220:
                 if (id == 13) Orders220(dialog, ReadMember(dialog, 13));
                 if (id == 16 && FirstCell(dialog, 14) != "" && Raise(dialog, "open_win_221", FirstCell(dialog, 14)) == "0:") Transfer(dialog);

@@ -4,8 +4,10 @@
 // values, choose the first entry of a list they fill as the user would, ask for files, and raise
 // the follow-up dialog, the data transfer view, the end of a transfer or the end of an unattended
 // run that the view models wait for; the turnover lists (115) show the stored turnovers as a
-// print preview, the cash management parameters (252) are stored in their account, creating
-// payment jobs stores a job per chosen account with orders. Nothing is sent or imported.
+// print preview; the cash management parameters (252) are stored in their account; creating
+// payment or international jobs (116, 216) stores a job per chosen account, which the
+// dispatchers (201, 249) list with their orders; the file jobs are repeated, cancelled or
+// deleted (116). Nothing is sent or imported.
 
 using System;
 using System.Collections.Generic;
@@ -29,8 +31,11 @@ public static unsafe partial class Module1
     private const int JOB_NR = 33000, JOB_ALIAS = 33001, JOB_SUM_LAST = 33008, JOB_SUM_UEB = 33009, JOB_FAELLIG = 33014,
         JOB_ART = 33016, JOB_ERRMELD = 33021, JOB_AUFTR_ART = 33047;
     private const int BPD_USER = 35000, BPD_BLZ = 35002;
-    // fields of the payment orders (table 20000): the applicant account's alias, the amount and the text key
-    private const int IZV_AALIAS = 20001, IZV_BETRAG = 20009, IZV_TXTSCHL = 20015;
+    // fields of the payment orders (table 20000): the applicant account's alias, the amount, the due date, the
+    // text key, the first purpose line and the payee's name
+    private const int IZV_AALIAS = 20001, IZV_BETRAG = 20009, IZV_FAELLIG = 20010, IZV_TXTSCHL = 20015, IZV_ZWECK1 = 20020, IZV_EMPNAME = 20037;
+    // fields of the international orders (table 82000): number, applicant account's alias, payee, due date, amount and currency
+    private const int AUF_LFD = 82000, AUF_ABSID = 82001, AUF_EMPID = 82002, AUF_FAELLIG = 82005, AUF_BETRAG = 82008, AUF_WKZ = 82022;
     private const int HBCI_ID = 60001;
 
     // the job execution dialog's timer button (JobExecutionViewModel.DLG_124_TIMER_DUMMY_BTN)
@@ -78,16 +83,37 @@ public static unsafe partial class Module1
         }
     }
 
+    /// <summary>The column of the chosen entries of list member id (entries split at tabs), trimmed.</summary>
+    private static List<string> Chosen(Dialog dialog, int id, int column)
+        => ListEntries(dialog, id).Where(e => e.Value).Select(e => (e.Key.Split('\t').ElementAtOrDefault(column) ?? "").Trim()).ToList();
+
+    /// <summary>The open dialog of number nr that was opened last, or null.</summary>
+    private static Dialog LastOpen(int nr)
+    {
+        lock (dialogs)
+        {
+            return dialogs.Values.Where(d => d.Nr == nr).OrderBy(d => (long)d.Window).LastOrDefault();
+        }
+    }
+
     /// <summary>
-    /// Payment job creation (116): the accounts (AccountRows); opened for a dropped file, that
-    /// file (member 4).
+    /// Payment job creation (116): the accounts (AccountRows), or in modes 2 to 4 (repeat, cancel,
+    /// delete a SEPA file) the file jobs (FileJobRows); opened for a dropped file, that file
+    /// (member 4).
     /// </summary>
     private static int CreatedJobCreation(Dialog dialog)
     {
         WriteDroppedFile(dialog, 4);
-        FillList(dialog, 6, AccountRows());
+        FillList(dialog, 6, IsFileJobMode(dialog) ? FileJobRows() : AccountRows());
         return 1;
     }
+
+    /// <summary>116 in mode 2, 3 or 4 acts on the file jobs made in mode 1.</summary>
+    private static bool IsFileJobMode(Dialog dialog) => dialog.Param == "2" || dialog.Param == "3" || dialog.Param == "4";
+
+    /// <summary>The SEPA file jobs (kind 1 of 116, not international) as job rows (JobRow), the number first.</summary>
+    private static IEnumerable<string> FileJobRows()
+        => Records(33).Where(j => Text(j, JOB_ART) == "1" && Text(j, JOB_AUFTR_ART) == "").OrderBy(j => Number(j, JOB_NR)).Select(JobRow);
 
     /// <summary>The accounts as rows of bank code, account number, alias and holder.</summary>
     private static IEnumerable<string> AccountRows()
@@ -316,27 +342,22 @@ public static unsafe partial class Module1
 
     /// <summary>
     /// Creating payment jobs (116, button 1): each chosen account (list 6) with payment orders
-    /// gets a job (table 33000) due today with the sums of its transfers and its debits; then the
-    /// dispatcher (201) opens with the dialog's mode, and in a job mode the dialog's destroy opens
-    /// the job execution.
+    /// gets a job (table 33000) due today with the sums of its transfers and its debits (AddJob);
+    /// then the dispatcher (201) opens with the dialog's mode, and in a job mode the dialog's
+    /// destroy opens the job execution. In modes 2 to 4 the chosen file jobs are repeated,
+    /// cancelled or deleted instead (FileJobs).
     /// </summary>
     private static void CreateJobs(Dialog dialog)
     {
-        var aliases = ListEntries(dialog, 6).Where(e => e.Value).Select(e => (e.Key.Split('\t').ElementAtOrDefault(2) ?? "").Trim());
-        int.TryParse(dialog.Param, out int kind);
-        foreach (string alias in aliases)
+        if (IsFileJobMode(dialog))
         {
-            var orders = Records(20).Where(o => Text(o, IZV_AALIAS) == alias).ToList();
-            if (orders.Count > 0)
-            {
-                AddRecord(33, new Dictionary<int, object>
-                {
-                    { JOB_NR, (int)NextNumber(Records(33), JOB_NR) }, { JOB_ALIAS, alias },
-                    { JOB_ART, kind }, { JOB_FAELLIG, DateTime.Today }, { JOB_AUFTR_ART, "" },
-                    { JOB_SUM_UEB, orders.Where(o => !IsDebit(o)).Sum(o => Number(o, IZV_BETRAG)) },
-                    { JOB_SUM_LAST, orders.Where(IsDebit).Sum(o => Number(o, IZV_BETRAG)) },
-                });
-            }
+            FileJobs(dialog);
+            return;
+        }
+        int.TryParse(dialog.Param, out int kind);
+        foreach (var account in ChosenOrders(dialog).GroupBy(o => Text(o, IZV_AALIAS)))
+        {
+            AddJob(account.Key, kind, "", account.Where(o => !IsDebit(o)).Sum(o => Number(o, IZV_BETRAG)), account.Where(IsDebit).Sum(o => Number(o, IZV_BETRAG)));
         }
         Raise(dialog, "open_dlg_201", dialog.Param);
         if (new[] { "11", "12", "1160", "1135", "1301" }.Contains(dialog.Param))
@@ -346,6 +367,106 @@ public static unsafe partial class Module1
                 jobsMade.Add(dialog);
             }
         }
+    }
+
+    /// <summary>The payment orders (table 20000) of the accounts chosen in job creation (116, list 6, the alias third).</summary>
+    private static List<Dictionary<int, object>> ChosenOrders(Dialog dialog)
+    {
+        var aliases = Chosen(dialog, 6, 2);
+        return Records(20).Where(o => aliases.Contains(Text(o, IZV_AALIAS))).ToList();
+    }
+
+    /// <summary>Stores a job (table 33000) due today for the account alias, of the kind and order type, with the sums of its transfers and debits.</summary>
+    private static void AddJob(string alias, int kind, string type, decimal transfers, decimal debits) => AddRecord(33, new Dictionary<int, object>
+    {
+        { JOB_NR, (int)NextNumber(Records(33), JOB_NR) }, { JOB_ALIAS, alias }, { JOB_ART, kind }, { JOB_FAELLIG, DateTime.Today },
+        { JOB_AUFTR_ART, type }, { JOB_SUM_UEB, transfers }, { JOB_SUM_LAST, debits },
+    });
+
+    /// <summary>
+    /// SEPA file jobs (116 in mode 2, 3 or 4, button 1): the chosen file jobs (list 6, the number
+    /// first) are repeated, that is made again and due today (2), or cancelled (3) or deleted (4),
+    /// which removes them.
+    /// </summary>
+    private static void FileJobs(Dialog dialog)
+    {
+        var numbers = Chosen(dialog, 6, 0);
+        foreach (var job in Records(33).Where(j => numbers.Contains(Text(j, JOB_NR))))
+        {
+            if (dialog.Param == "2")
+            {
+                StoreRecord(33, j => Text(j, JOB_NR) == Text(job, JOB_NR), new Dictionary<int, object> { { JOB_FAELLIG, DateTime.Today } });
+            }
+            else
+            {
+                DeleteWhere(33, j => Text(j, JOB_NR) == Text(job, JOB_NR));
+            }
+        }
+    }
+
+    /// <summary>
+    /// The payment job dispatcher (201) opened by job creation (the last open 116): the payment
+    /// orders of its chosen accounts (table 4: account, due date, payee, purpose, kind, amount),
+    /// the number (11, 12) and sums (15, 16) of the transfers and the debits.
+    /// </summary>
+    private static int CreatedDispatcher(Dialog dialog)
+    {
+        var creation = LastOpen(116);
+        var orders = creation == null ? new List<Dictionary<int, object>>() : ChosenOrders(creation);
+        FillTable(dialog, 4, "S|Konto\tD|Fällig\tS|Empfänger\tS|Verwendungszweck\tS|Art\tA|Betrag", orders.Select(o => string.Join("\t", Text(o, IZV_AALIAS), Day(o, IZV_FAELLIG),
+            Text(o, IZV_EMPNAME), Text(o, IZV_ZWECK1), IsDebit(o) ? "Lastschrift" : "Überweisung", Amount(Number(o, IZV_BETRAG)))));
+        WriteMember(dialog, 11, orders.Count(o => !IsDebit(o)).ToString(CultureInfo.InvariantCulture));
+        WriteMember(dialog, 12, orders.Count(IsDebit).ToString(CultureInfo.InvariantCulture));
+        WriteMember(dialog, 15, Amount(orders.Where(o => !IsDebit(o)).Sum(o => Number(o, IZV_BETRAG))));
+        WriteMember(dialog, 16, Amount(orders.Where(IsDebit).Sum(o => Number(o, IZV_BETRAG))));
+        return 1;
+    }
+
+    /// <summary>A date field as dd.MM.yy; "" without a date.</summary>
+    private static string Day(Dictionary<int, object> record, int field)
+        => record.TryGetValue(field, out object value) && value is DateTime d && d != DateTime.MinValue ? d.ToString("dd.MM.yy", CultureInfo.InvariantCulture) : "";
+
+    /// <summary>An amount as the program shows it (the current culture, two decimals).</summary>
+    private static string Amount(decimal amount) => amount.ToString("N2", CultureInfo.CurrentCulture);
+
+    /// <summary>The international orders (table 82000) chosen in DTAZV processing (216, list 4, the number first).</summary>
+    private static List<Dictionary<int, object>> ChosenForeignOrders(Dialog dialog)
+    {
+        var numbers = Chosen(dialog, 4, 0);
+        return Records(82).Where(o => numbers.Contains(Text(o, AUF_LFD))).ToList();
+    }
+
+    /// <summary>
+    /// DTAZV processing (216, button 1), in the modes that make something of the chosen orders (1
+    /// a DTAZV file, 5 and 6 send jobs): each applicant account of the chosen orders gets a job
+    /// of the mode's kind and the order type "AZV" with the sum of its orders (AddJob).
+    /// </summary>
+    private static void CreateForeignJobs(Dialog dialog)
+    {
+        if (dialog.Param != "1" && dialog.Param != "5" && dialog.Param != "6")
+        {
+            return;
+        }
+        foreach (var account in ChosenForeignOrders(dialog).GroupBy(o => Text(o, AUF_ABSID)))
+        {
+            AddJob(account.Key, int.Parse(dialog.Param), "AZV", account.Sum(o => Number(o, AUF_BETRAG)), 0);
+        }
+    }
+
+    /// <summary>
+    /// The DTAZV dispatcher (249) opened by DTAZV processing (the last open 216): the chosen
+    /// international orders (table 18: number, payee, currency, amount, due date), their number
+    /// (5) and the sum of those in euro (9).
+    /// </summary>
+    private static int CreatedForeignDispatcher(Dialog dialog)
+    {
+        var processing = LastOpen(216);
+        var orders = processing == null ? new List<Dictionary<int, object>>() : ChosenForeignOrders(processing);
+        FillTable(dialog, 18, "S|Nr\tS|Empfänger\tS|Währung\tA|Betrag\tD|Fällig", orders.Select(o => string.Join("\t", Text(o, AUF_LFD), Text(o, AUF_EMPID),
+            Text(o, AUF_WKZ), Amount(Number(o, AUF_BETRAG)), Day(o, AUF_FAELLIG))));
+        WriteMember(dialog, 5, orders.Count.ToString(CultureInfo.InvariantCulture));
+        WriteMember(dialog, 9, Amount(orders.Where(o => Text(o, AUF_WKZ) == "" || Text(o, AUF_WKZ) == "EUR").Sum(o => Number(o, AUF_BETRAG))));
+        return 1;
     }
 
     /// <summary>A payment order is a debit when its text key is below 60, as the order editor reads it.</summary>
