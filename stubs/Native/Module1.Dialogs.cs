@@ -70,6 +70,7 @@ public static unsafe partial class Module1
             case 116: return CreatedJobCreation(dialog);
             case 124: return CreatedJobExecution(dialog);
             case 133: return CreatedFetchJobs(dialog);
+            case 134: return CreatedJobEdit(dialog);
             case 135: return CreatedExternalFile(dialog);
             case 171: return CreatedTransfer(dialog);
             case 201: return CreatedDispatcher(dialog);
@@ -232,7 +233,13 @@ public static unsafe partial class Module1
             case 115 when id == 1: MassSelectionList(dialog); goto default;
             case 116 when id == 1: CreateJobs(dialog); goto default;
             case 124 when id == 1: Transfer(dialog); goto default;
-            case 135 when id == 7: ExternalFile(dialog); goto default;
+            case 124 when id == 3: EditJob(dialog); goto default;
+            case 124 when id == 5: DeleteJobs(dialog); goto default;
+            case 124 when id == 9: MarkJobs(dialog); goto default;
+            case 134 when id == 4: ShowJob(dialog); goto default;
+            case 134 when id == 5: ChooseFile(dialog, 6); goto default;
+            case 134 when id == 28: SaveJob(dialog); goto default;
+            case 135 when id == 7: ChooseFile(dialog, 8); goto default;
             case 124 when id == JOB_TIMER_BUTTON: RunUnattended(dialog); goto default;
             case 226 when id == 6: PrepaidAccount(dialog); goto default;
             case 227 when id == 4: ShowAccount(dialog, 4, 13, 14); goto default;

@@ -7,7 +7,8 @@
 // print preview; the cash management parameters (252) are stored in their account; creating
 // payment or international jobs (116, 216) stores a job per chosen account, which the
 // dispatchers (201, 249) list with their orders; the file jobs are repeated, cancelled or
-// deleted (116). Nothing is sent or imported.
+// deleted (116); the job execution (124) deletes and marks its jobs and opens a job's editor
+// (134), which stores it. Nothing is sent or imported.
 
 using System;
 using System.Collections.Generic;
@@ -29,7 +30,7 @@ public static unsafe partial class Module1
     private const int FKO_ALIAS = 12000, FKO_BLZ = 12002, FKO_KTONR = 12003, FKO_INHABER = 12004, FKO_CM_GRUPPE = 12038,
         FKO_CM_SOCKEL = 12039, FKO_CM_SMAX = 12041, FKO_CM_KREDIT = 12043, FKO_CM_ZIELKONTO = 12047;
     private const int JOB_NR = 33000, JOB_ALIAS = 33001, JOB_SUM_LAST = 33008, JOB_SUM_UEB = 33009, JOB_FAELLIG = 33014,
-        JOB_ART = 33016, JOB_ERRMELD = 33021, JOB_AUFTR_ART = 33047;
+        JOB_ART = 33016, JOB_ERRMELD = 33021, JOB_NICHTOK = 33025, JOB_AUFTR_ART = 33047;
     private const int BPD_USER = 35000, BPD_BLZ = 35002;
     // fields of the payment orders (table 20000): the applicant account's alias, the amount, the due date, the
     // text key, the first purpose line and the payee's name
@@ -518,15 +519,19 @@ public static unsafe partial class Module1
     [DllImport("user32.dll")]
     private static extern bool PostMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
 
-    /// <summary>External file jobs (135), file button: asks for the file (DmPostFileOpen) into the file name member (8).</summary>
-    private static void ExternalFile(Dialog dialog)
+    /// <summary>
+    /// A file button (135: 7 into member 8, 134: 5 into 6): asks for the file to read
+    /// (DmPostFileOpen), or with save the file to write (DmPostFileSave), into the file name
+    /// member id.
+    /// </summary>
+    private static void ChooseFile(Dialog dialog, int id, bool save = false)
     {
-        string current = ReadMember(dialog, 8) ?? "";
-        string folder = Path.GetDirectoryName(current);
-        string file = AskFile("Datei auswählen", "Alle Dateien (*.*)|*.*", string.IsNullOrEmpty(folder) ? DataFolder() : folder, Path.GetFileName(current));
+        string current = ReadMember(dialog, id) ?? "";
+        string folder = current.Length > 0 ? Path.GetDirectoryName(current) : "";
+        string file = AskFile("Datei auswählen", "Alle Dateien (*.*)|*.*", string.IsNullOrEmpty(folder) ? DataFolder() : folder, Path.GetFileName(current), save ? "txt" : null);
         if (file != null)
         {
-            WriteMember(dialog, 8, file);
+            WriteMember(dialog, id, file);
         }
     }
 
@@ -535,6 +540,113 @@ public static unsafe partial class Module1
     {
         Call("CallCSharp", typeof(CallCSharpCallback), DLGT_END_OF_DATA_TRANSFER, 0);
         Call("CallCSharp", typeof(CallCSharpCallback), DLGT_END_OF_DATA_TRANSFER, 1);
+    }
+
+    /// <summary>Job execution (124), edit (button 3): opens the editor (134) of the first chosen job (list 24, the number first).</summary>
+    private static void EditJob(Dialog dialog)
+    {
+        string number = Chosen(dialog, 24, 0).FirstOrDefault();
+        if (number != null)
+        {
+            Raise(dialog, "open_dlg_134", number);
+        }
+    }
+
+    /// <summary>Job execution (124), delete (button 5): once confirmed, removes the chosen jobs (table 33000) and refills the list.</summary>
+    private static void DeleteJobs(Dialog dialog)
+    {
+        var numbers = Chosen(dialog, 24, 0);
+        if (numbers.Count > 0 && Ask("Sollen die markierten Jobs gelöscht werden?", "~Löschen", "~Abbrechen"))
+        {
+            DeleteWhere(33, j => numbers.Contains(Text(j, JOB_NR)));
+        }
+        CreatedJobExecution(dialog);
+    }
+
+    /// <summary>Job execution (124), mark as not OK (button 9): the chosen jobs get the mark (33025) and the list is refilled.</summary>
+    private static void MarkJobs(Dialog dialog)
+    {
+        var numbers = Chosen(dialog, 24, 0);
+        foreach (var job in Records(33).Where(j => numbers.Contains(Text(j, JOB_NR))))
+        {
+            StoreRecord(33, j => Text(j, JOB_NR) == Text(job, JOB_NR), new Dictionary<int, object> { { JOB_NICHTOK, 1 } });
+        }
+        CreatedJobExecution(dialog);
+    }
+
+    // the job editor's (134) members with their job fields (table 33000) and kinds (0 text, 1 whole number,
+    // 2 amount, 3 date, 4 check box)
+    private static readonly int[,] jobEditFields =
+    {
+        { 6, 33019, 0 }, { 7, 33031, 4 }, { 8, 33054, 4 }, { 10, 33050, 3 }, { 13, JOB_FAELLIG, 3 }, { 18, 33002, 3 }, { 20, 33006, 1 },
+        { 21, 33007, 1 }, { 22, 33051, 4 }, { 24, 33003, 3 }, { 26, 33053, 4 }, { 31, 33015, 1 }, { 32, JOB_SUM_LAST, 2 },
+        { 33, JOB_AUFTR_ART, 0 }, { 34, JOB_SUM_UEB, 2 }, { 36, 33036, 0 }, { 37, 33037, 0 }, { 38, 33038, 0 }, { 39, 33023, 3 },
+        { 40, JOB_NICHTOK, 1 }, { 41, 33020, 1 }, { 42, JOB_ERRMELD, 0 }, { 57, 33059, 0 }, { 58, 33060, 4 },
+    };
+
+    /// <summary>Job editor (134, parameter: the job number): the job numbers (list 4), that job chosen, and its fields (ShowJob).</summary>
+    private static int CreatedJobEdit(Dialog dialog)
+    {
+        var numbers = Records(33).OrderBy(j => Number(j, JOB_NR)).Select(j => Text(j, JOB_NR)).ToList();
+        FillList(dialog, 4, numbers);
+        string number = numbers.Contains(ParamField(dialog, 0)) ? ParamField(dialog, 0) : numbers.FirstOrDefault();
+        if (number != null)
+        {
+            Select(dialog, 4, number);
+        }
+        ShowJob(dialog);
+        return 1;
+    }
+
+    /// <summary>Job editor (134), job chosen (button 4, and on opening): its fields (jobEditFields) and its account's bank code (29) and number (30).</summary>
+    private static void ShowJob(Dialog dialog)
+    {
+        string number = ReadMember(dialog, 4);
+        var job = Records(33).FirstOrDefault(j => Text(j, JOB_NR) == number) ?? new Dictionary<int, object>();
+        for (int i = 0; i < jobEditFields.GetLength(0); i++)
+        {
+            int field = jobEditFields[i, 1];
+            job.TryGetValue(field, out object value);
+            switch (jobEditFields[i, 2])
+            {
+                case 2: WriteMember(dialog, jobEditFields[i, 0], value == null ? "" : Convert.ToString(Number(job, field), CultureInfo.CurrentCulture)); break;
+                case 3: WriteMember(dialog, jobEditFields[i, 0], Day(job, field)); break;
+                case 4: WriteMember(dialog, jobEditFields[i, 0], value is bool b && b ? "1" : "0"); break;
+                default: WriteMember(dialog, jobEditFields[i, 0], Text(job, field)); break;
+            }
+        }
+        var account = Records(12).FirstOrDefault(a => Text(a, FKO_ALIAS) == Text(job, JOB_ALIAS));
+        WriteMember(dialog, 29, account == null ? "" : Text(account, FKO_BLZ));
+        WriteMember(dialog, 30, account == null ? "" : Text(account, FKO_KTONR));
+    }
+
+    /// <summary>Job editor (134), save (button 28): the members into the chosen job (table 33000), and the open job execution's list is refilled.</summary>
+    private static void SaveJob(Dialog dialog)
+    {
+        string number = ReadMember(dialog, 4);
+        if (!Records(33).Any(j => Text(j, JOB_NR) == number))
+        {
+            return;
+        }
+        var values = new Dictionary<int, object>();
+        for (int i = 0; i < jobEditFields.GetLength(0); i++)
+        {
+            string text = (ReadMember(dialog, jobEditFields[i, 0]) ?? "").Trim();
+            switch (jobEditFields[i, 2])
+            {
+                case 1: values[jobEditFields[i, 1]] = int.TryParse(text, out int whole) ? whole : 0; break;
+                case 2: values[jobEditFields[i, 1]] = decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount) ? amount : 0m; break;
+                case 3: values[jobEditFields[i, 1]] = DateTime.TryParseExact(text, new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day) ? day : (object)null; break;
+                case 4: values[jobEditFields[i, 1]] = text == "1"; break;
+                default: values[jobEditFields[i, 1]] = text; break;
+            }
+        }
+        StoreRecord(33, j => Text(j, JOB_NR) == number, values);
+        var execution = LastOpen(124);
+        if (execution != null)
+        {
+            CreatedJobExecution(execution);
+        }
     }
 
     /// <summary>
