@@ -173,8 +173,8 @@ public static unsafe partial class Module1
 
     /// <summary>
     /// What a pressed button does after saving, by dialog number (follow-up dialogs, what the
-    /// dialog stores), and its answer: 2 for button 1 (1 in dialogs 101, 103 and 213, 0 in 212),
-    /// 1 for other buttons, 0 in dialog 220.
+    /// dialog stores), and its answer: 2 for button 1 (1 in dialogs 101, 103 and 213, 0 in 212,
+    /// by its tag in 115), 1 for other buttons, 0 in dialog 220.
     /// </summary>
     private static int Pressed(Dialog dialog, int id)
     {
@@ -230,7 +230,8 @@ public static unsafe partial class Module1
                 if (id == 6) MoveSelected(dialog, 4, 8);
                 goto default;
             case 248: Pressed248(dialog, id); goto default;
-            case 115 when id == 1: MassSelectionList(dialog); goto default;
+            case 115 when id == 1: return MassSelection(dialog);
+            case 115 when id == 46: MassSelectionFile(dialog); goto default;
             case 116 when id == 1: CreateJobs(dialog); goto default;
             case 124 when id == 1: Transfer(dialog); goto default;
             case 124 when id == 3: EditJob(dialog); goto default;

@@ -4,11 +4,13 @@
 // values, choose the first entry of a list they fill as the user would, ask for files, and raise
 // the follow-up dialog, the data transfer view, the end of a transfer or the end of an unattended
 // run that the view models wait for; the turnover lists (115) show the stored turnovers as a
-// print preview; the cash management parameters (252) are stored in their account; creating
-// payment or international jobs (116, 216) stores a job per chosen account, which the
-// dispatchers (201, 249) list with their orders; the file jobs are repeated, cancelled or
-// deleted (116); the job execution (124) deletes and marks its jobs and opens a job's editor
-// (134), which stores it. Nothing is sent or imported.
+// print preview, and its imports and exports read and write files by a format description (C8);
+// the cash management parameters (252) are stored in their account; creating payment or
+// international jobs (116, 216) stores a job per chosen account, which the dispatchers (201,
+// 249) list with their orders; the file jobs are repeated, cancelled or deleted (116); the job
+// execution (124) deletes and marks its jobs and opens a job's editor (134), which stores it.
+// Nothing is sent, and no bank format is read or written (a dropped or read file is only told
+// apart by its kind).
 
 using System;
 using System.Collections.Generic;
@@ -37,6 +39,10 @@ public static unsafe partial class Module1
     private const int IZV_AALIAS = 20001, IZV_BETRAG = 20009, IZV_FAELLIG = 20010, IZV_TXTSCHL = 20015, IZV_ZWECK1 = 20020, IZV_EMPNAME = 20037;
     // fields of the international orders (table 82000): number, applicant account's alias, payee, due date, amount and currency
     private const int AUF_LFD = 82000, AUF_ABSID = 82001, AUF_EMPID = 82002, AUF_FAELLIG = 82005, AUF_BETRAG = 82008, AUF_WKZ = 82022;
+    // fields of the format descriptions (table 39000, C8): type, field separator, quotes, file name, the first
+    // position and pattern (a pair per field), with the field names, and the description's name
+    private const int DES_TYP = 39000, DES_TRFELD = 39001, DES_MITHOCH = 39008, DES_FNAME = 39011, DES_POSFELD1 = 39012,
+        DES_MITNAME = 39184, DES_ALIAS = 39185;
     private const int HBCI_ID = 60001;
 
     // the job execution dialog's timer button (JobExecutionViewModel.DLG_124_TIMER_DUMMY_BTN)
@@ -56,7 +62,11 @@ public static unsafe partial class Module1
 
     // ---- when a dialog is created ----
 
-    /// <summary>Turnover lists and import/export selections (115): the accounts and the four dates (this month).</summary>
+    /// <summary>
+    /// Turnover lists and import/export selections (115): the accounts and the four dates (this
+    /// month); an import or export that names a format description (imexTags) lists the
+    /// descriptions of its type (list 12, captioned by 11), the first one chosen.
+    /// </summary>
     private static int CreatedMassSelection(Dialog dialog)
     {
         FillList(dialog, 10, AccountAliases());
@@ -66,8 +76,16 @@ public static unsafe partial class Module1
         WriteMember(dialog, 18, from);
         WriteMember(dialog, 23, to);
         WriteMember(dialog, 25, to);
+        if (imexTags.TryGetValue(Tag(dialog), out var imex))
+        {
+            CallDialog(dialog.Dt, 11, "tx", "Beschreibung");
+            FillAndChoose(dialog, 12, Records(39).Where(d => Text(d, DES_TYP) == imex.Type).Select(d => Text(d, DES_ALIAS)).ToList());
+        }
         return 1;
     }
+
+    /// <summary>The tag of 115: the first int of the block whose address is the parameter; 0 without one.</summary>
+    private static int Tag(Dialog dialog) => long.TryParse(dialog.Param, out long block) && block != 0 ? Marshal.ReadInt32(new IntPtr(block)) : 0;
 
     /// <summary>
     /// Fills list member id with the entries and, when there is one, chooses the first as the user
@@ -292,32 +310,61 @@ public static unsafe partial class Module1
     // ---- when a button is pressed ----
 
     /// <summary>
-    /// Turnover lists (115, button 1; the tag is the first int of the block the parameter
-    /// addresses): the turnovers (table 42000) of the chosen accounts (all when none is chosen)
-    /// from member 16 to 23 (dd.MM.yy) as a print preview: a list (1118), a list per account
-    /// (1119), the sums per account and day (1238) or per category (1284).
+    /// OK of 115 (button 1), by its tag: the turnover lists (MassSelectionList) and the imports and
+    /// exports that name a format description (ImportExport) answer 2 when done; the other tags
+    /// (the bank formats and the formats of other programs) do nothing and answer 1.
     /// </summary>
-    private static void MassSelectionList(Dialog dialog)
+    private static int MassSelection(Dialog dialog)
     {
-        int tag = long.TryParse(dialog.Param, out long block) && block != 0 ? Marshal.ReadInt32(new IntPtr(block)) : 0;
-        if (tag != 1118 && tag != 1119 && tag != 1238 && tag != 1284)
+        int tag = Tag(dialog);
+        if (tag == 1118 || tag == 1119 || tag == 1238 || tag == 1284)
         {
-            return;
+            MassSelectionList(dialog, tag);
+            return 2;
         }
-        var entries = ListEntries(dialog, 10);
-        var chosen = entries.Where(e => e.Value).Select(e => e.Key.Split('\t')[0].Trim()).ToList();
+        return imexTags.TryGetValue(tag, out var imex) && ImportExport(dialog, imex) ? 2 : 1;
+    }
+
+    /// <summary>The period of 115: member 16 to member 23 (dd.MM.yy); null where there is no date.</summary>
+    private static (DateTime? From, DateTime? To) Period(Dialog dialog)
+    {
         var formats = new[] { "dd.MM.yy", "dd.MM.yyyy" };
-        bool hasFrom = DateTime.TryParseExact(ReadMember(dialog, 16), formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime from);
-        bool hasTo = DateTime.TryParseExact(ReadMember(dialog, 23), formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime to);
-        var turnovers = Records(42)
-            .Where(r => chosen.Count == 0 || chosen.Contains(Text(r, 42000)))
+        DateTime? Date(int id) => DateTime.TryParseExact(ReadMember(dialog, id), formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day) ? day : (DateTime?)null;
+        return (Date(16), Date(23));
+    }
+
+    /// <summary>
+    /// The selection of 115: a record is in it when its account field holds a chosen account
+    /// (list 10; all when none is chosen) and its date field lies in the period (Period); a field
+    /// given as 0 is not checked.
+    /// </summary>
+    private static Func<Dictionary<int, object>, bool> Selection(Dialog dialog, int accountField, int dateField)
+    {
+        var chosen = Chosen(dialog, 10, 0);
+        var (from, to) = Period(dialog);
+        return r =>
+        {
+            DateTime day = r.TryGetValue(dateField, out object d) && d is DateTime t ? t.Date : DateTime.MinValue;
+            return (accountField == 0 || chosen.Count == 0 || chosen.Contains(Text(r, accountField)))
+                && (dateField == 0 || ((from == null || day >= from) && (to == null || day <= to)));
+        };
+    }
+
+    /// <summary>
+    /// Turnover lists (115, button 1): the turnovers (table 42000) of the selection (Selection) as
+    /// a print preview: a list (1118), a list per account (1119), the sums per account and day
+    /// (1238) or per category (1284).
+    /// </summary>
+    private static void MassSelectionList(Dialog dialog, int tag)
+    {
+        var (from, to) = Period(dialog);
+        var turnovers = Records(42).Where(Selection(dialog, 42000, 42001))
             .Select(r => new { Alias = Text(r, 42000), Day = r.TryGetValue(42001, out object d) && d is DateTime day ? day.Date : DateTime.MinValue,
                 Amount = (Text(r, 42006) == "S" ? -1 : 1) * Number(r, 42005), Text = Text(r, 42010), Category = Text(r, 42037) })
-            .Where(t => (!hasFrom || t.Day >= from) && (!hasTo || t.Day <= to))
             .OrderBy(t => t.Alias).ThenBy(t => t.Day).ToList();
         var culture = CultureInfo.GetCultureInfo("de-DE");
         string Line(DateTime day, string alias, decimal amount, string text) => string.Format(culture, "{0:dd.MM.yyyy}  {1,-15} {2,15:N2}  {3}", day, alias, amount, text);
-        var lines = new List<string> { "F:Zeitraum " + (hasFrom ? from.ToString("dd.MM.yyyy") : "") + " - " + (hasTo ? to.ToString("dd.MM.yyyy") : "") };
+        var lines = new List<string> { "F:Zeitraum " + from?.ToString("dd.MM.yyyy") + " - " + to?.ToString("dd.MM.yyyy") };
         switch (tag)
         {
             case 1118:
@@ -339,6 +386,167 @@ public static unsafe partial class Module1
         }
         lines.Add(string.Format(culture, "F:Summe {0:N2}", turnovers.Sum(t => t.Amount)));
         ShowDocument("PrintPreview", tag == 1284 ? "Umsätze je Kategorie" : tag == 1238 ? "Umsätze je Tag" : "Umsatzliste", lines);
+    }
+
+    // the imports and exports of 115 that name a format description (C8), by tag: the description's type
+    // (field 39000) and number (ImportExportDescriptionType, whose table's fields it lays out), the table the
+    // records go to or come from, and the account and date fields by which an export takes the selection (0: none)
+    private static readonly Dictionary<int, (string Type, int Layout, int Table, int Account, int Date)> imexTags = new Dictionary<int, (string, int, int, int, int)>
+    {
+        { 1104, ("IMP_AUF", 1096, 20, 0, 0) }, { 1263, ("IMP_AUF", 1096, 19, 0, 0) }, { 1102, ("IMP_KND", 1093, 10, 0, 0) },
+        { 1103, ("IMP_BNK", 1095, 15, 0, 0) }, { 1108, ("EXP_AUF", 1100, 20, 20001, 0) }, { 1264, ("EXP_AUF", 1100, 19, 20001, 0) },
+        { 1106, ("EXP_KND", 1098, 10, 0, 0) }, { 1107, ("EXP_BNK", 1099, 15, 0, 0) }, { 1105, ("EXP_HIS", 1101, 21, 21001, 21010) },
+        { 1109, ("EXP_UMZ", 1154, 42, 42000, 42001) },
+    };
+
+    /// <summary>115's file button (46): asks for the file to read, or for an export the file to write, into member 47.</summary>
+    private static void MassSelectionFile(Dialog dialog)
+        => ChooseFile(dialog, 47, imexTags.TryGetValue(Tag(dialog), out var imex) && imex.Type.StartsWith("EXP"));
+
+    /// <summary>
+    /// An import or export of 115 by the format description chosen in list 12 (table 39000, the
+    /// program's own layout): its fields in the order of their positions, each by its pattern
+    /// ("aaa" text of that width, "nnn,nn" a number with the decimals after the comma,
+    /// "TT.MM.JJJJ" a date, "L" J or N), separated by the description's separator or, without one,
+    /// in their widths; a pattern "!value" gives an imported record that value ("!heute" today)
+    /// and is not in the file. The file is member 47, else the description's own file name, in
+    /// the data folder unless it names a folder. An export writes the selection's records
+    /// (Selection), with a line of field names first when the description says so; an import
+    /// stores each line as a record: orders under the next number, payees by alias and banks by
+    /// bank code and BIC over the stored ones. False, after an error box, without a description
+    /// or a file (to import, one that exists).
+    /// </summary>
+    private static bool ImportExport(Dialog dialog, (string Type, int Layout, int Table, int Account, int Date) imex)
+    {
+        string name = ReadMember(dialog, 12) ?? "";
+        bool export = imex.Type.StartsWith("EXP");
+        var description = Records(39).FirstOrDefault(d => Text(d, DES_TYP) == imex.Type && Text(d, DES_ALIAS) == name);
+        string file = ReadMember(dialog, 47);
+        if (string.IsNullOrWhiteSpace(file) && description != null)
+        {
+            file = Text(description, DES_FNAME);
+        }
+        file = string.IsNullOrWhiteSpace(file) ? "" : Path.Combine(DataFolder(), file.Trim());
+        if (description == null || file == "" || (!export && !File.Exists(file)))
+        {
+            Message("XvtDmPostError", "Bitte eine Beschreibung und eine Datei wählen.");
+            return false;
+        }
+        int fieldBase = ImexTable(imex.Layout) * 1000;
+        var layout = Enumerable.Range(0, 86)
+            .Select(k => (Position: Number(description, DES_POSFELD1 + 2 * k), Pattern: description.TryGetValue(DES_POSFELD1 + 2 * k + 1, out object p) ? Convert.ToString(p) : "", Field: fieldBase + k))
+            .Where(f => f.Position > 0 && f.Pattern.Length > 0).OrderBy(f => f.Position).ToList();
+        var inFile = layout.Where(f => f.Pattern[0] != '!').ToList();
+        string separator = description.TryGetValue(DES_TRFELD, out object s) ? Convert.ToString(s) : "";
+        bool quoted = description.TryGetValue(DES_MITHOCH, out object q) && q is bool b && b, named = description.TryGetValue(DES_MITNAME, out object n) && n is bool c && c;
+        int count = 0;
+        if (export)
+        {
+            var records = Records(imex.Table).Where(Selection(dialog, imex.Account, imex.Date)).ToList();
+            var lines = named ? new List<string> { string.Join(separator, inFile.Select(f => imexFields[f.Field / 1000].Split(' ')[f.Field % 1000].Split(':')[0])) } : new List<string>();
+            lines.AddRange(records.Select(r => string.Join(separator, inFile.Select(f => ImexText(r.TryGetValue(f.Field, out object v) ? v : null, f.Pattern, separator == "", quoted)))));
+            File.WriteAllLines(file, lines, Encodings.BackendEncoding);
+            count = records.Count;
+        }
+        else
+        {
+            foreach (string line in File.ReadAllLines(file, Encodings.BackendEncoding).Skip(named ? 1 : 0).Where(l => l.Trim().Length > 0))
+            {
+                var cells = new List<string>();
+                if (separator != "")
+                {
+                    cells.AddRange(line.Split(new[] { separator }, StringSplitOptions.None));
+                }
+                else
+                {
+                    string row = line.PadRight(inFile.Sum(f => f.Pattern.Length));
+                    foreach (var f in inFile)
+                    {
+                        cells.Add(row.Substring(cells.Sum(c => c.Length), f.Pattern.Length));
+                    }
+                }
+                var record = layout.Where(f => f.Pattern[0] == '!').ToDictionary(f => f.Field, f => f.Pattern == "!heute" ? (object)DateTime.Today : f.Pattern.Substring(1));
+                for (int i = 0; i < inFile.Count && i < cells.Count; i++)
+                {
+                    object value = ImexValue(cells[i], inFile[i].Pattern);
+                    if (value != null)
+                    {
+                        record[inFile[i].Field] = value;
+                    }
+                }
+                StoreImported(imex.Table, record);
+                count++;
+            }
+        }
+        Message("Sysmeld", count + (export ? " Sätze exportiert nach " : " Sätze eingelesen aus ") + file);
+        return true;
+    }
+
+    /// <summary>A date pattern of a format description (TT, MM, JJJJ or JJ) as a date format.</summary>
+    private static string DateFormat(string pattern) => pattern.Replace("TT", "dd").Replace("JJJJ", "yyyy").Replace("JJ", "yy");
+
+    /// <summary>A value as the pattern lays it out (ImportExport): in a layout without a separator padded to its width, else text in quotes when the description says so.</summary>
+    private static string ImexText(object value, string pattern, bool padded, bool quoted)
+    {
+        var culture = CultureInfo.GetCultureInfo("de-DE");
+        if (pattern == "L")
+        {
+            return value is bool b && b ? "J" : "N";
+        }
+        if (pattern.Contains("TT"))
+        {
+            return value is DateTime d && d != DateTime.MinValue ? d.ToString(DateFormat(pattern), CultureInfo.InvariantCulture) : padded ? new string(' ', pattern.Length) : "";
+        }
+        if (pattern[0] == 'n')
+        {
+            int comma = pattern.IndexOf(',');
+            string number = decimal.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Any, CultureInfo.InvariantCulture, out decimal amount)
+                ? amount.ToString("F" + (comma < 0 ? 0 : pattern.Length - comma - 1), culture) : "";
+            return padded ? number.PadLeft(pattern.Length) : number;
+        }
+        string text = Convert.ToString(value ?? "", CultureInfo.InvariantCulture);
+        text = text.Length > pattern.Length ? text.Substring(0, pattern.Length) : padded ? text.PadRight(pattern.Length) : text;
+        return quoted && !padded ? "\"" + text + "\"" : text;
+    }
+
+    /// <summary>A value read by the pattern (ImportExport): a flag, a date, a number (whole without decimals) or text; null when empty or unreadable.</summary>
+    private static object ImexValue(string text, string pattern)
+    {
+        text = text.Trim();
+        if (text.Length > 1 && text[0] == '"' && text[text.Length - 1] == '"')
+        {
+            text = text.Substring(1, text.Length - 2).Trim();
+        }
+        if (text.Length == 0)
+        {
+            return null;
+        }
+        if (pattern == "L")
+        {
+            return "J1T".Contains(char.ToUpperInvariant(text[0]));
+        }
+        if (pattern.Contains("TT"))
+        {
+            return DateTime.TryParseExact(text, new[] { DateFormat(pattern), "dd.MM.yyyy", "dd.MM.yy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day) ? day : (object)null;
+        }
+        if (pattern[0] == 'n')
+        {
+            return decimal.TryParse(text, NumberStyles.Number, CultureInfo.GetCultureInfo("de-DE"), out decimal number) ? (pattern.Contains(",") ? number : (object)(long)number) : null;
+        }
+        return text;
+    }
+
+    /// <summary>Stores an imported record: an order (tables 19, 20) under the next number, a payee (10) by alias and a bank (15) by bank code and BIC over a stored one.</summary>
+    private static void StoreImported(int table, Dictionary<int, object> record)
+    {
+        if (table == 19 || table == 20)
+        {
+            record[20000] = NextNumber(Records(table), 20000);
+            AddRecord(table, record);
+            return;
+        }
+        var keys = table == 10 ? new[] { 10000 } : new[] { 15000, 15004 };
+        StoreRecord(table, r => keys.All(k => Text(r, k) == Text(record, k)), record);
     }
 
     /// <summary>
@@ -520,9 +728,9 @@ public static unsafe partial class Module1
     private static extern bool PostMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
 
     /// <summary>
-    /// A file button (135: 7 into member 8, 134: 5 into 6): asks for the file to read
-    /// (DmPostFileOpen), or with save the file to write (DmPostFileSave), into the file name
-    /// member id.
+    /// A file button (135: 7 into member 8, 134: 5 into 6, 115: 46 into 47): asks for the file
+    /// to read (DmPostFileOpen), or with save the file to write (DmPostFileSave), into the file
+    /// name member id.
     /// </summary>
     private static void ChooseFile(Dialog dialog, int id, bool save = false)
     {
