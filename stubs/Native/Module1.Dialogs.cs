@@ -83,13 +83,16 @@ public static unsafe partial class Module1
             case 116: return CreatedJobCreation(dialog);
             case 124: return CreatedJobExecution(dialog);
             case 133: return CreatedFetchJobs(dialog);
+            case 134: return CreatedJobEdit(dialog);
             case 135: return CreatedExternalFile(dialog);
             case 171: return CreatedTransfer(dialog);
-            case 226: return CreatedAccounts(dialog, 6);
+            case 201: return CreatedDispatcher(dialog);
+            case 226: return CreatedAccounts(dialog, 6, PrepaidAccount);
             case 227: return CreatedStatements(dialog);
             case 229: return CreatedReleaseEbics(dialog);
-            case 235: return CreatedAccounts(dialog, 12);
+            case 235: return CreatedAccounts(dialog, 12, d => ShowAccount(d, 12, 22, 24));
             case 243: return CreatedFinanceGroup(dialog);
+            case 249: return CreatedForeignDispatcher(dialog);
             case 251: return CreatedRebooking(dialog);
             case 252: return CreatedCashManagement(dialog);
             case 253: return CreatedRelease(dialog);
@@ -183,8 +186,8 @@ public static unsafe partial class Module1
 
     /// <summary>
     /// What a pressed button does after saving, by dialog number (follow-up dialogs, what the
-    /// dialog stores), and its answer: 2 for button 1 (1 in dialogs 101, 103 and 213, 0 in 212; 102,
-    /// 131, 136, 144 and 318 answer as their functions say),
+    /// dialog stores), and its answer: 2 for button 1 (1 in dialogs 101, 103 and 213, 0 in 212,
+    /// by its tag in 115; 102, 131, 136, 144 and 318 answer as their functions say),
     /// 1 for other buttons, 0 in dialog 220; the deletes of 114 (button 64) and 154 (button 1)
     /// answer 2 only where they deleted something, else 1.
     /// </summary>
@@ -226,14 +229,19 @@ public static unsafe partial class Module1
             case 212: return Pressed212(dialog, id);
             case 214:
                 if (id == 1) Save214(dialog);
+                if (id == 2) dlg_destroy((void*)dialog.Window, 0);
                 goto default;
             case 211:
                 if (id == 10 || id == 12 || id == 14 || id == 16) Raise(dialog, "open_dlg_247", "247");
                 goto default;
-            case 216: Pressed216(dialog, id); goto default;
+            case 216:
+                if (id == 1) CreateForeignJobs(dialog);
+                Pressed216(dialog, id);
+                goto default;
             case 220:
                 if (id == 13) Orders220(dialog, ReadMember(dialog, 13));
-                if (id == 16 && FirstCell(dialog, 14) != "") Raise(dialog, "open_win_221", FirstCell(dialog, 14));
+                if (id == 16 && FirstCell(dialog, 14) != "" && Raise(dialog, "open_win_221", FirstCell(dialog, 14)) == "0:") Transfer(dialog);
+                if (id >= 17 && id <= 19) Transfer(dialog);
                 goto default;
             case 224:
                 if (id == 11) Raise(dialog, "open_dlg_245", "");
@@ -244,14 +252,22 @@ public static unsafe partial class Module1
                 if (id == 6) MoveSelected(dialog, 4, 8);
                 goto default;
             case 248: Pressed248(dialog, id); goto default;
-            case 115 when id == 1: MassSelectionList(dialog); goto default;
+            case 115 when id == 1: return MassSelection(dialog);
+            case 115 when id == 46: MassSelectionFile(dialog); goto default;
             case 116 when id == 1: CreateJobs(dialog); goto default;
             case 124 when id == 1: Transfer(dialog); goto default;
-            case 135 when id == 7: ExternalFile(dialog); goto default;
+            case 124 when id == 3: EditJob(dialog); goto default;
+            case 124 when id == 5: DeleteJobs(dialog); goto default;
+            case 124 when id == 9: MarkJobs(dialog); goto default;
+            case 134 when id == 4: ShowJob(dialog); goto default;
+            case 134 when id == 5: ChooseFile(dialog, 6); goto default;
+            case 134 when id == 28: SaveJob(dialog); goto default;
+            case 135 when id == 7: ChooseFile(dialog, 8); goto default;
             case 124 when id == JOB_TIMER_BUTTON: RunUnattended(dialog); goto default;
             case 226 when id == 6: PrepaidAccount(dialog); goto default;
             case 227 when id == 4: ShowAccount(dialog, 4, 13, 14); goto default;
             case 226 when id == 8: PrepaidProvider(dialog); goto default;
+            case 227 when id == 1 || id == 8: Transfer(dialog); goto default;
             case 229 when id == 5: ReleaseEbicsBank(dialog); goto default;
             case 235 when id == 12: ShowAccount(dialog, 12, 22, 24); goto default;
             case 251 when id == 1: Raise(dialog, "open_dlg_116", "11"); goto default;

@@ -1,5 +1,5 @@
 // Stand-in for the native backend: the dialogs of international payments (248 and its sub-dialogs
-// 185, 211, 212, 214, 247, 319; 216), of payment orders (198 with 156, 192, 200, 220, 221, 326 with
+// 211, 212, 214, 247; 216), of payment orders (198 with 156, 192, 200, 220, 221, 326 with
 // 318) and of payees (102 with 144, 112, 131, 136). They fill the lists and values the view models
 // read from the records of the store or from plain values, and raise the follow-up callbacks at the
 // buttons that open them; 248 stores the international order it saves and deletes the one it
@@ -157,15 +157,6 @@ public static unsafe partial class Module1
         return values;
     }
 
-    /// <summary>The open dialog number nr opened last, or null.</summary>
-    private static Dialog OpenDialog(int nr)
-    {
-        lock (dialogs)
-        {
-            return dialogs.Values.LastOrDefault(d => d.Nr == nr);
-        }
-    }
-
     /// <summary>The entries of text block number (table 25000): the header's text counts the texts that follow it.</summary>
     private static List<string> TextBlock(int number)
     {
@@ -191,7 +182,7 @@ public static unsafe partial class Module1
     {
         var aliases = AccountAliases();
         FillList(dialog, 4, aliases);
-        FillList(dialog, 10, Column(80, 80000));
+        FillAndChoose(dialog, 10, Column(80, 80000), d => PayeeChosen(d, ReadMember(d, 10)));
         FillList(dialog, 24, TextBlock(19030).DefaultIfEmpty("SHA").ToList());
         FillList(dialog, 28, Column(74, 74000).DefaultIfEmpty("EUR").ToList());
         FillList(dialog, 47, TextBlock(19000));
@@ -568,7 +559,7 @@ public static unsafe partial class Module1
             int field = payeeIds[i, 1];
             UpdateWhere(payeeIds[i, 0], r => Text(r, field) == old, new Dictionary<int, object> { { field, renamed } });
         }
-        Dialog payee = OpenDialog(102);
+        Dialog payee = LastOpen(102);
         if (payee != null)
         {
             WriteMember(payee, 4, renamed);
@@ -749,11 +740,7 @@ public static unsafe partial class Module1
     private static string FirstAccount(Dialog dialog, int id)
     {
         var aliases = AccountAliases();
-        FillList(dialog, id, aliases);
-        if (aliases.Count > 0)
-        {
-            Select(dialog, id, aliases[0]);
-        }
+        FillAndChoose(dialog, id, aliases);
         return aliases.FirstOrDefault();
     }
 
@@ -836,7 +823,7 @@ public static unsafe partial class Module1
             { 42006, ReadMember(dialog, 9) == "+" ? "H" : "S" }, { 42007, string.IsNullOrWhiteSpace(ReadMember(dialog, 6)) ? "EUR" : ReadMember(dialog, 6).Trim() }, { 42010, ReadMember(dialog, 11) ?? "" },
             { 42037, ReadMember(dialog, 13) ?? "" }, { 42038, ReadMember(dialog, 15) ?? "" },
         });
-        Dialog entries = OpenDialog(198);
+        Dialog entries = LastOpen(198);
         if (entries != null)
         {
             Entries198(entries, ReadMember(entries, 4));
@@ -936,16 +923,7 @@ public static unsafe partial class Module1
     }
 
     /// <summary>Standing and scheduled orders (220): the applicant accounts and the orders of the chosen one.</summary>
-    private static void Created220(Dialog dialog)
-    {
-        var aliases = AccountAliases();
-        FillList(dialog, 13, aliases);
-        if (aliases.Count > 0)
-        {
-            Select(dialog, 13, aliases[0]);
-        }
-        Orders220(dialog, aliases.FirstOrDefault());
-    }
+    private static void Created220(Dialog dialog) => Orders220(dialog, FirstAccount(dialog, 13));
 
     /// <summary>Table 14 of 220: the payment orders (table 20000) of the account.</summary>
     private static void Orders220(Dialog dialog, string alias)

@@ -1,11 +1,16 @@
 // Stand-in for the native backend: the dialogs of account information and data transfer and the
 // file drops (see Module1.cs). They fill the lists and values their view models read, from the
 // records (accounts, jobs, bank accesses), the bank parameter files of the data folder or plain
-// values, ask for files, and raise the follow-up dialog, the data transfer view, the end of a
-// transfer or the end of an unattended run that the view models wait for; the turnover lists
-// (115) show the stored turnovers as a print preview, the cash management parameters (252) are
-// stored in their account, creating payment jobs stores a job per chosen account with orders.
-// Nothing is sent or imported.
+// values, choose the first entry of a list they fill as the user would, ask for files, and raise
+// the follow-up dialog, the data transfer view, the end of a transfer or the end of an unattended
+// run that the view models wait for; the turnover lists (115) show the stored turnovers as a
+// print preview, and its imports and exports read and write files by a format description (C8);
+// the cash management parameters (252) are stored in their account; creating payment or
+// international jobs (116, 216) stores a job per chosen account, which the dispatchers (201,
+// 249) list with their orders; the file jobs are repeated, cancelled or deleted (116); the job
+// execution (124) deletes and marks its jobs and opens a job's editor (134), which stores it.
+// Nothing is sent, and no bank format is read or written (a dropped or read file is only told
+// apart by its kind).
 
 using System;
 using System.Collections.Generic;
@@ -27,10 +32,17 @@ public static unsafe partial class Module1
     private const int FKO_ALIAS = 12000, FKO_BLZ = 12002, FKO_KTONR = 12003, FKO_INHABER = 12004, FKO_CM_GRUPPE = 12038,
         FKO_CM_SOCKEL = 12039, FKO_CM_SMAX = 12041, FKO_CM_KREDIT = 12043, FKO_CM_ZIELKONTO = 12047;
     private const int JOB_NR = 33000, JOB_ALIAS = 33001, JOB_SUM_LAST = 33008, JOB_SUM_UEB = 33009, JOB_FAELLIG = 33014,
-        JOB_ART = 33016, JOB_ERRMELD = 33021, JOB_AUFTR_ART = 33047;
+        JOB_ART = 33016, JOB_ERRMELD = 33021, JOB_NICHTOK = 33025, JOB_AUFTR_ART = 33047;
     private const int BPD_USER = 35000, BPD_BLZ = 35002;
-    // fields of the payment orders (table 20000): the applicant account's alias, the amount and the text key
-    private const int IZV_AALIAS = 20001, IZV_BETRAG = 20009, IZV_TXTSCHL = 20015;
+    // fields of the payment orders (table 20000): the applicant account's alias, the amount, the due date, the
+    // text key, the first purpose line and the payee's name
+    private const int IZV_AALIAS = 20001, IZV_BETRAG = 20009, IZV_FAELLIG = 20010, IZV_TXTSCHL = 20015, IZV_ZWECK1 = 20020, IZV_EMPNAME = 20037;
+    // fields of the international orders (table 82000): number, applicant account's alias, payee, due date, amount and currency
+    private const int AUF_LFD = 82000, AUF_ABSID = 82001, AUF_EMPID = 82002, AUF_FAELLIG = 82005, AUF_BETRAG = 82008, AUF_WKZ = 82022;
+    // fields of the format descriptions (table 39000, C8): type, field separator, quotes, file name, the first
+    // position and pattern (a pair per field), with the field names, and the description's name
+    private const int DES_TYP = 39000, DES_TRFELD = 39001, DES_MITHOCH = 39008, DES_FNAME = 39011, DES_POSFELD1 = 39012,
+        DES_MITNAME = 39184, DES_ALIAS = 39185;
     private const int HBCI_ID = 60001;
 
     // the job execution dialog's timer button (JobExecutionViewModel.DLG_124_TIMER_DUMMY_BTN)
@@ -50,7 +62,11 @@ public static unsafe partial class Module1
 
     // ---- when a dialog is created ----
 
-    /// <summary>Turnover lists and import/export selections (115): the accounts and the four dates (this month).</summary>
+    /// <summary>
+    /// Turnover lists and import/export selections (115): the accounts and the four dates (this
+    /// month); an import or export that names a format description (imexTags) lists the
+    /// descriptions of its type (list 12, captioned by 11), the first one chosen.
+    /// </summary>
     private static int CreatedMassSelection(Dialog dialog)
     {
         FillList(dialog, 10, AccountAliases());
@@ -60,19 +76,63 @@ public static unsafe partial class Module1
         WriteMember(dialog, 18, from);
         WriteMember(dialog, 23, to);
         WriteMember(dialog, 25, to);
+        if (imexTags.TryGetValue(Tag(dialog), out var imex))
+        {
+            CallDialog(dialog.Dt, 11, "tx", "Beschreibung");
+            FillAndChoose(dialog, 12, Records(39).Where(d => Text(d, DES_TYP) == imex.Type).Select(d => Text(d, DES_ALIAS)).ToList());
+        }
         return 1;
     }
 
+    /// <summary>The tag of 115: the first int of the block whose address is the parameter; 0 without one.</summary>
+    private static int Tag(Dialog dialog) => long.TryParse(dialog.Param, out long block) && block != 0 ? Marshal.ReadInt32(new IntPtr(block)) : 0;
+
     /// <summary>
-    /// Payment job creation (116): the accounts (AccountRows); opened for a dropped file, that
-    /// file (member 4).
+    /// Fills list member id with the entries and, when there is one, chooses the first as the user
+    /// would (Select) and shows what goes with it (chosen), so the preselected entry is the
+    /// chosen one.
+    /// </summary>
+    private static void FillAndChoose(Dialog dialog, int id, List<string> entries, Action<Dialog> chosen = null)
+    {
+        FillList(dialog, id, entries);
+        if (entries.Count > 0)
+        {
+            Select(dialog, id, entries[0]);
+            chosen?.Invoke(dialog);
+        }
+    }
+
+    /// <summary>The column of the chosen entries of list member id (entries split at tabs), trimmed.</summary>
+    private static List<string> Chosen(Dialog dialog, int id, int column)
+        => ListEntries(dialog, id).Where(e => e.Value).Select(e => (e.Key.Split('\t').ElementAtOrDefault(column) ?? "").Trim()).ToList();
+
+    /// <summary>The open dialog of number nr that was opened last, or null.</summary>
+    private static Dialog LastOpen(int nr)
+    {
+        lock (dialogs)
+        {
+            return dialogs.Values.Where(d => d.Nr == nr).OrderBy(d => (long)d.Window).LastOrDefault();
+        }
+    }
+
+    /// <summary>
+    /// Payment job creation (116): the accounts (AccountRows), or in modes 2 to 4 (repeat, cancel,
+    /// delete a SEPA file) the file jobs (FileJobRows); opened for a dropped file, that file
+    /// (member 4).
     /// </summary>
     private static int CreatedJobCreation(Dialog dialog)
     {
         WriteDroppedFile(dialog, 4);
-        FillList(dialog, 6, AccountRows());
+        FillList(dialog, 6, IsFileJobMode(dialog) ? FileJobRows() : AccountRows());
         return 1;
     }
+
+    /// <summary>116 in mode 2, 3 or 4 acts on the file jobs made in mode 1.</summary>
+    private static bool IsFileJobMode(Dialog dialog) => dialog.Param == "2" || dialog.Param == "3" || dialog.Param == "4";
+
+    /// <summary>The SEPA file jobs (kind 1 of 116, not international) as job rows (JobRow), the number first.</summary>
+    private static IEnumerable<string> FileJobRows()
+        => Records(33).Where(j => Text(j, JOB_ART) == "1" && Text(j, JOB_AUFTR_ART) == "").OrderBy(j => Number(j, JOB_NR)).Select(JobRow);
 
     /// <summary>The accounts as rows of bank code, account number, alias and holder.</summary>
     private static IEnumerable<string> AccountRows()
@@ -133,28 +193,28 @@ public static unsafe partial class Module1
         }
     }
 
-    /// <summary>Electronic account statements (227): the accounts and the statement table's six columns.</summary>
+    /// <summary>Electronic account statements (227): the accounts, the first one chosen, and the statement table's six columns.</summary>
     private static int CreatedStatements(Dialog dialog)
     {
-        FillList(dialog, 4, AccountAliases());
+        FillAndChoose(dialog, 4, AccountAliases(), d => ShowAccount(d, 4, 13, 14));
         CallDialog(dialog.Dt, 5, "th", "S|Nr\tS|Jahr\tD|Datum\tS|Art\tS|Abholung\tS|Quittung");
         return 1;
     }
 
-    /// <summary>Release of submitted files (253): the accounts and the file table's seven columns.</summary>
+    /// <summary>Release of submitted files (253): the accounts, the first one chosen, and the file table's seven columns.</summary>
     private static int CreatedRelease(Dialog dialog)
     {
-        FillList(dialog, 12, AccountAliases());
+        FillAndChoose(dialog, 12, AccountAliases(), d => ShowAccount(d, 12, 18, 19));
         CallDialog(dialog.Dt, 13, "th", "S|Art\tS|Datum\tS|Ausführung\tS|Anzahl\tN|Summe\tS|Status\tS|Datei");
         return 1;
     }
 
-    /// <summary>Cash management parameters (252): the accounts, the account groups and the text keys.</summary>
+    /// <summary>Cash management parameters (252): the account groups, the text keys and the accounts, the first one chosen.</summary>
     private static int CreatedCashManagement(Dialog dialog)
     {
-        FillList(dialog, 4, AccountAliases());
         FillList(dialog, 7, Records(12).Select(a => Text(a, FKO_CM_GRUPPE)).Where(g => g.Length > 0).Distinct());
         FillList(dialog, 20, new[] { "51", "53", "54" });
+        FillAndChoose(dialog, 4, AccountAliases(), CashManagementAccount);
         return 1;
     }
 
@@ -219,17 +279,17 @@ public static unsafe partial class Module1
         StoreRecord(12, a => Text(a, FKO_ALIAS) == alias, values);
     }
 
-    /// <summary>A dialog whose list member id holds the accounts (226: 6, 235: 12).</summary>
-    private static int CreatedAccounts(Dialog dialog, int id)
+    /// <summary>A dialog whose list member id holds the accounts (226: 6, 235: 12), the first one chosen and shown (chosen).</summary>
+    private static int CreatedAccounts(Dialog dialog, int id, Action<Dialog> chosen)
     {
-        FillList(dialog, id, AccountAliases());
+        FillAndChoose(dialog, id, AccountAliases(), chosen);
         return 1;
     }
 
-    /// <summary>EBICS release (229): the bank accesses.</summary>
+    /// <summary>EBICS release (229): the bank accesses, the first one chosen.</summary>
     private static int CreatedReleaseEbics(Dialog dialog)
     {
-        FillList(dialog, 5, Records(35).Select(b => Text(b, BPD_USER)).Where(u => u.Length > 0));
+        FillAndChoose(dialog, 5, Records(35).Select(b => Text(b, BPD_USER)).Where(u => u.Length > 0).ToList(), ReleaseEbicsBank);
         return 1;
     }
 
@@ -240,42 +300,71 @@ public static unsafe partial class Module1
         return 1;
     }
 
-    /// <summary>Rebooking advisor (251): the account groups.</summary>
+    /// <summary>Rebooking advisor (251): the account groups, the first one chosen.</summary>
     private static int CreatedRebooking(Dialog dialog)
     {
-        FillList(dialog, 4, Records(12).Select(a => Text(a, FKO_CM_GRUPPE)).Where(g => g.Length > 0).Distinct());
+        FillAndChoose(dialog, 4, Records(12).Select(a => Text(a, FKO_CM_GRUPPE)).Where(g => g.Length > 0).Distinct().ToList(), RebookingGroup);
         return 1;
     }
 
     // ---- when a button is pressed ----
 
     /// <summary>
-    /// Turnover lists (115, button 1; the tag is the first int of the block the parameter
-    /// addresses): the turnovers (table 42000) of the chosen accounts (all when none is chosen)
-    /// from member 16 to 23 (dd.MM.yy) as a print preview: a list (1118), a list per account
-    /// (1119), the sums per account and day (1238) or per category (1284).
+    /// OK of 115 (button 1), by its tag: the turnover lists (MassSelectionList) and the imports and
+    /// exports that name a format description (ImportExport) answer 2 when done; the other tags
+    /// (the bank formats and the formats of other programs) do nothing and answer 1.
     /// </summary>
-    private static void MassSelectionList(Dialog dialog)
+    private static int MassSelection(Dialog dialog)
     {
-        int tag = long.TryParse(dialog.Param, out long block) && block != 0 ? Marshal.ReadInt32(new IntPtr(block)) : 0;
-        if (tag != 1118 && tag != 1119 && tag != 1238 && tag != 1284)
+        int tag = Tag(dialog);
+        if (tag == 1118 || tag == 1119 || tag == 1238 || tag == 1284)
         {
-            return;
+            MassSelectionList(dialog, tag);
+            return 2;
         }
-        var entries = ListEntries(dialog, 10);
-        var chosen = entries.Where(e => e.Value).Select(e => e.Key.Split('\t')[0].Trim()).ToList();
+        return imexTags.TryGetValue(tag, out var imex) && ImportExport(dialog, imex) ? 2 : 1;
+    }
+
+    /// <summary>The period of 115: member 16 to member 23 (dd.MM.yy); null where there is no date.</summary>
+    private static (DateTime? From, DateTime? To) Period(Dialog dialog)
+    {
         var formats = new[] { "dd.MM.yy", "dd.MM.yyyy" };
-        bool hasFrom = DateTime.TryParseExact(ReadMember(dialog, 16), formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime from);
-        bool hasTo = DateTime.TryParseExact(ReadMember(dialog, 23), formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime to);
-        var turnovers = Records(42)
-            .Where(r => chosen.Count == 0 || chosen.Contains(Text(r, 42000)))
+        DateTime? Date(int id) => DateTime.TryParseExact(ReadMember(dialog, id), formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day) ? day : (DateTime?)null;
+        return (Date(16), Date(23));
+    }
+
+    /// <summary>
+    /// The selection of 115: a record is in it when its account field holds a chosen account
+    /// (list 10; all when none is chosen) and its date field lies in the period (Period); a field
+    /// given as 0 is not checked.
+    /// </summary>
+    private static Func<Dictionary<int, object>, bool> Selection(Dialog dialog, int accountField, int dateField)
+    {
+        var chosen = Chosen(dialog, 10, 0);
+        var (from, to) = Period(dialog);
+        return r =>
+        {
+            DateTime day = r.TryGetValue(dateField, out object d) && d is DateTime t ? t.Date : DateTime.MinValue;
+            return (accountField == 0 || chosen.Count == 0 || chosen.Contains(Text(r, accountField)))
+                && (dateField == 0 || ((from == null || day >= from) && (to == null || day <= to)));
+        };
+    }
+
+    /// <summary>
+    /// Turnover lists (115, button 1): the turnovers (table 42000) of the selection (Selection) as
+    /// a print preview: a list (1118), a list per account (1119), the sums per account and day
+    /// (1238) or per category (1284).
+    /// </summary>
+    private static void MassSelectionList(Dialog dialog, int tag)
+    {
+        var (from, to) = Period(dialog);
+        var turnovers = Records(42).Where(Selection(dialog, 42000, 42001))
             .Select(r => new { Alias = Text(r, 42000), Day = r.TryGetValue(42001, out object d) && d is DateTime day ? day.Date : DateTime.MinValue,
                 Amount = (Text(r, 42006) == "S" ? -1 : 1) * Number(r, 42005), Text = Text(r, 42010), Category = Text(r, 42037) })
-            .Where(t => (!hasFrom || t.Day >= from) && (!hasTo || t.Day <= to))
             .OrderBy(t => t.Alias).ThenBy(t => t.Day).ToList();
         var culture = CultureInfo.GetCultureInfo("de-DE");
         string Line(DateTime day, string alias, decimal amount, string text) => string.Format(culture, "{0:dd.MM.yyyy}  {1,-15} {2,15:N2}  {3}", day, alias, amount, text);
-        var lines = new List<string> { "F:Zeitraum " + (hasFrom ? from.ToString("dd.MM.yyyy") : "") + " - " + (hasTo ? to.ToString("dd.MM.yyyy") : "") };
+        var lines = new List<string> { "F:Zeitraum " + from?.ToString("dd.MM.yyyy") + " - " + to?.ToString("dd.MM.yyyy") };
         switch (tag)
         {
             case 1118:
@@ -299,29 +388,185 @@ public static unsafe partial class Module1
         ShowDocument("PrintPreview", tag == 1284 ? "Umsätze je Kategorie" : tag == 1238 ? "Umsätze je Tag" : "Umsatzliste", lines);
     }
 
+    // the imports and exports of 115 that name a format description (C8), by tag: the description's type
+    // (field 39000) and number (ImportExportDescriptionType, whose table's fields it lays out), the table the
+    // records go to or come from, and the account and date fields by which an export takes the selection (0: none)
+    private static readonly Dictionary<int, (string Type, int Layout, int Table, int Account, int Date)> imexTags = new Dictionary<int, (string, int, int, int, int)>
+    {
+        { 1104, ("IMP_AUF", 1096, 20, 0, 0) }, { 1263, ("IMP_AUF", 1096, 19, 0, 0) }, { 1102, ("IMP_KND", 1093, 10, 0, 0) },
+        { 1103, ("IMP_BNK", 1095, 15, 0, 0) }, { 1108, ("EXP_AUF", 1100, 20, 20001, 0) }, { 1264, ("EXP_AUF", 1100, 19, 20001, 0) },
+        { 1106, ("EXP_KND", 1098, 10, 0, 0) }, { 1107, ("EXP_BNK", 1099, 15, 0, 0) }, { 1105, ("EXP_HIS", 1101, 21, 21001, 21010) },
+        { 1109, ("EXP_UMZ", 1154, 42, 42000, 42001) },
+    };
+
+    /// <summary>115's file button (46): asks for the file to read, or for an export the file to write, into member 47.</summary>
+    private static void MassSelectionFile(Dialog dialog)
+        => ChooseFile(dialog, 47, imexTags.TryGetValue(Tag(dialog), out var imex) && imex.Type.StartsWith("EXP"));
+
+    /// <summary>
+    /// An import or export of 115 by the format description chosen in list 12 (table 39000, the
+    /// program's own layout): its fields in the order of their positions, each by its pattern
+    /// ("aaa" text of that width, "nnn,nn" a number with the decimals after the comma,
+    /// "TT.MM.JJJJ" a date, "L" J or N), separated by the description's separator or, without one,
+    /// in their widths; a pattern "!value" gives an imported record that value ("!heute" today)
+    /// and is not in the file. The file is member 47, else the description's own file name, in
+    /// the data folder unless it names a folder. An export writes the selection's records
+    /// (Selection), with a line of field names first when the description says so; an import
+    /// stores each line as a record: orders under the next number, payees by alias and banks by
+    /// bank code and BIC over the stored ones. False, after an error box, without a description
+    /// or a file (to import, one that exists).
+    /// </summary>
+    private static bool ImportExport(Dialog dialog, (string Type, int Layout, int Table, int Account, int Date) imex)
+    {
+        string name = ReadMember(dialog, 12) ?? "";
+        bool export = imex.Type.StartsWith("EXP");
+        var description = Records(39).FirstOrDefault(d => Text(d, DES_TYP) == imex.Type && Text(d, DES_ALIAS) == name);
+        string file = ReadMember(dialog, 47);
+        if (string.IsNullOrWhiteSpace(file) && description != null)
+        {
+            file = Text(description, DES_FNAME);
+        }
+        file = string.IsNullOrWhiteSpace(file) ? "" : Path.Combine(DataFolder(), file.Trim());
+        if (description == null || file == "" || (!export && !File.Exists(file)))
+        {
+            Message("XvtDmPostError", "Bitte eine Beschreibung und eine Datei wählen.");
+            return false;
+        }
+        int fieldBase = ImexTable(imex.Layout) * 1000;
+        var layout = Enumerable.Range(0, 86)
+            .Select(k => (Position: Number(description, DES_POSFELD1 + 2 * k), Pattern: description.TryGetValue(DES_POSFELD1 + 2 * k + 1, out object p) ? Convert.ToString(p) : "", Field: fieldBase + k))
+            .Where(f => f.Position > 0 && f.Pattern.Length > 0).OrderBy(f => f.Position).ToList();
+        var inFile = layout.Where(f => f.Pattern[0] != '!').ToList();
+        string separator = description.TryGetValue(DES_TRFELD, out object s) ? Convert.ToString(s) : "";
+        bool quoted = description.TryGetValue(DES_MITHOCH, out object q) && q is bool b && b, named = description.TryGetValue(DES_MITNAME, out object n) && n is bool c && c;
+        int count = 0;
+        if (export)
+        {
+            var records = Records(imex.Table).Where(Selection(dialog, imex.Account, imex.Date)).ToList();
+            var lines = named ? new List<string> { string.Join(separator, inFile.Select(f => imexFields[f.Field / 1000].Split(' ')[f.Field % 1000].Split(':')[0])) } : new List<string>();
+            lines.AddRange(records.Select(r => string.Join(separator, inFile.Select(f => ImexText(r.TryGetValue(f.Field, out object v) ? v : null, f.Pattern, separator == "", quoted)))));
+            File.WriteAllLines(file, lines, Encodings.BackendEncoding);
+            count = records.Count;
+        }
+        else
+        {
+            foreach (string line in File.ReadAllLines(file, Encodings.BackendEncoding).Skip(named ? 1 : 0).Where(l => l.Trim().Length > 0))
+            {
+                var cells = new List<string>();
+                if (separator != "")
+                {
+                    cells.AddRange(line.Split(new[] { separator }, StringSplitOptions.None));
+                }
+                else
+                {
+                    string row = line.PadRight(inFile.Sum(f => f.Pattern.Length));
+                    foreach (var f in inFile)
+                    {
+                        cells.Add(row.Substring(cells.Sum(c => c.Length), f.Pattern.Length));
+                    }
+                }
+                var record = layout.Where(f => f.Pattern[0] == '!').ToDictionary(f => f.Field, f => f.Pattern == "!heute" ? (object)DateTime.Today : f.Pattern.Substring(1));
+                for (int i = 0; i < inFile.Count && i < cells.Count; i++)
+                {
+                    object value = ImexValue(cells[i], inFile[i].Pattern);
+                    if (value != null)
+                    {
+                        record[inFile[i].Field] = value;
+                    }
+                }
+                StoreImported(imex.Table, record);
+                count++;
+            }
+        }
+        Message("Sysmeld", count + (export ? " Sätze exportiert nach " : " Sätze eingelesen aus ") + file);
+        return true;
+    }
+
+    /// <summary>A date pattern of a format description (TT, MM, JJJJ or JJ) as a date format.</summary>
+    private static string DateFormat(string pattern) => pattern.Replace("TT", "dd").Replace("JJJJ", "yyyy").Replace("JJ", "yy");
+
+    /// <summary>A value as the pattern lays it out (ImportExport): in a layout without a separator padded to its width, else text in quotes when the description says so.</summary>
+    private static string ImexText(object value, string pattern, bool padded, bool quoted)
+    {
+        var culture = CultureInfo.GetCultureInfo("de-DE");
+        if (pattern == "L")
+        {
+            return value is bool b && b ? "J" : "N";
+        }
+        if (pattern.Contains("TT"))
+        {
+            return value is DateTime d && d != DateTime.MinValue ? d.ToString(DateFormat(pattern), CultureInfo.InvariantCulture) : padded ? new string(' ', pattern.Length) : "";
+        }
+        if (pattern[0] == 'n')
+        {
+            int comma = pattern.IndexOf(',');
+            string number = decimal.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Any, CultureInfo.InvariantCulture, out decimal amount)
+                ? amount.ToString("F" + (comma < 0 ? 0 : pattern.Length - comma - 1), culture) : "";
+            return padded ? number.PadLeft(pattern.Length) : number;
+        }
+        string text = Convert.ToString(value ?? "", CultureInfo.InvariantCulture);
+        text = text.Length > pattern.Length ? text.Substring(0, pattern.Length) : padded ? text.PadRight(pattern.Length) : text;
+        return quoted && !padded ? "\"" + text + "\"" : text;
+    }
+
+    /// <summary>A value read by the pattern (ImportExport): a flag, a date, a number (whole without decimals) or text; null when empty or unreadable.</summary>
+    private static object ImexValue(string text, string pattern)
+    {
+        text = text.Trim();
+        if (text.Length > 1 && text[0] == '"' && text[text.Length - 1] == '"')
+        {
+            text = text.Substring(1, text.Length - 2).Trim();
+        }
+        if (text.Length == 0)
+        {
+            return null;
+        }
+        if (pattern == "L")
+        {
+            return "J1T".Contains(char.ToUpperInvariant(text[0]));
+        }
+        if (pattern.Contains("TT"))
+        {
+            return DateTime.TryParseExact(text, new[] { DateFormat(pattern), "dd.MM.yyyy", "dd.MM.yy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day) ? day : (object)null;
+        }
+        if (pattern[0] == 'n')
+        {
+            return decimal.TryParse(text, NumberStyles.Number, CultureInfo.GetCultureInfo("de-DE"), out decimal number) ? (pattern.Contains(",") ? number : (object)(long)number) : null;
+        }
+        return text;
+    }
+
+    /// <summary>Stores an imported record: an order (tables 19, 20) under the next number, a payee (10) by alias and a bank (15) by bank code and BIC over a stored one.</summary>
+    private static void StoreImported(int table, Dictionary<int, object> record)
+    {
+        if (table == 19 || table == 20)
+        {
+            record[20000] = NextNumber(Records(table), 20000);
+            AddRecord(table, record);
+            return;
+        }
+        var keys = table == 10 ? new[] { 10000 } : new[] { 15000, 15004 };
+        StoreRecord(table, r => keys.All(k => Text(r, k) == Text(record, k)), record);
+    }
+
     /// <summary>
     /// Creating payment jobs (116, button 1): each chosen account (list 6) with payment orders
-    /// gets a job (table 33000) due today with the sums of its transfers and its debits; then the
-    /// dispatcher (201) opens with the dialog's mode, and in a job mode the dialog's destroy opens
-    /// the job execution.
+    /// gets a job (table 33000) due today with the sums of its transfers and its debits (AddJob);
+    /// then the dispatcher (201) opens with the dialog's mode, and in a job mode the dialog's
+    /// destroy opens the job execution. In modes 2 to 4 the chosen file jobs are repeated,
+    /// cancelled or deleted instead (FileJobs).
     /// </summary>
     private static void CreateJobs(Dialog dialog)
     {
-        var aliases = ListEntries(dialog, 6).Where(e => e.Value).Select(e => (e.Key.Split('\t').ElementAtOrDefault(2) ?? "").Trim());
-        int.TryParse(dialog.Param, out int kind);
-        foreach (string alias in aliases)
+        if (IsFileJobMode(dialog))
         {
-            var orders = Records(20).Where(o => Text(o, IZV_AALIAS) == alias).ToList();
-            if (orders.Count > 0)
-            {
-                AddRecord(33, new Dictionary<int, object>
-                {
-                    { JOB_NR, (int)NextNumber(Records(33), JOB_NR) }, { JOB_ALIAS, alias },
-                    { JOB_ART, kind }, { JOB_FAELLIG, DateTime.Today }, { JOB_AUFTR_ART, "" },
-                    { JOB_SUM_UEB, orders.Where(o => !IsDebit(o)).Sum(o => Number(o, IZV_BETRAG)) },
-                    { JOB_SUM_LAST, orders.Where(IsDebit).Sum(o => Number(o, IZV_BETRAG)) },
-                });
-            }
+            FileJobs(dialog);
+            return;
+        }
+        int.TryParse(dialog.Param, out int kind);
+        foreach (var account in ChosenOrders(dialog).GroupBy(o => Text(o, IZV_AALIAS)))
+        {
+            AddJob(account.Key, kind, "", account.Where(o => !IsDebit(o)).Sum(o => Number(o, IZV_BETRAG)), account.Where(IsDebit).Sum(o => Number(o, IZV_BETRAG)));
         }
         Raise(dialog, "open_dlg_201", dialog.Param);
         if (new[] { "11", "12", "1160", "1135", "1301" }.Contains(dialog.Param))
@@ -331,6 +576,106 @@ public static unsafe partial class Module1
                 jobsMade.Add(dialog);
             }
         }
+    }
+
+    /// <summary>The payment orders (table 20000) of the accounts chosen in job creation (116, list 6, the alias third).</summary>
+    private static List<Dictionary<int, object>> ChosenOrders(Dialog dialog)
+    {
+        var aliases = Chosen(dialog, 6, 2);
+        return Records(20).Where(o => aliases.Contains(Text(o, IZV_AALIAS))).ToList();
+    }
+
+    /// <summary>Stores a job (table 33000) due today for the account alias, of the kind and order type, with the sums of its transfers and debits.</summary>
+    private static void AddJob(string alias, int kind, string type, decimal transfers, decimal debits) => AddRecord(33, new Dictionary<int, object>
+    {
+        { JOB_NR, (int)NextNumber(Records(33), JOB_NR) }, { JOB_ALIAS, alias }, { JOB_ART, kind }, { JOB_FAELLIG, DateTime.Today },
+        { JOB_AUFTR_ART, type }, { JOB_SUM_UEB, transfers }, { JOB_SUM_LAST, debits },
+    });
+
+    /// <summary>
+    /// SEPA file jobs (116 in mode 2, 3 or 4, button 1): the chosen file jobs (list 6, the number
+    /// first) are repeated, that is made again and due today (2), or cancelled (3) or deleted (4),
+    /// which removes them.
+    /// </summary>
+    private static void FileJobs(Dialog dialog)
+    {
+        var numbers = Chosen(dialog, 6, 0);
+        foreach (var job in Records(33).Where(j => numbers.Contains(Text(j, JOB_NR))))
+        {
+            if (dialog.Param == "2")
+            {
+                StoreRecord(33, j => Text(j, JOB_NR) == Text(job, JOB_NR), new Dictionary<int, object> { { JOB_FAELLIG, DateTime.Today } });
+            }
+            else
+            {
+                DeleteWhere(33, j => Text(j, JOB_NR) == Text(job, JOB_NR));
+            }
+        }
+    }
+
+    /// <summary>
+    /// The payment job dispatcher (201) opened by job creation (the last open 116): the payment
+    /// orders of its chosen accounts (table 4: account, due date, payee, purpose, kind, amount),
+    /// the number (11, 12) and sums (15, 16) of the transfers and the debits.
+    /// </summary>
+    private static int CreatedDispatcher(Dialog dialog)
+    {
+        var creation = LastOpen(116);
+        var orders = creation == null ? new List<Dictionary<int, object>>() : ChosenOrders(creation);
+        FillTable(dialog, 4, "S|Konto\tD|Fällig\tS|Empfänger\tS|Verwendungszweck\tS|Art\tA|Betrag", orders.Select(o => string.Join("\t", Text(o, IZV_AALIAS), Day(o, IZV_FAELLIG),
+            Text(o, IZV_EMPNAME), Text(o, IZV_ZWECK1), IsDebit(o) ? "Lastschrift" : "Überweisung", Amount(Number(o, IZV_BETRAG)))));
+        WriteMember(dialog, 11, orders.Count(o => !IsDebit(o)).ToString(CultureInfo.InvariantCulture));
+        WriteMember(dialog, 12, orders.Count(IsDebit).ToString(CultureInfo.InvariantCulture));
+        WriteMember(dialog, 15, Amount(orders.Where(o => !IsDebit(o)).Sum(o => Number(o, IZV_BETRAG))));
+        WriteMember(dialog, 16, Amount(orders.Where(IsDebit).Sum(o => Number(o, IZV_BETRAG))));
+        return 1;
+    }
+
+    /// <summary>A date field as dd.MM.yy; "" without a date.</summary>
+    private static string Day(Dictionary<int, object> record, int field)
+        => record.TryGetValue(field, out object value) && value is DateTime d && d != DateTime.MinValue ? d.ToString("dd.MM.yy", CultureInfo.InvariantCulture) : "";
+
+    /// <summary>An amount as the program shows it (the current culture, two decimals).</summary>
+    private static string Amount(decimal amount) => amount.ToString("N2", CultureInfo.CurrentCulture);
+
+    /// <summary>The international orders (table 82000) chosen in DTAZV processing (216, list 4, the number first).</summary>
+    private static List<Dictionary<int, object>> ChosenForeignOrders(Dialog dialog)
+    {
+        var numbers = Chosen(dialog, 4, 0);
+        return Records(82).Where(o => numbers.Contains(Text(o, AUF_LFD))).ToList();
+    }
+
+    /// <summary>
+    /// DTAZV processing (216, button 1), in the modes that make something of the chosen orders (1
+    /// a DTAZV file, 5 and 6 send jobs): each applicant account of the chosen orders gets a job
+    /// of the mode's kind and the order type "AZV" with the sum of its orders (AddJob).
+    /// </summary>
+    private static void CreateForeignJobs(Dialog dialog)
+    {
+        if (dialog.Param != "1" && dialog.Param != "5" && dialog.Param != "6")
+        {
+            return;
+        }
+        foreach (var account in ChosenForeignOrders(dialog).GroupBy(o => Text(o, AUF_ABSID)))
+        {
+            AddJob(account.Key, int.Parse(dialog.Param), "AZV", account.Sum(o => Number(o, AUF_BETRAG)), 0);
+        }
+    }
+
+    /// <summary>
+    /// The DTAZV dispatcher (249) opened by DTAZV processing (the last open 216): the chosen
+    /// international orders (table 18: number, payee, currency, amount, due date), their number
+    /// (5) and the sum of those in euro (9).
+    /// </summary>
+    private static int CreatedForeignDispatcher(Dialog dialog)
+    {
+        var processing = LastOpen(216);
+        var orders = processing == null ? new List<Dictionary<int, object>>() : ChosenForeignOrders(processing);
+        FillTable(dialog, 18, "S|Nr\tS|Empfänger\tS|Währung\tA|Betrag\tD|Fällig", orders.Select(o => string.Join("\t", Text(o, AUF_LFD), Text(o, AUF_EMPID),
+            Text(o, AUF_WKZ), Amount(Number(o, AUF_BETRAG)), Day(o, AUF_FAELLIG))));
+        WriteMember(dialog, 5, orders.Count.ToString(CultureInfo.InvariantCulture));
+        WriteMember(dialog, 9, Amount(orders.Where(o => Text(o, AUF_WKZ) == "" || Text(o, AUF_WKZ) == "EUR").Sum(o => Number(o, AUF_BETRAG))));
+        return 1;
     }
 
     /// <summary>A payment order is a debit when its text key is below 60, as the order editor reads it.</summary>
@@ -382,15 +727,19 @@ public static unsafe partial class Module1
     [DllImport("user32.dll")]
     private static extern bool PostMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
 
-    /// <summary>External file jobs (135), file button: asks for the file (DmPostFileOpen) into the file name member (8).</summary>
-    private static void ExternalFile(Dialog dialog)
+    /// <summary>
+    /// A file button (135: 7 into member 8, 134: 5 into 6, 115: 46 into 47): asks for the file
+    /// to read (DmPostFileOpen), or with save the file to write (DmPostFileSave), into the file
+    /// name member id.
+    /// </summary>
+    private static void ChooseFile(Dialog dialog, int id, bool save = false)
     {
-        string current = ReadMember(dialog, 8) ?? "";
-        string folder = Path.GetDirectoryName(current);
-        string file = AskFile("Datei auswählen", "Alle Dateien (*.*)|*.*", string.IsNullOrEmpty(folder) ? DataFolder() : folder, Path.GetFileName(current));
+        string current = ReadMember(dialog, id) ?? "";
+        string folder = current.Length > 0 ? Path.GetDirectoryName(current) : "";
+        string file = AskFile("Datei auswählen", "Alle Dateien (*.*)|*.*", string.IsNullOrEmpty(folder) ? DataFolder() : folder, Path.GetFileName(current), save ? "txt" : null);
         if (file != null)
         {
-            WriteMember(dialog, 8, file);
+            WriteMember(dialog, id, file);
         }
     }
 
@@ -399,6 +748,113 @@ public static unsafe partial class Module1
     {
         Call("CallCSharp", typeof(CallCSharpCallback), DLGT_END_OF_DATA_TRANSFER, 0);
         Call("CallCSharp", typeof(CallCSharpCallback), DLGT_END_OF_DATA_TRANSFER, 1);
+    }
+
+    /// <summary>Job execution (124), edit (button 3): opens the editor (134) of the first chosen job (list 24, the number first).</summary>
+    private static void EditJob(Dialog dialog)
+    {
+        string number = Chosen(dialog, 24, 0).FirstOrDefault();
+        if (number != null)
+        {
+            Raise(dialog, "open_dlg_134", number);
+        }
+    }
+
+    /// <summary>Job execution (124), delete (button 5): once confirmed, removes the chosen jobs (table 33000) and refills the list.</summary>
+    private static void DeleteJobs(Dialog dialog)
+    {
+        var numbers = Chosen(dialog, 24, 0);
+        if (numbers.Count > 0 && Ask("Sollen die markierten Jobs gelöscht werden?", "~Löschen", "~Abbrechen"))
+        {
+            DeleteWhere(33, j => numbers.Contains(Text(j, JOB_NR)));
+        }
+        CreatedJobExecution(dialog);
+    }
+
+    /// <summary>Job execution (124), mark as not OK (button 9): the chosen jobs get the mark (33025) and the list is refilled.</summary>
+    private static void MarkJobs(Dialog dialog)
+    {
+        var numbers = Chosen(dialog, 24, 0);
+        foreach (var job in Records(33).Where(j => numbers.Contains(Text(j, JOB_NR))))
+        {
+            StoreRecord(33, j => Text(j, JOB_NR) == Text(job, JOB_NR), new Dictionary<int, object> { { JOB_NICHTOK, 1 } });
+        }
+        CreatedJobExecution(dialog);
+    }
+
+    // the job editor's (134) members with their job fields (table 33000) and kinds (0 text, 1 whole number,
+    // 2 amount, 3 date, 4 check box)
+    private static readonly int[,] jobEditFields =
+    {
+        { 6, 33019, 0 }, { 7, 33031, 4 }, { 8, 33054, 4 }, { 10, 33050, 3 }, { 13, JOB_FAELLIG, 3 }, { 18, 33002, 3 }, { 20, 33006, 1 },
+        { 21, 33007, 1 }, { 22, 33051, 4 }, { 24, 33003, 3 }, { 26, 33053, 4 }, { 31, 33015, 1 }, { 32, JOB_SUM_LAST, 2 },
+        { 33, JOB_AUFTR_ART, 0 }, { 34, JOB_SUM_UEB, 2 }, { 36, 33036, 0 }, { 37, 33037, 0 }, { 38, 33038, 0 }, { 39, 33023, 3 },
+        { 40, JOB_NICHTOK, 1 }, { 41, 33020, 1 }, { 42, JOB_ERRMELD, 0 }, { 57, 33059, 0 }, { 58, 33060, 4 },
+    };
+
+    /// <summary>Job editor (134, parameter: the job number): the job numbers (list 4), that job chosen, and its fields (ShowJob).</summary>
+    private static int CreatedJobEdit(Dialog dialog)
+    {
+        var numbers = Records(33).OrderBy(j => Number(j, JOB_NR)).Select(j => Text(j, JOB_NR)).ToList();
+        FillList(dialog, 4, numbers);
+        string number = numbers.Contains(ParamField(dialog, 0)) ? ParamField(dialog, 0) : numbers.FirstOrDefault();
+        if (number != null)
+        {
+            Select(dialog, 4, number);
+        }
+        ShowJob(dialog);
+        return 1;
+    }
+
+    /// <summary>Job editor (134), job chosen (button 4, and on opening): its fields (jobEditFields) and its account's bank code (29) and number (30).</summary>
+    private static void ShowJob(Dialog dialog)
+    {
+        string number = ReadMember(dialog, 4);
+        var job = Records(33).FirstOrDefault(j => Text(j, JOB_NR) == number) ?? new Dictionary<int, object>();
+        for (int i = 0; i < jobEditFields.GetLength(0); i++)
+        {
+            int field = jobEditFields[i, 1];
+            job.TryGetValue(field, out object value);
+            switch (jobEditFields[i, 2])
+            {
+                case 2: WriteMember(dialog, jobEditFields[i, 0], value == null ? "" : Convert.ToString(Number(job, field), CultureInfo.CurrentCulture)); break;
+                case 3: WriteMember(dialog, jobEditFields[i, 0], Day(job, field)); break;
+                case 4: WriteMember(dialog, jobEditFields[i, 0], value is bool b && b ? "1" : "0"); break;
+                default: WriteMember(dialog, jobEditFields[i, 0], Text(job, field)); break;
+            }
+        }
+        var account = Records(12).FirstOrDefault(a => Text(a, FKO_ALIAS) == Text(job, JOB_ALIAS));
+        WriteMember(dialog, 29, account == null ? "" : Text(account, FKO_BLZ));
+        WriteMember(dialog, 30, account == null ? "" : Text(account, FKO_KTONR));
+    }
+
+    /// <summary>Job editor (134), save (button 28): the members into the chosen job (table 33000), and the open job execution's list is refilled.</summary>
+    private static void SaveJob(Dialog dialog)
+    {
+        string number = ReadMember(dialog, 4);
+        if (!Records(33).Any(j => Text(j, JOB_NR) == number))
+        {
+            return;
+        }
+        var values = new Dictionary<int, object>();
+        for (int i = 0; i < jobEditFields.GetLength(0); i++)
+        {
+            string text = (ReadMember(dialog, jobEditFields[i, 0]) ?? "").Trim();
+            switch (jobEditFields[i, 2])
+            {
+                case 1: values[jobEditFields[i, 1]] = int.TryParse(text, out int whole) ? whole : 0; break;
+                case 2: values[jobEditFields[i, 1]] = decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount) ? amount : 0m; break;
+                case 3: values[jobEditFields[i, 1]] = DateTime.TryParseExact(text, new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day) ? day : (object)null; break;
+                case 4: values[jobEditFields[i, 1]] = text == "1"; break;
+                default: values[jobEditFields[i, 1]] = text; break;
+            }
+        }
+        StoreRecord(33, j => Text(j, JOB_NR) == number, values);
+        var execution = LastOpen(124);
+        if (execution != null)
+        {
+            CreatedJobExecution(execution);
+        }
     }
 
     /// <summary>
@@ -431,13 +887,13 @@ public static unsafe partial class Module1
         return account;
     }
 
-    /// <summary>Prepaid top-up (226), account chosen: its bank code and number, and the providers of its bank.</summary>
+    /// <summary>Prepaid top-up (226), account chosen: its bank code and number, and the providers of its bank, the first one chosen.</summary>
     private static void PrepaidAccount(Dialog dialog)
     {
         var account = ShowAccount(dialog, 6, 22, 23);
         if (account != null)
         {
-            FillList(dialog, 8, Providers(Text(account, FKO_BLZ)).Select(p => p[1]));
+            FillAndChoose(dialog, 8, Providers(Text(account, FKO_BLZ)).Select(p => p[1]).ToList(), PrepaidProvider);
         }
     }
 
