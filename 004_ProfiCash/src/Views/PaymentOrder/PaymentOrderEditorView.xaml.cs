@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using ProfiCash.ViewModels.PaymentOrder;
 
 namespace ProfiCash.Views.PaymentOrder
 {
@@ -7,6 +8,20 @@ namespace ProfiCash.Views.PaymentOrder
         public PaymentOrderEditorView()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Typing an IBAN drops the payee account chosen before, as a lookup box of the payee's
+        /// accounts does; so the editor takes the IBAN it is handed as a new one instead of looking
+        /// it up under that account.
+        /// </summary>
+        private void OnIbanTextChanged(object sender, TextChangedEventArgs e)
+        {
+            // Only typing happens while the box has the keyboard focus.
+            if (((TextBox)sender).IsKeyboardFocusWithin)
+            {
+                ((BaseOrderManagementViewModel)DataContext).SelectedCustomerAccountAndBankViewModel = null;
+            }
         }
     }
 }
