@@ -3,8 +3,9 @@
 // index = list index; nothing is grouped, filtered or sorted and no master row is expanded), and no
 // summary is calculated. It shows its rows in a plain WPF DataGrid (a column per GridColumn, or
 // columns made from the rows' properties), takes the user's selection of one row or, with a
-// SelectionMode other than None, several, and raises its view's RowDoubleClick. WPF does not run
-// here: this is built, not run.
+// SelectionMode other than None, several, and raises its view's RowDoubleClick on a row; the view's
+// AddNewRow adds the new row to a list of items and makes it current. WPF does not run here: this
+// is built, not run.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -230,7 +231,7 @@ namespace DevExpress.Xpf.Grid
 
     public class TableView : DataViewBase
     {
-        /// <summary>Raised by the grid when the user double-clicks it, with the row hit (if any).</summary>
+        /// <summary>Raised by the grid when the user double-clicks one of its rows, with the row hit.</summary>
         public static readonly RoutedEvent RowDoubleClickEvent =
             EventManager.RegisterRoutedEvent("RowDoubleClick", RoutingStrategy.Direct, typeof(RowDoubleClickEventHandler), typeof(TableView));
 
@@ -255,9 +256,13 @@ namespace DevExpress.Xpf.Grid
         public ObservableCollection<GridColumn> VisibleColumns =>
             new ObservableCollection<GridColumn>(Grid == null ? Enumerable.Empty<GridColumn>() : Grid.Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex));
 
+        /// <summary>Asks AddingNewRow for the new row's object and adds it to the grid as its new,
+        /// current row.</summary>
         public void AddNewRow()
         {
-            AddingNewRow?.Invoke(this, new AddingNewEventArgs());
+            var e = new AddingNewEventArgs();
+            AddingNewRow?.Invoke(this, e);
+            Grid?.AddNewRow(e.NewObject);
         }
 
         public void ShowEditForm()
@@ -274,10 +279,12 @@ namespace DevExpress.Xpf.Grid
 
         public void CancelRowEdit()
         {
+            Grid?.EndNewRow();
         }
 
         public void CommitEditing()
         {
+            Grid?.EndNewRow();
         }
 
         public void BestFitColumn(GridColumn column)
@@ -308,7 +315,7 @@ namespace DevExpress.Xpf.Grid
     /// Shows its rows in a DataGrid and mirrors the DataGrid's selection both ways: SelectedItem and
     /// CurrentItem are the (first) selected row, SelectedItems all of them. Once rows are there and
     /// none is selected, the first one (or the SelectedItem set before the rows came) is selected,
-    /// as the focused row of a loaded grid. A double click raises the view's RowDoubleClick.
+    /// as the focused row of a loaded grid. A double click on a row raises the view's RowDoubleClick.
     /// </summary>
     public class GridControl : ItemsControl
     {
@@ -348,6 +355,8 @@ namespace DevExpress.Xpf.Grid
         private bool selecting;
 
         private bool firstRowPending;
+
+        private object newRow;
 
         public GridControl()
         {
@@ -432,6 +441,46 @@ namespace DevExpress.Xpf.Grid
         public int VisibleRowCount => Rows.Count;
 
         private List<object> Rows => ItemsSource == null ? new List<object>() : ItemsSource.Cast<object>().ToList();
+
+        /// <summary>
+        /// The new row of the view's AddNewRow: it stands among the items (a list ItemsSource) while it
+        /// is edited, so that the grid shows it and its owner's save finds it, and becomes the
+        /// selected and current row. A new row is the grid's until its edit ends.
+        /// </summary>
+        internal void AddNewRow(object row)
+        {
+            EndNewRow();
+            if (row != null && ItemsSource is IList list)
+            {
+                list.Add(row);
+                newRow = row;
+                Select(() => rows.SelectedItem = row);
+                rows.ScrollIntoView(row);
+            }
+        }
+
+        /// <summary>
+        /// Ends the new row's edit (committed or cancelled): the grid takes it out of the items
+        /// again and leaves the selection to the owner, which adds a committed row to its list
+        /// itself and drops a cancelled one, so the row is never there twice.
+        /// </summary>
+        internal void EndNewRow()
+        {
+            var row = newRow;
+            newRow = null;
+            if (row != null && ItemsSource is IList list)
+            {
+                selecting = true;
+                try
+                {
+                    list.Remove(row);
+                }
+                finally
+                {
+                    selecting = false;
+                }
+            }
+        }
 
         public int GetRowHandleByVisibleIndex(int visibleIndex)
         {
@@ -690,10 +739,10 @@ namespace DevExpress.Xpf.Grid
 
         private void OnRowsDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            if (View is TableView tableView)
+            var row = ItemsControl.ContainerFromElement(rows, (DependencyObject)e.OriginalSource) as DataGridRow;
+            if (View is TableView tableView && row != null)
             {
-                var row = ItemsControl.ContainerFromElement(rows, (DependencyObject)e.OriginalSource) as DataGridRow;
-                var hitInfo = new GridHitInfo(row?.GetIndex() ?? -1, row != null);
+                var hitInfo = new GridHitInfo(row.GetIndex(), true);
                 tableView.RaiseEvent(new RowDoubleClickEventArgs(hitInfo) { RoutedEvent = TableView.RowDoubleClickEvent });
             }
         }
