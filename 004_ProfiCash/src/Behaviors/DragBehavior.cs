@@ -2,15 +2,16 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using System.Windows.Media;
 using Microsoft.Xaml.Behaviors;
 using ProfiCash.Interfaces.DragAndDrop;
 
 namespace ProfiCash.Behaviors
 {
     /// <summary>
-    /// Starts a drag of the row (or ribbon item) under the mouse whose data context is IDragableItem, when
-    /// Dragable allows it. The data carries this behavior, Dragable and the row in the formats
-    /// DropBehavior reads. No drag adorner is shown.
+    /// Starts a drag of the row (or ribbon item) under the mouse whose data context (or that of an
+    /// element around it) is IDragableItem, when Dragable allows it. The data carries this
+    /// behavior, Dragable and the row in the formats DropBehavior reads. No drag adorner is shown.
     /// </summary>
     public class DragBehavior : Behavior<FrameworkElement>, IDragBehavior
     {
@@ -43,7 +44,14 @@ namespace ProfiCash.Behaviors
         private void OnMouseDown(object sender, MouseButtonEventArgs e)
         {
             startPoint = e.GetPosition(null);
-            item = (e.OriginalSource as FrameworkElement)?.DataContext as IDragableItem;
+            // The pressed element, or the nearest element above it inside this one, that carries a
+            // drag item (a ribbon button's caption carries only its text).
+            item = null;
+            for (var node = e.OriginalSource as DependencyObject; node != null && node != AssociatedObject && item == null;
+                node = node is Visual ? VisualTreeHelper.GetParent(node) : LogicalTreeHelper.GetParent(node))
+            {
+                item = (node as FrameworkElement)?.DataContext as IDragableItem ?? (node as FrameworkContentElement)?.DataContext as IDragableItem;
+            }
         }
 
         private void OnMouseMove(object sender, MouseEventArgs e)

@@ -1,9 +1,10 @@
 // Stand-in for DevExpress WPF bars and ribbon (DevExpress.Xpf.Bars, DevExpress.Xpf.Ribbon), written
 // from the project's callers. Items, pages and groups hold what is set or bound (dependency
 // properties) and know their parents. The ribbon shows its pages as tabs, their groups as boxes and
-// the items as buttons bound to their commands (a button with sub-items, a popup menu or a gallery
-// opens them as a menu); the backstage shows its items as buttons and the selected tab's content
-// below them. Plain WPF; WPF does not run here: this is built, not run.
+// the items as buttons bound to their commands, each carrying its item's data context (a button with
+// sub-items, a popup menu or a gallery opens them as a menu); the backstage shows its items as
+// buttons and the selected tab's content below them. Plain WPF; WPF does not run here: this is
+// built, not run.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -289,6 +290,8 @@ namespace DevExpress.Xpf.Ribbon
                 return Bind(new Separator(), VisibilityProperty, barItem, BarItem.IsVisibleProperty, Visible);
             }
             var button = new Button { Margin = new Thickness(2) };
+            // The button carries its item's data context, so that a drag from it finds the item.
+            Bind(button, DataContextProperty, barItem, DataContextProperty);
             Bind(button, ContentControl.ContentProperty, barItem, BarItem.ContentProperty);
             Bind(button, ContentControl.ContentTemplateProperty, barItem, BarItem.ContentTemplateProperty);
             Bind(button, ButtonBase.CommandProperty, barItem, BarItem.CommandProperty);
@@ -362,6 +365,7 @@ namespace DevExpress.Xpf.Ribbon
                     break;
             }
             Bind(menuItem, IsEnabledProperty, element, IsEnabledProperty);
+            Bind(menuItem, DataContextProperty, element, DataContextProperty);
             foreach (var child in Entries(entry) ?? Enumerable.Empty<object>())
             {
                 menuItem.Items.Add(ShowEntry(child));
