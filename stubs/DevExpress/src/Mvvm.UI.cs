@@ -4,7 +4,8 @@
 // DataContext; the file dialogs show WPF's own open and save dialogs, the folder dialog the .NET
 // Framework's folder dialog, and they answer the chosen file or folder.
 // The current window service closes, hides, shows and activates the window of its element; the
-// wizard service creates wizard pages by the name of their view.
+// wizard service creates wizard pages by the name of their view and shows them with the steps
+// (back, next, finish, cancel) that the page allows.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -13,6 +14,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Markup;
 using DevExpress.Mvvm.UI.Interactivity;
@@ -155,6 +157,33 @@ namespace DevExpress.Mvvm.UI.Interactivity
     {
         private static readonly DependencyProperty BehaviorsProperty =
             DependencyProperty.RegisterAttached("ShadowBehaviors", typeof(BehaviorCollection), typeof(Interaction), new PropertyMetadata(null));
+
+        /// <summary>
+        /// Behaviors a style gives the elements it styles: the template's content is an ItemsControl
+        /// of behaviors, made anew for each element and attached to it.
+        /// </summary>
+        public static readonly DependencyProperty BehaviorsTemplateProperty =
+            DependencyProperty.RegisterAttached("BehaviorsTemplate", typeof(DataTemplate), typeof(Interaction), new PropertyMetadata(null, OnBehaviorsTemplateChanged));
+
+        public static DataTemplate GetBehaviorsTemplate(DependencyObject d)
+        {
+            return (DataTemplate)d.GetValue(BehaviorsTemplateProperty);
+        }
+
+        public static void SetBehaviorsTemplate(DependencyObject d, DataTemplate value)
+        {
+            d.SetValue(BehaviorsTemplateProperty, value);
+        }
+
+        private static void OnBehaviorsTemplateChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            if ((e.NewValue as DataTemplate)?.LoadContent() is ItemsControl content)
+            {
+                var behaviors = content.Items.OfType<Behavior>().ToList();
+                content.Items.Clear();
+                behaviors.ForEach(GetBehaviors(d).Add);
+            }
+        }
 
         public static BehaviorCollection GetBehaviors(DependencyObject d)
         {
@@ -411,11 +440,35 @@ namespace DevExpress.Mvvm.UI
     /// documentType (a type of the parent view model's assembly), takes the view model it was given
     /// or the one the view made for itself (DataContext), hands it the parameter and this service,
     /// so that the page can navigate on, and puts the page into the element the service is declared
-    /// on where that is a ContentControl.
+    /// on where that is a ContentControl, above the wizard's steps Back, Next, Finish and Cancel.
+    /// A step shows as the page's Show flag (ShowBack, ShowNext, ...) says. Next runs the page's
+    /// OnGoForward (the page navigates on itself) where its CanGoForward allows it, Finish its
+    /// OnFinish where CanFinish allows it, Cancel its OnCancel where CanCancel allows it; the pages
+    /// answer there what their Allow flags would say (several keep AllowNext false and answer
+    /// CanGoForward). Back shows the page before again (made anew, with its parameter) where the
+    /// page's AllowBack allows it. A finish or cancel that the page does not cancel ends the wizard:
+    /// shown by the dialog service, the dialog ends with its default (finish) or cancel button,
+    /// whose place the steps take; elsewhere the window closes. The pages ask their own service
+    /// container for a message box service; the steps' element offers one.
     /// </summary>
     public class WizardService : ServiceBase, IWizardService
     {
+        private readonly List<object[]> pages = new List<object[]>();
+        private DockPanel frame;
+        private ContentControl pageHost;
+        private Action<bool> end;
+        private DelegateCommand back;
+        private DelegateCommand next;
+        private DelegateCommand finish;
+        private DelegateCommand cancel;
+
         public void Navigate(string documentType, object viewModel, object parameter, object parentViewModel)
+        {
+            Show(documentType, viewModel, parameter, parentViewModel);
+            pages.Add(new[] { documentType, viewModel, parameter, parentViewModel });
+        }
+
+        private void Show(string documentType, object viewModel, object parameter, object parentViewModel)
         {
             var viewType = FindViewType(documentType, parentViewModel);
             if (viewType == null)
@@ -438,7 +491,88 @@ namespace DevExpress.Mvvm.UI
             ((viewModel as ISupportServices)?.ServiceContainer as ServiceContainer)?.RegisterService(Name, this);
             if (AssociatedObject is ContentControl host)
             {
-                host.Content = view;
+                if (frame == null)
+                {
+                    ShowSteps(host);
+                }
+                if (frame.DataContext is INotifyPropertyChanged oldPage)
+                {
+                    oldPage.PropertyChanged -= OnPagePropertyChanged;
+                }
+                frame.DataContext = viewModel;
+                if (viewModel is INotifyPropertyChanged newPage)
+                {
+                    newPage.PropertyChanged += OnPagePropertyChanged;
+                }
+                pageHost.Content = view;
+                OnPagePropertyChanged(null, null);
+            }
+        }
+
+        /// <summary>Puts the page's place and the steps below it into the host; in a dialog service's
+        /// window the steps end the dialog.</summary>
+        private void ShowSteps(ContentControl host)
+        {
+            back = new DelegateCommand(GoBack, () => pages.Count > 1 && Flag("AllowBack"));
+            next = new DelegateCommand(() => ((ISupportWizardNextCommand)frame.DataContext).OnGoForward(new CancelEventArgs()),
+                () => (frame.DataContext as ISupportWizardNextCommand)?.CanGoForward == true);
+            finish = new DelegateCommand(() => End(e => ((ISupportWizardFinishCommand)frame.DataContext).OnFinish(e), true),
+                () => (frame.DataContext as ISupportWizardFinishCommand)?.CanFinish == true);
+            cancel = new DelegateCommand(() => End(e => (frame.DataContext as ISupportWizardCancelCommand)?.OnCancel(e), false),
+                () => (frame.DataContext as ISupportWizardCancelCommand)?.CanCancel != false);
+            var steps = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
+            steps.Children.Add(Step("Back", back, "ShowBack"));
+            steps.Children.Add(Step("Next", next, "ShowNext"));
+            steps.Children.Add(Step("Finish", finish, "ShowFinish"));
+            steps.Children.Add(Step("Cancel", cancel, "ShowCancel"));
+            frame = new DockPanel();
+            DockPanel.SetDock(steps, System.Windows.Controls.Dock.Bottom);
+            frame.Children.Add(steps);
+            pageHost = new ContentControl { Focusable = false };
+            frame.Children.Add(pageHost);
+            Interaction.GetBehaviors(frame).Add(new DevExpress.Xpf.Core.DXMessageBoxService());
+            host.Content = frame;
+            var window = Window.GetWindow(host);
+            end = DevExpress.Xpf.Core.DialogService.JoinWizard(window) ?? (finished => window?.Close());
+        }
+
+        private static Button Step(string caption, DelegateCommand command, string showFlag)
+        {
+            var button = new Button { Content = caption, Command = command, Margin = new Thickness(2) };
+            button.SetBinding(UIElement.VisibilityProperty, new Binding(showFlag) { Converter = new BooleanToVisibilityConverter(), FallbackValue = Visibility.Visible });
+            return button;
+        }
+
+        /// <summary>The page's flag of that name; a page without it allows.</summary>
+        private bool Flag(string name)
+        {
+            var current = frame.DataContext;
+            return !(current?.GetType().GetProperty(name)?.GetValue(current) is bool flag) || flag;
+        }
+
+        private void OnPagePropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            back.RaiseCanExecuteChanged();
+            next.RaiseCanExecuteChanged();
+            finish.RaiseCanExecuteChanged();
+            cancel.RaiseCanExecuteChanged();
+        }
+
+        private void GoBack()
+        {
+            pages.RemoveAt(pages.Count - 1);
+            var before = pages[pages.Count - 1];
+            Show((string)before[0], before[1], before[2], before[3]);
+        }
+
+        /// <summary>Asks the page (finish or cancel); unless it cancels, the wizard ends.</summary>
+        private void End(Action<CancelEventArgs> ask, bool finished)
+        {
+            var e = new CancelEventArgs();
+            ask(e);
+            if (!e.Cancel)
+            {
+                end(finished);
             }
         }
 
