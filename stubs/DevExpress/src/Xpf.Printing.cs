@@ -1,8 +1,11 @@
 // Stand-in for DevExpress printing (DevExpress.Xpf.Printing and its sub-namespaces, DevExpress.XtraPrinting
 // and its sub-namespaces), written from the project's callers. WPF does not run here: links hold their
-// templates, data and page settings; building a document makes no pages (it finishes at once, empty),
-// and nothing is printed, exported, mailed or shown.
+// templates, data and page settings; building a document (it finishes at once) takes down what it
+// shows: each template with its data and a printed grid's rows as text, in print order, not split
+// into pages. The document preview shows that document; nothing is printed (there is no printer
+// here), exported or mailed.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -11,7 +14,9 @@ using System.Drawing.Printing;
 using Size = System.Drawing.Size;
 using Point = System.Drawing.Point;
 using System.IO;
+using System.Linq;
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Input;
 using DevExpress.Mvvm;
 using DevExpress.Xpf.Core;
@@ -383,6 +388,39 @@ namespace DevExpress.Xpf.Printing
         public object Data { get; set; }
     }
 
+    /// <summary>One part of a built document: a template shown with its data, or a table of text
+    /// (its first row the headers).</summary>
+    internal sealed class DocumentPart
+    {
+        internal DocumentPart(DataTemplate template, object data)
+        {
+            Template = template;
+            Data = data;
+        }
+
+        internal DocumentPart(List<string[]> rows)
+        {
+            Rows = rows;
+        }
+
+        internal DataTemplate Template { get; }
+
+        internal object Data { get; }
+
+        internal List<string[]> Rows { get; }
+    }
+
+    /// <summary>What a print template is shown with: the link's data as Content.</summary>
+    internal sealed class PrintContent
+    {
+        internal PrintContent(object content)
+        {
+            Content = content;
+        }
+
+        public object Content { get; }
+    }
+
     /// <summary>Something to print: builds a document in its printing system and exports it.</summary>
     public abstract class LinkBase
     {
@@ -412,10 +450,20 @@ namespace DevExpress.Xpf.Printing
             set { printingSystem.PageSettings.Margins = value; }
         }
 
-        /// <summary>Builds the document; it has no pages here, and the build finishes at once.</summary>
+        /// <summary>The document the last CreateDocument built: its parts in print order.</summary>
+        internal List<DocumentPart> Parts { get; private set; }
+
+        /// <summary>Builds the document (its parts, not split into pages); the build finishes at once.</summary>
         public void CreateDocument(bool buildPagesInBackground)
         {
+            var parts = new List<DocumentPart>();
+            BuildDocument(parts);
+            Parts = parts;
             AfterBuildPages();
+        }
+
+        internal virtual void BuildDocument(List<DocumentPart> parts)
+        {
         }
 
         public void StopPageBuilding()
@@ -481,6 +529,28 @@ namespace DevExpress.Xpf.Printing
         public object PageFooterData { get; set; }
 
         public DataTemplate DetailTemplate { get; set; }
+
+        /// <summary>Page header, report header, details, report footer and page footer.</summary>
+        internal override void BuildDocument(List<DocumentPart> parts)
+        {
+            Add(parts, PageHeaderTemplate, PageHeaderData);
+            Add(parts, ReportHeaderTemplate, ReportHeaderData);
+            BuildDetails(parts);
+            Add(parts, ReportFooterTemplate, ReportFooterData);
+            Add(parts, PageFooterTemplate, PageFooterData);
+        }
+
+        internal virtual void BuildDetails(List<DocumentPart> parts)
+        {
+        }
+
+        internal static void Add(List<DocumentPart> parts, DataTemplate template, object data)
+        {
+            if (template != null)
+            {
+                parts.Add(new DocumentPart(template, data));
+            }
+        }
     }
 
     /// <summary>Prints DetailTemplate DetailCount times; CreateDetail supplies the data of each detail.</summary>
@@ -495,12 +565,36 @@ namespace DevExpress.Xpf.Printing
         public event EventHandler<CreateAreaEventArgs> CreateDetail;
 
         public int DetailCount { get; }
+
+        /// <summary>Each detail with the data CreateDetail gives it.</summary>
+        internal override void BuildDetails(List<DocumentPart> parts)
+        {
+            for (var i = 0; i < DetailCount; i++)
+            {
+                var e = new CreateAreaEventArgs(i);
+                RaiseCreateDetail(e);
+                Add(parts, DetailTemplate, e.Data);
+            }
+        }
+
+        private void RaiseCreateDetail(CreateAreaEventArgs e)
+        {
+            CreateDetail?.Invoke(this, e);
+        }
     }
 
     /// <summary>Prints DetailTemplate for each item of CollectionView.</summary>
     public class CollectionViewLink : TemplatedLink
     {
         public ICollectionView CollectionView { get; set; }
+
+        internal override void BuildDetails(List<DocumentPart> parts)
+        {
+            foreach (var item in (IEnumerable)CollectionView ?? Enumerable.Empty<object>())
+            {
+                Add(parts, DetailTemplate, item);
+            }
+        }
     }
 
     public class PrintableControlLink : TemplatedLink
@@ -510,7 +604,33 @@ namespace DevExpress.Xpf.Printing
             PrintableControl = printableControl;
         }
 
-        public IPrintableControl PrintableControl { get; }
+        internal IPrintableControl PrintableControl { get; }
+
+        /// <summary>A printed grid view: its rows as text, under the captions of its visible
+        /// columns (without any, of the rows' properties).</summary>
+        internal override void BuildDetails(List<DocumentPart> parts)
+        {
+            var grid = (PrintableControl as DevExpress.Xpf.Grid.DataViewBase)?.Grid;
+            if (grid == null)
+            {
+                return;
+            }
+            var columns = grid.Columns.Where(c => c.Visible && !string.IsNullOrEmpty(c.FieldName)).OrderBy(c => c.VisibleIndex).ToList();
+            var rows = Enumerable.Range(0, grid.VisibleRowCount).Select(grid.GetRow).ToList();
+            var properties = rows.Count == 0 ? new PropertyDescriptorCollection(null) : TypeDescriptor.GetProperties(rows[0]);
+            var table = new List<string[]>
+            {
+                columns.Count > 0 ? columns.Select(c => c.HeaderCaption?.ToString() ?? c.FieldName).ToArray()
+                    : properties.Cast<PropertyDescriptor>().Select(p => p.Name).ToArray(),
+            };
+            for (var i = 0; i < rows.Count; i++)
+            {
+                var row = rows[i];
+                table.Add(columns.Count > 0 ? columns.Select(c => grid.GetCellDisplayText(i, c)).ToArray()
+                    : properties.Cast<PropertyDescriptor>().Select(p => p.GetValue(row)?.ToString() ?? string.Empty).ToArray());
+            }
+            parts.Add(new DocumentPart(table));
+        }
     }
 
     /// <summary>Prints its links one after another.</summary>
@@ -522,18 +642,97 @@ namespace DevExpress.Xpf.Printing
         }
 
         public ObservableCollection<TemplatedLink> Links { get; }
+
+        internal override void BuildDetails(List<DocumentPart> parts)
+        {
+            foreach (var link in Links)
+            {
+                link.BuildDocument(parts);
+            }
+        }
     }
 
-    /// <summary>The preview of a document (a link); it holds its DocumentSource and shows nothing.</summary>
+    /// <summary>
+    /// The preview of a document (DocumentSource, a link): shows the document the link built, each
+    /// template with its data and a grid's rows as a table, on one white sheet, anew whenever the
+    /// link builds its document.
+    /// </summary>
     public class DocumentPreviewControl : System.Windows.Controls.Control
     {
         public static readonly DependencyProperty DocumentSourceProperty =
-            DependencyProperty.Register("DocumentSource", typeof(object), typeof(DocumentPreviewControl), new PropertyMetadata(null));
+            DependencyProperty.Register("DocumentSource", typeof(object), typeof(DocumentPreviewControl),
+                new PropertyMetadata(null, (d, e) => ((DocumentPreviewControl)d).OnDocumentSourceChanged(e.OldValue as LinkBase, e.NewValue as LinkBase)));
+
+        private readonly StackPanel sheet = new StackPanel { Background = System.Windows.Media.Brushes.White, Margin = new Thickness(8) };
+
+        public DocumentPreviewControl()
+        {
+            Template = new ControlTemplate(typeof(DocumentPreviewControl)) { VisualTree = new FrameworkElementFactory(typeof(ScrollViewer), "PART_Host") };
+        }
 
         public object DocumentSource
         {
             get { return GetValue(DocumentSourceProperty); }
             set { SetValue(DocumentSourceProperty, value); }
+        }
+
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            var host = (ScrollViewer)GetTemplateChild("PART_Host");
+            host.HorizontalScrollBarVisibility = ScrollBarVisibility.Auto;
+            host.Content = sheet;
+        }
+
+        private void OnDocumentSourceChanged(LinkBase oldLink, LinkBase newLink)
+        {
+            if (oldLink != null)
+            {
+                oldLink.CreateDocumentFinished -= OnDocumentBuilt;
+            }
+            if (newLink != null)
+            {
+                newLink.CreateDocumentFinished += OnDocumentBuilt;
+            }
+            ShowDocument();
+        }
+
+        private void OnDocumentBuilt(object sender, EventArgs e)
+        {
+            Dispatcher.Invoke(ShowDocument);
+        }
+
+        private void ShowDocument()
+        {
+            sheet.Children.Clear();
+            foreach (var part in (DocumentSource as LinkBase)?.Parts ?? new List<DocumentPart>())
+            {
+                sheet.Children.Add(part.Rows == null
+                    ? new ContentPresenter { Content = new PrintContent(part.Data), ContentTemplate = part.Template }
+                    : (UIElement)ShowTable(part.Rows));
+            }
+        }
+
+        /// <summary>A table of text, a column per cell of the rows, the first row in bold.</summary>
+        private static UIElement ShowTable(List<string[]> rows)
+        {
+            var table = new System.Windows.Controls.Grid();
+            for (var column = 0; column < rows.Max(r => r.Length); column++)
+            {
+                table.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
+            }
+            for (var row = 0; row < rows.Count; row++)
+            {
+                table.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+                for (var column = 0; column < rows[row].Length; column++)
+                {
+                    var cell = new TextBlock { Text = rows[row][column], Margin = new Thickness(0, 0, 12, 0), FontWeight = row == 0 ? FontWeights.Bold : FontWeights.Normal };
+                    System.Windows.Controls.Grid.SetRow(cell, row);
+                    System.Windows.Controls.Grid.SetColumn(cell, column);
+                    table.Children.Add(cell);
+                }
+            }
+            return table;
         }
     }
 
