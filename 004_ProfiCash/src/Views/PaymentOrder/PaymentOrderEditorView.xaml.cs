@@ -10,17 +10,22 @@ namespace ProfiCash.Views.PaymentOrder
             InitializeComponent();
         }
 
+        private void OnIbanTextChanged(object sender, TextChangedEventArgs e)
+        {
+            DropChosenAccountWhenTyped((TextBox)sender);
+        }
+
         /// <summary>
         /// Typing an IBAN drops the payee account chosen before, as a lookup box of the payee's
         /// accounts does; so the editor takes the IBAN it is handed as a new one instead of looking
-        /// it up under that account.
+        /// it up under that account. The standing order editor's IBAN box does the same.
         /// </summary>
-        private void OnIbanTextChanged(object sender, TextChangedEventArgs e)
+        internal static void DropChosenAccountWhenTyped(TextBox ibanBox)
         {
             // Only typing happens while the box has the keyboard focus.
-            if (((TextBox)sender).IsKeyboardFocusWithin)
+            if (ibanBox.IsKeyboardFocusWithin)
             {
-                ((BaseOrderManagementViewModel)DataContext).SelectedCustomerAccountAndBankViewModel = null;
+                ((BaseOrderManagementViewModel)ibanBox.DataContext).SelectedCustomerAccountAndBankViewModel = null;
             }
         }
     }

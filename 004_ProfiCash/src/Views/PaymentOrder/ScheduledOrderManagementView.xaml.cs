@@ -8,5 +8,10 @@ namespace ProfiCash.Views.PaymentOrder
         {
             InitializeComponent();
         }
+
+        private void OnIbanTextChanged(object sender, TextChangedEventArgs e)
+        {
+            PaymentOrderEditorView.DropChosenAccountWhenTyped((TextBox)sender);
+        }
     }
 }
