@@ -16,7 +16,7 @@ using System.Linq;
 
 public static unsafe partial class Module1
 {
-    // ---- helpers shared by the dialogs of Module1.Orders.cs and Module1.Settings.cs ----
+    // ---- helpers shared by the dialogs of Module1.Orders.cs, Module1.Settings.cs and Module1.Transfer.cs ----
 
     /// <summary>Writes entry as the value of list member id and tells the member its selection is new ("ns").</summary>
     private static void Select(Dialog dialog, int id, string entry)
@@ -99,35 +99,47 @@ public static unsafe partial class Module1
     private static string DateText(Dictionary<int, object> record, int field) =>
         Value(record, field) is DateTime day ? day.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture) : "";
 
-    /// <summary>A value as a member shows it: a check "1" or "0", a date "dd.MM.yy" ("" for none), an amount in the current culture, else invariant text.</summary>
+    /// <summary>A value as a member shows it: a date "dd.MM.yy" ("" for none), an amount in the current culture, else invariant text.</summary>
     private static string MemberText(object value)
     {
         switch (value)
         {
-            case bool on: return on ? "1" : "0";
             case DateTime day: return day == DateTime.MinValue ? "" : day.ToString("dd.MM.yy", CultureInfo.InvariantCulture);
             case decimal amount: return amount.ToString(CultureInfo.CurrentCulture);
             default: return Convert.ToString(value, CultureInfo.InvariantCulture) ?? "";
         }
     }
 
-    // the fields of the tables the payee, mandate and reporting dialogs store that hold no text
+    // the fields that the member-field maps (MemberFields) show and store that hold neither text nor a check
     private static readonly Dictionary<int, TypeCode> fieldTypes = new Dictionary<int, TypeCode>
     {
-        { 10007, TypeCode.Boolean }, { 10008, TypeCode.Boolean }, { 10009, TypeCode.Decimal }, { 10014, TypeCode.Int32 }, { 10017, TypeCode.Int32 },
-        { 11001, TypeCode.Int32 }, { 11002, TypeCode.Int64 }, { 11003, TypeCode.Int32 }, { 11004, TypeCode.Boolean },
+        { 10009, TypeCode.Decimal }, { 10014, TypeCode.Int32 }, { 10017, TypeCode.Int32 },
+        { 11001, TypeCode.Int32 }, { 11002, TypeCode.Int64 }, { 11003, TypeCode.Int32 },
+        { 12001, TypeCode.Int32 }, { 12002, TypeCode.Int32 }, { 12003, TypeCode.Int64 }, { 12037, TypeCode.Int64 },
+        { 12039, TypeCode.Decimal }, { 12041, TypeCode.Decimal }, { 12043, TypeCode.Decimal },
         { 14001, TypeCode.Int32 }, { 14002, TypeCode.Int64 }, { 14005, TypeCode.DateTime }, { 14006, TypeCode.Int32 }, { 14008, TypeCode.Int32 },
-        { 14009, TypeCode.Int32 }, { 14010, TypeCode.DateTime }, { 70000, TypeCode.Int64 }, { 70001, TypeCode.Int64 },
+        { 14009, TypeCode.Int32 }, { 14010, TypeCode.DateTime },
+        { 30000, TypeCode.Int32 }, { 30009, TypeCode.Int32 }, { 30024, TypeCode.Decimal }, { 30025, TypeCode.Decimal }, { 30026, TypeCode.Decimal },
+        { 30033, TypeCode.Int64 }, { 30041, TypeCode.Int32 }, { 30042, TypeCode.Int32 }, { 30043, TypeCode.Int32 }, { 30044, TypeCode.Int32 },
+        { 30045, TypeCode.Int32 }, { 30046, TypeCode.Int32 }, { 30049, TypeCode.Int32 }, { 30071, TypeCode.Int32 }, { 32025, TypeCode.Int32 },
+        { 32035, TypeCode.Int32 },
+        { 33002, TypeCode.DateTime }, { 33003, TypeCode.DateTime }, { 33006, TypeCode.Int32 }, { 33007, TypeCode.Int32 }, { 33008, TypeCode.Decimal },
+        { 33009, TypeCode.Decimal }, { 33014, TypeCode.DateTime }, { 33015, TypeCode.Int32 }, { 33020, TypeCode.Int32 }, { 33023, TypeCode.DateTime },
+        { 33025, TypeCode.Int32 }, { 33050, TypeCode.DateTime },
+        { 48006, TypeCode.Decimal }, { 48009, TypeCode.Int64 }, { 70000, TypeCode.Int64 }, { 70001, TypeCode.Int64 },
     };
 
-    /// <summary>A member's text as the value of field, typed as fieldTypes says (text by default).</summary>
+    /// <summary>
+    /// A member's text as the value of field, typed as fieldTypes says (text by default): a whole
+    /// number may hold the current culture's thousands separators, a long number counts its
+    /// digits only, a date that is none is DateTime.MinValue, any other number that is none 0.
+    /// </summary>
     private static object FieldValue(int field, string text)
     {
         text = (text ?? "").Trim();
         switch (fieldTypes.TryGetValue(field, out TypeCode type) ? type : TypeCode.String)
         {
-            case TypeCode.Boolean: return text == "1";
-            case TypeCode.Int32: return int.TryParse(text, out int number) ? number : 0;
+            case TypeCode.Int32: return int.TryParse(text, NumberStyles.Integer | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out int number) ? number : 0;
             case TypeCode.Int64: return long.TryParse(new string(text.Where(char.IsDigit).ToArray()), out long digits) ? digits : 0L;
             case TypeCode.Decimal: return decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount) ? amount : 0m;
             case TypeCode.DateTime:
@@ -137,25 +149,72 @@ public static unsafe partial class Module1
         }
     }
 
-    /// <summary>Writes the record's fields to the members of a member-field map (member, field); a missing record or field empties the member.</summary>
-    private static void ShowRecord(Dialog dialog, Dictionary<int, object> record, int[,] fields)
+    /// <summary>
+    /// How a dialog's members show the fields of a record (a member-field map): text members (key:
+    /// member, value: field), check boxes, list members that keep the key of the chosen entry
+    /// (before its "$"), and radio buttons (key: field, value: the members) that keep the checked
+    /// one's number.
+    /// </summary>
+    private class MemberFields
     {
-        for (int i = 0; i < fields.GetLength(0); i++)
+        public readonly Dictionary<int, int> Texts = new Dictionary<int, int>(), Checks = new Dictionary<int, int>(), Lists = new Dictionary<int, int>();
+        public readonly Dictionary<int, int[]> Radios = new Dictionary<int, int[]>();
+    }
+
+    /// <summary>Writes the record's fields into the dialog's members (MemberText); a missing record or field shows empty.</summary>
+    private static void ShowRecord(Dialog dialog, MemberFields members, Dictionary<int, object> record)
+    {
+        foreach (var member in members.Texts)
         {
-            WriteMember(dialog, fields[i, 0], MemberText(Value(record, fields[i, 1])));
+            WriteMember(dialog, member.Key, MemberText(Value(record, member.Value)));
+        }
+        foreach (var member in members.Checks)
+        {
+            WriteMember(dialog, member.Key, Value(record, member.Value) is bool on && on ? "1" : "0");
+        }
+        foreach (var member in members.Lists)
+        {
+            string key = MemberText(Value(record, member.Value)).Trim();
+            Select(dialog, member.Key, ListEntries(dialog, member.Key).Select(e => e.Key).FirstOrDefault(e => ListKey(e) == key) ?? "");
+        }
+        foreach (var radio in members.Radios)
+        {
+            for (int i = 0; i < radio.Value.Length; i++)
+            {
+                WriteMember(dialog, radio.Value[i], MemberText(Value(record, radio.Key)) == i.ToString(CultureInfo.InvariantCulture) ? "1" : "0");
+            }
         }
     }
 
-    /// <summary>The values of a member-field map's fields, read from their members.</summary>
-    private static Dictionary<int, object> ReadRecord(Dialog dialog, int[,] fields)
+    /// <summary>The dialog's members as the record's fields, typed by FieldValue (a radio group none of whose buttons is checked is left out).</summary>
+    private static Dictionary<int, object> ReadRecord(Dialog dialog, MemberFields members)
     {
         var values = new Dictionary<int, object>();
-        for (int i = 0; i < fields.GetLength(0); i++)
+        foreach (var member in members.Texts)
         {
-            values[fields[i, 1]] = FieldValue(fields[i, 1], ReadMember(dialog, fields[i, 0]));
+            values[member.Value] = FieldValue(member.Value, ReadMember(dialog, member.Key));
+        }
+        foreach (var member in members.Checks)
+        {
+            values[member.Value] = ReadMember(dialog, member.Key) == "1";
+        }
+        foreach (var member in members.Lists)
+        {
+            values[member.Value] = FieldValue(member.Value, ListKey(ReadMember(dialog, member.Key) ?? ""));
+        }
+        foreach (var radio in members.Radios)
+        {
+            int checkedOne = Array.FindIndex(radio.Value, id => ReadMember(dialog, id) == "1");
+            if (checkedOne >= 0)
+            {
+                values[radio.Key] = checkedOne;
+            }
         }
         return values;
     }
+
+    /// <summary>The key of a list entry "key $ text" (an entry without "$" is its own key).</summary>
+    private static string ListKey(string entry) => entry.Split('$')[0].Trim();
 
     /// <summary>The entries of text block number (table 25000): the header's text counts the texts that follow it.</summary>
     private static List<string> TextBlock(int number)
@@ -368,6 +427,13 @@ public static unsafe partial class Module1
         }
     }
 
+    // members of the international payee account (214) and the fields of table 81000 they show
+    private static readonly MemberFields foreignAccountFields = new MemberFields
+    {
+        Texts = { { 42, 81002 }, { 38, 81003 }, { 44, 81013 }, { 33, 81005 }, { 34, 81006 }, { 35, 81007 }, { 36, 81008 }, { 16, 81012 }, { 13, 81021 } },
+        Lists = { { 10, 81010 } },
+    };
+
     /// <summary>
     /// Saving a payee account (214, button 1): stores it (table 81000) under the payee and number
     /// of the parameter, a new one (number 0 or none) under the payee's next number.
@@ -381,16 +447,10 @@ public static unsafe partial class Module1
             number = (int)NextNumber(Records(81).Where(r => Text(r, 81000) == payee), 81001);
         }
         int.TryParse(ReadMember(dialog, 5), out int code);
-        var values = new Dictionary<int, object>
-        {
-            { 81000, payee }, { 81001, number }, { 81002, ReadMember(dialog, 42) ?? "" }, { 81003, ReadMember(dialog, 38) ?? "" },
-            { 81009, code }, { 81010, ReadMember(dialog, 10) ?? "" }, { 81012, ReadMember(dialog, 16) ?? "" },
-            { 81013, ReadMember(dialog, 44) ?? "" }, { 81021, ReadMember(dialog, 13) ?? "" },
-        };
-        for (int i = 0; i < 4; i++)
-        {
-            values[81005 + i] = ReadMember(dialog, 33 + i) ?? "";
-        }
+        var values = ReadRecord(dialog, foreignAccountFields);
+        values[81000] = payee;
+        values[81001] = number;
+        values[81009] = code;
         StoreRecord(81, r => Text(r, 81000) == payee && (int)Number(r, 81001) == number, values);
     }
 
@@ -454,14 +514,7 @@ public static unsafe partial class Module1
         WriteMember(dialog, 5, code == "" ? "0" : code);
         if (account != null)
         {
-            Select(dialog, 10, Text(account, 81010));
-            WriteMember(dialog, 42, Text(account, 81002));
-            WriteMember(dialog, 38, Text(account, 81003));
-            WriteMember(dialog, 44, Text(account, 81013));
-            WriteMember(dialog, 33, Text(account, 81005));
-            WriteMember(dialog, 34, Text(account, 81006));
-            WriteMember(dialog, 35, Text(account, 81007));
-            WriteMember(dialog, 36, Text(account, 81008));
+            ShowRecord(dialog, foreignAccountFields, account);
         }
     }
 
@@ -494,10 +547,14 @@ public static unsafe partial class Module1
     // ---- payees, their accounts and mandates, creditor identifiers, reporting data ----
 
     // members of the payee (102) and the fields of table 10000 they show
-    private static readonly int[,] payeeFields =
+    private static readonly MemberFields payeeFields = new MemberFields
     {
-        { 4, 10000 }, { 6, 10001 }, { 8, 10002 }, { 10, 10003 }, { 11, 10004 }, { 13, 10005 }, { 14, 10007 }, { 15, 10008 }, { 17, 10006 },
-        { 19, 10014 }, { 21, 10009 }, { 23, 10017 }, { 25, 10018 }, { 27, 10010 }, { 28, 10011 }, { 29, 10012 }, { 30, 10013 }, { 32, 10015 }, { 33, 10016 },
+        Texts =
+        {
+            { 4, 10000 }, { 6, 10001 }, { 8, 10002 }, { 10, 10003 }, { 11, 10004 }, { 13, 10005 }, { 17, 10006 },
+            { 19, 10014 }, { 21, 10009 }, { 23, 10017 }, { 25, 10018 }, { 27, 10010 }, { 28, 10011 }, { 29, 10012 }, { 30, 10013 }, { 32, 10015 }, { 33, 10016 },
+        },
+        Checks = { { 14, 10007 }, { 15, 10008 } },
     };
 
     /// <summary>Payee (102, parameter "102\talias", a new one "102\t"): the order groups (19, 0 for none) and the stored payee (table 10000).</summary>
@@ -507,7 +564,7 @@ public static unsafe partial class Module1
         FillList(dialog, 19, new[] { "0" }.Concat(Column(22, 22000)).Distinct().ToList());
         if (payee.Count > 0)
         {
-            ShowRecord(dialog, payee, payeeFields);
+            ShowRecord(dialog, payeeFields, payee);
         }
         Select(dialog, 19, payee.Count > 0 ? Text(payee, 10014) : "0");
     }
@@ -568,7 +625,11 @@ public static unsafe partial class Module1
     }
 
     // members of the payee account (112) and the fields of table 11000 they show
-    private static readonly int[,] payeeAccountFields = { { 6, 11003 }, { 12, 11002 }, { 14, 11001 }, { 21, 11006 }, { 23, 11008 }, { 25, 11005 }, { 26, 11004 } };
+    private static readonly MemberFields payeeAccountFields = new MemberFields
+    {
+        Texts = { { 6, 11003 }, { 12, 11002 }, { 14, 11001 }, { 21, 11006 }, { 23, 11008 }, { 25, 11005 } },
+        Checks = { { 26, 11004 } },
+    };
 
     /// <summary>Whether account record r (table 11000) has the payee, bank code, account number and IBAN of key.</summary>
     private static bool IsAccount(Dictionary<int, object> r, Dictionary<int, object> key) =>
@@ -588,7 +649,7 @@ public static unsafe partial class Module1
         var account = Records(11).FirstOrDefault(r => IsAccount(r, Account112(dialog)));
         if (account != null)
         {
-            ShowRecord(dialog, account, payeeAccountFields);
+            ShowRecord(dialog, payeeAccountFields, account);
         }
     }
 
@@ -603,9 +664,9 @@ public static unsafe partial class Module1
 
     // members of the mandate (131) and the fields of table 14000 they show; 24 (one-off) is the
     // sequence, 27 (firm direct debit) the direct debit type, their other radio buttons 23 and 26
-    private static readonly int[,] mandateFields =
+    private static readonly MemberFields mandateFields = new MemberFields
     {
-        { 4, 14019 }, { 6, 14006 }, { 11, 14004 }, { 13, 14005 }, { 16, 14010 }, { 19, 14007 }, { 21, 14012 }, { 24, 14008 }, { 27, 14009 }, { 38, 14011 },
+        Texts = { { 4, 14019 }, { 6, 14006 }, { 11, 14004 }, { 13, 14005 }, { 16, 14010 }, { 19, 14007 }, { 21, 14012 }, { 24, 14008 }, { 27, 14009 }, { 38, 14011 } },
     };
 
     /// <summary>Whether mandate record r (table 14000) is the one of payee alias, IBAN iban and reference.</summary>
@@ -629,7 +690,7 @@ public static unsafe partial class Module1
         {
             return;
         }
-        ShowRecord(dialog, mandate, mandateFields);
+        ShowRecord(dialog, mandateFields, mandate);
         WriteMember(dialog, 23, Text(mandate, 14008) == "1" ? "0" : "1");
         WriteMember(dialog, 26, Text(mandate, 14009) == "1" ? "0" : "1");
         var identifier = Record(18, 18000, Text(mandate, 14011));
@@ -675,33 +736,50 @@ public static unsafe partial class Module1
         }
     }
 
-    // the dialogs that keep the records of a table by a key, with their member-field maps; the
-    // first member is the list of the stored keys, its field the key: creditor identifiers (136,
+    // the dialogs that keep the records of a table by a key: their key member, the list of the
+    // stored keys, whose field is the key, and their member-field maps: creditor identifiers (136,
     // table 18000) and reporting data (318, table 70000)
-    private static readonly Dictionary<int, int[,]> keyedFields = new Dictionary<int, int[,]>
+    private static readonly Dictionary<int, (int Key, MemberFields Members)> keyedFields = new Dictionary<int, (int, MemberFields)>
     {
-        { 136, new[,] { { 4, 18000 }, { 6, 18001 }, { 8, 18002 }, { 10, 18003 }, { 12, 18004 } } },
-        { 318, new[,] { { 5, 70000 }, { 7, 70001 }, { 9, 70002 }, { 18, 70003 }, { 19, 70004 }, { 20, 70005 }, { 21, 70006 }, { 22, 70007 },
-            { 23, 70008 }, { 24, 70009 }, { 25, 70010 }, { 26, 70011 }, { 27, 70012 }, { 28, 70013 } } },
+        { 136, (4, new MemberFields { Texts = { { 4, 18000 }, { 6, 18001 }, { 8, 18002 }, { 10, 18003 }, { 12, 18004 } } }) },
+        {
+            318, (5, new MemberFields
+            {
+                Texts =
+                {
+                    { 5, 70000 }, { 9, 70002 }, { 18, 70003 }, { 19, 70004 }, { 20, 70005 }, { 21, 70006 }, { 22, 70007 },
+                    { 23, 70008 }, { 24, 70009 }, { 25, 70010 }, { 26, 70011 }, { 27, 70012 }, { 28, 70013 },
+                },
+                Lists = { { 7, 70001 } },
+            })
+        },
     };
 
-    /// <summary>A keyed dialog (136, 318) opens with the stored keys listed and the record of the parameter's key, else the first one, shown.</summary>
+    /// <summary>
+    /// A keyed dialog (136, 318) opens with the stored keys listed, each of its list members
+    /// listing the values stored in its field, and the record of the parameter's key, else the
+    /// first one, shown.
+    /// </summary>
     private static void CreatedKeyed(Dialog dialog)
     {
-        var fields = keyedFields[dialog.Nr];
-        var keys = Column(fields[0, 1] / 1000, fields[0, 1]);
-        FillList(dialog, fields[0, 0], keys);
-        ShowKeyed(dialog, fields[0, 0], keys.Contains((dialog.Param ?? "").Trim()) ? dialog.Param.Trim() : keys.FirstOrDefault());
+        var (key, members) = keyedFields[dialog.Nr];
+        var keys = Column(members.Texts[key] / 1000, members.Texts[key]);
+        FillList(dialog, key, keys);
+        foreach (var list in members.Lists)
+        {
+            FillList(dialog, list.Key, Column(list.Value / 1000, list.Value));
+        }
+        ShowKeyed(dialog, key, keys.Contains((dialog.Param ?? "").Trim()) ? dialog.Param.Trim() : keys.FirstOrDefault());
     }
 
     /// <summary>A keyed dialog's key member id changed: shows the record of the key it holds (key, when given), if one is stored.</summary>
     private static void ShowKeyed(Dialog dialog, int id, string key = null)
     {
-        var fields = keyedFields[dialog.Nr];
-        var record = id == fields[0, 0] ? Record(fields[0, 1] / 1000, fields[0, 1], key ?? ReadMember(dialog, id)) : null;
+        var (keyId, members) = keyedFields[dialog.Nr];
+        var record = id == keyId ? Record(members.Texts[keyId] / 1000, members.Texts[keyId], key ?? ReadMember(dialog, id)) : null;
         if (record?.Count > 0)
         {
-            ShowRecord(dialog, record, fields);
+            ShowRecord(dialog, members, record);
         }
     }
 
@@ -712,25 +790,25 @@ public static unsafe partial class Module1
     /// </summary>
     private static int PressedKeyed(Dialog dialog, int id)
     {
-        var fields = keyedFields[dialog.Nr];
-        int table = fields[0, 1] / 1000;
-        string key = (ReadMember(dialog, fields[0, 0]) ?? "").Trim();
+        var (keyId, members) = keyedFields[dialog.Nr];
+        int field = members.Texts[keyId], table = field / 1000;
+        string key = (ReadMember(dialog, keyId) ?? "").Trim();
         switch (id)
         {
             case 1 when key != "":
-                StoreRecord(table, r => Text(r, fields[0, 1]) == key, ReadRecord(dialog, fields));
+                StoreRecord(table, r => Text(r, field) == key, ReadRecord(dialog, members));
                 break;
             case 14:
-                DeleteWhere(table, r => Text(r, fields[0, 1]) == key);
-                ShowRecord(dialog, null, fields);
+                DeleteWhere(table, r => Text(r, field) == key);
+                ShowRecord(dialog, members, null);
                 break;
             case 15:
-                ShowRecord(dialog, null, fields);
+                ShowRecord(dialog, members, null);
                 break;
             default:
                 return 1;
         }
-        FillList(dialog, fields[0, 0], Column(table, fields[0, 1]));
+        FillList(dialog, keyId, Column(table, field));
         return id == 1 ? 2 : 1;
     }
 
@@ -781,7 +859,7 @@ public static unsafe partial class Module1
     }
 
     // members of 156 and the fields of its turnover (table 42000); member 9 holds the sign
-    private static readonly int[,] entryFields = { { 4, 42001 }, { 6, 42007 }, { 8, 42005 }, { 11, 42010 }, { 13, 42037 }, { 15, 42038 } };
+    private static readonly MemberFields entryFields = new MemberFields { Texts = { { 4, 42001 }, { 6, 42007 }, { 8, 42005 }, { 11, 42010 }, { 13, 42037 }, { 15, 42038 } } };
 
     /// <summary>A manual entry (156): the account's currency; an edited one ("156\talias\t1\tlfdnr") shows its turnover.</summary>
     private static void Created156(Dialog dialog)
@@ -792,7 +870,7 @@ public static unsafe partial class Module1
             WriteMember(dialog, 6, Currency(ParamField(dialog, 1)));
             return;
         }
-        ShowRecord(dialog, entry, entryFields);
+        ShowRecord(dialog, entryFields, entry);
         WriteMember(dialog, 9, Text(entry, 42006) == "H" ? "+" : "-");
     }
 

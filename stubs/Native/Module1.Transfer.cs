@@ -168,8 +168,7 @@ public static unsafe partial class Module1
     {
         string type = Text(job, JOB_AUFTR_ART);
         decimal sum = Number(job, JOB_SUM_LAST) + Number(job, JOB_SUM_UEB);
-        string due = job.TryGetValue(JOB_FAELLIG, out object value) && value is DateTime d ? d.ToString("dd.MM.yy", CultureInfo.InvariantCulture) : "";
-        return string.Join("\t", Text(job, JOB_NR), Text(job, JOB_ALIAS), Text(job, JOB_ART), due,
+        return string.Join("\t", Text(job, JOB_NR), Text(job, JOB_ALIAS), Text(job, JOB_ART), MemberText(Value(job, JOB_FAELLIG)),
             type.StartsWith("CU") ? "EBICS" : "HBCI 0", type, sum.ToString("0.00", CultureInfo.GetCultureInfo("de-DE")), Text(job, JOB_ERRMELD));
     }
 
@@ -218,8 +217,14 @@ public static unsafe partial class Module1
         return 1;
     }
 
-    // the amount and sign members of 252 (base, maximum, credit) with their account fields (12039 to 12044)
-    private static readonly int[,] cashManagementFields = { { 9, 12039 }, { 10, 12040 }, { 12, 12041 }, { 13, 12042 }, { 15, 12043 }, { 16, 12044 } };
+    // the members of 252 and the account fields (table 12000) they show: the group, the amounts with their signs
+    // (base, maximum, credit: 12039 to 12044), the purpose, the target flag and the text key
+    private static readonly MemberFields cashManagementFields = new MemberFields
+    {
+        Texts = { { 7, FKO_CM_GRUPPE }, { 9, 12039 }, { 10, 12040 }, { 12, 12041 }, { 13, 12042 }, { 15, 12043 }, { 16, 12044 }, { 25, 12048 } },
+        Checks = { { 17, FKO_CM_ZIELKONTO } },
+        Lists = { { 20, 12045 } },
+    };
 
     /// <summary>
     /// Cash management parameters (252), account chosen (button 4): its group, amounts with
@@ -234,16 +239,7 @@ public static unsafe partial class Module1
         {
             return;
         }
-        bool target = account.TryGetValue(FKO_CM_ZIELKONTO, out object t) && t is bool b && b;
-        WriteMember(dialog, 7, Text(account, FKO_CM_GRUPPE));
-        for (int i = 0; i < cashManagementFields.GetLength(0); i++)
-        {
-            int field = cashManagementFields[i, 1];
-            WriteMember(dialog, cashManagementFields[i, 0], field % 2 == 1 ? Convert.ToString(Number(account, field), CultureInfo.CurrentCulture) : Text(account, field));
-        }
-        WriteMember(dialog, 17, target ? "1" : "0");
-        Select(dialog, 20, Text(account, 12045));
-        WriteMember(dialog, 25, Text(account, 12048));
+        ShowRecord(dialog, cashManagementFields, account);
         CashManagementTarget(dialog);
     }
 
@@ -265,18 +261,7 @@ public static unsafe partial class Module1
         {
             return;
         }
-        var values = new Dictionary<int, object>
-        {
-            { FKO_CM_GRUPPE, ReadMember(dialog, 7) ?? "" }, { FKO_CM_ZIELKONTO, ReadMember(dialog, 17) == "1" },
-            { 12045, ReadMember(dialog, 20) ?? "" }, { 12048, ReadMember(dialog, 25) ?? "" },
-        };
-        for (int i = 0; i < cashManagementFields.GetLength(0); i++)
-        {
-            string value = ReadMember(dialog, cashManagementFields[i, 0]) ?? "";
-            decimal.TryParse(value, NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount);
-            values[cashManagementFields[i, 1]] = cashManagementFields[i, 1] % 2 == 1 ? (object)amount : value;
-        }
-        StoreRecord(12, a => Text(a, FKO_ALIAS) == alias, values);
+        StoreRecord(12, a => Text(a, FKO_ALIAS) == alias, ReadRecord(dialog, cashManagementFields));
     }
 
     /// <summary>A dialog whose list member id holds the accounts (226: 6, 235: 12), the first one chosen and shown (chosen).</summary>
@@ -622,7 +607,7 @@ public static unsafe partial class Module1
     {
         var creation = LastOpen(116);
         var orders = creation == null ? new List<Dictionary<int, object>>() : ChosenOrders(creation);
-        FillTable(dialog, 4, "S|Konto\tD|Fällig\tS|Empfänger\tS|Verwendungszweck\tS|Art\tA|Betrag", orders.Select(o => string.Join("\t", Text(o, IZV_AALIAS), Day(o, IZV_FAELLIG),
+        FillTable(dialog, 4, "S|Konto\tD|Fällig\tS|Empfänger\tS|Verwendungszweck\tS|Art\tA|Betrag", orders.Select(o => string.Join("\t", Text(o, IZV_AALIAS), MemberText(Value(o, IZV_FAELLIG)),
             Text(o, IZV_EMPNAME), Text(o, IZV_ZWECK1), IsDebit(o) ? "Lastschrift" : "Überweisung", Amount(Number(o, IZV_BETRAG)))));
         WriteMember(dialog, 11, orders.Count(o => !IsDebit(o)).ToString(CultureInfo.InvariantCulture));
         WriteMember(dialog, 12, orders.Count(IsDebit).ToString(CultureInfo.InvariantCulture));
@@ -630,10 +615,6 @@ public static unsafe partial class Module1
         WriteMember(dialog, 16, Amount(orders.Where(IsDebit).Sum(o => Number(o, IZV_BETRAG))));
         return 1;
     }
-
-    /// <summary>A date field as dd.MM.yy; "" without a date.</summary>
-    private static string Day(Dictionary<int, object> record, int field)
-        => record.TryGetValue(field, out object value) && value is DateTime d && d != DateTime.MinValue ? d.ToString("dd.MM.yy", CultureInfo.InvariantCulture) : "";
 
     /// <summary>An amount as the program shows it (the current culture, two decimals).</summary>
     private static string Amount(decimal amount) => amount.ToString("N2", CultureInfo.CurrentCulture);
@@ -672,7 +653,7 @@ public static unsafe partial class Module1
         var processing = LastOpen(216);
         var orders = processing == null ? new List<Dictionary<int, object>>() : ChosenForeignOrders(processing);
         FillTable(dialog, 18, "S|Nr\tS|Empfänger\tS|Währung\tA|Betrag\tD|Fällig", orders.Select(o => string.Join("\t", Text(o, AUF_LFD), Text(o, AUF_EMPID),
-            Text(o, AUF_WKZ), Amount(Number(o, AUF_BETRAG)), Day(o, AUF_FAELLIG))));
+            Text(o, AUF_WKZ), Amount(Number(o, AUF_BETRAG)), MemberText(Value(o, AUF_FAELLIG)))));
         WriteMember(dialog, 5, orders.Count.ToString(CultureInfo.InvariantCulture));
         WriteMember(dialog, 9, Amount(orders.Where(o => Text(o, AUF_WKZ) == "" || Text(o, AUF_WKZ) == "EUR").Sum(o => Number(o, AUF_BETRAG))));
         return 1;
@@ -782,14 +763,16 @@ public static unsafe partial class Module1
         CreatedJobExecution(dialog);
     }
 
-    // the job editor's (134) members with their job fields (table 33000) and kinds (0 text, 1 whole number,
-    // 2 amount, 3 date, 4 check box)
-    private static readonly int[,] jobEditFields =
+    // the job editor's (134) members with their job fields (table 33000)
+    private static readonly MemberFields jobEditFields = new MemberFields
     {
-        { 6, 33019, 0 }, { 7, 33031, 4 }, { 8, 33054, 4 }, { 10, 33050, 3 }, { 13, JOB_FAELLIG, 3 }, { 18, 33002, 3 }, { 20, 33006, 1 },
-        { 21, 33007, 1 }, { 22, 33051, 4 }, { 24, 33003, 3 }, { 26, 33053, 4 }, { 31, 33015, 1 }, { 32, JOB_SUM_LAST, 2 },
-        { 33, JOB_AUFTR_ART, 0 }, { 34, JOB_SUM_UEB, 2 }, { 36, 33036, 0 }, { 37, 33037, 0 }, { 38, 33038, 0 }, { 39, 33023, 3 },
-        { 40, JOB_NICHTOK, 1 }, { 41, 33020, 1 }, { 42, JOB_ERRMELD, 0 }, { 57, 33059, 0 }, { 58, 33060, 4 },
+        Texts =
+        {
+            { 6, 33019 }, { 10, 33050 }, { 13, JOB_FAELLIG }, { 18, 33002 }, { 20, 33006 }, { 21, 33007 }, { 24, 33003 }, { 31, 33015 }, { 32, JOB_SUM_LAST },
+            { 33, JOB_AUFTR_ART }, { 34, JOB_SUM_UEB }, { 36, 33036 }, { 37, 33037 }, { 38, 33038 }, { 39, 33023 }, { 40, JOB_NICHTOK }, { 41, 33020 },
+            { 42, JOB_ERRMELD }, { 57, 33059 },
+        },
+        Checks = { { 7, 33031 }, { 8, 33054 }, { 22, 33051 }, { 26, 33053 }, { 58, 33060 } },
     };
 
     /// <summary>Job editor (134, parameter: the job number): the job numbers (list 4), that job chosen, and its fields (ShowJob).</summary>
@@ -811,18 +794,7 @@ public static unsafe partial class Module1
     {
         string number = ReadMember(dialog, 4);
         var job = Records(33).FirstOrDefault(j => Text(j, JOB_NR) == number) ?? new Dictionary<int, object>();
-        for (int i = 0; i < jobEditFields.GetLength(0); i++)
-        {
-            int field = jobEditFields[i, 1];
-            job.TryGetValue(field, out object value);
-            switch (jobEditFields[i, 2])
-            {
-                case 2: WriteMember(dialog, jobEditFields[i, 0], value == null ? "" : Convert.ToString(Number(job, field), CultureInfo.CurrentCulture)); break;
-                case 3: WriteMember(dialog, jobEditFields[i, 0], Day(job, field)); break;
-                case 4: WriteMember(dialog, jobEditFields[i, 0], value is bool b && b ? "1" : "0"); break;
-                default: WriteMember(dialog, jobEditFields[i, 0], Text(job, field)); break;
-            }
-        }
+        ShowRecord(dialog, jobEditFields, job);
         var account = Records(12).FirstOrDefault(a => Text(a, FKO_ALIAS) == Text(job, JOB_ALIAS));
         WriteMember(dialog, 29, account == null ? "" : Text(account, FKO_BLZ));
         WriteMember(dialog, 30, account == null ? "" : Text(account, FKO_KTONR));
@@ -836,20 +808,7 @@ public static unsafe partial class Module1
         {
             return;
         }
-        var values = new Dictionary<int, object>();
-        for (int i = 0; i < jobEditFields.GetLength(0); i++)
-        {
-            string text = (ReadMember(dialog, jobEditFields[i, 0]) ?? "").Trim();
-            switch (jobEditFields[i, 2])
-            {
-                case 1: values[jobEditFields[i, 1]] = int.TryParse(text, out int whole) ? whole : 0; break;
-                case 2: values[jobEditFields[i, 1]] = decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount) ? amount : 0m; break;
-                case 3: values[jobEditFields[i, 1]] = DateTime.TryParseExact(text, new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day) ? day : (object)null; break;
-                case 4: values[jobEditFields[i, 1]] = text == "1"; break;
-                default: values[jobEditFields[i, 1]] = text; break;
-            }
-        }
-        StoreRecord(33, j => Text(j, JOB_NR) == number, values);
+        StoreRecord(33, j => Text(j, JOB_NR) == number, ReadRecord(dialog, jobEditFields));
         var execution = LastOpen(124);
         if (execution != null)
         {
