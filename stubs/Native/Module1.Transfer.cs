@@ -63,9 +63,12 @@ public static unsafe partial class Module1
     // ---- when a dialog is created ----
 
     /// <summary>
-    /// Turnover lists and import/export selections (115): the accounts and the four dates (this
-    /// month); an import or export that names a format description (imexTags) lists the
-    /// descriptions of its type (list 12, captioned by 11), the first one chosen.
+    /// Turnover lists and import/export selections (115): the accounts and the period that
+    /// Period reads (this month, members 16 and 23 with their date pickers 17 and 24); the second
+    /// pair of dates (18 and 25 with their pickers 19 and 26), which the view model would copy
+    /// over the first on OK, is hidden. An import or export that names a format description
+    /// (imexTags) lists the descriptions of its type (list 12, captioned by 11), the first one
+    /// chosen.
     /// </summary>
     private static int CreatedMassSelection(Dialog dialog)
     {
@@ -73,9 +76,11 @@ public static unsafe partial class Module1
         string from = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).ToString("dd.MM.yy", CultureInfo.InvariantCulture);
         string to = DateTime.Today.ToString("dd.MM.yy", CultureInfo.InvariantCulture);
         WriteMember(dialog, 16, from);
-        WriteMember(dialog, 18, from);
         WriteMember(dialog, 23, to);
-        WriteMember(dialog, 25, to);
+        foreach (int id in new[] { 18, 19, 25, 26 })
+        {
+            CallDialog(dialog.Dt, id, "vi", "0");
+        }
         if (imexTags.TryGetValue(Tag(dialog), out var imex))
         {
             CallDialog(dialog.Dt, 11, "tx", "Beschreibung");
