@@ -6,8 +6,8 @@
 // deletes (table 82000), 212 and 214 the payee and his accounts (80000, 81000); 102, 112 and 131
 // show and store the payee, his accounts and mandates (10000, 11000, 14000), 144 renames the payee,
 // 200 deletes a mandate; 136 and 318 show, store and delete the creditor identifiers (18000) and
-// the reporting data (70000), 198 and 156 the manual entries (42000); 192 stores cheques (48000)
-// (see Module1.cs).
+// the reporting data (70000), 198 and 156 the manual entries (42000); 192 shows, stores and deletes
+// cheques (48000) (see Module1.cs).
 
 using System;
 using System.Collections.Generic;
@@ -925,36 +925,66 @@ public static unsafe partial class Module1
     /// <summary>The job number of 192's chosen run (0 for new cheques).</summary>
     private static int Run192(Dialog dialog) => int.TryParse(LeadingNumber(ReadMember(dialog, 24)), out int run) ? run : 0;
 
-    /// <summary>List 5 of 192: the cheques (table 48000) of the chosen run and account, "number IBAN amount currency".</summary>
-    private static void Cheques192(Dialog dialog)
+    /// <summary>The cheques (table 48000) of 192's chosen run and account, in the order of list 5.</summary>
+    private static List<Dictionary<int, object>> Cheques(Dialog dialog)
     {
         string alias = ReadMember(dialog, 4);
         int run = Run192(dialog);
-        FillList(dialog, 5, Records(48).Where(r => Number(r, 48000) == run && Text(r, 48002) == alias)
-            .Select(r => string.Join("  ", Text(r, 48009), Text(r, 48012), MemberText(Value(r, 48006)), Text(r, 48005))).ToList());
+        return Records(48).Where(r => Number(r, 48000) == run && Text(r, 48002) == alias).ToList();
     }
+
+    /// <summary>List 5 of 192: the cheques, "number IBAN amount currency"; the view splits a row at spaces, so the IBAN shows without its own.</summary>
+    private static void Cheques192(Dialog dialog) => FillList(dialog, 5, Cheques(dialog)
+        .Select(r => string.Join("  ", Text(r, 48009), Text(r, 48012).Replace(" ", ""), MemberText(Value(r, 48006)), Text(r, 48005))).ToList());
+
+    /// <summary>The cheques chosen in list 5 of 192.</summary>
+    private static List<Dictionary<int, object>> ChosenCheques(Dialog dialog)
+    {
+        var entries = ListEntries(dialog, 5);
+        return Cheques(dialog).Where((r, i) => i < entries.Count && entries[i].Value).ToList();
+    }
+
+    /// <summary>Whether cheque record r is one of the cheques (the same run and running number).</summary>
+    private static bool IsCheque(Dictionary<int, object> r, IEnumerable<Dictionary<int, object>> cheques) =>
+        cheques.Any(c => Text(r, 48000) == Text(c, 48000) && Text(r, 48001) == Text(c, 48001));
+
+    // members of a cheque (192) and the fields of table 48000 they show
+    private static readonly MemberFields chequeFields = new MemberFields { Texts = { { 7, 48009 }, { 9, 48012 }, { 11, 48006 }, { 13, 48013 }, { 15, 48014 }, { 17, 48015 } } };
 
     /// <summary>
     /// Buttons of 192: 1 stores the cheque (number, IBAN, amount, info and categories) under the
-    /// next number of the chosen run for the chosen account (table 48000); 1 and the account (4)
-    /// and run (24) lists refill the cheques.
+    /// next number of the chosen run for the chosen account (table 48000); choosing a cheque in
+    /// list 5 shows the first chosen one, change (19) stores the members over it and delete (20)
+    /// deletes the chosen cheques; these and the account (4) and run (24) lists refill the
+    /// cheques.
     /// </summary>
     private static void Pressed192(Dialog dialog, int id)
     {
-        if (id == 1)
+        var chosen = ChosenCheques(dialog);
+        switch (id)
         {
-            int run = Run192(dialog);
-            string alias = ReadMember(dialog, 4) ?? "";
-            long.TryParse(ReadMember(dialog, 7), out long number);
-            decimal.TryParse(ReadMember(dialog, 11), NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount);
-            AddRecord(48, new Dictionary<int, object>
-            {
-                { 48000, run }, { 48001, (int)NextNumber(Records(48).Where(r => Number(r, 48000) == run), 48001) }, { 48002, alias },
-                { 48003, DateTime.Today }, { 48005, Currency(alias) }, { 48006, amount }, { 48009, number }, { 48012, ReadMember(dialog, 9) ?? "" },
-                { 48013, ReadMember(dialog, 13) ?? "" }, { 48014, ReadMember(dialog, 15) ?? "" }, { 48015, ReadMember(dialog, 17) ?? "" },
-            });
+            case 1:
+                int run = Run192(dialog);
+                string alias = ReadMember(dialog, 4) ?? "";
+                var values = ReadRecord(dialog, chequeFields);
+                values[48000] = run;
+                values[48001] = (int)NextNumber(Records(48).Where(r => Number(r, 48000) == run), 48001);
+                values[48002] = alias;
+                values[48003] = DateTime.Today;
+                values[48005] = Currency(alias);
+                AddRecord(48, values);
+                break;
+            case 5 when chosen.Count > 0:
+                ShowRecord(dialog, chequeFields, chosen[0]);
+                return;
+            case 19 when chosen.Count > 0:
+                StoreRecord(48, r => IsCheque(r, chosen.Take(1)), ReadRecord(dialog, chequeFields));
+                break;
+            case 20:
+                DeleteWhere(48, r => IsCheque(r, chosen));
+                break;
         }
-        if (id == 1 || id == 4 || id == 24)
+        if (id == 1 || id == 4 || id == 19 || id == 20 || id == 24)
         {
             Cheques192(dialog);
         }
