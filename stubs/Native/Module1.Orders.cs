@@ -675,8 +675,9 @@ public static unsafe partial class Module1
 
     /// <summary>
     /// Mandate (131, parameter "131\t0\talias\tBLZ\taccount\tIBAN\treference\tyyyyMMdd", a new
-    /// one without reference): the payee's ID, name and IBAN, the creditor identifiers (8) and the
-    /// stored mandate (table 14000) with its creditor identifier chosen.
+    /// one without reference): the payee's ID, name and IBAN, the creditor identifiers (8, the
+    /// first chosen with its ID in 38, as button 8 takes it) and the stored mandate (table 14000)
+    /// with its creditor identifier chosen.
     /// </summary>
     private static void Created131(Dialog dialog)
     {
@@ -684,7 +685,7 @@ public static unsafe partial class Module1
         WriteMember(dialog, 31, alias);
         WriteMember(dialog, 32, Text(Record(10, 10000, alias), 10001));
         WriteMember(dialog, 34, iban);
-        FillList(dialog, 8, Column(18, 18001));
+        FillAndChoose(dialog, 8, Column(18, 18001), d => Pressed131(d, 8));
         var mandate = Records(14).FirstOrDefault(r => reference != "" && IsMandate(r, alias, iban, reference));
         if (mandate == null)
         {
