@@ -829,9 +829,10 @@ public static unsafe partial class Module1
     /// <summary>The turnovers of the account (table 42000) that 198 lists, in its order.</summary>
     private static IEnumerable<Dictionary<int, object>> Entries(string alias) => Records(42).Where(r => Text(r, 42000) == alias);
 
-    /// <summary>Table 5 of 198: the turnovers of the account.</summary>
+    /// <summary>Table 5 of 198: the turnovers of the account; no row is chosen.</summary>
     private static void Entries198(Dialog dialog, string alias)
     {
+        dialog.Row = -1;
         FillTable(dialog, 5, "D|Datum\tBuchungstext\tA|Betrag", Entries(alias)
             .Select(r => string.Join("\t", DateText(r, 42001), Text(r, 42010), (Text(r, 42006) == "S" ? "-" : "") + MemberText(Value(r, 42005)))));
     }
