@@ -641,7 +641,7 @@ public static unsafe partial class Module1
         { 11000, ParamField(dialog, 1) }, { 11001, ParamField(dialog, 2) }, { 11002, ParamField(dialog, 3) }, { 11006, ParamField(dialog, 4) },
     };
 
-    /// <summary>Payee account (112): the payee's ID and name and the stored account (table 11000).</summary>
+    /// <summary>Payee account (112): the payee's ID and name and the stored account (table 11000) with the references of its mandates (28, table 14000).</summary>
     private static void Created112(Dialog dialog)
     {
         WriteMember(dialog, 4, ParamField(dialog, 1));
@@ -650,6 +650,7 @@ public static unsafe partial class Module1
         if (account != null)
         {
             ShowRecord(dialog, payeeAccountFields, account);
+            FillList(dialog, 28, Records(14).Where(r => Text(r, 14000) == Text(account, 11000) && Text(r, 14003) == Text(account, 11006)).Select(r => Text(r, 14004)));
         }
     }
 
