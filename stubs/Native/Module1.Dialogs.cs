@@ -21,6 +21,7 @@ public static unsafe partial class Module1
         public readonly Dictionary<int, IntPtr[]> Tables = new Dictionary<int, IntPtr[]>();
         public Dictionary<IntPtr, RecordBuffer> Saved;
         public int Row = -1;
+        public readonly HashSet<int> Marked = new HashSet<int>();
     }
 
     [UnmanagedFunctionPointer(CallingConvention.StdCall)]
@@ -187,7 +188,7 @@ public static unsafe partial class Module1
     /// <summary>
     /// What a pressed button does after saving, by dialog number (follow-up dialogs, what the
     /// dialog stores), and its answer: 2 for button 1 (1 in dialogs 101, 103 and 213, 0 in 212,
-    /// by its tag in 115; 102, 131, 136, 144 and 318 answer as their functions say),
+    /// by its tag in 115; 102, 116, 131, 136, 144 and 318 answer as their functions say),
     /// 1 for other buttons, 0 in dialog 220; the deletes of 114 (button 64) and 154 (button 1)
     /// answer 2 only where they deleted something, else 1.
     /// </summary>
@@ -234,10 +235,7 @@ public static unsafe partial class Module1
             case 211:
                 if (id == 10 || id == 12 || id == 14 || id == 16) Raise(dialog, "open_dlg_247", "247");
                 goto default;
-            case 216:
-                if (id == 1) CreateForeignJobs(dialog);
-                Pressed216(dialog, id);
-                goto default;
+            case 216 when id == 1: Raise(dialog, "open_dlg_249", "249"); goto default;
             case 220:
                 if (id == 13) Orders220(dialog, ReadMember(dialog, 13));
                 if (id == 16 && FirstCell(dialog, 14) != "" && Raise(dialog, "open_win_221", FirstCell(dialog, 14)) == "0:") Transfer(dialog);
@@ -254,7 +252,11 @@ public static unsafe partial class Module1
             case 248: Pressed248(dialog, id); goto default;
             case 115 when id == 1: return MassSelection(dialog);
             case 115 when id == 46: MassSelectionFile(dialog); goto default;
-            case 116 when id == 1: CreateJobs(dialog); goto default;
+            case 116 when id == 1: return CreateJobs(dialog);
+            case 201 when id == 1:
+            case 249 when id == 1: StoreJobs(dialog); goto default;
+            case 201 when id == 6 || id == 8: MarkRows(dialog, 4, id == 8); goto default;
+            case 249 when id == 3: MarkRows(dialog, 18, null); goto default;
             case 124 when id == 1: Transfer(dialog); goto default;
             case 124 when id == 3: EditJob(dialog); goto default;
             case 124 when id == 5: DeleteJobs(dialog); goto default;

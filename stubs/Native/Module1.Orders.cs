@@ -38,10 +38,17 @@ public static unsafe partial class Module1
     }
 
     /// <summary>The first selected row of table member id ("ti" f), or null.</summary>
-    private static string SelectedRow(Dialog dialog, int id)
+    private static string SelectedRow(Dialog dialog, int id) => SelectedRows(dialog, id).FirstOrDefault();
+
+    /// <summary>The selected rows of table member id, walked with "ti" f and then n until it answers no row.</summary>
+    private static List<string> SelectedRows(Dialog dialog, int id)
     {
-        string answer = CallDialog(dialog.Dt, id, "ti", "f");
-        return answer != null && answer.Length > 2 && answer.StartsWith("0:") ? answer.Substring(2) : null;
+        var rows = new List<string>();
+        for (string answer = CallDialog(dialog.Dt, id, "ti", "f"); answer != null && answer.Length > 2 && answer.StartsWith("0:"); answer = CallDialog(dialog.Dt, id, "ti", "n"))
+        {
+            rows.Add(answer.Substring(2));
+        }
+        return rows;
     }
 
     /// <summary>The keys of list member id's native list with their selection flags.</summary>
@@ -522,26 +529,6 @@ public static unsafe partial class Module1
     private static void Created216(Dialog dialog)
     {
         FillList(dialog, 4, Records(82).Select(r => string.Join("\t", Text(r, 82000), Text(r, 82002), Text(r, 82008), Text(r, 82022), DateText(r, 82005))).ToList());
-    }
-
-    /// <summary>
-    /// DTAZV processing (216), button 1: opens the dispatcher (249); in the send modes (5 HBCI,
-    /// 6 EBICS) the dialog's destroy then opens the job execution.
-    /// </summary>
-    private static void Pressed216(Dialog dialog, int id)
-    {
-        if (id != 1)
-        {
-            return;
-        }
-        Raise(dialog, "open_dlg_249", "249");
-        if (dialog.Param == "5" || dialog.Param == "6")
-        {
-            lock (jobsMade)
-            {
-                jobsMade.Add(dialog);
-            }
-        }
     }
 
     // ---- payees, their accounts and mandates, creditor identifiers, reporting data ----

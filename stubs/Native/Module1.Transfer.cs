@@ -5,10 +5,11 @@
 // the follow-up dialog, the data transfer view, the end of a transfer or the end of an unattended
 // run that the view models wait for; the turnover lists (115) show the stored turnovers as a
 // print preview, and its imports and exports read and write files by a format description (C8);
-// the cash management parameters (252) are stored in their account; creating payment or
-// international jobs (116, 216) stores a job per chosen account, which the dispatchers (201,
-// 249) list with their orders; the file jobs are repeated, cancelled or deleted (116); the job
-// execution (124) deletes and marks its jobs and opens a job's editor (134), which stores it.
+// the cash management parameters (252) are stored in their account; the dispatchers (201, 249)
+// that creating payment or international jobs (116, 216) opens list the chosen orders, mark those
+// the user does not want executed and on OK store a job per account of the others; the file jobs
+// are repeated, cancelled or deleted (116); the job execution (124) deletes and marks its jobs
+// and opens a job's editor (134), which stores it.
 // Nothing is sent, and no bank format is read or written (a dropped or read file is only told
 // apart by its kind).
 
@@ -48,7 +49,7 @@ public static unsafe partial class Module1
     // the job execution dialog's timer button (JobExecutionViewModel.DLG_124_TIMER_DUMMY_BTN)
     private const int JOB_TIMER_BUTTON = 999;
 
-    /// <summary>Job creation dialogs (116) whose jobs were made; their destroy opens the job execution.</summary>
+    /// <summary>Job creation dialogs (116, 216) whose dispatcher (201, 249) stored their jobs; in a send mode their destroy opens the job execution.</summary>
     private static readonly HashSet<Dialog> jobsMade = new HashSet<Dialog>();
 
     /// <summary>The dropped file whose job creation (116, 135) drop_files opens: its file name member gets it.</summary>
@@ -540,31 +541,22 @@ public static unsafe partial class Module1
     }
 
     /// <summary>
-    /// Creating payment jobs (116, button 1): each chosen account (list 6) with payment orders
-    /// gets a job (table 33000) due today with the sums of its transfers and its debits (AddJob);
-    /// then the dispatcher (201) opens with the dialog's mode, and in a job mode the dialog's
-    /// destroy opens the job execution. In modes 2 to 4 the chosen file jobs are repeated,
-    /// cancelled or deleted instead (FileJobs).
+    /// Creating payment jobs (116, button 1): the dispatcher (201) opens with the dialog's mode,
+    /// and its OK stores the jobs (StoreJobs); answers 2 (done) when it did, else 1, so the dialog
+    /// stays open after the dispatcher was cancelled. In modes 2 to 4 the chosen file jobs are
+    /// repeated, cancelled or deleted instead (FileJobs), which answers 2.
     /// </summary>
-    private static void CreateJobs(Dialog dialog)
+    private static int CreateJobs(Dialog dialog)
     {
         if (IsFileJobMode(dialog))
         {
             FileJobs(dialog);
-            return;
-        }
-        int.TryParse(dialog.Param, out int kind);
-        foreach (var account in ChosenOrders(dialog).GroupBy(o => Text(o, IZV_AALIAS)))
-        {
-            AddJob(account.Key, kind, "", account.Where(o => !IsDebit(o)).Sum(o => Number(o, IZV_BETRAG)), account.Where(IsDebit).Sum(o => Number(o, IZV_BETRAG)));
+            return 2;
         }
         Raise(dialog, "open_dlg_201", dialog.Param);
-        if (new[] { "11", "12", "1160", "1135", "1301" }.Contains(dialog.Param))
+        lock (jobsMade)
         {
-            lock (jobsMade)
-            {
-                jobsMade.Add(dialog);
-            }
+            return jobsMade.Contains(dialog) ? 2 : 1;
         }
     }
 
@@ -603,17 +595,43 @@ public static unsafe partial class Module1
         }
     }
 
+    /// <summary>The dialog that opened a dispatcher: for 201 the last open job creation (116), for 249 the last open DTAZV processing (216); null when it is closed.</summary>
+    private static Dialog Creation(Dialog dispatcher) => LastOpen(dispatcher.Nr == 201 ? 116 : 216);
+
     /// <summary>
-    /// The payment job dispatcher (201) opened by job creation (the last open 116): the payment
-    /// orders of its chosen accounts (table 4: account, due date, payee, purpose, kind, amount),
-    /// the number (11, 12) and sums (15, 16) of the transfers and the debits.
+    /// The orders a dispatcher lists, in its order: 201 the payment orders of the accounts chosen
+    /// in job creation, 249 the international orders chosen in DTAZV processing; with executed,
+    /// only those whose row the user did not mark not to execute (Dialog.Marked).
+    /// </summary>
+    private static List<Dictionary<int, object>> DispatchedOrders(Dialog dispatcher, bool executed = false)
+    {
+        var creation = Creation(dispatcher);
+        var orders = creation == null ? new List<Dictionary<int, object>>() : dispatcher.Nr == 201 ? ChosenOrders(creation) : ChosenForeignOrders(creation);
+        return orders.Where((o, line) => !executed || !dispatcher.Marked.Contains(line)).ToList();
+    }
+
+    /// <summary>
+    /// The rows of a dispatcher's table: 201 account, due date, payee, purpose, kind and amount,
+    /// 249 number, payee, currency, amount and due date; a row marked not to execute has
+    /// "******" for its first cell, as the view models read it.
+    /// </summary>
+    private static List<string> DispatcherRows(Dialog dispatcher) => DispatchedOrders(dispatcher).Select((o, line) =>
+    {
+        string row = dispatcher.Nr == 201
+            ? string.Join("\t", Text(o, IZV_AALIAS), MemberText(Value(o, IZV_FAELLIG)), Text(o, IZV_EMPNAME), Text(o, IZV_ZWECK1), IsDebit(o) ? "Lastschrift" : "Überweisung", Amount(Number(o, IZV_BETRAG)))
+            : string.Join("\t", Text(o, AUF_LFD), Text(o, AUF_EMPID), Text(o, AUF_WKZ), Amount(Number(o, AUF_BETRAG)), MemberText(Value(o, AUF_FAELLIG)));
+        return dispatcher.Marked.Contains(line) ? "******" + row.Substring(row.IndexOf('\t')) : row;
+    }).ToList();
+
+    /// <summary>
+    /// The payment job dispatcher (201) opened by job creation (116): its orders (table 4,
+    /// DispatcherRows) and the number (11, 12) and sums (15, 16) of the transfers and the debits
+    /// to execute.
     /// </summary>
     private static int CreatedDispatcher(Dialog dialog)
     {
-        var creation = LastOpen(116);
-        var orders = creation == null ? new List<Dictionary<int, object>>() : ChosenOrders(creation);
-        FillTable(dialog, 4, "S|Konto\tD|Fällig\tS|Empfänger\tS|Verwendungszweck\tS|Art\tA|Betrag", orders.Select(o => string.Join("\t", Text(o, IZV_AALIAS), MemberText(Value(o, IZV_FAELLIG)),
-            Text(o, IZV_EMPNAME), Text(o, IZV_ZWECK1), IsDebit(o) ? "Lastschrift" : "Überweisung", Amount(Number(o, IZV_BETRAG)))));
+        var orders = DispatchedOrders(dialog, true);
+        FillTable(dialog, 4, "S|Konto\tD|Fällig\tS|Empfänger\tS|Verwendungszweck\tS|Art\tA|Betrag", DispatcherRows(dialog));
         WriteMember(dialog, 11, orders.Count(o => !IsDebit(o)).ToString(CultureInfo.InvariantCulture));
         WriteMember(dialog, 12, orders.Count(IsDebit).ToString(CultureInfo.InvariantCulture));
         WriteMember(dialog, 15, Amount(orders.Where(o => !IsDebit(o)).Sum(o => Number(o, IZV_BETRAG))));
@@ -632,36 +650,82 @@ public static unsafe partial class Module1
     }
 
     /// <summary>
-    /// DTAZV processing (216, button 1), in the modes that make something of the chosen orders (1
-    /// a DTAZV file, 5 and 6 send jobs): each applicant account of the chosen orders gets a job
-    /// of the mode's kind and the order type "AZV" with the sum of its orders (AddJob).
+    /// The DTAZV dispatcher (249) opened by DTAZV processing (216): its orders (table 18,
+    /// DispatcherRows), the number of those to execute (5) and the sum of those in euro (9).
     /// </summary>
-    private static void CreateForeignJobs(Dialog dialog)
+    private static int CreatedForeignDispatcher(Dialog dialog)
     {
-        if (dialog.Param != "1" && dialog.Param != "5" && dialog.Param != "6")
+        var orders = DispatchedOrders(dialog, true);
+        FillTable(dialog, 18, "S|Nr\tS|Empfänger\tS|Währung\tA|Betrag\tD|Fällig", DispatcherRows(dialog));
+        WriteMember(dialog, 5, orders.Count.ToString(CultureInfo.InvariantCulture));
+        WriteMember(dialog, 9, Amount(orders.Where(o => Text(o, AUF_WKZ) == "" || Text(o, AUF_WKZ) == "EUR").Sum(o => Number(o, AUF_BETRAG))));
+        return 1;
+    }
+
+    /// <summary>
+    /// In a dispatcher, the rows chosen in its table (member id) are marked not to execute (201:
+    /// "not execute", 8), or no longer (201: "assign", 6, which gives them back to their own
+    /// account), or switch (249, 3); then the table and its sums show again.
+    /// </summary>
+    private static void MarkRows(Dialog dispatcher, int id, bool? mark)
+    {
+        var rows = DispatcherRows(dispatcher);
+        foreach (int line in SelectedRows(dispatcher, id).Select(row => rows.IndexOf(row)).Where(line => line >= 0))
         {
-            return;
+            rows[line] = null;
+            if (mark ?? !dispatcher.Marked.Contains(line))
+            {
+                dispatcher.Marked.Add(line);
+            }
+            else
+            {
+                dispatcher.Marked.Remove(line);
+            }
         }
-        foreach (var account in ChosenForeignOrders(dialog).GroupBy(o => Text(o, AUF_ABSID)))
+        if (dispatcher.Nr == 201)
         {
-            AddJob(account.Key, int.Parse(dialog.Param), "AZV", account.Sum(o => Number(o, AUF_BETRAG)), 0);
+            CreatedDispatcher(dispatcher);
+        }
+        else
+        {
+            CreatedForeignDispatcher(dispatcher);
         }
     }
 
     /// <summary>
-    /// The DTAZV dispatcher (249) opened by DTAZV processing (the last open 216): the chosen
-    /// international orders (table 18: number, payee, currency, amount, due date), their number
-    /// (5) and the sum of those in euro (9).
+    /// OK of a dispatcher (201, 249): stores the jobs of the orders to execute (DispatchedOrders),
+    /// a job due today per applicant account (AddJob): for 201 of the job creation's mode with
+    /// the sums of its transfers and its debits; for 249, in the DTAZV processing modes that make
+    /// something of the orders (1 a DTAZV file, 5 and 6 send jobs), of the mode's kind and the
+    /// order type "AZV" with the sum of its orders. The creating dialog is then done (jobsMade).
     /// </summary>
-    private static int CreatedForeignDispatcher(Dialog dialog)
+    private static void StoreJobs(Dialog dispatcher)
     {
-        var processing = LastOpen(216);
-        var orders = processing == null ? new List<Dictionary<int, object>>() : ChosenForeignOrders(processing);
-        FillTable(dialog, 18, "S|Nr\tS|Empfänger\tS|Währung\tA|Betrag\tD|Fällig", orders.Select(o => string.Join("\t", Text(o, AUF_LFD), Text(o, AUF_EMPID),
-            Text(o, AUF_WKZ), Amount(Number(o, AUF_BETRAG)), MemberText(Value(o, AUF_FAELLIG)))));
-        WriteMember(dialog, 5, orders.Count.ToString(CultureInfo.InvariantCulture));
-        WriteMember(dialog, 9, Amount(orders.Where(o => Text(o, AUF_WKZ) == "" || Text(o, AUF_WKZ) == "EUR").Sum(o => Number(o, AUF_BETRAG))));
-        return 1;
+        var creation = Creation(dispatcher);
+        if (creation == null)
+        {
+            return;
+        }
+        var orders = DispatchedOrders(dispatcher, true);
+        if (dispatcher.Nr == 201)
+        {
+            int.TryParse(creation.Param, out int kind);
+            foreach (var account in orders.GroupBy(o => Text(o, IZV_AALIAS)))
+            {
+                AddJob(account.Key, kind, "", account.Where(o => !IsDebit(o)).Sum(o => Number(o, IZV_BETRAG)), account.Where(IsDebit).Sum(o => Number(o, IZV_BETRAG)));
+            }
+        }
+        else if (creation.Param == "1" || creation.Param == "5" || creation.Param == "6")
+        {
+            foreach (var account in orders.GroupBy(o => Text(o, AUF_ABSID)))
+            {
+                AddJob(account.Key, int.Parse(creation.Param), "AZV", account.Sum(o => Number(o, AUF_BETRAG)), 0);
+            }
+        }
+        lock (jobsMade)
+        {
+            jobsMade.Add(creation);
+        }
     }
 
     /// <summary>A payment order is a debit when its text key is below 60, as the order editor reads it.</summary>
@@ -669,7 +733,8 @@ public static unsafe partial class Module1
 
     /// <summary>
     /// What dlg_destroy answers for a dialog: 1032 (the job execution in send mode) for a job
-    /// creation dialog whose jobs were made, else 0; the dialog is forgotten.
+    /// creation dialog in a send mode (116: 11, 12, 1160, 1135, 1301; 216: 5, 6) whose jobs were
+    /// made, else 0; the dialog is forgotten.
     /// </summary>
     private static int DestroyAnswer(Dialog dialog)
     {
@@ -679,7 +744,7 @@ public static unsafe partial class Module1
         }
         lock (jobsMade)
         {
-            return jobsMade.Remove(dialog) ? 1032 : 0;
+            return jobsMade.Remove(dialog) && (dialog.Nr == 116 ? new[] { "11", "12", "1160", "1135", "1301" } : new[] { "5", "6" }).Contains(dialog.Param) ? 1032 : 0;
         }
     }
 
