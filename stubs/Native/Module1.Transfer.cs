@@ -5,10 +5,11 @@
 // the follow-up dialog, the data transfer view, the end of a transfer or the end of an unattended
 // run that the view models wait for; the turnover lists (115) show the stored turnovers as a
 // print preview, and its imports and exports read and write files by a format description (C8);
-// the cash management parameters (252) are stored in their account; creating payment or
-// international jobs (116, 216) stores a job per chosen account, which the dispatchers (201,
-// 249) list with their orders; the file jobs are repeated, cancelled or deleted (116); the job
-// execution (124) deletes and marks its jobs and opens a job's editor (134), which stores it.
+// the cash management parameters (252) are stored in their account; the dispatchers (201, 249)
+// that creating payment or international jobs (116, 216) opens list the chosen orders, mark those
+// the user does not want executed and on OK store a job per account of the others; the file jobs
+// are repeated, cancelled or deleted (116); the job execution (124) deletes and marks its jobs
+// and opens a job's editor (134), which stores it.
 // Nothing is sent, and no bank format is read or written (a dropped or read file is only told
 // apart by its kind).
 
@@ -48,7 +49,7 @@ public static unsafe partial class Module1
     // the job execution dialog's timer button (JobExecutionViewModel.DLG_124_TIMER_DUMMY_BTN)
     private const int JOB_TIMER_BUTTON = 999;
 
-    /// <summary>Job creation dialogs (116) whose jobs were made; their destroy opens the job execution.</summary>
+    /// <summary>Job creation dialogs (116, 216) whose dispatcher (201, 249) stored their jobs; in a send mode their destroy opens the job execution.</summary>
     private static readonly HashSet<Dialog> jobsMade = new HashSet<Dialog>();
 
     /// <summary>The dropped file whose job creation (116, 135) drop_files opens: its file name member gets it.</summary>
@@ -63,9 +64,12 @@ public static unsafe partial class Module1
     // ---- when a dialog is created ----
 
     /// <summary>
-    /// Turnover lists and import/export selections (115): the accounts and the four dates (this
-    /// month); an import or export that names a format description (imexTags) lists the
-    /// descriptions of its type (list 12, captioned by 11), the first one chosen.
+    /// Turnover lists and import/export selections (115): the accounts and the period that
+    /// Period reads (this month, members 16 and 23 with their date pickers 17 and 24); the second
+    /// pair of dates (18 and 25 with their pickers 19 and 26), which the view model would copy
+    /// over the first on OK, is hidden. An import or export that names a format description
+    /// (imexTags) lists the descriptions of its type (list 12, captioned by 11), the first one
+    /// chosen.
     /// </summary>
     private static int CreatedMassSelection(Dialog dialog)
     {
@@ -73,9 +77,11 @@ public static unsafe partial class Module1
         string from = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).ToString("dd.MM.yy", CultureInfo.InvariantCulture);
         string to = DateTime.Today.ToString("dd.MM.yy", CultureInfo.InvariantCulture);
         WriteMember(dialog, 16, from);
-        WriteMember(dialog, 18, from);
         WriteMember(dialog, 23, to);
-        WriteMember(dialog, 25, to);
+        foreach (int id in new[] { 18, 19, 25, 26 })
+        {
+            CallDialog(dialog.Dt, id, "vi", "0");
+        }
         if (imexTags.TryGetValue(Tag(dialog), out var imex))
         {
             CallDialog(dialog.Dt, 11, "tx", "Beschreibung");
@@ -168,8 +174,7 @@ public static unsafe partial class Module1
     {
         string type = Text(job, JOB_AUFTR_ART);
         decimal sum = Number(job, JOB_SUM_LAST) + Number(job, JOB_SUM_UEB);
-        string due = job.TryGetValue(JOB_FAELLIG, out object value) && value is DateTime d ? d.ToString("dd.MM.yy", CultureInfo.InvariantCulture) : "";
-        return string.Join("\t", Text(job, JOB_NR), Text(job, JOB_ALIAS), Text(job, JOB_ART), due,
+        return string.Join("\t", Text(job, JOB_NR), Text(job, JOB_ALIAS), Text(job, JOB_ART), MemberText(Value(job, JOB_FAELLIG)),
             type.StartsWith("CU") ? "EBICS" : "HBCI 0", type, sum.ToString("0.00", CultureInfo.GetCultureInfo("de-DE")), Text(job, JOB_ERRMELD));
     }
 
@@ -218,8 +223,14 @@ public static unsafe partial class Module1
         return 1;
     }
 
-    // the amount and sign members of 252 (base, maximum, credit) with their account fields (12039 to 12044)
-    private static readonly int[,] cashManagementFields = { { 9, 12039 }, { 10, 12040 }, { 12, 12041 }, { 13, 12042 }, { 15, 12043 }, { 16, 12044 } };
+    // the members of 252 and the account fields (table 12000) they show: the group, the amounts with their signs
+    // (base, maximum, credit: 12039 to 12044), the purpose, the target flag and the text key
+    private static readonly MemberFields cashManagementFields = new MemberFields
+    {
+        Texts = { { 7, FKO_CM_GRUPPE }, { 9, 12039 }, { 10, 12040 }, { 12, 12041 }, { 13, 12042 }, { 15, 12043 }, { 16, 12044 }, { 25, 12048 } },
+        Checks = { { 17, FKO_CM_ZIELKONTO } },
+        Lists = { { 20, 12045 } },
+    };
 
     /// <summary>
     /// Cash management parameters (252), account chosen (button 4): its group, amounts with
@@ -234,16 +245,7 @@ public static unsafe partial class Module1
         {
             return;
         }
-        bool target = account.TryGetValue(FKO_CM_ZIELKONTO, out object t) && t is bool b && b;
-        WriteMember(dialog, 7, Text(account, FKO_CM_GRUPPE));
-        for (int i = 0; i < cashManagementFields.GetLength(0); i++)
-        {
-            int field = cashManagementFields[i, 1];
-            WriteMember(dialog, cashManagementFields[i, 0], field % 2 == 1 ? Convert.ToString(Number(account, field), CultureInfo.CurrentCulture) : Text(account, field));
-        }
-        WriteMember(dialog, 17, target ? "1" : "0");
-        Select(dialog, 20, Text(account, 12045));
-        WriteMember(dialog, 25, Text(account, 12048));
+        ShowRecord(dialog, cashManagementFields, account);
         CashManagementTarget(dialog);
     }
 
@@ -265,18 +267,7 @@ public static unsafe partial class Module1
         {
             return;
         }
-        var values = new Dictionary<int, object>
-        {
-            { FKO_CM_GRUPPE, ReadMember(dialog, 7) ?? "" }, { FKO_CM_ZIELKONTO, ReadMember(dialog, 17) == "1" },
-            { 12045, ReadMember(dialog, 20) ?? "" }, { 12048, ReadMember(dialog, 25) ?? "" },
-        };
-        for (int i = 0; i < cashManagementFields.GetLength(0); i++)
-        {
-            string value = ReadMember(dialog, cashManagementFields[i, 0]) ?? "";
-            decimal.TryParse(value, NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount);
-            values[cashManagementFields[i, 1]] = cashManagementFields[i, 1] % 2 == 1 ? (object)amount : value;
-        }
-        StoreRecord(12, a => Text(a, FKO_ALIAS) == alias, values);
+        StoreRecord(12, a => Text(a, FKO_ALIAS) == alias, ReadRecord(dialog, cashManagementFields));
     }
 
     /// <summary>A dialog whose list member id holds the accounts (226: 6, 235: 12), the first one chosen and shown (chosen).</summary>
@@ -550,31 +541,22 @@ public static unsafe partial class Module1
     }
 
     /// <summary>
-    /// Creating payment jobs (116, button 1): each chosen account (list 6) with payment orders
-    /// gets a job (table 33000) due today with the sums of its transfers and its debits (AddJob);
-    /// then the dispatcher (201) opens with the dialog's mode, and in a job mode the dialog's
-    /// destroy opens the job execution. In modes 2 to 4 the chosen file jobs are repeated,
-    /// cancelled or deleted instead (FileJobs).
+    /// Creating payment jobs (116, button 1): the dispatcher (201) opens with the dialog's mode,
+    /// and its OK stores the jobs (StoreJobs); answers 2 (done) when it did, else 1, so the dialog
+    /// stays open after the dispatcher was cancelled. In modes 2 to 4 the chosen file jobs are
+    /// repeated, cancelled or deleted instead (FileJobs), which answers 2.
     /// </summary>
-    private static void CreateJobs(Dialog dialog)
+    private static int CreateJobs(Dialog dialog)
     {
         if (IsFileJobMode(dialog))
         {
             FileJobs(dialog);
-            return;
-        }
-        int.TryParse(dialog.Param, out int kind);
-        foreach (var account in ChosenOrders(dialog).GroupBy(o => Text(o, IZV_AALIAS)))
-        {
-            AddJob(account.Key, kind, "", account.Where(o => !IsDebit(o)).Sum(o => Number(o, IZV_BETRAG)), account.Where(IsDebit).Sum(o => Number(o, IZV_BETRAG)));
+            return 2;
         }
         Raise(dialog, "open_dlg_201", dialog.Param);
-        if (new[] { "11", "12", "1160", "1135", "1301" }.Contains(dialog.Param))
+        lock (jobsMade)
         {
-            lock (jobsMade)
-            {
-                jobsMade.Add(dialog);
-            }
+            return jobsMade.Contains(dialog) ? 2 : 1;
         }
     }
 
@@ -613,27 +595,49 @@ public static unsafe partial class Module1
         }
     }
 
+    /// <summary>The dialog that opened a dispatcher: for 201 the last open job creation (116), for 249 the last open DTAZV processing (216); null when it is closed.</summary>
+    private static Dialog Creation(Dialog dispatcher) => LastOpen(dispatcher.Nr == 201 ? 116 : 216);
+
     /// <summary>
-    /// The payment job dispatcher (201) opened by job creation (the last open 116): the payment
-    /// orders of its chosen accounts (table 4: account, due date, payee, purpose, kind, amount),
-    /// the number (11, 12) and sums (15, 16) of the transfers and the debits.
+    /// The orders a dispatcher lists, in its order: 201 the payment orders of the accounts chosen
+    /// in job creation, 249 the international orders chosen in DTAZV processing; with executed,
+    /// only those whose row the user did not mark not to execute (Dialog.Marked).
+    /// </summary>
+    private static List<Dictionary<int, object>> DispatchedOrders(Dialog dispatcher, bool executed = false)
+    {
+        var creation = Creation(dispatcher);
+        var orders = creation == null ? new List<Dictionary<int, object>>() : dispatcher.Nr == 201 ? ChosenOrders(creation) : ChosenForeignOrders(creation);
+        return orders.Where((o, line) => !executed || !dispatcher.Marked.Contains(line)).ToList();
+    }
+
+    /// <summary>
+    /// The rows of a dispatcher's table: 201 account, due date, payee, purpose, kind and amount,
+    /// 249 number, payee, currency, amount and due date; a row marked not to execute has
+    /// "******" for its first cell, as the view models read it.
+    /// </summary>
+    private static List<string> DispatcherRows(Dialog dispatcher) => DispatchedOrders(dispatcher).Select((o, line) =>
+    {
+        string row = dispatcher.Nr == 201
+            ? string.Join("\t", Text(o, IZV_AALIAS), MemberText(Value(o, IZV_FAELLIG)), Text(o, IZV_EMPNAME), Text(o, IZV_ZWECK1), IsDebit(o) ? "Lastschrift" : "Überweisung", Amount(Number(o, IZV_BETRAG)))
+            : string.Join("\t", Text(o, AUF_LFD), Text(o, AUF_EMPID), Text(o, AUF_WKZ), Amount(Number(o, AUF_BETRAG)), MemberText(Value(o, AUF_FAELLIG)));
+        return dispatcher.Marked.Contains(line) ? "******" + row.Substring(row.IndexOf('\t')) : row;
+    }).ToList();
+
+    /// <summary>
+    /// The payment job dispatcher (201) opened by job creation (116): its orders (table 4,
+    /// DispatcherRows) and the number (11, 12) and sums (15, 16) of the transfers and the debits
+    /// to execute.
     /// </summary>
     private static int CreatedDispatcher(Dialog dialog)
     {
-        var creation = LastOpen(116);
-        var orders = creation == null ? new List<Dictionary<int, object>>() : ChosenOrders(creation);
-        FillTable(dialog, 4, "S|Konto\tD|Fällig\tS|Empfänger\tS|Verwendungszweck\tS|Art\tA|Betrag", orders.Select(o => string.Join("\t", Text(o, IZV_AALIAS), Day(o, IZV_FAELLIG),
-            Text(o, IZV_EMPNAME), Text(o, IZV_ZWECK1), IsDebit(o) ? "Lastschrift" : "Überweisung", Amount(Number(o, IZV_BETRAG)))));
+        var orders = DispatchedOrders(dialog, true);
+        FillTable(dialog, 4, "S|Konto\tD|Fällig\tS|Empfänger\tS|Verwendungszweck\tS|Art\tA|Betrag", DispatcherRows(dialog));
         WriteMember(dialog, 11, orders.Count(o => !IsDebit(o)).ToString(CultureInfo.InvariantCulture));
         WriteMember(dialog, 12, orders.Count(IsDebit).ToString(CultureInfo.InvariantCulture));
         WriteMember(dialog, 15, Amount(orders.Where(o => !IsDebit(o)).Sum(o => Number(o, IZV_BETRAG))));
         WriteMember(dialog, 16, Amount(orders.Where(IsDebit).Sum(o => Number(o, IZV_BETRAG))));
         return 1;
     }
-
-    /// <summary>A date field as dd.MM.yy; "" without a date.</summary>
-    private static string Day(Dictionary<int, object> record, int field)
-        => record.TryGetValue(field, out object value) && value is DateTime d && d != DateTime.MinValue ? d.ToString("dd.MM.yy", CultureInfo.InvariantCulture) : "";
 
     /// <summary>An amount as the program shows it (the current culture, two decimals).</summary>
     private static string Amount(decimal amount) => amount.ToString("N2", CultureInfo.CurrentCulture);
@@ -646,36 +650,82 @@ public static unsafe partial class Module1
     }
 
     /// <summary>
-    /// DTAZV processing (216, button 1), in the modes that make something of the chosen orders (1
-    /// a DTAZV file, 5 and 6 send jobs): each applicant account of the chosen orders gets a job
-    /// of the mode's kind and the order type "AZV" with the sum of its orders (AddJob).
+    /// The DTAZV dispatcher (249) opened by DTAZV processing (216): its orders (table 18,
+    /// DispatcherRows), the number of those to execute (5) and the sum of those in euro (9).
     /// </summary>
-    private static void CreateForeignJobs(Dialog dialog)
+    private static int CreatedForeignDispatcher(Dialog dialog)
     {
-        if (dialog.Param != "1" && dialog.Param != "5" && dialog.Param != "6")
+        var orders = DispatchedOrders(dialog, true);
+        FillTable(dialog, 18, "S|Nr\tS|Empfänger\tS|Währung\tA|Betrag\tD|Fällig", DispatcherRows(dialog));
+        WriteMember(dialog, 5, orders.Count.ToString(CultureInfo.InvariantCulture));
+        WriteMember(dialog, 9, Amount(orders.Where(o => Text(o, AUF_WKZ) == "" || Text(o, AUF_WKZ) == "EUR").Sum(o => Number(o, AUF_BETRAG))));
+        return 1;
+    }
+
+    /// <summary>
+    /// In a dispatcher, the rows chosen in its table (member id) are marked not to execute (201:
+    /// "not execute", 8), or no longer (201: "assign", 6, which gives them back to their own
+    /// account), or switch (249, 3); then the table and its sums show again.
+    /// </summary>
+    private static void MarkRows(Dialog dispatcher, int id, bool? mark)
+    {
+        var rows = DispatcherRows(dispatcher);
+        foreach (int line in SelectedRows(dispatcher, id).Select(row => rows.IndexOf(row)).Where(line => line >= 0))
         {
-            return;
+            rows[line] = null;
+            if (mark ?? !dispatcher.Marked.Contains(line))
+            {
+                dispatcher.Marked.Add(line);
+            }
+            else
+            {
+                dispatcher.Marked.Remove(line);
+            }
         }
-        foreach (var account in ChosenForeignOrders(dialog).GroupBy(o => Text(o, AUF_ABSID)))
+        if (dispatcher.Nr == 201)
         {
-            AddJob(account.Key, int.Parse(dialog.Param), "AZV", account.Sum(o => Number(o, AUF_BETRAG)), 0);
+            CreatedDispatcher(dispatcher);
+        }
+        else
+        {
+            CreatedForeignDispatcher(dispatcher);
         }
     }
 
     /// <summary>
-    /// The DTAZV dispatcher (249) opened by DTAZV processing (the last open 216): the chosen
-    /// international orders (table 18: number, payee, currency, amount, due date), their number
-    /// (5) and the sum of those in euro (9).
+    /// OK of a dispatcher (201, 249): stores the jobs of the orders to execute (DispatchedOrders),
+    /// a job due today per applicant account (AddJob): for 201 of the job creation's mode with
+    /// the sums of its transfers and its debits; for 249, in the DTAZV processing modes that make
+    /// something of the orders (1 a DTAZV file, 5 and 6 send jobs), of the mode's kind and the
+    /// order type "AZV" with the sum of its orders. The creating dialog is then done (jobsMade).
     /// </summary>
-    private static int CreatedForeignDispatcher(Dialog dialog)
+    private static void StoreJobs(Dialog dispatcher)
     {
-        var processing = LastOpen(216);
-        var orders = processing == null ? new List<Dictionary<int, object>>() : ChosenForeignOrders(processing);
-        FillTable(dialog, 18, "S|Nr\tS|Empfänger\tS|Währung\tA|Betrag\tD|Fällig", orders.Select(o => string.Join("\t", Text(o, AUF_LFD), Text(o, AUF_EMPID),
-            Text(o, AUF_WKZ), Amount(Number(o, AUF_BETRAG)), Day(o, AUF_FAELLIG))));
-        WriteMember(dialog, 5, orders.Count.ToString(CultureInfo.InvariantCulture));
-        WriteMember(dialog, 9, Amount(orders.Where(o => Text(o, AUF_WKZ) == "" || Text(o, AUF_WKZ) == "EUR").Sum(o => Number(o, AUF_BETRAG))));
-        return 1;
+        var creation = Creation(dispatcher);
+        if (creation == null)
+        {
+            return;
+        }
+        var orders = DispatchedOrders(dispatcher, true);
+        if (dispatcher.Nr == 201)
+        {
+            int.TryParse(creation.Param, out int kind);
+            foreach (var account in orders.GroupBy(o => Text(o, IZV_AALIAS)))
+            {
+                AddJob(account.Key, kind, "", account.Where(o => !IsDebit(o)).Sum(o => Number(o, IZV_BETRAG)), account.Where(IsDebit).Sum(o => Number(o, IZV_BETRAG)));
+            }
+        }
+        else if (creation.Param == "1" || creation.Param == "5" || creation.Param == "6")
+        {
+            foreach (var account in orders.GroupBy(o => Text(o, AUF_ABSID)))
+            {
+                AddJob(account.Key, int.Parse(creation.Param), "AZV", account.Sum(o => Number(o, AUF_BETRAG)), 0);
+            }
+        }
+        lock (jobsMade)
+        {
+            jobsMade.Add(creation);
+        }
     }
 
     /// <summary>A payment order is a debit when its text key is below 60, as the order editor reads it.</summary>
@@ -683,7 +733,8 @@ public static unsafe partial class Module1
 
     /// <summary>
     /// What dlg_destroy answers for a dialog: 1032 (the job execution in send mode) for a job
-    /// creation dialog whose jobs were made, else 0; the dialog is forgotten.
+    /// creation dialog in a send mode (116: 11, 12, 1160, 1135, 1301; 216: 5, 6) whose jobs were
+    /// made, else 0; the dialog is forgotten.
     /// </summary>
     private static int DestroyAnswer(Dialog dialog)
     {
@@ -693,7 +744,7 @@ public static unsafe partial class Module1
         }
         lock (jobsMade)
         {
-            return jobsMade.Remove(dialog) ? 1032 : 0;
+            return jobsMade.Remove(dialog) && (dialog.Nr == 116 ? new[] { "11", "12", "1160", "1135", "1301" } : new[] { "5", "6" }).Contains(dialog.Param) ? 1032 : 0;
         }
     }
 
@@ -782,14 +833,16 @@ public static unsafe partial class Module1
         CreatedJobExecution(dialog);
     }
 
-    // the job editor's (134) members with their job fields (table 33000) and kinds (0 text, 1 whole number,
-    // 2 amount, 3 date, 4 check box)
-    private static readonly int[,] jobEditFields =
+    // the job editor's (134) members with their job fields (table 33000)
+    private static readonly MemberFields jobEditFields = new MemberFields
     {
-        { 6, 33019, 0 }, { 7, 33031, 4 }, { 8, 33054, 4 }, { 10, 33050, 3 }, { 13, JOB_FAELLIG, 3 }, { 18, 33002, 3 }, { 20, 33006, 1 },
-        { 21, 33007, 1 }, { 22, 33051, 4 }, { 24, 33003, 3 }, { 26, 33053, 4 }, { 31, 33015, 1 }, { 32, JOB_SUM_LAST, 2 },
-        { 33, JOB_AUFTR_ART, 0 }, { 34, JOB_SUM_UEB, 2 }, { 36, 33036, 0 }, { 37, 33037, 0 }, { 38, 33038, 0 }, { 39, 33023, 3 },
-        { 40, JOB_NICHTOK, 1 }, { 41, 33020, 1 }, { 42, JOB_ERRMELD, 0 }, { 57, 33059, 0 }, { 58, 33060, 4 },
+        Texts =
+        {
+            { 6, 33019 }, { 10, 33050 }, { 13, JOB_FAELLIG }, { 18, 33002 }, { 20, 33006 }, { 21, 33007 }, { 24, 33003 }, { 31, 33015 }, { 32, JOB_SUM_LAST },
+            { 33, JOB_AUFTR_ART }, { 34, JOB_SUM_UEB }, { 36, 33036 }, { 37, 33037 }, { 38, 33038 }, { 39, 33023 }, { 40, JOB_NICHTOK }, { 41, 33020 },
+            { 42, JOB_ERRMELD }, { 57, 33059 },
+        },
+        Checks = { { 7, 33031 }, { 8, 33054 }, { 22, 33051 }, { 26, 33053 }, { 58, 33060 } },
     };
 
     /// <summary>Job editor (134, parameter: the job number): the job numbers (list 4), that job chosen, and its fields (ShowJob).</summary>
@@ -811,18 +864,7 @@ public static unsafe partial class Module1
     {
         string number = ReadMember(dialog, 4);
         var job = Records(33).FirstOrDefault(j => Text(j, JOB_NR) == number) ?? new Dictionary<int, object>();
-        for (int i = 0; i < jobEditFields.GetLength(0); i++)
-        {
-            int field = jobEditFields[i, 1];
-            job.TryGetValue(field, out object value);
-            switch (jobEditFields[i, 2])
-            {
-                case 2: WriteMember(dialog, jobEditFields[i, 0], value == null ? "" : Convert.ToString(Number(job, field), CultureInfo.CurrentCulture)); break;
-                case 3: WriteMember(dialog, jobEditFields[i, 0], Day(job, field)); break;
-                case 4: WriteMember(dialog, jobEditFields[i, 0], value is bool b && b ? "1" : "0"); break;
-                default: WriteMember(dialog, jobEditFields[i, 0], Text(job, field)); break;
-            }
-        }
+        ShowRecord(dialog, jobEditFields, job);
         var account = Records(12).FirstOrDefault(a => Text(a, FKO_ALIAS) == Text(job, JOB_ALIAS));
         WriteMember(dialog, 29, account == null ? "" : Text(account, FKO_BLZ));
         WriteMember(dialog, 30, account == null ? "" : Text(account, FKO_KTONR));
@@ -836,20 +878,7 @@ public static unsafe partial class Module1
         {
             return;
         }
-        var values = new Dictionary<int, object>();
-        for (int i = 0; i < jobEditFields.GetLength(0); i++)
-        {
-            string text = (ReadMember(dialog, jobEditFields[i, 0]) ?? "").Trim();
-            switch (jobEditFields[i, 2])
-            {
-                case 1: values[jobEditFields[i, 1]] = int.TryParse(text, out int whole) ? whole : 0; break;
-                case 2: values[jobEditFields[i, 1]] = decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount) ? amount : 0m; break;
-                case 3: values[jobEditFields[i, 1]] = DateTime.TryParseExact(text, new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day) ? day : (object)null; break;
-                case 4: values[jobEditFields[i, 1]] = text == "1"; break;
-                default: values[jobEditFields[i, 1]] = text; break;
-            }
-        }
-        StoreRecord(33, j => Text(j, JOB_NR) == number, values);
+        StoreRecord(33, j => Text(j, JOB_NR) == number, ReadRecord(dialog, jobEditFields));
         var execution = LastOpen(124);
         if (execution != null)
         {
