@@ -394,11 +394,11 @@ namespace ProfiCash.ViewModels.Base
             RestoreRibbonLayout(false); // do not restore layout again, but only after InitialDockingViewModels are present
 
             List<IDockingViewModel> dockingViewModels=null;
-            RegisterFileDropZones(); // the main window binds the drop zones, so they change on the UI thread
-            // Initial views are built off the UI thread. The resulting list is only
+            // Drop zones and initial views are built off the UI thread. The resulting list is only
             // added to the bound collection afterwards, back on the calling context.
             await Task.Run(() => {
                 // Load new docking views
+                RegisterFileDropZones();
                 dockingViewModels = GetInitialDockingViewModels(ribbonViewModel.Categories);
             });
 

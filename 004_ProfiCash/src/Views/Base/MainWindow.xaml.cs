@@ -1,3 +1,5 @@
+using System.Windows;
+using System.Windows.Data;
 using System.Windows.Input;
 using DevExpress.Xpf.Core;
 using ProfiCash.ViewModels.Base;
@@ -13,6 +15,19 @@ namespace ProfiCash.Views.Base
         public MainWindow()
         {
             InitializeComponent();
+            DataContextChanged += OnDataContextChanged;
+        }
+
+        /// <summary>
+        /// The view model rebuilds the bound drop zones off the UI thread after each login, so
+        /// their collection takes changes from any thread.
+        /// </summary>
+        private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            if (e.NewValue is MainWindowViewModel viewModel)
+            {
+                BindingOperations.EnableCollectionSynchronization(viewModel.FileDragAndDropZones, viewModel.FileDragAndDropZones);
+            }
         }
 
         /// <summary>
