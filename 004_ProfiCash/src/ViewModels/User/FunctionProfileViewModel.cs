@@ -327,6 +327,14 @@ namespace ProfiCash.ViewModels.User
         public FunctionProfileViewModel() : base(Captions.BackstageButton_EditMenuProfile)
         {
             Standalone = true;
+            accessControlService = IoC.Get<IAccessControlService>();
+            userService = IoC.Get<IUserService>();
+            vkuService = IoC.Get<IVkuService>();
+            navigationService = IoC.Get<INavigationService>();
+            pages = new ObservableCollection<Page>();
+            userlist = new ObservableCollection<IUser>();
+            profilelist = new ObservableCollection<string>();
+            templateList = new ObservableCollection<string>();
         }
 
         private void CreateColumns()
