@@ -117,6 +117,10 @@ public static unsafe partial class Module1
         }
     }
 
+    /// <summary>A member's date ("dd.MM.yy" or "dd.MM.yyyy"); null when it holds none.</summary>
+    private static DateTime? MemberDate(string text) =>
+        DateTime.TryParseExact(text, new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day) ? day : (DateTime?)null;
+
     // the fields that the member-field maps (MemberFields) show and store that hold neither text nor a check
     private static readonly Dictionary<int, TypeCode> fieldTypes = new Dictionary<int, TypeCode>
     {
@@ -149,9 +153,7 @@ public static unsafe partial class Module1
             case TypeCode.Int32: return int.TryParse(text, NumberStyles.Integer | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out int number) ? number : 0;
             case TypeCode.Int64: return long.TryParse(new string(text.Where(char.IsDigit).ToArray()), out long digits) ? digits : 0L;
             case TypeCode.Decimal: return decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount) ? amount : 0m;
-            case TypeCode.DateTime:
-                DateTime.TryParseExact(text, new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day);
-                return day;
+            case TypeCode.DateTime: return MemberDate(text) ?? default(DateTime);
             default: return text;
         }
     }
@@ -333,7 +335,7 @@ public static unsafe partial class Module1
         long number = ParamField(dialog, 1) == "1055" ? long.Parse(ParamField(dialog, 2))
             : NextNumber(Records(82), 82000);
         string account = ReadMember(dialog, 16) ?? "", group = ReadMember(dialog, 54);
-        DateTime.TryParseExact(ReadMember(dialog, 49), new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime due);
+        DateTime due = MemberDate(ReadMember(dialog, 49)) ?? default(DateTime);
         decimal.TryParse(ReadMember(dialog, 30), NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount);
         int.TryParse(LeadingNumber(account), out int accountNr);
         var groupRecord = Records(85).FirstOrDefault(r => Text(r, 85001) == group);
@@ -879,7 +881,7 @@ public static unsafe partial class Module1
     private static void Save156(Dialog dialog)
     {
         string alias = ParamField(dialog, 1);
-        if (alias == "" || !DateTime.TryParseExact(ReadMember(dialog, 4)?.Trim(), new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day)
+        if (alias == "" || !(MemberDate(ReadMember(dialog, 4)?.Trim()) is DateTime day)
             || !decimal.TryParse(ReadMember(dialog, 8), NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount))
         {
             return;

@@ -227,7 +227,7 @@ public static unsafe partial class Module1
     /// </summary>
     private static int MassDelete154(Dialog dialog)
     {
-        if (!DateTime.TryParseExact(ReadMember(dialog, 4), new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime until))
+        if (!(MemberDate(ReadMember(dialog, 4)) is DateTime until))
         {
             return 1;
         }

@@ -319,9 +319,7 @@ public static unsafe partial class Module1
     /// <summary>The period of 115: member 16 to member 23 (dd.MM.yy); null where there is no date.</summary>
     private static (DateTime? From, DateTime? To) Period(Dialog dialog)
     {
-        var formats = new[] { "dd.MM.yy", "dd.MM.yyyy" };
-        DateTime? Date(int id) => DateTime.TryParseExact(ReadMember(dialog, id), formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day) ? day : (DateTime?)null;
-        return (Date(16), Date(23));
+        return (MemberDate(ReadMember(dialog, 16)), MemberDate(ReadMember(dialog, 23)));
     }
 
     /// <summary>
@@ -582,16 +580,14 @@ public static unsafe partial class Module1
     private static void FileJobs(Dialog dialog)
     {
         var numbers = Chosen(dialog, 6, 0);
-        foreach (var job in Records(33).Where(j => numbers.Contains(Text(j, JOB_NR))))
+        Func<Dictionary<int, object>, bool> chosen = j => numbers.Contains(Text(j, JOB_NR));
+        if (dialog.Param == "2")
         {
-            if (dialog.Param == "2")
-            {
-                StoreRecord(33, j => Text(j, JOB_NR) == Text(job, JOB_NR), new Dictionary<int, object> { { JOB_FAELLIG, DateTime.Today } });
-            }
-            else
-            {
-                DeleteWhere(33, j => Text(j, JOB_NR) == Text(job, JOB_NR));
-            }
+            UpdateWhere(33, chosen, new Dictionary<int, object> { { JOB_FAELLIG, DateTime.Today } });
+        }
+        else
+        {
+            DeleteWhere(33, chosen);
         }
     }
 
@@ -826,10 +822,7 @@ public static unsafe partial class Module1
     private static void MarkJobs(Dialog dialog)
     {
         var numbers = Chosen(dialog, 24, 0);
-        foreach (var job in Records(33).Where(j => numbers.Contains(Text(j, JOB_NR))))
-        {
-            StoreRecord(33, j => Text(j, JOB_NR) == Text(job, JOB_NR), new Dictionary<int, object> { { JOB_NICHTOK, 1 } });
-        }
+        UpdateWhere(33, j => numbers.Contains(Text(j, JOB_NR)), new Dictionary<int, object> { { JOB_NICHTOK, 1 } });
         CreatedJobExecution(dialog);
     }
 
