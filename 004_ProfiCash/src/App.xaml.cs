@@ -18,6 +18,9 @@ namespace ProfiCash
         {
             // Bindings convert typed amounts and dates with the user's culture, not with en-US.
             FrameworkElement.LanguageProperty.OverrideMetadata(typeof(FrameworkElement), new FrameworkPropertyMetadata(XmlLanguage.GetLanguage(CultureInfo.CurrentCulture.IetfLanguageTag)));
+            // A box bound with UpdateSourceTrigger=PropertyChanged keeps the text as typed ("100,"
+            // or "01.06"), instead of showing the converted value after each keystroke.
+            FrameworkCompatibilityPreferences.KeepTextBoxDisplaySynchronizedWithTextProperty = false;
 
             CommandLineParser.Parse(e.Args);
 

@@ -67,10 +67,10 @@ namespace ProfiCash.Common.Attributes
         Single = Singleton,
         LazySingleton = Singleton,
         ContextSingleInstance = Singleton,
-        PerContainer = Singleton,
-        Scoped = Singleton,
 
         // a new instance on each request
+        PerContainer = PerRequest,
+        Scoped = PerRequest,
         Transient = PerRequest,
         InstancePerDependency = PerRequest,
         InstancePerDependancy = PerRequest,

@@ -453,39 +453,43 @@ namespace ProfiCash.ViewModels.Base
         {
             var license = IoC.Get<IAccessControlService>().GetLicense();
 
-            FileDragAndDropZones.Clear();
-
-            FileDragAndDropZones.Add(new FileDragAndDropZone()
+            // The main window reads the zones under this lock while they are rebuilt off the UI thread.
+            lock (FileDragAndDropZones)
             {
-                Label = global::ProfiCash.Common.Resources.Captions.FileDaD_ImportCaption,
-                Description = global::ProfiCash.Common.Resources.Captions.FileDaD_ImportDescription,
-                Command = new global::ProfiCash.Common.DelegateCommand<StringCollection>(x => ImportFiles(x), x => CanImportFiles(x)),
-                Allowed = true
-            });
+                FileDragAndDropZones.Clear();
 
-            FileDragAndDropZones.Add(new FileDragAndDropZone()
-            {
-                Label = global::ProfiCash.Common.Resources.Captions.FileDaD_ConvertCaption,
-                Description = global::ProfiCash.Common.Resources.Captions.FileDaD_ConvertDescription,
-                Command = new global::ProfiCash.Common.DelegateCommand<StringCollection>(x => ConvertFiles(x), x => CanConvertFiles(x)),
-                Allowed = true
-            });
+                FileDragAndDropZones.Add(new FileDragAndDropZone()
+                {
+                    Label = global::ProfiCash.Common.Resources.Captions.FileDaD_ImportCaption,
+                    Description = global::ProfiCash.Common.Resources.Captions.FileDaD_ImportDescription,
+                    Command = new global::ProfiCash.Common.DelegateCommand<StringCollection>(x => ImportFiles(x), x => CanImportFiles(x)),
+                    Allowed = true
+                });
 
-            FileDragAndDropZones.Add(new FileDragAndDropZone()
-            {
-                Label = global::ProfiCash.Common.Resources.Captions.FileDaD_JobExternHBCICaption,
-                Description = global::ProfiCash.Common.Resources.Captions.FileDaD_JobExternHBCIDescription,
-                Command = new global::ProfiCash.Common.DelegateCommand<StringCollection>(x => ImportJobsHBCI(x), x => CanImportJobsHBCI(x)),
-                Allowed = license.HasHBCI
-            });
+                FileDragAndDropZones.Add(new FileDragAndDropZone()
+                {
+                    Label = global::ProfiCash.Common.Resources.Captions.FileDaD_ConvertCaption,
+                    Description = global::ProfiCash.Common.Resources.Captions.FileDaD_ConvertDescription,
+                    Command = new global::ProfiCash.Common.DelegateCommand<StringCollection>(x => ConvertFiles(x), x => CanConvertFiles(x)),
+                    Allowed = true
+                });
 
-            FileDragAndDropZones.Add(new FileDragAndDropZone()
-            {
-                Label = global::ProfiCash.Common.Resources.Captions.FileDaD_JobExternEBICSCaption,
-                Description = global::ProfiCash.Common.Resources.Captions.FileDaD_JobExternEBICSDescription,
-                Command = new global::ProfiCash.Common.DelegateCommand<StringCollection>(x => ImportJobsEBICS(x), x => CanImportJobsEBICS(x)),
-                Allowed = license.HasEBICS
-            });
+                FileDragAndDropZones.Add(new FileDragAndDropZone()
+                {
+                    Label = global::ProfiCash.Common.Resources.Captions.FileDaD_JobExternHBCICaption,
+                    Description = global::ProfiCash.Common.Resources.Captions.FileDaD_JobExternHBCIDescription,
+                    Command = new global::ProfiCash.Common.DelegateCommand<StringCollection>(x => ImportJobsHBCI(x), x => CanImportJobsHBCI(x)),
+                    Allowed = license.HasHBCI
+                });
+
+                FileDragAndDropZones.Add(new FileDragAndDropZone()
+                {
+                    Label = global::ProfiCash.Common.Resources.Captions.FileDaD_JobExternEBICSCaption,
+                    Description = global::ProfiCash.Common.Resources.Captions.FileDaD_JobExternEBICSDescription,
+                    Command = new global::ProfiCash.Common.DelegateCommand<StringCollection>(x => ImportJobsEBICS(x), x => CanImportJobsEBICS(x)),
+                    Allowed = license.HasEBICS
+                });
+            }
 
         }
 

@@ -19,8 +19,8 @@ namespace ProfiCash.Views.Base
         }
 
         /// <summary>
-        /// The view model rebuilds the bound drop zones off the UI thread after each login, so
-        /// their collection takes changes from any thread.
+        /// The view model rebuilds the bound drop zones off the UI thread after each login, under
+        /// the collection's lock, so their collection takes changes from any thread.
         /// </summary>
         private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
