@@ -186,8 +186,8 @@ public static unsafe partial class Module1
     /// <summary>The mass change of payment orders may start: 0.</summary>
     public static int pc12_check_upd_mwst() => 0;
 
-    /// <summary>The data takeover from the server database succeeded: 0.</summary>
-    public static int genolite_vrnws_2_wpc(int mode, byte[] password, byte[] dbName, byte[] user, byte[] serverPassword, byte[] url, int port) => 0;
+    /// <summary>The data takeover from the other program's database is not done: 1 (0 would be success).</summary>
+    public static int genolite_vrnws_2_wpc(int mode, byte[] password, byte[] dbName, byte[] user, byte[] serverPassword, byte[] url, int port) => 1;
 
     /// <summary>Remote support is offered (1), without an address or phone number of its own.</summary>
     public static int gad_getOnlineSupportUrl(byte[] url, byte[] phone)
