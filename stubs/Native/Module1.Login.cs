@@ -23,7 +23,8 @@ public static unsafe partial class Module1
     /// <summary>
     /// Login: asks dialog win's view model to open the login dialog (101); when that was
     /// confirmed, writes the company number and the user name that its button 1 read back
-    /// (LoginPressed) and answers 1.
+    /// (LoginPressed) and answers 1. When it closed without a login (Cancel or Escape in the
+    /// login or the first company's dialog), ends the program (XvtAppDestroy) and answers 0.
     /// </summary>
     public static int logon(IntPtr win, byte[] company, byte[] user)
     {
@@ -46,6 +47,7 @@ public static unsafe partial class Module1
         }
         if (found == null)
         {
+            Call("XvtAppDestroy", typeof(AppDestroyCallback));
             return 0;
         }
         PutString(company, found[0], company.Length);

@@ -149,10 +149,12 @@ public static unsafe partial class Module1
 
     /// <summary>
     /// Applicant account (114, parameter "114\talias"): the account types (texts 12001…, as
-    /// TextService reads them) and, for an alias, the account's fields from table 12000.
+    /// TextService reads them) and, for an alias, the account's fields from table 12000. The
+    /// cash management button (68) is hidden: cash management is not licensed.
     /// </summary>
     private static void Created114(Dialog dialog)
     {
+        CallDialog(dialog.Dt, 68, "vi", "0");
         var types = Records(25).Where(r => int.TryParse(Text(r, 25000), out int nr) && nr > 12000 && nr < 12100)
             .OrderBy(r => Convert.ToInt32(r[25000])).Select(r => Text(r, 25001)).ToList();
         FillList(dialog, 7, types.Count > 0 ? types : new List<string> { "01" });

@@ -67,9 +67,11 @@ public static unsafe partial class Module1
     /// Turnover lists and import/export selections (115): the accounts and the period that
     /// Period reads (this month, members 16 and 23 with their date pickers 17 and 24); the second
     /// pair of dates (18 and 25 with their pickers 19 and 26), which the view model would copy
-    /// over the first on OK, is hidden. An import or export that names a format description
-    /// (imexTags) lists the descriptions of its type (list 12, captioned by 11), the first one
-    /// chosen.
+    /// over the first on OK, is hidden, and so are the radio entries (3 to 8, 34 to 37), the
+    /// options (38 to 41, 45) and the buttons KAT (42) and GRAPHIK (43), which no tag serves. An
+    /// import or export that names a format description (imexTags) lists the descriptions of its
+    /// type (list 12, captioned by 11), the first one chosen, and captions its file button (46);
+    /// the other tags hide the file button and its file name (47).
     /// </summary>
     private static int CreatedMassSelection(Dialog dialog)
     {
@@ -78,14 +80,20 @@ public static unsafe partial class Module1
         string to = DateTime.Today.ToString("dd.MM.yy", CultureInfo.InvariantCulture);
         WriteMember(dialog, 16, from);
         WriteMember(dialog, 23, to);
-        foreach (int id in new[] { 18, 19, 25, 26 })
+        foreach (int id in new[] { 18, 19, 25, 26, 3, 4, 5, 6, 7, 8, 34, 35, 36, 37, 38, 39, 40, 41, 45, 42, 43 })
         {
             CallDialog(dialog.Dt, id, "vi", "0");
         }
         if (imexTags.TryGetValue(Tag(dialog), out var imex))
         {
             CallDialog(dialog.Dt, 11, "tx", "Beschreibung");
+            CallDialog(dialog.Dt, 46, "tx", "Datei");
             FillAndChoose(dialog, 12, Records(39).Where(d => Text(d, DES_TYP) == imex.Type).Select(d => Text(d, DES_ALIAS)).ToList());
+        }
+        else
+        {
+            CallDialog(dialog.Dt, 46, "vi", "0");
+            CallDialog(dialog.Dt, 47, "vi", "0");
         }
         return 1;
     }
@@ -403,7 +411,7 @@ public static unsafe partial class Module1
     /// (Selection), with a line of field names first when the description says so; an import
     /// stores each line as a record: orders under the next number, payees by alias and banks by
     /// bank code and BIC over the stored ones. False, after an error box, without a description
-    /// or a file (to import, one that exists).
+    /// or a file (to import, one that exists) or when the file cannot be read or written.
     /// </summary>
     private static bool ImportExport(Dialog dialog, (string Type, int Layout, int Table, int Account, int Date) imex)
     {
@@ -434,12 +442,20 @@ public static unsafe partial class Module1
             var records = Records(imex.Table).Where(Selection(dialog, imex.Account, imex.Date)).ToList();
             var lines = named ? new List<string> { string.Join(separator, inFile.Select(f => imexFields[f.Field / 1000].Split(' ')[f.Field % 1000].Split(':')[0])) } : new List<string>();
             lines.AddRange(records.Select(r => string.Join(separator, inFile.Select(f => ImexText(r.TryGetValue(f.Field, out object v) ? v : null, f.Pattern, separator == "", quoted)))));
-            File.WriteAllLines(file, lines, Encodings.BackendEncoding);
+            if (!ImexFile(() => File.WriteAllLines(file, lines, Encodings.BackendEncoding)))
+            {
+                return false;
+            }
             count = records.Count;
         }
         else
         {
-            foreach (string line in File.ReadAllLines(file, Encodings.BackendEncoding).Skip(named ? 1 : 0).Where(l => l.Trim().Length > 0))
+            string[] read = null;
+            if (!ImexFile(() => read = File.ReadAllLines(file, Encodings.BackendEncoding)))
+            {
+                return false;
+            }
+            foreach (string line in read.Skip(named ? 1 : 0).Where(l => l.Trim().Length > 0))
             {
                 var cells = new List<string>();
                 if (separator != "")
@@ -469,6 +485,21 @@ public static unsafe partial class Module1
         }
         Message("Sysmeld", count + (export ? " Sätze exportiert nach " : " Sätze eingelesen aus ") + file);
         return true;
+    }
+
+    /// <summary>Reads or writes a file of an import or export (ImportExport); false, after an error box with the reason, when that failed (a folder that does not exist, a locked file, no access).</summary>
+    private static bool ImexFile(Action access)
+    {
+        try
+        {
+            access();
+            return true;
+        }
+        catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+        {
+            Message("XvtDmPostError", ex.Message);
+            return false;
+        }
     }
 
     /// <summary>A date pattern of a format description (TT, MM, JJJJ or JJ) as a date format.</summary>
