@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using DatabaseCallbacks;
 using DatabaseNative;
 using ProfiCash.Common.Extensions;
@@ -153,6 +154,25 @@ namespace ProfiCash.Tests
             native.get_bankname_bic("cobadeffxxx".AsCString(), 0, "1".AsCString(), name, new byte[64]);
             Assert.Equal("Bank K", name.AsString());
             Assert.Equal(new[] { 1, 0 }, new[] { native.blz_ok(37040044), native.blz_ok(3704004) });
+        }
+
+        private class CountingNode : IDisposable
+        {
+            public int Disposed;
+            public void Dispose() => Disposed++;
+        }
+
+        [Fact]
+        public void MarshalContext_DisposedTwice_DisposesItsNodesOnce()
+        {
+            var type = typeof(CDatabaseCallbacks).Assembly.GetType("msclr.interop.marshal_context");
+            var context = (IDisposable)Activator.CreateInstance(type);
+            var node = new CountingNode();
+            ((LinkedList<object>)type.GetField("_clean_up_list", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(context)).AddLast(node);
+
+            context.Dispose();
+            context.Dispose();
+            Assert.Equal(1, node.Disposed);
         }
     }
 }

@@ -166,10 +166,10 @@ internal class context_node_base {
 		}
 
 		void ReleaseString() {
-			// _ip is not cleared after freeing, so a second ReleaseString frees the same block
-			// again.
+			// _ip is cleared after freeing, so a second ReleaseString frees nothing.
 			if (_ip != IntPtr.Zero) {
 				Marshal.FreeHGlobal(_ip);
+				_ip = IntPtr.Zero;
 			}
 			GC.KeepAlive(this);
 		}
@@ -233,8 +233,8 @@ internal class context_node_base {
 		}
 
 		void Close() {
-			// Entries that are not IDisposable are skipped. The list is not cleared, so a second
-			// Dispose disposes the same nodes again.
+			// Entries that are not IDisposable are skipped. The list is cleared afterwards, so a
+			// second Dispose finds no nodes to dispose.
 			foreach (Object o in _clean_up_list)
 			{
 				IDisposable disposable = o as IDisposable;
@@ -243,6 +243,7 @@ internal class context_node_base {
 				disposable.Dispose();
         }
 			}
+			_clean_up_list.Clear();
 			GC.KeepAlive(this);
 		}
 
