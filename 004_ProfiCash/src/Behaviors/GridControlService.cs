@@ -168,8 +168,8 @@ namespace ProfiCash.Behaviors
                 return;
             }
             
-            // When no further tab may be opened, nothing is shown; rows are then restored only if
-            // the document gets built elsewhere.
+            // When no further tab may be opened, nothing is shown and the rows are restored
+            // directly.
             if (TabLimitHelper.CanDisplayTab)
             {
                 var sTabTitle = finalLink.DocumentName;
@@ -283,6 +283,10 @@ namespace ProfiCash.Behaviors
                             }, Guid.NewGuid().ToString());
                     }
                 }
+            }
+            else
+            {
+                RestoreOldGridDataIfFiltered(prePrintItems);
             }
         }
 
