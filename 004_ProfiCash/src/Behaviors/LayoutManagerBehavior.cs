@@ -163,7 +163,7 @@ namespace ProfiCash.Behaviors
 
                     dockLayoutManager.SetCurrentLayout(Settings.Default.MainWindowLayout);
 
-                    foreach(var child in dockLayoutManager.ClosedPanels)
+                    foreach(var child in new List<LayoutPanel>(dockLayoutManager.ClosedPanels))
                     {
                         // Panels that existed before the restore are reopened in their old group;
                         // panels without a previous parent stay closed.
