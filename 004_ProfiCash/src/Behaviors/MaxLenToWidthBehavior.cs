@@ -86,7 +86,7 @@ namespace ProfiCash.Behaviors
                 for (int i = 0; i < VisualTreeHelper.GetChildrenCount(depObj); i++)
                 {
                     DependencyObject child = VisualTreeHelper.GetChild(depObj, i);
-                    if (child != null && child is T)
+                    if (child != null && child is T && !(child is UIElement childElement && GetDisable(childElement)))
                     {
                         yield return (T)child;
                     }
