@@ -54,7 +54,12 @@ namespace ProfiCash.Behaviors
 
         protected virtual void Grid_Loaded(object sender, RoutedEventArgs e)
         {
-            // The layout is restored before subscribing, so the restore does not trigger saves.
+            // Subscriptions from an earlier load are removed first, then the layout is restored
+            // before subscribing, so the restore does not trigger saves.
+            UnsubscribeColumns(SubscribedColumns.ToList());
+            Grid.Columns.CollectionChanged -= ColumnsCollectionChanged;
+            Grid.SortInfo.CollectionChanged -= OnSortInfoChanged;
+            Grid.FilterChanged -= OnGridFilterChanged;
             LoadLayout();
             SubscribeColumns(Grid.Columns);
             Grid.Columns.CollectionChanged += ColumnsCollectionChanged;
