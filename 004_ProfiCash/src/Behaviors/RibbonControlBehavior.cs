@@ -75,7 +75,7 @@ namespace ProfiCash.Behaviors
             {
                 // Skip a category whose view model is already shown, so a repeated event does not
                 // duplicate it.
-                if (AssociatedObject.Categories.All(y => !Equals(y.DataContext, x)))
+                if (AssociatedObject.Categories.All(y => !Equals(y.DataContext, x.DataContext)))
                 {
                     AssociatedObject.Categories.Add(x);
                     // Each newly added category selects its first page, so the last one added ends
