@@ -30,5 +30,12 @@ namespace ProfiCash.Behaviors
             WebBrowser wb = sbeh.AssociatedObject;
             wb?.Navigate((string)e.NewValue);
         }
+
+        protected override void OnAttached()
+        {
+            base.OnAttached();
+            if (!string.IsNullOrEmpty(Url))
+                AssociatedObject.Navigate(Url);
+        }
     }
 }
