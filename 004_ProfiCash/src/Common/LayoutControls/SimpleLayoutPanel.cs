@@ -106,10 +106,10 @@ namespace ProfiCash.Common.LayoutControls
                     {
                         var sep = child as Separator;
 
-                        // A separator with no explicit width is given the remaining width instead
-                        // of being measured. Setting Width alters the separator for later passes,
+                        // A separator with no explicit width is given the remaining width, when that
+                        // is bounded, instead of being measured. Setting Width alters the separator for later passes,
                         // so afterwards it is measured like any other child.
-                        if ((sep != null) && double.IsNaN(sep.Width))
+                        if ((sep != null) && double.IsNaN(sep.Width) && !double.IsInfinity(measuredAvailableSize.Width))
                         {
                             sep.Width = measuredAvailableSize.Width;
                         }
@@ -139,7 +139,7 @@ namespace ProfiCash.Common.LayoutControls
                     {
                         var sep = child as Separator;
 
-                        if ((sep != null) && double.IsNaN(sep.Width))
+                        if ((sep != null) && double.IsNaN(sep.Width) && !double.IsInfinity(measuredAvailableSize.Width))
                         {
                             sep.Width = measuredAvailableSize.Width;
                         }
