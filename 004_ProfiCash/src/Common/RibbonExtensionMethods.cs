@@ -156,6 +156,11 @@ namespace ProfiCash.Common
 				return CreateBarSplitButtonItemFromViewModel((IRibbonSplitButtonViewModel) viewModel);
 			}
 
+			if (viewModel is IRibbonCheckItemViewModel)
+			{
+				return CreateBarCheckItemFromViewModel((IRibbonCheckItemViewModel) viewModel);
+			}
+
 			if (viewModel is IRibbonButtonViewModel)
 			{
 				return CreateBarButtonItemFromViewModel((IRibbonButtonViewModel) viewModel);
@@ -311,7 +316,7 @@ namespace ProfiCash.Common
 			return result;
 		}
 
-		public static BarButtonItem CreateBarSubFromViewModel(this IRibbonSubViewModel subItemViewModel)
+		public static BarSubItem CreateBarSubFromViewModel(this IRibbonSubViewModel subItemViewModel)
 		{
 			var result = new BarSubItem { Name = "_" + subItemViewModel.UniqueName };
 
