@@ -16,19 +16,21 @@ namespace ProfiCash.Converters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var boolValue = value as bool? ?? false;
+            var trueText = TrueText;
+            var falseText = FalseText;
             if (parameter != null)
             {
                 var texts = parameter
                     .ToString()
                     .Split(new[] { ';' });
 
-                // The parsed texts overwrite the properties, so a shared instance keeps the last
-                // parameter's texts.
-                TrueText = texts[0];
-                FalseText = texts[1];
+                // The parsed texts apply to this call only, so a shared instance keeps its
+                // configured texts.
+                trueText = texts[0];
+                falseText = texts[1];
             }
 
-            return boolValue ? TrueText : FalseText;
+            return boolValue ? trueText : falseText;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
