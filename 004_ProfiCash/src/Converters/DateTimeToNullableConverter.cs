@@ -33,9 +33,9 @@ namespace ProfiCash.Converters
             {
                 return ((DateTime?)value).FromNullable();
             }
-            // A non-null value that is not a DateTime fails the cast. A null value has no Value,
-            // so this line throws.
-            return ((DateTime?)value).Value;
+            // A non-null value that is not a DateTime fails the cast. A null value is returned
+            // as null.
+            return (DateTime?)value;
         }
     }
 }
