@@ -34,9 +34,9 @@ namespace ProfiCash.Converters
             // lookup fails for them.
             var fieldInfo = enumObj.GetType().GetField(enumObj.ToString());
 
-            var attArray = fieldInfo.GetCustomAttributes(false);
+            var attArray = fieldInfo.GetCustomAttributes(typeof(DescriptionAttribute), false);
 
-            // Only the first attribute is checked. Without any attribute, the enum name is shown.
+            // Only the first description attribute is read. Without one, the enum name is shown.
             if (attArray.Length == 0)
                 return enumObj.ToString();
             var att = attArray[0] as DescriptionAttribute;
