@@ -34,9 +34,9 @@ namespace ProfiCash.Converters
             var grid = values[1] as GridControl;
             if (String.IsNullOrEmpty(key) || grid == null)
                 return defaultResult;
-            // FindResource throws when the key cannot be found anywhere in the resource tree, so
-            // an unknown key is not turned into the fallback here.
-            Style result = grid.FindResource(key) as Style;
+            // TryFindResource returns null when the key cannot be found anywhere in the resource tree, so
+            // an unknown key is turned into the fallback here.
+            Style result = grid.TryFindResource(key) as Style;
             if (result != null)
                 return result;
             return defaultResult;
