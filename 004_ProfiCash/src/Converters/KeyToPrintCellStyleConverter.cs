@@ -32,9 +32,9 @@ namespace ProfiCash.Converters
             if (string.IsNullOrEmpty(key) || gridControl == null)
                 return defaultPrintCellStyle;
             
-            // FindResource searches the grid's resources and its ancestors, and throws if the key
+            // TryFindResource searches the grid's resources and its ancestors, and returns null if the key
             // is not found.
-            var style = gridControl.FindResource(key) as Style;
+            var style = gridControl.TryFindResource(key) as Style;
             return style ?? defaultPrintCellStyle;
         }
 
