@@ -14,9 +14,12 @@ namespace ProfiCash.Converters
         public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             var result = new ObservableCollection<object>();
-            GridGroupSummaryColumnData gridGroupSummaryColumnData = (GridGroupSummaryColumnData) values[0];
-            // The null-conditional does not help here: a null values[0] makes foreach throw on the
-            // null source.
+            GridGroupSummaryColumnData gridGroupSummaryColumnData = values[0] as GridGroupSummaryColumnData;
+            // A null or unset values[0] yields an empty collection.
+            if (gridGroupSummaryColumnData == null)
+            {
+                return result;
+            }
             foreach (var inlineInfo in gridGroupSummaryColumnData?.SummaryTextInfo.InlineSource)
             {
                 var displayData = inlineInfo.Data as GridSummaryDisplayData;
