@@ -14,7 +14,7 @@ namespace ProfiCash.Converters
 
         /// <summary>
         /// Expects at least four values: index 1 is the amount, 2 the code deciding L/Ü, 3 a
-        /// status. Indices 2 and 3 are not null-checked.
+        /// status. A null at index 2 or 3 is treated as unparsable.
         /// </summary>
         public object Convert(object[] value, Type targetType, object parameter, CultureInfo culture)
         {
@@ -25,9 +25,9 @@ namespace ProfiCash.Converters
             bool input = double.TryParse(value[1].ToString(), out objValue);
             int origInt;
             // An unparsable code leaves origInt at 0, which counts as "L".
-            int.TryParse(value[2].ToString(), out origInt);
+            int.TryParse(System.Convert.ToString(value[2]), out origInt);
             long status;
-            long.TryParse(value[3].ToString(), out status);
+            long.TryParse(System.Convert.ToString(value[3]), out status);
             string debCred = "Ü";
             if (origInt < 50)
                 debCred = "L";
