@@ -40,14 +40,15 @@ namespace ProfiCash.Converters
                         // A missing file leaves bitmapImage null, so null is returned.
                         if (File.Exists(imageUrl.LocalPath))
                         {
-                            var image = (Bitmap)Image.FromFile(imageUrl.LocalPath);
-                            image.SetResolution(96, 96);
-
+                            using (var image = (Bitmap)Image.FromFile(imageUrl.LocalPath))
                             using (var ms = new MemoryStream())
                             {
+                                image.SetResolution(96, 96);
+
                                 // The image is re-encoded in its own format so the new resolution
                                 // reaches WPF.
                                 image.Save(ms, image.RawFormat);
+                                ms.Position = 0;
 
                                 bitmapImage = new BitmapImage();
                                 bitmapImage.BeginInit();
