@@ -22,7 +22,7 @@ namespace ProfiCash.Helpers
         private float[] AvailableWidths { get; set; }
         /// <summary>
         /// Total page width divided by total measured column width. A column whose
-        /// content-to-desired ratio equals this is scaled like the whole table.
+        /// desired-to-content ratio equals this is scaled like the whole table.
         /// </summary>
         private float IdealRatio { get; set; }
 
@@ -98,7 +98,7 @@ namespace ProfiCash.Helpers
             pagesDistribution[toMovePageIndex]--;
 
             var freePositions = 0;
-            for (int i = toMovePageIndex + 1; i < pagesCount; i++)
+            for (int i = toMovePageIndex + 1; i <= pagesCount; i++)
             {
                 freePositions += pagesDistribution[i];
             }
@@ -115,8 +115,8 @@ namespace ProfiCash.Helpers
             pagesDistribution[toMovePageIndex + 1] = freePositions - (pagesCount - (toMovePageIndex + 1));
 
             var pageIndex = 0;
-            // Pages are rewritten in array order, so columns stay in display order. Columns past
-            // the counted total keep their previous page, as in the (2,2) step above. The byte
+            // Pages are rewritten in array order, so columns stay in display order. Every column
+            // is counted, so every column gets its page rewritten. The byte
             // index matches DesiredPage and limits the search to 256 pages.
             for (byte i = 0; i <= pagesCount; i++)
             {
@@ -144,7 +144,7 @@ namespace ProfiCash.Helpers
             for (int i = 0; i < ReorderedVisibleColumnWidths.Length; i++)
             {
                 var width = ReorderedVisibleColumnWidths[i];
-                var ratio = width.ContentWidth.Value / width.DesiredWidth;
+                var ratio = width.DesiredWidth / width.ContentWidth.Value;
 
                 // Squared distance from the ideal ratio. Example: ideal 1.2 with ratios 1.0 and
                 // 1.5 gives 0.04 + 0.09 = 0.13.
