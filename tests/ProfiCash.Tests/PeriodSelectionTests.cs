@@ -1,5 +1,9 @@
 using System;
+using System.Threading;
+using System.Threading.Tasks;
+using ProfiCash.Helpers;
 using ProfiCash.Interfaces.ViewModels;
+using ProfiCash.Interfaces.ViewModels.Base;
 using ProfiCash.ViewModels.Controls;
 using Xunit;
 
@@ -36,6 +40,31 @@ namespace ProfiCash.Tests
             Assert.Equal(new DateTime(2024, 3, 1), vm.EndDate);
             Assert.True(vm.IsButtonCurrentSelected && !vm.IsButtonDecemberSelected);
             Assert.Equal(2, updates);
+        }
+
+        private sealed class Screen : ILoadDataViewModel
+        {
+            public bool ShowLoadingPanel { get; set; }
+            public Task LoadData() => Task.CompletedTask;
+            public Task AbortLoading() => ILoadDataHelper.AbortLoading(this);
+        }
+
+        [Fact]
+        public async Task TwoQuickReloads_WaitForTheRunningLoad_AndBothLoad()
+        {
+            var screen = new Screen();
+            var running = new TaskCompletionSource<bool>();
+            var loads = 0;
+            var first = screen.LoadData(tks => running.Task);
+
+            // Both reloads cancel the running load and wait for it to end before loading.
+            var second = screen.LoadData(tks => Task.Run(() => Interlocked.Increment(ref loads)));
+            var third = screen.LoadData(tks => Task.Run(() => Interlocked.Increment(ref loads)));
+            running.SetResult(true);
+
+            var all = Task.WhenAll(first, second, third);
+            Assert.Same(all, await Task.WhenAny(all, Task.Delay(TimeSpan.FromSeconds(10))));
+            Assert.Equal(2, loads);
         }
     }
 }

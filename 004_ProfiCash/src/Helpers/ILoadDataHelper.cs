@@ -90,6 +90,8 @@ namespace ProfiCash.Helpers
                 await Task.Run(() =>
                 {
                     vmo.LoadingEndedEvent.WaitOne();
+                    // Passing the signal on releases any other abort waiting for the same load.
+                    vmo.LoadingEndedEvent.Set();
                 });
             }
             else
