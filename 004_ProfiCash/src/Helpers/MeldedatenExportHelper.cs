@@ -78,6 +78,7 @@ namespace ProfiCash.Helpers
                 if (dataReport.Formular == "Z4")
                 {
                     zabilc1meldung oDoc = CreateForZ4(meldeMonat, dataReport, orderDetails);
+                    if (!string.IsNullOrEmpty(origMsgId)) oDoc.VORGAENGERID = origMsgId;
 
                     // The file name joins path and name with a backslash, so path is expected
                     // without a trailing separator.
@@ -94,6 +95,7 @@ namespace ProfiCash.Helpers
                 if (dataReport.Formular == "Z8")
                 {
                     zabilc2meldung oDoc = CreateForZ8(meldeMonat, dataReport, orderDetails);
+                    if (!string.IsNullOrEmpty(origMsgId)) oDoc.VORGAENGERID = origMsgId;
 
                     string fn = path + "\\" + filename + "_z8_" + oDoc.ID + ".xml";
 
@@ -106,6 +108,7 @@ namespace ProfiCash.Helpers
                 if (dataReport.Formular == "Z10")
                 {
                     zabilc3meldung oDoc = CreateForZ10(meldeMonat, dataReport, orderDetails);
+                    if (!string.IsNullOrEmpty(origMsgId)) oDoc.VORGAENGERID = origMsgId;
 
                     string fn = path + "\\" + filename + "_z10_" + oDoc.ID + ".xml";
 
