@@ -269,9 +269,13 @@ namespace ProfiCash.Helpers {
             // Each child link gets its report header, body and report footer in sequence, all
             // flowing on the same pages.
             foreach (TemplatedLink l in link.Links) {
-                RenderLinkHeader(processor, l);
+                if (!(l is PrintableControlLink)) {
+                    RenderLinkHeader(processor, l);
+                }
                 RenderLink(processor, l);
-                RenderLinkFooter(processor, l);
+                if (!(l is PrintableControlLink) && !(l is SimpleLink)) {
+                    RenderLinkFooter(processor, l);
+                }
             }
         }
 
@@ -1113,20 +1117,22 @@ namespace ProfiCash.Helpers {
                 // and the indent is removed again after rendering.
                 CurrentRenderContexts.Graphics[0].XPos += leftIdent;
                 ColumnWidth[] detailColumnWidths = GetColumnWidths(detailGrid);
+                byte detailNumberOfPages = (byte)Math.Max(numberOfPages, detailColumnWidths.Max(x => x.DesiredPage) + 1);
+                ExtendRenderContexts(processor, detailNumberOfPages);
                 float detailTableHeaderHeight = GetTableHeaderHeight(detailGrid);
                 float detailFirstTableRowHeight = GetFirstTableRowHeight(detailGrid, detailColumnWidths);
                 float detailTotalSummaryHeight = 0;
                 // If the detail header and its first row don't fit, it starts on new sheets
                 // without the 3 point top gap.
                 if (!FitsOnCurrentPage(detailTableHeaderHeight + detailFirstTableRowHeight + bottomMargin)) {
-                    CreateRenderContexts(processor, numberOfPages);
+                    CreateRenderContexts(processor, detailNumberOfPages);
                     bottomMargin = 0f;
                 }
                 else {
                     CurrentRenderContexts.YPos += bottomMargin;
                 }
 
-                RenderGrid(processor, detailGrid, detailColumnWidths, detailTotalSummaryHeight, numberOfPages);
+                RenderGrid(processor, detailGrid, detailColumnWidths, detailTotalSummaryHeight, detailNumberOfPages);
 
                 CurrentRenderContexts.Graphics[0].XPos -= leftIdent;
                 CurrentRenderContexts.YPos += bottomMargin;
@@ -1463,12 +1469,12 @@ namespace ProfiCash.Helpers {
             }
 
             // Only FontFamily and FontSize setters of the print cell style are used; the size
-            // setter value is cast to float as it stands.
+            // setter value is converted to float as it stands.
             fontFamily = printCellStyle.Setters.Cast<Setter>().FirstOrDefault(x => x.Property.Name == "FontFamily")?.Value.ToString();
             if (fontFamily == null) {
                 fontFamily = defaultFontFamily ?? DefaultFontFamily;
             }
-            float fontSize = (float)(printCellStyle.Setters.Cast<Setter>().FirstOrDefault(x => x.Property.Name == "FontSize")?.Value ?? defaultFontSize ?? DefaultFontSize);
+            float fontSize = System.Convert.ToSingle(printCellStyle.Setters.Cast<Setter>().FirstOrDefault(x => x.Property.Name == "FontSize")?.Value ?? defaultFontSize ?? DefaultFontSize);
 
             return GetFont(fontFamily, fontSize, System.Drawing.FontStyle.Regular);
         }
