@@ -180,17 +180,19 @@ namespace ProfiCash.Helpers {
                 if (printDirect) {
 
                     bool printerSettingsOkay = GetPrinterSettings(printDirect);
-                    // The dialog is shown a second time only when the first settings are unusable;
-                    // if the printer is still invalid an error is shown and DirectPrintedToPrinter
-                    // stays false.
+                    // The dialog is shown a second time only when a stored printer is unusable;
+                    // if no printer was chosen or it is still invalid an error is shown and
+                    // DirectPrintedToPrinter stays false.
                     if ((printerSettingsOkay && PrinterSettings.Settings != null) && PrinterSettings.Settings.IsValid) {
                         processor.Print(PrinterSettings);
                         DirectPrintedToPrinter = true;
                     }
                     else {
-                        IoC.Get<IMainWindowViewModel>().ShowPrinterSettingsDialog();
-                        GetPrinterSettings(printDirect);
-                        if (!PrinterSettings.Settings.IsValid) {
+                        if (printerSettingsOkay) {
+                            IoC.Get<IMainWindowViewModel>().ShowPrinterSettingsDialog();
+                            printerSettingsOkay = GetPrinterSettings(printDirect);
+                        }
+                        if (!printerSettingsOkay || !PrinterSettings.Settings.IsValid) {
                             IoC.Get<IMainWindowViewModel>().ShowMessageBoxError(Captions.PrinterSettings_NoPrinterSelected, Captions.RibbonButton_PrinterSettingsCaption);
                             DirectPrintedToPrinter = false;
                         }

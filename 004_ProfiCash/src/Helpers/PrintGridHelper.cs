@@ -191,9 +191,12 @@ namespace ProfiCash.Helpers
 					else
 					{
 						IMainWindowViewModel mainWindowViewModel = Caliburn.Micro.IoC.Get<IMainWindowViewModel>();
-						mainWindowViewModel.ShowPrinterSettingsDialog();
-						GetPrinterSettings(printDirect);
-						if(this.PrinterSettings.Settings.IsValid==false)
+						if (bPrinterSettingsValid)
+						{
+							mainWindowViewModel.ShowPrinterSettingsDialog();
+							bPrinterSettingsValid = GetPrinterSettings(printDirect);
+						}
+						if(!bPrinterSettingsValid || this.PrinterSettings.Settings == null || this.PrinterSettings.Settings.IsValid==false)
 						{
 							mainWindowViewModel.ShowMessageBoxError(Captions.PrinterSettings_NoPrinterSelected, Captions.RibbonButton_PrinterSettingsCaption);
 							DirectPrintedToPrinter = false;
@@ -280,9 +283,15 @@ namespace ProfiCash.Helpers
 			{
 				// Composite children must be TemplatedLinks. Each child's header and footer
 				// templates wrap its content.
-				RenderLinkHeader(processor, (TemplatedLink)child);
+				if (!(child is PrintableControlLink))
+				{
+					RenderLinkHeader(processor, (TemplatedLink)child);
+				}
 				RenderLink(processor, (dynamic)child);
-				RenderLinkFooter(processor, (TemplatedLink)child);
+				if (!(child is SimpleLink) && !(child is PrintableControlLink))
+				{
+					RenderLinkFooter(processor, (TemplatedLink)child);
+				}
 			}
 		}
 
