@@ -188,6 +188,16 @@ namespace ProfiCash.Tests
         }
 
         [Fact]
+        public void RequestToPayAnswer_ThatHoldsNoStatusReport_IsStillListed()
+        {
+            File.WriteAllText(Path.Combine(daten, "RTA0003.XML"), Request(1, PmtInf(DebtorIban, CreditorIban, "E2E-1", "<Ustrd>R</Ustrd>")));
+
+            var document = RequestToPayStatusFileHelper.CreateListe(3, "Anna", "Bank", "RTA0003");
+
+            Assert.Contains("Zahlungsempfänger", Texts(document));
+        }
+
+        [Fact]
         public void PayeeVerificationOfASingleOrder_ReadsTheBanksTextAnswer_AndTakesTheAmountFromThePaymentFile()
         {
             var vop = new VOPFileHelper();

@@ -517,7 +517,7 @@ namespace ProfiCash.Helpers
         private static bool printInfoForResponse(StreamWriter sw, RequestToPayStatusInfo rtpInfo)
         {
             // truncate name
-            string pName = rtpInfo.GrpHdrPtyName.Length > 38 ? rtpInfo.GrpHdrPtyName.Substring(0, 35) + "..." : rtpInfo.GrpHdrPtyName;
+            string pName = rtpInfo.GrpHdrPtyName == null ? "" : rtpInfo.GrpHdrPtyName.Length > 38 ? rtpInfo.GrpHdrPtyName.Substring(0, 35) + "..." : rtpInfo.GrpHdrPtyName;
 
             makePrintLineTab2(sw, "Konto", rtpInfo.OrgnlTxRefCdtrAcctIban);
             makePrintLineTab4(sw, "Zahlungsempfänger", pName, "IBAN", rtpInfo.OrgnlTxRefCdtrAcctIban);
