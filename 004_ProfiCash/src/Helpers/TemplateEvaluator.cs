@@ -64,12 +64,12 @@ namespace ProfiCash.Helpers
 
         private static void PreLoadTemplates(TemplatedLink link, DataTemplate template, object dataContext, ref Dictionary<DataTemplate, FrameworkElement> evaluatedTemplates)
         {
-            if (template != null)
+            if (template != null && !evaluatedTemplates.ContainsKey(template))
             {
                 var content = template.LoadContent() as FrameworkElement;
                 content.DataContext = dataContext;
-                // Add throws when the same template instance is already in the dictionary, for
-                // example when it is shared by two links of a composite link.
+                // A template instance already in the dictionary, for example one shared by two
+                // links of a composite link, is evaluated only once.
                 evaluatedTemplates.Add(template, content);
             }
         }
