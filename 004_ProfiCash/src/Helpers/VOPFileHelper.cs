@@ -124,6 +124,8 @@ namespace ProfiCash.Helpers
                         response.error = response.error || current.error;
                         if (!string.IsNullOrEmpty(current.errorMessage))
                             response.errorMessage += current.errorMessage;
+                        if (!string.IsNullOrEmpty(current.warningMessage))
+                            response.warningMessage += (string.IsNullOrEmpty(response.warningMessage) ? string.Empty : "\n") + current.warningMessage;
                         response.closeMatchList.AddRange(current.closeMatchList);
                         response.noMatchList.AddRange(current.noMatchList);
                         response.notApplList.AddRange(current.notApplList);
