@@ -287,7 +287,7 @@ namespace ProfiCash.Helpers
 
             IVopParameterService vopParameterService = IoC.Get<IVopParameterService>();
             //Check if Bank supports VotumSaldo is enabled
-            bool bankAllowsVotumSaldo = vopParameterService.orderTypeRequiresVOP(vopParams.selectedAccount.BLZ, "HKCUM");
+            bool bankAllowsVotumSaldo = vopParams?.selectedAccount != null && vopParameterService.orderTypeRequiresVOP(vopParams.selectedAccount.BLZ, "HKCUM");
 
             bool allowedVopCreatedMassPayment = false;
 
