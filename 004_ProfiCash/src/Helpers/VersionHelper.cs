@@ -19,10 +19,10 @@ namespace ProfiCash.Helpers
             Assembly assembly = Assembly.GetEntryAssembly();
 
             applicationVersion = assembly?.GetName().Version;
-            applicationTitle = assembly?.GetCustomAttribute<AssemblyTitleAttribute>().Title;
-            applicationCopyright = assembly?.GetCustomAttribute<AssemblyCopyrightAttribute>().Copyright;
-            applicationDescription = assembly?.GetCustomAttribute<AssemblyDescriptionAttribute>().Description;
-            applicationConfiguration = assembly?.GetCustomAttribute<AssemblyConfigurationAttribute>().Configuration;
+            applicationTitle = assembly?.GetCustomAttribute<AssemblyTitleAttribute>()?.Title;
+            applicationCopyright = assembly?.GetCustomAttribute<AssemblyCopyrightAttribute>()?.Copyright;
+            applicationDescription = assembly?.GetCustomAttribute<AssemblyDescriptionAttribute>()?.Description;
+            applicationConfiguration = assembly?.GetCustomAttribute<AssemblyConfigurationAttribute>()?.Configuration;
         }
 
         public static String InternalApplicationVersion
