@@ -356,7 +356,7 @@ namespace ProfiCash.Helpers
         }
 
         /// <summary>
-        /// Returns the dialog's Result. If the dialog cannot be created, an error is shown and 1 is
+        /// Returns the dialog's Result. If the dialog cannot be created, an error is shown and 0 is
         /// returned, which the caller maps to manual release.
         /// </summary>
         static int showWaitDialog(VopHbciResp vopResp)
@@ -375,7 +375,7 @@ namespace ProfiCash.Helpers
             {
                 IoC.Get<IMainWindowViewModel>()
                      .ShowMessageBoxError("Die Daten zur Empfängerüberprüfung können aufgrund eines Fehlers nicht angezeigt werden.\n\nDer Dialog wird abgebrochen.");
-                result = 1;
+                result = 0;
             }
 
             return result;
@@ -392,6 +392,10 @@ namespace ProfiCash.Helpers
             try
             {
                 VopHbciResp _resp = WindowMessageHandler.vopRespCollection.GetList().Where(x => vopoutoutId.Equals(x.VopId)).FirstOrDefault();
+                if (_resp == null)
+                {
+                    return 0;
+                }
                 _resp.Verfahren = vopoutoutVerfahren;
                 _resp.SRZAmount = srzAmount;
               
@@ -406,7 +410,7 @@ namespace ProfiCash.Helpers
             {
                 IoC.Get<IMainWindowViewModel>()
                      .ShowMessageBoxError("Die Daten zur Empfängerüberprüfung können aufgrund eines Fehlers nicht angezeigt werden.\n\nDer Dialog wird abgebrochen.");
-                result = 1;
+                result = 0;
             }
 
             return result;
