@@ -225,5 +225,18 @@ namespace ProfiCash.Tests
             Assert.Equal(new[] { 1m, 10.00m }, new[] { optOut.numberTotal, optOut.sumTotal });
             Assert.False(vop.GetAdditionalOrderInfo(optOut, Path.Combine(daten, "fehlt.XML"), false));
         }
+
+        [Fact]
+        public void PaymentFileWithoutTheOptionalControlSum_IsSummarisedAsSepaTransfers()
+        {
+            var file = Path.Combine(daten, "UEB0004.XML");
+            File.WriteAllText(file, "<Document xmlns='urn:iso:std:iso:20022:tech:xsd:pain.001.001.09'><CstmrCdtTrfInitn><GrpHdr><MsgId>M-1</MsgId>"
+                + "<CreDtTm>2024-05-01T09:30:00</CreDtTm><NbOfTxs>2</NbOfTxs><InitgPty><Nm>Anna</Nm></InitgPty></GrpHdr><PmtInf><PmtInfId>P-1</PmtInfId>"
+                + "<PmtMtd>TRF</PmtMtd><NbOfTxs>2</NbOfTxs><PmtTpInf><SvcLvl><Cd>SEPA</Cd></SvcLvl></PmtTpInf></PmtInf></CstmrCdtTrfInitn></Document>");
+
+            var summary = new XmlParser().SepaPain(file).GetPaymentSummaryInformation(false, file);
+
+            Assert.Equal(new object[] { true, 1, 2, 2 }, new object[] { summary.IsCreditTransfer, summary.CountPaymentInformation, summary.CountTransactions, summary.VopType });
+        }
     }
 }

@@ -213,10 +213,12 @@ namespace ProfiCash.Helpers
                 {
                     IEnumerable<XElement> paymentInformations = getElementList(document, SEPAPAINPaymentInformation);
                     ps.CountPaymentInformation = paymentInformations.Count();
-                    // Group header totals are taken from the first GrpHdr found; missing or
-                    // malformed values end up in the error message.
+                    // Group header totals are taken from the first GrpHdr found; the optional control
+                    // sum may be absent, other missing or malformed values end up in the error message.
                     ps.CountTransactions = int.Parse(getValueSearch(document, SEPAPAINTotalNbOfTxs));
-                    ps.TotalSum = decimal.Parse(getValueSearch(document, SEPAPAINTotalCtrlSum), DefaultCulture);
+                    string ctrlSum = getValueSearch(document, SEPAPAINTotalCtrlSum);
+                    if (ctrlSum.Length > 0)
+                        ps.TotalSum = decimal.Parse(ctrlSum, DefaultCulture);
                     if (ps.IsCreditTransfer)
                     {
                         ps.VopType = 0; // Standard for empty or DEFAULT payments
