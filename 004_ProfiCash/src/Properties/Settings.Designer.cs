@@ -26,17 +26,27 @@ namespace ProfiCash.Properties {
 
             await System.Threading.Tasks.Task.Run(() =>
             {
-                lock (mutex)
+                try
                 {
-                    while (waiting > 0)
+                    lock (mutex)
                     {
-                        System.Threading.Thread.Sleep(1000);
-                        var count = waiting;
-                        base.Save();
-                        System.Threading.Interlocked.Add(ref waiting, -count);
+                        while (waiting > 0)
+                        {
+                            System.Threading.Thread.Sleep(1000);
+                            var count = waiting;
+                            base.Save();
+                            System.Threading.Interlocked.Add(ref waiting, -count);
+                        }
                     }
                 }
-                System.Threading.Interlocked.Decrement(ref threadCount);
+                catch (System.Exception ex)
+                {
+                    System.Diagnostics.Trace.TraceError(ex.ToString());
+                }
+                finally
+                {
+                    System.Threading.Interlocked.Decrement(ref threadCount);
+                }
             });
         }
 
