@@ -281,13 +281,14 @@ namespace ProfiCash.ViewModels
                 if (RequestBox(Common.Resources.Captions.AccountList_DeleteAccount, String.Format(Common.Resources.Captions.AccountList_DeleteAccountsQuestion, SelectedAccounts.Count)))
                 {
                     List<Account> deletedAccounts = new List<Account>();
+                    List<Account> accountsToDelete = this.SelectedAccounts.ToList();
                     // Deletion runs off the UI thread, but the bound list is only changed after
                     // the await, back on the calling context.
                     await Task.Run(() =>
                     {
-                        // SelectedAccounts is read from the worker thread, so it must not change
-                        // while the task runs.
-                        foreach (var itemElement in this.SelectedAccounts)
+                        // A copy of SelectedAccounts taken on the UI thread is read here, so the
+                        // selection may change while the task runs.
+                        foreach (var itemElement in accountsToDelete)
                         {
                             string alias = itemElement.ApplicantAccount.Alias;
                             string iban = itemElement.ApplicantAccount.IBAN;
