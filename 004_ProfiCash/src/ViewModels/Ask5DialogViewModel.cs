@@ -240,10 +240,11 @@ namespace ProfiCash.ViewModels
                 CheckBox.Visible = true;
                 CheckBox.Label = textCheckBox;
                 CheckBox.IsChecked = isChecked == 1;
+                CheckBoxIsChecked = isChecked == 1 ? 1 : 0;
             }
 
-            // CheckBoxIsChecked is updated only when the box changes, so an initial isChecked of 1
-            // that the user leaves untouched still reads 0. Each call to Init adds another
+            // CheckBoxIsChecked takes the initial state above and is updated here when the box
+            // changes. Each call to Init adds another
             // handler.
             CheckBox.PropertyChanged += (sender, args) =>
             {
