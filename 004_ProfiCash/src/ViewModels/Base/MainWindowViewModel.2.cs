@@ -332,14 +332,14 @@ namespace ProfiCash.ViewModels.Base
             var dependecies = WindowDependencyHelper.GetDependecies(typeof(T));
             if (dependecies.IsAll)
             {
-                // If any docked view refuses to close, the code falls through and the dialog still
-                // opens at the end.
+                // If any docked view refuses to close, the dialog is not opened.
                 bool allSucc = await CloseAllDockingViews();
                 if (allSucc)
                 {
                     T vm = await ShowDialog<T>(initAction, key);
                     return vm;
                 }
+                return default(T);
             }
             else
             {
@@ -365,6 +365,10 @@ namespace ProfiCash.ViewModels.Base
                         captions = captions.Remove(captions.Length - 1);
                     }
                     dialogResult = ShowMessageBox(string.Format(Captions.ForeignOrdersGridMessageBoxText, captions), Captions.ForeignOrdersGridMessageBoxTitle, MessageBoxButton.OKCancel, MessageBoxImage.Question, MessageBoxResult.OK);
+                    if (dialogResult != MessageBoxResult.OK)
+                    {
+                        return default(T);
+                    }
                 }
 
                 // When nothing needs closing the result stays None, so this branch is skipped and
@@ -386,8 +390,7 @@ namespace ProfiCash.ViewModels.Base
                 }
             }
 
-            // Reached when the user cancels the confirmation and when closing all views failed, so
-            // in both cases the dialog is still shown.
+            // Reached only when no open view had to be closed, so the dialog is shown directly.
             T ret = await ShowDialog<T>(initAction, key);
             return ret;
         }
