@@ -45,10 +45,9 @@ namespace ProfiCash.ViewModels.Base
     {
         private Queue<DeferredViewModel> deferredViewModelQueue = new Queue<DeferredViewModel>();
         /// <summary>
-        /// FindTheme runs at field initialisation, before the constructor registers PCCustomTheme.
-        /// On the first instance this entry may therefore be null.
+        /// PCCustomTheme is appended in the constructor, after it has been registered.
         /// </summary>
-        private readonly List<Theme> themes = new List<Theme>(new[] { Theme.Office2016Black, Theme.Office2016Colorful, Theme.Office2016White, Theme.FindTheme("PCCustomTheme") });
+        private readonly List<Theme> themes = new List<Theme>(new[] { Theme.Office2016Black, Theme.Office2016Colorful, Theme.Office2016White });
         private ObservableCollection<IDockingViewModel> dockingViewModels;
         private bool blurEffectVisible;
         private bool loadingDecoratorVisible;
@@ -94,6 +93,8 @@ namespace ProfiCash.ViewModels.Base
             {
                 Theme.RegisterTheme(themeCustom);
             }
+
+            themes.Add(Theme.FindTheme(themeCustom.Name));
         }
 
         public void Init()
