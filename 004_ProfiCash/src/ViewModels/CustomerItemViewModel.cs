@@ -301,8 +301,8 @@ namespace ProfiCash.ViewModels
         #region Property - Gruppe
 
         /// <summary>
-        /// GroupNrAndName caches its label from this value but is not cleared here, so changing
-        /// Gruppe leaves the previously resolved label in place.
+        /// GroupNrAndName caches its label from this value and resolves it again once Gruppe
+        /// differs from the value the label was resolved for.
         /// </summary>
         public Int32? Gruppe
         {
@@ -426,14 +426,20 @@ namespace ProfiCash.ViewModels
         /// </summary>
         private String _groupNrAndName;
 
+        /// <summary>
+        /// Group number the cached GroupNrAndName label was resolved for.
+        /// </summary>
+        private Int32? _groupNrAndNameGruppe;
+
         public String GroupNrAndName
         {
             get
             {
                 // A lookup that returns null leaves the cache empty, so the service is queried
                 // again on every read until it yields a name.
-                if (String.IsNullOrEmpty(_groupNrAndName))
+                if (String.IsNullOrEmpty(_groupNrAndName) || !Equals(_groupNrAndNameGruppe, Gruppe))
                 {
+                    _groupNrAndNameGruppe = Gruppe;
                     // Only positive group numbers are looked up; zero and negatives are shown as
                     // their plain number.
                     if (Gruppe!=null && Gruppe.HasValue && Gruppe.Value > 0)
