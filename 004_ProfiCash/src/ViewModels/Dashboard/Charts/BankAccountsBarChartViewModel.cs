@@ -212,15 +212,15 @@ public class BankAccountsBarChartViewModel : ChartViewModel<string, decimal>, IB
             // effect on the next refresh. Buch (booking date) is the default when nothing is stored.
             this.displayedBalanceType = Properties.Settings.Default.AccountPreferenceBalanceTypeSelections != null && Properties.Settings.Default.AccountPreferenceBalanceTypeSelections.ContainsKey(VIEWID) ? (BalanceType)Properties.Settings.Default.AccountPreferenceBalanceTypeSelections[VIEWID] : BalanceType.Buch;
 
-            // Backing fields are set directly, without change notification; Configure compares
+            // Set through the properties so the bound axis is notified; Configure compares
             // against these values to decide whether to reload.
             string key = $"{VIEWID}.IsLogarithmicScaledY";
             // A missing key means logarithmic scaling is on by default; minor lines below default
             // to off.
-            this.isLogarithmicScaledY = Properties.Settings.Default.DashboardBankAccountsBarChartOptions != null && Properties.Settings.Default.DashboardBankAccountsBarChartOptions.ContainsKey(key) ? Properties.Settings.Default.DashboardBankAccountsBarChartOptions[key] : true;
+            this.IsLogarithmicScaledY = Properties.Settings.Default.DashboardBankAccountsBarChartOptions != null && Properties.Settings.Default.DashboardBankAccountsBarChartOptions.ContainsKey(key) ? Properties.Settings.Default.DashboardBankAccountsBarChartOptions[key] : true;
 
             key = $"{VIEWID}.IsDisplayYMinorLines";
-            this.isDisplayYMinorLines = Properties.Settings.Default.DashboardBankAccountsBarChartOptions != null && Properties.Settings.Default.DashboardBankAccountsBarChartOptions.ContainsKey(key) ? Properties.Settings.Default.DashboardBankAccountsBarChartOptions[key] : false;
+            this.IsDisplayYMinorLines = Properties.Settings.Default.DashboardBankAccountsBarChartOptions != null && Properties.Settings.Default.DashboardBankAccountsBarChartOptions.ContainsKey(key) ? Properties.Settings.Default.DashboardBankAccountsBarChartOptions[key] : false;
 
             await Task.Run(() =>
             {
