@@ -412,13 +412,13 @@ namespace ProfiCash.ViewModels
                 return;
             }
 
-            // The window runs from FromDate to one month later, and both ends are inclusive. For
-            // example, 1 March 2024 gives 1 March to 1 April 2024, so bookings dated 1 April fall
-            // into it. ToDate is not used here.
+            // The window runs from FromDate to one month later; the start is inclusive and the end
+            // exclusive. For example, 1 March 2024 gives 1 March up to 1 April 2024, so bookings
+            // dated 1 April fall into the next month. ToDate is not used here.
             var CalculatedToDate = FromDate.Value.AddMonths(1);
 
             var list = dataReportingService.GetAll().ToList();
-            var list_refiltered = dataReportingService.GetAll().Where(x => x.Buchdatum >= FromDate && x.Buchdatum <= CalculatedToDate).ToList();
+            var list_refiltered = dataReportingService.GetAll().Where(x => x.Buchdatum >= FromDate && x.Buchdatum < CalculatedToDate).ToList();
             var filterTest = list_refiltered.Any() ? list_refiltered.First() : null;
 
             var helper = new MeldedatenExportHelper();
