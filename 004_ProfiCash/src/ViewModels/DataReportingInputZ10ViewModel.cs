@@ -170,11 +170,13 @@ namespace ProfiCash.ViewModels
             // The back-end dialog must exist before SelectedCountry is set, because selection
             // reads the code field and may press a back-end button.
             CreateDialog(t);
-            // With no matching code the selection becomes null, which clears nothing because the
-            // code comparison with null then returns early only if the field is also null.
-            SelectedCountry = Countries
+            // With no matching code the selection is left unset, so the loaded code and name are
+            // kept and no search press is sent.
+            var matchingCountry = Countries
                 .Where(country => country.LanIso == DLG_322_EDIT_LKZ.Value)
                 .FirstOrDefault();
+            if (matchingCountry != null)
+                SelectedCountry = matchingCountry;
             // Handlers are attached only after the initial values are loaded, so filling the
             // dialog does not echo every value back as a keystroke.
             DLG_322_LISTBUTTON_BELEGART.PropertyChanged += (sender, e) =>

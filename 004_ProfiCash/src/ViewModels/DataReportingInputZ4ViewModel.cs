@@ -78,8 +78,11 @@ namespace ProfiCash.ViewModels
         {
             base.InitFromModel();
             CreateDialog(t);
-            // FirstOrDefault yields null when the backend's code matches no known country.
-            SelectedCountry = Countries.Where(country => country.LanIso == DLG_323_EDIT_LKZ.Value).FirstOrDefault();
+            // With no matching code the selection is left unset, so the loaded code and name are
+            // kept and no search press is sent.
+            var matchingCountry = Countries.Where(country => country.LanIso == DLG_323_EDIT_LKZ.Value).FirstOrDefault();
+            if (matchingCountry != null)
+                SelectedCountry = matchingCountry;
             DLG_323_LISTBUTTON_ART.PropertyChanged += (sender, e) => SListMemberChanged(DLG_323_LISTBUTTON_ART, e);
             DLG_323_LISTBUTTON_BELEGART.PropertyChanged += (sender, e) => SListMemberChanged(DLG_323_LISTBUTTON_BELEGART, e);
             DLG_323_LISTBUTTON_WAREN.PropertyChanged += (sender, e) => SListMemberChanged(DLG_323_LISTBUTTON_WAREN, e);

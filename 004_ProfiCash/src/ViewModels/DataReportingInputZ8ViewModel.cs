@@ -122,9 +122,13 @@ namespace ProfiCash.ViewModels
             // The dialog must be created before the country is matched, because the match reads
             // the code the back end loaded.
             CreateDialog(t);
-            SelectedCountry = Countries
+            // With no matching code the selection is left unset, so the loaded code and name are
+            // kept and no search press is sent.
+            var matchingCountry = Countries
                 .Where(country => country.LanIso == DLG_321_EDIT_LKZ.Value)
                 .FirstOrDefault();
+            if (matchingCountry != null)
+                SelectedCountry = matchingCountry;
             // Change handlers are attached after initial loading, so filling the dialog does not
             // send keystrokes back.
             DLG_321_LISTBUTTON_BELEGART.PropertyChanged += (sender, e) =>
