@@ -339,7 +339,7 @@ namespace ProfiCash.ViewModels
                 return;
 
             DLG_318_EDIT_E_LAND.Value = lancode.ToString();
-            CallBackend(DLG, (db, win) => db.dlg_char(win, 7));
+            CallBackend(DLG, (db, win) => db.dlg_char(win, 28));
         }
 
         /// <summary>
