@@ -73,14 +73,14 @@ namespace ProfiCash.ViewModels
                 StartTransfer();
             });
             RegisterCustomCallback(CustomCallback);
-            // Failure to create backend dialog 171 is swallowed, and the view model stays open.
+            // Failure to create backend dialog 171 is swallowed; the view model stays open but may be closed.
             try
             {
                 CallBackend(171, (db, win) => { }, t);
             }
             catch (ProfiCash.ViewModels.Base.DlgCreateException)
             {
-
+                dataTransferDoneOrStopped = true;
             }
         }
         public static void Init_Nav(string parameter = "")
