@@ -156,10 +156,10 @@ namespace ProfiCash.ViewModels.Evaluations
                     datetmp = DateFrom.AddDays(105);
                     break;
                 case "M":
-                    datetmp = DateFrom.AddMonths(105);
+                    datetmp = DateFrom.AddMonths(15);
                     break;
                 case "J":
-                    datetmp = DateFrom.AddMonths(105);
+                    datetmp = DateFrom.AddYears(15);
                     break;
                 default:
                     datetmp = DateFrom.AddDays(15);
