@@ -450,11 +450,12 @@ namespace ProfiCash.ViewModels.Evaluations
         }
 
         /// <summary>
-        /// This is async void because the SaldoDate setter cannot await. Reloads started by quick
-        /// successive date changes are not cancelled, so they can overlap.
+        /// This is async void because the SaldoDate setter cannot await. Any running load is
+        /// aborted first so that two loads do not write balancesFromDb at the same time.
         /// </summary>
         private async void Update()
         {
+            await AbortLoading();
             await LoadData();
         }
 
