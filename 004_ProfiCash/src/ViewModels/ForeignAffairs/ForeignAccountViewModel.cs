@@ -444,6 +444,7 @@ namespace ProfiCash.ViewModels.ForeignAffairs
                 DLG_214_EDIT_ADR2_TIP.PropertyChanged += (s, e) => DLG_214_PropertyChanged(e, 28);
                 DLG_214_EDIT_ADR3_TIP.PropertyChanged += (s, e) => DLG_214_PropertyChanged(e, 29);
                 DLG_214_EDIT_ADR4_TIP.PropertyChanged += (s, e) => DLG_214_PropertyChanged(e, 30);
+                result = 0;
             }
             else
             {
@@ -748,10 +749,12 @@ namespace ProfiCash.ViewModels.ForeignAffairs
             }
             else
             {
-                // Substring throws when the routing code is shorter than the bank code width for
-                // the country, for example fewer than 9 characters for country 400.
-                LeitwegBanknummer = DLG_214_EDIT_LEITWEG.Value.Substring(0, bankCodeMaxLenght);
-                LeitwegKontonummer = DLG_214_EDIT_LEITWEG.Value.Substring(bankCodeMaxLenght);
+                // A routing code shorter than the bank code width for the country, for example
+                // fewer than 9 characters for country 400, goes entirely into the bank number.
+                string lw = DLG_214_EDIT_LEITWEG.Value ?? "";
+                int split = Math.Min(bankCodeMaxLenght, lw.Length);
+                LeitwegBanknummer = lw.Substring(0, split);
+                LeitwegKontonummer = lw.Substring(split);
 
                 DLG_214_EDIT_BANKCODE.Value = BKZ + LeitwegBanknummer;
 
