@@ -173,9 +173,8 @@ namespace ProfiCash.ViewModels
                     && !object.Equals(this.DataStore.Model?.Betrag, value))
                 {
                     // The cap is checked before the write; a larger value is never stored. A null
-                    // value compares false here, so it falls to the else branch and is replaced by
-                    // 0.
-                    if (value <= 9999999999)
+                    // value (a cleared field) is written without the message; the model keeps 0.
+                    if (value == null || value <= 9999999999)
                     {
                         this.DataStore.SetData(this, () => this.DataStore.Model.Betrag, value);
                     }
@@ -536,14 +535,14 @@ namespace ProfiCash.ViewModels
 
             length = 2;
 
-            // Clears and fills the list again after the Art selection above, so the Art "11"
-            // filtering applied there is lost here; the selection below runs on the unfiltered
-            // list.
+            // Clears and fills the list again after the Art selection above; the Art "11"
+            // filtering is applied again by SetupWeisungschluessel before the selection below.
             this.WeisungsschluesselList.Clear();
             this.WeisungsschluesselList.AddRange(textService.GetByNr(22000, length));
 
             RemoveEntryForKey(WeisungsschluesselList, "13");
             RemoveEntryForKey(WeisungsschluesselList, "14");
+            SetupWeisungschluessel();
 
             // Unlike SetupWeisungschluessel there is no fallback: when W1 matches nothing the
             // selection becomes null and W1 stays unchanged.
