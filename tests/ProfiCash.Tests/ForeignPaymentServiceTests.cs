@@ -98,5 +98,16 @@ namespace ProfiCash.Tests
             Assert.Equal(new long[] { 2 }, foreign.GetAllDueOrders(May(6)).Where(o => o.AufLfd != 1).Select(o => o.AufLfd));
             Assert.Null(foreign.GetByPK(3));
         }
+
+        [Fact]
+        public void ForeignOrdersItem_ShowsTheFeesOfTheChangedFeeCode()
+        {
+            var item = new ProfiCash.ViewModels.ForeignOrdersItemViewModel();
+            item.InitFromModel(new ForeignOrders { AufLfd = 1, AufGebZuL = "0" });
+            Assert.Equal("sha", item.Fees);
+            item.AufGebZuL = "1";
+            Assert.Equal("our", item.Fees);
+            Assert.Equal("01 = zu Lasten Auftraggeber", item.FeesText);
+        }
     }
 }

@@ -57,7 +57,7 @@ namespace ProfiCash.ViewModels
             get
             {
                 // The code is derived once and cached in fees; the null check means a mapped value
-                // is never recomputed while this instance lives. If AufGebZuL is not an integer,
+                // is only recomputed after AufGebZuL changes. If AufGebZuL is not an integer,
                 // fees stays null, so FeesText also returns null.
                 if (fees == null && int.TryParse(this.AufGebZuL, out int status))
                 {
@@ -609,6 +609,10 @@ namespace ProfiCash.ViewModels
                 if (DataStore.Model != null && !object.Equals(DataStore.Model?.AufGebZuL, value))
                 {
                     DataStore.SetData(this, () => DataStore.Model.AufGebZuL, value);
+                    fees = null;
+                    feesText = null;
+                    RaisePropertyChanged(() => Fees);
+                    RaisePropertyChanged(() => FeesText);
                 }
             }
         }
