@@ -181,6 +181,7 @@ namespace ProfiCash.ViewModels.HbciAdmin
                 DLG_119 = new DLG119();
                 DLG_119.Start();
                 DLG_119.Done += DLG_119_Done;
+                KartenleserDialog = new KartenleserViewModel(DLG_119);
             }
             this.ListHbciId = DLG_119.Liste();
             this.SelectedHbciId = ListHbciId.Contains(hbciid) ? hbciid : ListHbciId.FirstOrDefault();
@@ -222,8 +223,8 @@ namespace ProfiCash.ViewModels.HbciAdmin
                 hbciCanSaveCommand = false;
                 canStatusprotokollCommand = true;
                 ListHbciId = DLG_119.DLG_119_LISTBUTTON_HBCI_ID.AsEnumerable;
-                // The card-reader and key-directory view models are created once and reused across
-                // reloads.
+                // The card-reader view model follows each new DLG119 instance; the key-directory
+                // view model is created once and reused across reloads.
                 if (KartenleserDialog == null)
                 {
                     KartenleserDialog = new KartenleserViewModel(DLG_119);
