@@ -255,6 +255,8 @@ namespace ProfiCash.ViewModels.HbciAdmin.NewHbciIdWizzard {
             // The result arrives as one record per line; blank lines are dropped.
             var lines = s.Split(new[] { "\n" }, System.StringSplitOptions.RemoveEmptyEntries);
             ChipcardEntries = new List<ChipcardEntry>();
+            CanImport = false;
+            selectedChipcardEntry = null;
             foreach (var ss in lines)
             {
                 var ce = new ChipcardEntry(ss);

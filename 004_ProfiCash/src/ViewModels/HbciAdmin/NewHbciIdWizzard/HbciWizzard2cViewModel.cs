@@ -144,6 +144,8 @@ namespace ProfiCash.ViewModels.HbciAdmin.NewHbciIdWizzard
             // Empty lines are dropped. For example "a\n\nb\n" gives two entries.
             string[] chipParameter = HbciParameterList.Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
             ChipcardEntries = new List<ChipcardEntry>();
+            CanImport = false;
+            selectedChipcardEntry = null;
             foreach (string s in chipParameter)
             {
                 ChipcardEntry cEntry = new ChipcardEntry(s);
