@@ -119,6 +119,7 @@ namespace ProfiCash.ViewModels.HbciAdmin
         public ICommand BeendenCommand => new DelegateCommand(beenden, () => true);
         public void beenden()
         {
+            SelectedUpdKontoList?.Clear();
             Close();
         }
 
