@@ -243,6 +243,9 @@ namespace ProfiCash.ViewModels
             PeriodSelection.SelectionUpdated += PeriodSelectionViewModel_SelectionUpdated;
             PeriodSelection.StepDayCallback = StepDayCallback;
 
+            historyService.RemoveNotifyListener(GridDataChanged);
+            historyService.AddNotifyListener(GridDataChanged);
+
             Columns.Clear();
 
             var translationService = IoC.Get<ITranslationService>();
@@ -526,8 +529,8 @@ namespace ProfiCash.ViewModels
                     historyService.Delete(itemViewModel.DataStore.Model);
                     // Orders created from a request to pay carry "RTPREQ:<id>" in Zweck14. The id
                     // is parsed from the part after the first colon; a non-numeric or non-positive
-                    // id leaves the request as it is. A null Zweck14 throws here.
-                    if (itemViewModel.Zweck14.StartsWith("RTPREQ:"))
+                    // id leaves the request as it is. A null Zweck14 is skipped.
+                    if (itemViewModel.Zweck14?.StartsWith("RTPREQ:") == true)
                     {
                         var rtpSplit = itemViewModel.Zweck14.Split(':');
                         long.TryParse(rtpSplit[1], out long reqId);
@@ -589,7 +592,7 @@ namespace ProfiCash.ViewModels
                         // Find the corresponding history item and remove it.
                         var vm = ItemViewModels.Where(m => m.LfdNr.Value == oldVm.LfdNr.Value).First();
                         ItemViewModels.Remove(vm);
-                        if (vm.Zweck14.StartsWith("RTPREQ:"))
+                        if (vm.Zweck14?.StartsWith("RTPREQ:") == true)
                         {
                             var rtpSplit = vm.Zweck14.Split(':');
                             long.TryParse(rtpSplit[1], out long reqId);
@@ -635,9 +638,11 @@ namespace ProfiCash.ViewModels
 
         public override void OnClosed()
         {
-            // Removes the listener added in the constructor; the view model is registered as a
+            // Removes the listener added in the constructor and in Init; the view model is registered as a
             // singleton, so without this, notifications would keep reloading a closed view.
             historyService.RemoveNotifyListener(GridDataChanged);
+            IsForSplitEntryCreationMode = false;
+            accountAliasFilter = null;
             base.OnClosed();
         }
 
