@@ -39,9 +39,8 @@ namespace ProfiCash.ViewModels
             {
                 return grpname;
             }
-            // A null Gruppe is not equal to 0, so it goes on to the cast below and throws
-            // InvalidOperationException.
-            if (Gruppe == 0)
+            // A null Gruppe is treated like 0 and gives an empty name.
+            if (Gruppe == null || Gruppe == 0)
             {
                 return grpname = "";
             }
