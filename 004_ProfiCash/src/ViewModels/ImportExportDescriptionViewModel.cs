@@ -660,6 +660,7 @@ namespace ProfiCash.ViewModels
       // later previews keep using it.
       this.ExampleFileName = null;
       this.PreviewData = new List<object>();
+      this.currentItemViewModel = null;
       this.ItemViewModels.Clear();
 
       var currentItems = this.ieDescriptionService.GetAllByType(this.CurrentDescriptionTypeDefinition.Value);
