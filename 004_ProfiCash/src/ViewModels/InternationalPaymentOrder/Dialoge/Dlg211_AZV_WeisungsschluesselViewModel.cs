@@ -195,12 +195,12 @@ namespace ProfiCash.ViewModels.InternationalPaymentOrder.Dialoge
         }
 
         /// <summary>
-        /// Returns the key if allowed, else 0. int.Parse throws on empty or non-numeric text, so
-        /// the edit field must hold a number.
+        /// Returns the key if allowed, else 0. Empty or non-numeric text also gives 0.
         /// </summary>
         private int setDictionarySelectedValue(Dictionary<int, string> dic, string value)
         {
-            int key = int.Parse(value);
+            if (!int.TryParse(value, out int key))
+                return 0;
             if (dic.ContainsKey(key))
                 return key;
             else
