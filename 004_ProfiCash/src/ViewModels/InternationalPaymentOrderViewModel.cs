@@ -756,6 +756,7 @@ namespace ProfiCash.ViewModels
                     WIN_248_EDIT_EMPNAME.Value = MyWizzardModel.CustomerViewModel.DLG_212_EDIT_WIP_NAME.Value;
                     CallBackend(DIALOG_NUMBER, (db, win) => { db.dlg_button(win, 14); });
                     SubmaskenAuslesen();
+                    WIN_248_LISTEDIT_EMPIDNAME.PropertyChanged -= EmpfaengerID_Changed;
                     WIN_248_LISTEDIT_EMPIDNAME.PropertyChanged += EmpfaengerID_Changed;
                     WIN_248_LISTEDIT_EMPIDNAME.SelectedItem = MyWizzardModel.Alias;
                 }
