@@ -593,8 +593,13 @@ namespace ProfiCash.ViewModels
                     return (anzSelectedKontos, null, true);
                 }
 
-                // The alias is the third tab-separated part. A row with exactly two parts gets
-                // past the check above and throws IndexOutOfRangeException here.
+                // The alias is the third tab-separated part. A row with exactly two parts has no
+                // alias and resolves to no account.
+                if (kontoStrTeile.Length < 3)
+                {
+                    return (anzSelectedKontos, null, false);
+                }
+
                 string kuerzel = kontoStrTeile[2];
 
                 // The returned account may be null. SetBookingMode then takes its "no account"
