@@ -164,6 +164,8 @@ namespace ProfiCash.ViewModels
         {
             DialogMode = t;
             JobMessage = "";
+            Kontenauswahl.Columns.Clear();
+            Kontenauswahl.Values.Clear();
             columnsKontenAuswahl();
             verfuegbareEbcsiKonten();
 
@@ -191,8 +193,9 @@ namespace ProfiCash.ViewModels
             // Event verbinden
             Kontenauswahl.CanCreateJobCallback = canCreateJobforIban;
             
-            // The handler is attached on every call. Calling InitFromModel twice adds the columns,
-            // the accounts and this subscription a second time.
+            // The handler is detached first, so calling InitFromModel again keeps a single
+            // subscription.
+            Kontenauswahl.SelectedValues.CollectionChanged-= SelectedValues_CollectionChanged;
             Kontenauswahl.SelectedValues.CollectionChanged+= SelectedValues_CollectionChanged;
             IsEnabledJobView = true;
 
@@ -722,7 +725,7 @@ namespace ProfiCash.ViewModels
 
 
                 var custAccount = getCustomerAccount(rtpOrder.ZAlias, rtpOrder.ZIBAN);
-                var custBic = custAccount.Swift;
+                var custBic = custAccount?.Swift;
                 if (string.IsNullOrEmpty(custBic))
                 {
                     custBic = getBic(rtpOrder.ZBLZ.ToString(), rtpOrder.ZKtoNr.ToString(), rtpOrder.ZIBAN);
@@ -942,8 +945,14 @@ namespace ProfiCash.ViewModels
             // has been written.
             doJobOrder(job);
 
-            // Orders are marked as created before the job update is checked. If that update fails,
-            // the orders still point at the job while this method returns null.
+            // Orders are marked as created only after the job update has succeeded.
+            job.HisNr = 0;
+            var b = jobService.Update(job);
+            if (!b)
+            {
+                return null;
+            }
+
             var orderService = IoC.Get<IRequestToPayService>();
             foreach (var a in rtpOrders)
             {
@@ -952,13 +961,6 @@ namespace ProfiCash.ViewModels
                 a.UpdateZeit = DateTime.Now.ToString("HH:mm:ss");
                 a.JobNr = job.JobNr;
                 orderService.Update(a);
-            }
-
-            job.HisNr = 0;
-            var b = jobService.Update(job);
-            if (!b)
-            {
-                return null;
             }
 
             SepaRtpFileInfo sepaInfoFile = new SepaRtpFileInfo();
@@ -1088,9 +1090,9 @@ namespace ProfiCash.ViewModels
             var x = jobService.Update(job);
             if (!x)
             {
-                // If the update fails, the job is still returned with JobNr set to 0, so the
-                // caller treats it as created.
+                // If the update fails, no job is returned, so the caller treats it as failed.
                 job.JobNr = 0;
+                return null;
             }
 
             return job;
@@ -1110,11 +1112,12 @@ namespace ProfiCash.ViewModels
             rtp.XmlFilename = xmlFile;
             var xSer = new XmlSerializer(typeof(Document_EPC13320_V20_DS01));
             Document_EPC13320_V20_DS01 xmlDoc = null;
-            // The stream is opened before the try, so an IOException from opening a missing file
-            // is thrown to the caller instead of producing rc 1.
-            var fsIn = new FileStream(xmlFile, FileMode.Open);
+            // The stream is opened inside the try, so an IOException from opening a missing file
+            // produces rc 1.
+            FileStream fsIn = null;
             try
             {
+                fsIn = new FileStream(xmlFile, FileMode.Open, FileAccess.Read);
                 xmlDoc = xSer.Deserialize(fsIn) as Document_EPC13320_V20_DS01;
             }
             catch (Exception e)
@@ -1130,7 +1133,7 @@ namespace ProfiCash.ViewModels
                     rtp.Message = "Die Datei beinhaltet keine (gültigen) SEPA-Zahlungsanforderungen.";
                 }
 
-                fsIn.Close();
+                fsIn?.Close();
                 return rtp;
             }
 
