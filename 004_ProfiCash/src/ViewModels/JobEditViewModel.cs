@@ -318,7 +318,7 @@ namespace ProfiCash.ViewModels
       if (DLG_134_EDIT_ART.Value.StartsWith("CU3") || DLG_134_EDIT_ART.Value.StartsWith("CU4"))
       {
         // The list helpers take the selected job text, which must parse as an integer; a
-        // non-numeric selection throws in printVorabliste.
+        // non-numeric selection produces no preview in printVorabliste.
         printVorabliste(DLG_134_EDIT_ART.Value,
           DLG_134_LISTBUTTON_JOB.SelectedItem,
           DLG_134_TEXT_ANWENDER.Value,
@@ -382,23 +382,28 @@ namespace ProfiCash.ViewModels
     #region printing
 
     /// <summary>
-    /// async void: exceptions, including FormatException from int.Parse on jobnr, are not
-    /// observable by the caller. CU3 builds the request-to-pay pre-list, anything else the
+    /// async void: exceptions are not observable by the caller; a jobnr that is not an integer
+    /// opens no preview. CU3 builds the request-to-pay pre-list, anything else the
     /// request-to-pay answer list.
     /// </summary>
     private async void printVorabliste(string art, string jobnr, string user, string bpdname, string file)
     {
       var displayname = string.Empty;
       IDocument document = null;
+      int jobNumber;
+      if (!int.TryParse(jobnr, out jobNumber))
+      {
+        return;
+      }
       if (art.StartsWith("CU3"))   // Vorabliste Zahlungsanforderung
       {
         // The trailing 0 is passed through to createListe unchanged.
-        document = RequestToPayFileHelper.createListe(int.Parse(jobnr), user, bpdname, file, 0);
+        document = RequestToPayFileHelper.createListe(jobNumber, user, bpdname, file, 0);
         displayname = $"Job Nr. {jobnr} Vorabliste Zahlungsanforderung";
       }
       else   // Antwort Zahlungsanforderung
       {
-        document = RequestToPayStatusFileHelper.CreateListe(int.Parse(jobnr), user, bpdname, file);
+        document = RequestToPayStatusFileHelper.CreateListe(jobNumber, user, bpdname, file);
         displayname = $"Job Nr. {jobnr} Antwort Zahlungsanforderung";
       }
 
