@@ -513,6 +513,7 @@ namespace ProfiCash.ViewModels
             {
             }, param: data);
             // Every 5 s a dummy button id is sent so the backend can refresh the list.
+            updateCheckTimer?.Dispose();
             updateCheckTimer = new Timer(CheckUpdate, null, 0, 5000);
 
             JobTransfer = JobAction.START;
@@ -811,7 +812,7 @@ namespace ProfiCash.ViewModels
         /// </summary>
         private async void Unterschrift()
         {
-            var job = DLG_124_LBOX_1.SelectedValues[0];
+            var job = DLG_124_LBOX_1.SelectedValues.FirstOrDefault();
             if (job == null) return;
 
             bool isHBCI = IsJobHBCI(job);
@@ -1116,6 +1117,8 @@ namespace ProfiCash.ViewModels
 
         public override void OnClosed()
         {
+            updateCheckTimer?.Dispose();
+            updateCheckTimer = null;
             base.OnClosed();
         }
 
