@@ -378,8 +378,7 @@ namespace ProfiCash.ViewModels
             edit = true;
             PressBackendButton(WIN_198_PUSHBUTTON_AENDERN.Id);
 
-            // Must run after the edit press, and needs ItemToEdit to be set; on a null ItemToEdit
-            // it throws.
+            // Must run after the edit press; on a null ItemToEdit it does nothing.
             OnStartSaldoChanged();
 
             ReselectOrder();
@@ -430,7 +429,7 @@ namespace ProfiCash.ViewModels
 
         public void OnStartSaldoChanged()
         {
-            if (ItemToEdit.StartSaldoHasChanged)
+            if (ItemToEdit?.StartSaldoHasChanged == true)
             {
                 PressBackendButton(WIN_198_PUSHBUTTON_STARTSALDO.Id);
             }
