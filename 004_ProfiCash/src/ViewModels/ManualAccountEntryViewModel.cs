@@ -345,9 +345,12 @@ namespace ProfiCash.ViewModels
         {
             if (CanBeSaved())
             {
-                // Button 1 is the save button (DLG_156_PUSHBUTTON_SPEI). Its return code is not
-                // checked here.
-                PressBackendButton(1);
+                // Button 1 is the save button (DLG_156_PUSHBUTTON_SPEI). When the backend does not
+                // accept the save, the entry is left as it is and the dialog stays open.
+                if (PressBackendButton(1) <= 0)
+                {
+                    return;
+                }
 
                 // Resetting the amount makes the next entry start from zero when the dialog stays
                 // open for new bookings.
