@@ -54,6 +54,11 @@ namespace ProfiCash.ViewModels
         /// </summary>
         private bool fallBackMode;
 
+        /// <summary>
+        /// Set while a delete runs on the worker thread; tab switches are only stored meanwhile.
+        /// </summary>
+        private bool deleteRunning;
+
         private TriggerDataUpdate triggerDataUpdateMask;
         #endregion
 
@@ -124,11 +129,15 @@ namespace ProfiCash.ViewModels
                 return this.selectedTabId;
             }
 
-            // Every assignment, even of the current value, recreates the backend dialog;
-            // ExecuteOkCommand relies on that to reset the tab after a delete.
+            // Every assignment, even of the current value, recreates the backend dialog unless a
+            // delete is running; ExecuteOkCommand relies on that to reset the tab after a delete.
             set
             {
                 this.Set(ref selectedTabId, value);
+                if (deleteRunning)
+                {
+                    return;
+                }
                 // Tab index 0..5 picks the backend sub-dialog; other values create nothing but are
                 // still stored.
                 switch (value)
@@ -204,7 +213,10 @@ namespace ProfiCash.ViewModels
                 if (dlgIdExists == 0)
                 {
                     fallBackMode = true;
-                    this.SelectedTabId = lastSelectedTabId;
+                    if (lastSelectedTabId != selectedTabId)
+                    {
+                        this.SelectedTabId = lastSelectedTabId;
+                    }
                 }
             }
         }
@@ -220,10 +232,20 @@ namespace ProfiCash.ViewModels
         /// </summary>
         protected override async void ExecuteOkCommand()
         {
-            int result = await Task.Run(() => CallBackend(DLG, (db, win) => { db.dlg_button(win, 1); }));
-            // The tab is read after the await; the bit for that tab is set even when the deletion
+            int deletedTabId = this.SelectedTabId;
+            deleteRunning = true;
+            int result;
+            try
+            {
+                result = await Task.Run(() => CallBackend(DLG, (db, win) => { db.dlg_button(win, 1); }));
+            }
+            finally
+            {
+                deleteRunning = false;
+            }
+            // The tab is read before the await; the bit for that tab is set even when the deletion
             // result is not checked.
-            switch (this.SelectedTabId)
+            switch (deletedTabId)
             {
                 case 0:
                     this.triggerDataUpdateMask |= TriggerDataUpdate.History;
