@@ -114,9 +114,9 @@ namespace ProfiCash.ViewModels
             Close();
         }
         /// <summary>
-        /// Cancel follows the enabled state of the OK caption.
+        /// Cancel is always available, independent of the OK caption.
         /// </summary>
-        protected override bool CanExecuteCancelCommand() => WIN_200_OK.Enabled;
+        protected override bool CanExecuteCancelCommand() => true;
         protected override void ExecuteCancelCommand() => Close();
 
     }
