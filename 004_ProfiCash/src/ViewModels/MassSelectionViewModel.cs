@@ -329,7 +329,7 @@ namespace ProfiCash.ViewModels
         /// </summary>
         public void InitFromDocD115DatPtr(string t)
         {
-            int tmp = int.Parse(t);
+            long tmp = long.Parse(t);
             IntPtr SPtr = new IntPtr(tmp);
             DOC_D115_DAT docData = (DOC_D115_DAT)Marshal.PtrToStructure(SPtr, typeof(DOC_D115_DAT));
 
