@@ -349,8 +349,8 @@ namespace ProfiCash.ViewModels
         }
         
         /// <summary>
-        /// An empty new password is marked valid here so that only the repeat field reports the
-        /// mismatch.
+        /// An empty new password is marked as an error here, and the repeat field is checked as
+        /// well.
         /// </summary>
         public void ValidatePwd()
         {
@@ -367,7 +367,7 @@ namespace ProfiCash.ViewModels
             }
             else
             {
-                Validate("PwdNeu", false, "");
+                Validate("PwdNeu", true, LoginUtil.CORRECT_PWD_MESSAGE);
                 ValidatePwdWdh();
             }
         }
