@@ -82,6 +82,7 @@ namespace ProfiCash.ViewModels
                     if (!Equals(DataStore.Model?.Zweck1, value))
                     {
                         DataStore.SetData(this, () => DataStore.Model.Zweck1, value);
+                        this.purpose = null;
                     }
                 }
             }
@@ -97,6 +98,7 @@ namespace ProfiCash.ViewModels
                     if (!Equals(DataStore.Model?.Zweck2, value))
                     {
                         DataStore.SetData(this, () => DataStore.Model.Zweck2, value);
+                        this.purpose = null;
                     }
                 }
             }
@@ -112,6 +114,7 @@ namespace ProfiCash.ViewModels
                     if (!Equals(DataStore.Model?.Zweck3, value))
                     {
                         DataStore.SetData(this, () => DataStore.Model.Zweck3, value);
+                        this.purpose = null;
                     }
                 }
             }
@@ -127,6 +130,7 @@ namespace ProfiCash.ViewModels
                     if (!Equals(DataStore.Model?.Zweck4, value))
                     {
                         DataStore.SetData(this, () => DataStore.Model.Zweck4, value);
+                        this.purpose = null;
                     }
                 }
             }
@@ -142,6 +146,7 @@ namespace ProfiCash.ViewModels
                     if (!Equals(DataStore.Model?.Zweck5, value))
                     {
                         DataStore.SetData(this, () => DataStore.Model.Zweck5, value);
+                        this.purpose = null;
                     }
                 }
             }
@@ -157,6 +162,7 @@ namespace ProfiCash.ViewModels
                     if (!Equals(DataStore.Model?.Zweck6, value))
                     {
                         DataStore.SetData(this, () => DataStore.Model.Zweck6, value);
+                        this.purpose = null;
                     }
                 }
             }
@@ -172,6 +178,7 @@ namespace ProfiCash.ViewModels
                     if (!Equals(DataStore.Model?.Zweck7, value))
                     {
                         DataStore.SetData(this, () => DataStore.Model.Zweck7, value);
+                        this.purpose = null;
                     }
                 }
             }
@@ -187,6 +194,7 @@ namespace ProfiCash.ViewModels
                     if (!Equals(DataStore.Model?.Zweck8, value))
                     {
                         DataStore.SetData(this, () => DataStore.Model.Zweck8, value);
+                        this.purpose = null;
                     }
                 }
             }
@@ -202,6 +210,7 @@ namespace ProfiCash.ViewModels
                     if (!Equals(DataStore.Model?.Zweck9, value))
                     {
                         DataStore.SetData(this, () => DataStore.Model.Zweck9, value);
+                        this.purpose = null;
                     }
                 }
             }
@@ -217,6 +226,7 @@ namespace ProfiCash.ViewModels
                     if (!Equals(DataStore.Model?.Zweck10, value))
                     {
                         DataStore.SetData(this, () => DataStore.Model.Zweck10, value);
+                        this.purpose = null;
                     }
                 }
             }
@@ -232,6 +242,7 @@ namespace ProfiCash.ViewModels
                     if (!Equals(DataStore.Model?.Zweck11, value))
                     {
                         DataStore.SetData(this, () => DataStore.Model.Zweck11, value);
+                        this.purpose = null;
                     }
                 }
             }
@@ -247,6 +258,7 @@ namespace ProfiCash.ViewModels
                     if (!Equals(DataStore.Model?.Zweck12, value))
                     {
                         DataStore.SetData(this, () => DataStore.Model.Zweck12, value);
+                        this.purpose = null;
                     }
                 }
             }
@@ -262,6 +274,7 @@ namespace ProfiCash.ViewModels
                     if (!Equals(DataStore.Model?.Zweck13, value))
                     {
                         DataStore.SetData(this, () => DataStore.Model.Zweck13, value);
+                        this.purpose = null;
                     }
                 }
             }
@@ -277,6 +290,7 @@ namespace ProfiCash.ViewModels
                     if (!Equals(DataStore.Model?.Zweck14, value))
                     {
                         DataStore.SetData(this, () => DataStore.Model.Zweck14, value);
+                        this.purpose = null;
                     }
                 }
             }
@@ -1259,6 +1273,7 @@ namespace ProfiCash.ViewModels
         public override void InitFromModel(IOrderGroup model)
         {
             base.InitFromModel(model);
+            this.purpose = null;
 
             // Assigning the same number is a no-op because of the guard in OrderGroupId, so this
             // does not reload.
