@@ -1289,9 +1289,8 @@ namespace ProfiCash.ViewModels.PaymentOrder
         }
         protected virtual void OnFaelligChanging(DateTime newValue)
         {
-            // Runs with the default '-', so a user edit of faellig also moves it back one turnus
-            // period when the turnus is periodic.
-            CalcDueDate();
+            // ' ' recomputes only the send date, so a user edit of faellig is kept as entered.
+            CalcDueDate(' ');
         }
 
         public DateTime Beginn
