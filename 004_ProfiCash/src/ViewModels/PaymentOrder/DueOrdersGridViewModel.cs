@@ -483,14 +483,14 @@ namespace ProfiCash.ViewModels.PaymentOrder
                     case CustomSummaryProcess.Calculate:
 
                         // handle debit summary
-                        if ((row.Typ.Contains('L') && item?.Tag as string == "Debit"))
+                        if ((row.Typ != null && row.Typ.Contains('L') && item?.Tag as string == "Debit"))
                         {
                             groupDebitSum += (decimal)e.FieldValue;                        
                         }
                         else
                         {
                             // handle transfer summary
-                            if ((row.Typ.Contains('Ü') || row.Typ.Contains("U")) && item?.Tag as string == "Transfer"){
+                            if (row.Typ != null && (row.Typ.Contains('Ü') || row.Typ.Contains("U")) && item?.Tag as string == "Transfer"){
                                 // As in the total, transfers enter the group sum negated. A group
                                 // with one 80.00 transfer shows -80.00.
                                 groupTransferSum -= (decimal)e.FieldValue;
