@@ -477,7 +477,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
                     case CustomSummaryProcess.Calculate:
                         // Unlike the total branch, a group row with no Typ is not treated as a
                         // debit here.
-                        if (model.Typ.Contains('L'))
+                        if (model.Typ != null && model.Typ.Contains('L'))
                         {
                             // In groups, each summary item adds only rows of its own kind. The
                             // Debit item sums 'L' rows, and the Transfer item subtracts 'Ü'/'U'
@@ -487,7 +487,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
                                 groupDebitSum += (decimal)e.FieldValue;
                             }
                         }
-                        else if (model.Typ.Contains('Ü') || model.Typ.Contains('U'))
+                        else if (model.Typ != null && (model.Typ.Contains('Ü') || model.Typ.Contains('U')))
                         {
                             if (gridSummaryItem?.Tag == "Transfer")
                             {
