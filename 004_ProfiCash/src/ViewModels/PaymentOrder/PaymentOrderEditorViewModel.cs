@@ -824,7 +824,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
          DataStore.Model.EAlias = kid;
          // (bis hierher)
 
-         int? blzValue = SelectedCustomerAccountAndBankViewModel.Blz;
+         int? blzValue = SelectedCustomerAccountAndBankViewModel?.Blz;
          string blz = blzValue.HasValue ? blzValue.Value.ToString() : null;
 			string kto;
          if (SelectedCustomerAccountAndBankViewModel != null)
@@ -2030,6 +2030,8 @@ namespace ProfiCash.ViewModels.PaymentOrder
 						// counts as success without the error message.
 						if (InsertUpdate == 2) // Gescheitert weil Speicher,Status nicht änderbar,Rückabwicklung
 							kustatus = true;
+						else
+							kustatus = false;
 					}
 				}
 
@@ -2056,7 +2058,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
 			ISettingsService settingsService = IoC.Get<ISettingsService>();
 			ISettings settings = settingsService.GetSettingsCurrentUser();
 
-			bool isAuslaendischeIban = EIBAN.StartsWith("DE", StringComparison.OrdinalIgnoreCase) == false;
+			bool isAuslaendischeIban = EIBAN?.StartsWith("DE", StringComparison.OrdinalIgnoreCase) == false;
 			// Reporting is asked for only with the setting on, a non-German IBAN, more than 50,000
 			// and bank_vw not set.
 			bool isMeldewert = Betrag > 50000;
@@ -2700,8 +2702,8 @@ namespace ProfiCash.ViewModels.PaymentOrder
          string blz = "0";
          // These strings are empty when the nullable values are null; then the first branches fail
          // and the account is invalid.
-         string applicantBlz = requestToPay.ABLZ.ToString();
-         string applicantKtoNr = requestToPay.AKtoNr.ToString();
+         string applicantBlz = requestToPay.ZBLZ.ToString();
+         string applicantKtoNr = requestToPay.ZKtoNr.ToString();
 
          if (requestToPay.ZIBAN.StartsWith("DE") && requestToPay.ZIBAN.Length == 22)
          {
