@@ -398,8 +398,8 @@ namespace ProfiCash.ViewModels.PaymentOrder
                         break;
                     case CustomSummaryProcess.Calculate:
 
-                        // Rows with a null Typ are counted as transfers in the grand total, while
-                        // the group branch below has no such fallback.
+                        // Rows with a null Typ are counted as transfers in the grand total, and
+                        // the group branch below does the same.
                         if (row.Typ != null)
                         {
                             // An 'L' in Typ marks a debit and takes precedence, so a Typ that
@@ -458,14 +458,14 @@ namespace ProfiCash.ViewModels.PaymentOrder
                         // Here each row is added only to the sum that matches the current summary
                         // item's Tag, unlike the total branch, which updates both sums on every
                         // pass.
-                        if (row.Typ.Contains('L'))
+                        if (row.Typ != null && row.Typ.Contains('L'))
                         {
                             if (gridItem?.Tag as string == "Debit")
                             {
                                 groupDebitSum += (decimal)e.FieldValue;
                             }
                         }
-                        if ((row.Typ.Contains('Ü') || row.Typ.Contains("U")) && gridItem?.Tag as string == "Transfer")
+                        if ((row.Typ == null || row.Typ.Contains('Ü') || row.Typ.Contains("U")) && gridItem?.Tag as string == "Transfer")
                         {
                             groupTransferSum -= (decimal)e.FieldValue;
                         }
