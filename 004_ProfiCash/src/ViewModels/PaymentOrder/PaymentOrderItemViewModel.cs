@@ -1142,9 +1142,8 @@ public class PaymentOrderItemViewModel:
             return this.grpname;
         }
 
-        // A null Gruppe is not equal to 0, so it skips this branch. The cast on the next service
-        // call then throws InvalidOperationException.
-        if (this.Gruppe == 0)
+        // A null Gruppe is handled the same way as 0, so the cast below never sees null.
+        if (this.Gruppe == null || this.Gruppe == 0)
         {
             // Group 0 is treated as "no group" and caches an empty string without querying the
             // service.
@@ -1217,9 +1216,12 @@ public class PaymentOrderItemViewModel:
                 this.RaisePropertyChanged(() => this.Wiederkehrend);
                 break;
             case nameof(this.EAlias):
+                this.customer = null;
                 this.RaisePropertyChanged(() => this.Name);
+                this.RaisePropertyChanged(() => this.Zusatz);
                 break;
             case nameof(this.TxtSchl):
+                this.orderType = null;
                 this.RaisePropertyChanged(() => this.Typ);
                 break;
         }
@@ -1246,8 +1248,8 @@ public class PaymentOrderItemViewModel:
     {
         get
         {
-            // The customer is looked up once and shared with Zusatz. Later changes to EAlias still
-            // raise PropertyChanged for Name, but the cached customer is returned unchanged.
+            // The customer is looked up once and shared with Zusatz. Later changes to EAlias clear
+            // the cached customer and raise PropertyChanged for Name and Zusatz.
             if (this.customer != null)
             {
                 return this.customer.Name;
@@ -1329,8 +1331,8 @@ public class PaymentOrderItemViewModel:
     {
         get
         {
-            // The order type is resolved once and cached. A change to TxtSchl raises
-            // PropertyChanged for Typ, but the cached text stays until a lookup has returned null.
+            // The order type is resolved once and cached. A change to TxtSchl clears the cached
+            // text and raises PropertyChanged for Typ.
             if (this.orderType == null)
             {
                 var textService = IoC.Get<ITextService>();
