@@ -337,10 +337,10 @@ namespace ProfiCash.ViewModels.PaymentOrder
                 var ns = IoC.Get<INavigationService>();
                 ns.ShowDialog(vm.DisplayName, vm);
 
-                // When the user aborts, "2:" is returned before dlg_destroy, so the native dialog
-                // handle is not destroyed on that path.
+                // When the user aborts, the native dialog handle is destroyed and "2:" is returned.
                 if (vm.AbortSave)
                 {
+                    db.dlg_destroy(hWin);
                     return "2:";
                 }
 
