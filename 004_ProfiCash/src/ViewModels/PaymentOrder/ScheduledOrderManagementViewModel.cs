@@ -173,16 +173,18 @@ namespace ProfiCash.ViewModels.PaymentOrder
 
         /// <summary>
         /// A value typed by the user replaces the selected payee account. The account link is
-        /// cleared so the name no longer belongs to a stored account. A selected account must exist
-        /// before this setter is called.
+        /// cleared so the name no longer belongs to a stored account, if an account is selected.
         /// </summary>
         public string SelectedCustomerName
         {
             get { return selectedCustomerName ?? SelectedCustomerAndAccountViewModel?.Name; }
             set
             {
-                SelectedCustomerAndAccountViewModel.CustomerAccount = null;
-                SelectedCustomerAndAccountViewModel.Name = value;
+                if (SelectedCustomerAndAccountViewModel != null)
+                {
+                    SelectedCustomerAndAccountViewModel.CustomerAccount = null;
+                    SelectedCustomerAndAccountViewModel.Name = value;
+                }
                 Set(ref selectedCustomerName, value);
                 DataStore.SetData(this, () => DataStore.Model.Empname, value);
             }
@@ -193,8 +195,11 @@ namespace ProfiCash.ViewModels.PaymentOrder
             get { return selectedCustomerIban ?? SelectedCustomerAndAccountViewModel?.Iban; }
             set
             {
-                SelectedCustomerAndAccountViewModel.CustomerAccount = null;
-                SelectedCustomerAndAccountViewModel.Iban = value;
+                if (SelectedCustomerAndAccountViewModel != null)
+                {
+                    SelectedCustomerAndAccountViewModel.CustomerAccount = null;
+                    SelectedCustomerAndAccountViewModel.Iban = value;
+                }
                 Set(ref selectedCustomerIban, value);
                 DataStore.SetData(this, () => DataStore.Model.EIBAN, value);
             }
@@ -901,10 +906,10 @@ namespace ProfiCash.ViewModels.PaymentOrder
                 if (DbContext != null)
                 {
                     // use the name as fallback if alias is not present
-                    var alias = SelectedCustomerAndAccountViewModel.Alias;
+                    var alias = SelectedCustomerAndAccountViewModel?.Alias ?? DataStore.Model.EAlias;
                     if (string.IsNullOrEmpty(alias))
                     {
-                        alias = SelectedCustomerAndAccountViewModel.Name;
+                        alias = SelectedCustomerAndAccountViewModel?.Name;
                     }
                     DataStore.Model.EAlias = alias;
 
@@ -979,8 +984,11 @@ namespace ProfiCash.ViewModels.PaymentOrder
                     }
 
                     // restore DataStore data:
-                    DbContext.dbNat.restoreAuftragRecord(DbContext.window);
-                    AbortSave = true;
+                    if (MessageBoxResult.No == choice)
+                    {
+                        DbContext.dbNat.restoreAuftragRecord(DbContext.window);
+                        AbortSave = true;
+                    }
                 }
             }
 
