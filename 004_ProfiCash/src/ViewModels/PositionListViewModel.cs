@@ -105,20 +105,26 @@ namespace ProfiCash.ViewModels
                 // BeginEdit and EndEdit bracket the backend call so the grid takes the table
                 // changes as one batch instead of redrawing per row.
                 grid.BeginEdit();
-                await Task.Run(
-                    () => this.CallBackend(
-                        DLG,
-                        (db, ptr) =>
-                        {
-                        }, "14000"), tks.Token);
-                grid.EndEdit();
+                try
+                {
+                    await Task.Run(
+                        () => this.CallBackend(
+                            DLG,
+                            (db, ptr) =>
+                            {
+                            }, "14000"), tks.Token);
+                }
+                finally
+                {
+                    grid.EndEdit();
+                    this.WIN_200_CHECKBOX_1.Enabled = enabled;
+                }
 
                 this.RaisePropertyChanged(() => this.WIN_200_CUSTOM_TABLE);
 
                 // The checkbox handler is attached only after the first load has finished, so the
                 // initial Checked value set by the backend does not trigger a reload.
                 this.WIN_200_CHECKBOX_1.PropertyChanged += this.Win200Checkbox1OnPropertyChanged;
-                this.WIN_200_CHECKBOX_1.Enabled = enabled;
 
                 // On an empty table nothing is selected; otherwise the first row becomes the only
                 // selection.
@@ -174,25 +180,34 @@ namespace ProfiCash.ViewModels
             // is not certain to run on the UI thread.
             Application.Current.Dispatcher.Invoke(grid.BeginEdit);
 
-            await Task.Run(
-                () => this.CallBackend(
-                    DLG,
-                    (db, win) =>
-                    {
-                        db.dlg_button(win, 13);
-                    }));
+            try
+            {
+                await Task.Run(
+                    () => this.CallBackend(
+                        DLG,
+                        (db, win) =>
+                        {
+                            db.dlg_button(win, 13);
+                        }));
+            }
+            catch (Exception e)
+            {
+                IoC.Get<IMainWindowViewModel>().ShowMessageBoxError(e.Message, Captions.RibbonButton_MandatesCaption);
+            }
+            finally
+            {
+                Application.Current.Dispatcher.Invoke(grid.EndEdit);
 
-            Application.Current.Dispatcher.Invoke(grid.EndEdit);
+                this.ShowLoadingPanel = false;
 
-            this.ShowLoadingPanel = false;
-            
-            this.WIN_200_CHECKBOX_1.Enabled = enabled;
-            // The handler is attached again only after the backend has set the new Checked value,
-            // so the next user click is the next thing it sees.
-            this.WIN_200_CHECKBOX_1.PropertyChanged += this.Win200Checkbox1OnPropertyChanged;
-            this.RaisePropertyChanged(() => this.WIN_200_CUSTOM_TABLE);
+                this.WIN_200_CHECKBOX_1.Enabled = enabled;
+                // The handler is attached again only after the backend has set the new Checked value,
+                // so the next user click is the next thing it sees.
+                this.WIN_200_CHECKBOX_1.PropertyChanged += this.Win200Checkbox1OnPropertyChanged;
+                this.RaisePropertyChanged(() => this.WIN_200_CUSTOM_TABLE);
 
-            this.reloadingData = false;
+                this.reloadingData = false;
+            }
         }
 
         /// <summary>
@@ -224,29 +239,38 @@ namespace ProfiCash.ViewModels
             var grid = this.ServiceContainer.GetService<IGridControlService>();
             Application.Current.Dispatcher.Invoke(grid.BeginEdit);
 
-            await Task.Run(
-                () => this.CallBackend(
-                    DLG,
-                    (db, win) =>
-                    {
-                        // Button id -99 asks the backend to refresh the list without a user
-                        // action.
-                        db.dlg_button(win, -99);
-                    }));
-
-            Application.Current.Dispatcher.Invoke(grid.EndEdit);
-
-            if (selectedIndex >= 0 && selectedIndex < this.WIN_200_CUSTOM_TABLE.Values.Count)
+            try
             {
-                this.WIN_200_CUSTOM_TABLE.SelectedValue = this.WIN_200_CUSTOM_TABLE.Values[selectedIndex];
+                await Task.Run(
+                    () => this.CallBackend(
+                        DLG,
+                        (db, win) =>
+                        {
+                            // Button id -99 asks the backend to refresh the list without a user
+                            // action.
+                            db.dlg_button(win, -99);
+                        }));
             }
+            catch (Exception e)
+            {
+                IoC.Get<IMainWindowViewModel>().ShowMessageBoxError(e.Message, Captions.RibbonButton_MandatesCaption);
+            }
+            finally
+            {
+                Application.Current.Dispatcher.Invoke(grid.EndEdit);
 
-            this.ShowLoadingPanel = false;
+                if (selectedIndex >= 0 && selectedIndex < this.WIN_200_CUSTOM_TABLE.Values.Count)
+                {
+                    this.WIN_200_CUSTOM_TABLE.SelectedValue = this.WIN_200_CUSTOM_TABLE.Values[selectedIndex];
+                }
 
-            this.WIN_200_CHECKBOX_1.Enabled = enabled;
-            this.RaisePropertyChanged(() => this.WIN_200_CUSTOM_TABLE);
+                this.ShowLoadingPanel = false;
 
-            this.reloadingData = false;
+                this.WIN_200_CHECKBOX_1.Enabled = enabled;
+                this.RaisePropertyChanged(() => this.WIN_200_CUSTOM_TABLE);
+
+                this.reloadingData = false;
+            }
         }
 
         /// <summary>
