@@ -167,6 +167,7 @@ namespace ProfiCash.ViewModels
 			RbLadeBetrag2.PropertyChanged += ChargeAmount_PropertyChanged;
 			RbLadeBetrag3.PropertyChanged += ChargeAmount_PropertyChanged;
 			RbLadeBetrag4.PropertyChanged += ChargeAmount_PropertyChanged;
+			RbLadeBetragVar.PropertyChanged += ChargeAmount_PropertyChanged;
 			EditLadeBetragVar.PropertyChanged += ChargeAmount_PropertyChanged;
 
 			// Widget-Daten anfordern - Funktion ist *hier* absichtlich blind / leer!
