@@ -27,6 +27,13 @@ using DevExpress.XtraPrinting.Native;
 
 namespace DevExpress.XtraPrinting
 {
+    /// <summary>Resolutions (dots per inch) of the units that sizes are given in.</summary>
+    public static class GraphicsDpi
+    {
+        public const float HundredthsOfAnInch = 100f;
+        public const float Document = 300f;
+    }
+
     public enum ExportFormat
     {
         Pdf,
@@ -138,7 +145,10 @@ namespace DevExpress.XtraPrinting
         public int AutoFitToPagesWidth { get; set; }
     }
 
-    /// <summary>Page settings: paper, orientation and margins (hundredths of an inch).</summary>
+    /// <summary>
+    /// Page settings: paper, orientation and margins (hundredths of an inch); the F margins and
+    /// the margins and page size of Assign are in document units (three hundredths of an inch).
+    /// </summary>
     public class XtraPageSettingsBase
     {
         public string PrinterName { get; set; }
@@ -149,13 +159,13 @@ namespace DevExpress.XtraPrinting
 
         public Margins Margins { get; set; } = new Margins(100, 100, 100, 100);
 
-        public float TopMarginF => Margins.Top;
+        public float TopMarginF => Margins.Top * 3f;
 
-        public float BottomMarginF => Margins.Bottom;
+        public float BottomMarginF => Margins.Bottom * 3f;
 
-        public float LeftMarginF => Margins.Left;
+        public float LeftMarginF => Margins.Left * 3f;
 
-        public float RightMarginF => Margins.Right;
+        public float RightMarginF => Margins.Right * 3f;
 
         public Rectangle Bounds => new Rectangle(Point.Empty, PaperSize);
 
@@ -174,7 +184,8 @@ namespace DevExpress.XtraPrinting
 
         public void Assign(MarginsF margins, PaperKind paperKind, SizeF pageSize, bool landscape)
         {
-            Margins = new Margins((int)margins.Left, (int)margins.Right, (int)margins.Top, (int)margins.Bottom);
+            Margins = new Margins((int)Math.Round(margins.Left / 3f), (int)Math.Round(margins.Right / 3f),
+                (int)Math.Round(margins.Top / 3f), (int)Math.Round(margins.Bottom / 3f));
             PaperKind = paperKind;
             Landscape = landscape;
         }

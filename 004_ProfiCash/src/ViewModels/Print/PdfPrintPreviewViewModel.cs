@@ -455,7 +455,7 @@ namespace ProfiCash.ViewModels.Print
                     marginsF.Right = model.RightMargin * factor;
                     marginsF.Bottom = model.BottomMargin * factor;
                     marginsF.Left = model.LeftMargin * factor;
-                    TemplatedLink.Margins = TemplatedLink.PrintingSystem.PageSettings.Margins;
+                    TemplatedLink.Margins = new System.Drawing.Printing.Margins((int)(model.LeftMargin * 3.94f), (int)(model.RightMargin * 3.94f), (int)(model.TopMargin * 3.94f), (int)(model.BottomMargin * 3.94f));
                     isChanged = true;
                 }
                 else
@@ -480,9 +480,9 @@ namespace ProfiCash.ViewModels.Print
                     {
                         System.Drawing.Size paperSize = PaperSizeCalculator.CalculatePaperSize(model.PaperKind);
 
-                        // The paper size is converted from 960 units per inch (the unit the size
-                        // is taken to be in) to 200 units per inch before it is assigned.
-                        SizeF size = (SizeF)GraphicsUnitConverter.Convert(paperSize, 960f, 200f);
+                        // The paper size is converted from hundredths of an inch (the unit the
+                        // size is taken to be in) to document units before it is assigned.
+                        SizeF size = (SizeF)GraphicsUnitConverter.Convert(paperSize, GraphicsDpi.HundredthsOfAnInch, GraphicsDpi.Document);
                         TemplatedLink.PrintingSystem.PageSettings.Assign(marginsF, model.PaperKind, size, model.Landscape);
                     }
                     catch { }
@@ -874,8 +874,8 @@ namespace ProfiCash.ViewModels.Print
             var valuesField = enumValuesType.GetField("values", BindingFlags.Public | BindingFlags.Instance);
             var namesField = enumValuesType.GetField("names", BindingFlags.Public | BindingFlags.Instance);
 
-            var valuesArray = (Array)valuesField?.GetValue(enumCacheObject);
-            var namesArray = (string[])namesField?.GetValue(enumCacheObject);
+            var valuesArray = (Array)valuesField?.GetValue(enumValues);
+            var namesArray = (string[])namesField?.GetValue(enumValues);
 
             if (valuesArray == null || namesArray == null)
             {
@@ -892,7 +892,8 @@ namespace ProfiCash.ViewModels.Print
                 valuesList.RemoveAt(index);
                 namesList.RemoveAt(index);
 
-                valuesField.SetValue(enumValues, Array.CreateInstance(primitiveType, valuesList.Count));
+                valuesArray = Array.CreateInstance(primitiveType, valuesList.Count);
+                valuesField.SetValue(enumValues, valuesArray);
                 namesField.SetValue(enumValues, namesList.ToArray());
                 for (int i = 0; i < valuesList.Count; i++)
                 {
@@ -935,8 +936,8 @@ namespace ProfiCash.ViewModels.Print
             var valuesField = enumValuesType.GetField("values", BindingFlags.Public | BindingFlags.Instance);
             var namesField = enumValuesType.GetField("names", BindingFlags.Public | BindingFlags.Instance);
 
-            var valuesArray = (Array)valuesField?.GetValue(enumCacheObject);
-            var namesArray = (string[])namesField?.GetValue(enumCacheObject);
+            var valuesArray = (Array)valuesField?.GetValue(enumValues);
+            var namesArray = (string[])namesField?.GetValue(enumValues);
 
             if (valuesArray == null || namesArray == null)
             {
@@ -953,7 +954,8 @@ namespace ProfiCash.ViewModels.Print
                 valuesList.RemoveAt(index);
                 namesList.RemoveAt(index);
 
-                valuesField.SetValue(enumValues, Array.CreateInstance(primitiveType, valuesList.Count));
+                valuesArray = Array.CreateInstance(primitiveType, valuesList.Count);
+                valuesField.SetValue(enumValues, valuesArray);
                 namesField.SetValue(enumValues, namesList.ToArray());
                 for (int i = 0; i < valuesList.Count; i++)
                 {
