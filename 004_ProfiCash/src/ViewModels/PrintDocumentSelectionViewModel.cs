@@ -258,7 +258,9 @@ namespace ProfiCash.ViewModels
             // docCount is fixed at the start; docNumber counts up to it and feeds the status text.
             docCount = SelectedPrintDocuments.Count;
             docNumber = 0;
-            foreach (var printDocItem in SelectedPrintDocuments)
+            try
+            {
+            foreach (var printDocItem in new List<PrintDocumentItem>(SelectedPrintDocuments))
             {
                 // The stop request is checked between documents only, never in the middle of one.
                 if (stopPrinting)
@@ -303,9 +305,18 @@ namespace ProfiCash.ViewModels
                 }
 
             }
-            isPrinting = false;
-            RaisePropertyChanged(() => CancelCommandLabel);
-            RaisePropertyChanged(() => SelectionMode);
+            }
+            catch (Exception ex)
+            {
+                IoC.Get<IMainWindowViewModel>().ShowMessageBox(ex.Message, Captions.PrintDocumentSelection_Title, MessageBoxButton.OK, MessageBoxImage.Error,
+                     MessageBoxResult.OK);
+            }
+            finally
+            {
+                isPrinting = false;
+                RaisePropertyChanged(() => CancelCommandLabel);
+                RaisePropertyChanged(() => SelectionMode);
+            }
 
             // Final call with page = -1 writes the "(fertig)" or "(gestoppt)" summary line.
             PrintPageCallback();
