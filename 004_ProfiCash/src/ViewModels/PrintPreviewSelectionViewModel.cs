@@ -244,7 +244,9 @@ namespace ProfiCash.ViewModels
 
             docCount = SelectedItems.Count;
             docNumber = 0;
-            foreach (var doc in SelectedItems)
+            try
+            {
+            foreach (var doc in SelectedItems.ToList())
             {
                 // The stop flag is checked only between documents; a document already being
                 // rendered is completed.
@@ -277,10 +279,19 @@ namespace ProfiCash.ViewModels
                 }
             }
 
+            }
+            catch (Exception ex)
+            {
+                IoC.Get<IMainWindowViewModel>().ShowMessageBox(ex.Message, Captions.PrintSelection_Caption, MessageBoxButton.OK, MessageBoxImage.Error,
+                     MessageBoxResult.OK);
+            }
+            finally
+            {
             isPrinting = false;
             RaisePropertyChanged(() => CancelCommandLabel);
             // Calling without arguments writes the final "finished" or "stopped" status line.
             PrintPageCallback();
+            }
         }
 
         protected override bool CanExecutePrintCommand()
