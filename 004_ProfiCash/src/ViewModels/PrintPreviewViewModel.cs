@@ -245,7 +245,8 @@ namespace ProfiCash.ViewModels
 			// attempt, after canClose was set, goes through the normal confirmation.
 			if (!canClose)
 			{
-				DeleteProtocolFile();
+				if (!trimRunning)
+					DeleteProtocolFile();
 				return canClose;
 			}
 
@@ -265,6 +266,8 @@ namespace ProfiCash.ViewModels
 
 
 		private bool canClose = false;
+
+		private bool trimRunning = false;
 
 		private async void DeleteProtocolFile()
 		{
@@ -289,6 +292,7 @@ namespace ProfiCash.ViewModels
 					// Closing stays blocked until the backend call finishes, and then the view
 					// closes itself on the UI thread.
 					canClose = false;
+					trimRunning = true;
 					await Task.Run(() =>
 					{
 						var helper = new BackendHelper(this);
@@ -387,18 +391,18 @@ namespace ProfiCash.ViewModels
 					Log.Info("      Printing " + Title + " on the default printer");
 				}
 
-				// An empty queue name reaches this branch, and the dialog only opens when its
-				// default queue has an empty name.
+				// An empty queue name reaches this branch, and the dialog opens unless direct
+				// printing was requested and its default queue has a name.
 				if (string.IsNullOrEmpty(queueName))
 				{
 					bool? printResult = true;
 					var dialog = new System.Windows.Controls.PrintDialog();
-					if (string.IsNullOrEmpty(dialog.PrintQueue.FullName))
+					if (!directPrintExec || string.IsNullOrEmpty(dialog.PrintQueue.FullName))
 					{
 						printResult = dialog.ShowDialog();
 						// The dialog reopens as long as the user confirms a shared queue that is
-						// not paused.
-						while ((printResult ?? false) && dialog.PrintQueue.IsShared && !dialog.PrintQueue.IsPaused)
+						// paused.
+						while ((printResult ?? false) && dialog.PrintQueue.IsShared && dialog.PrintQueue.IsPaused)
 						{
 							printResult = dialog.ShowDialog();
 						}
