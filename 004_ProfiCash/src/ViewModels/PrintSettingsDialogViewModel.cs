@@ -103,6 +103,7 @@ namespace ProfiCash.ViewModels
                         CurrentItem = new PrinterItem
                         {
                             Name = fromSetting,
+                            FullName = fromSetting,
                             Description = "Drucker ist nicht verfügbar",
                             ServerName = "-"
 
