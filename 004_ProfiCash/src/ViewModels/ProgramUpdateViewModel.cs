@@ -202,6 +202,7 @@ namespace ProfiCash.ViewModels
                         MessageBoxImage.Question, MessageBoxResult.Yes) == MessageBoxResult.Yes)
                     {
                         DownloadOnlineUpdate();
+                        return;
                     }
                     break;
                 case ProgramUpdateStatus.NoUpdate:
