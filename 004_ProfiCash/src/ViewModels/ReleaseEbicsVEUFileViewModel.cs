@@ -107,11 +107,12 @@ namespace ProfiCash.ViewModels
 			}
 
 			// The BLZ text can differ from the dropdown, so the name lookup runs on every property
-			// change of the list, not only SelectedItem. int.Parse throws on an empty or
-			// non-numeric value; only null is skipped.
-			if (WIN_229_TEXT_BLZ.Value != null)
+			// change of the list, not only SelectedItem. A null, empty or non-numeric value is
+			// skipped.
+			int blz;
+			if (int.TryParse(WIN_229_TEXT_BLZ.Value, out blz))
 			{
-				BankName = bankService.GetBankName(int.Parse(WIN_229_TEXT_BLZ.Value));
+				BankName = bankService.GetBankName(blz);
 			}
 		}
 
