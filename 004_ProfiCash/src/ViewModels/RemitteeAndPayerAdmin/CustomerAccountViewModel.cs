@@ -108,6 +108,13 @@ namespace ProfiCash.ViewModels.RemitteeAndPayerAdmin
                     // The dialog result is read after ShowDialog returns; it holds whatever the
                     // last OK or cancel button call stored.
                     result = ((CustomerAccountViewModel)dlg).result;
+                    if (result > 1)
+                    {
+                        CustomerAccountViewModel vm = (CustomerAccountViewModel)dlg;
+                        blz = vm.DLG_112_EDIT_KTO_BLZ.Value;
+                        ktonr = vm.DLG_112_EDIT_KTO_KTONR.Value != null ? vm.EditKtoValueToInt() : "";
+                        iban = vm.DLG_112_EDIT_KTO_IBAN.Value;
+                    }
                 }
                 else
                 {
