@@ -123,9 +123,10 @@ namespace ProfiCash.ViewModels.RemitteeAndPayerAdmin
 						string currentAlias = splittedKeys[0];
 						string oldOrSelectedAlias = null;
 
-						// The alias of the current selection is passed as the old alias, so
-						// refreshItem looks up that row and puts the changed item in its place.
-						// With nothing selected, the old alias is null and the changed item is
+						// The alias of the current selection is passed as the old alias only when
+						// it names the changed customer or no customer any more (renamed to the
+						// changed one), so refreshItem puts the changed item in that row. Otherwise
+						// the old alias is null and the changed item replaces its own row, or is
 						// added when it is not already listed.
 						if (selectedRemitteeAndPayer != null)
 							oldOrSelectedAlias = selectedRemitteeAndPayer.Customer.Alias;
@@ -133,6 +134,9 @@ namespace ProfiCash.ViewModels.RemitteeAndPayerAdmin
 							oldOrSelectedAlias = selectedAccount.Account.Alias;
 						else if (selectedPosition != null)
 							oldOrSelectedAlias = selectedPosition.Position.Alias;
+
+						if (oldOrSelectedAlias != null && oldOrSelectedAlias != currentAlias && customerService.GetByPK(oldOrSelectedAlias) != null)
+							oldOrSelectedAlias = null;
 
 						refreshItem(currentAlias, oldOrSelectedAlias);
 					}
@@ -179,12 +183,11 @@ namespace ProfiCash.ViewModels.RemitteeAndPayerAdmin
 			get { return selectedAccount; }
 			set
 			{
-				// Setting an account clears only the position and keeps SelectedRemitteeAndPayer.
-				// RecalculateActions still ends on the account state, because its account block
-				// runs after the payee block.
+				// Setting an account clears the payee and the position.
 				if (value != null)
 				{
 					selectedPosition = null;
+					selectedRemitteeAndPayer = null;
 				}
 				this.Set(ref selectedAccount, value);
 				RecalculateActions();
