@@ -885,9 +885,9 @@ namespace ProfiCash.ViewModels
                     xmlDoc.CdtrPmtActvtnReq.PmtInf[i].CdtTrfTx[0].NclsdFile[0].Nm = rtpOrder.Belegname;
 
 
-                    // Substring(1) drops the dot. A path with no extension yields an empty string,
+                    // TrimStart drops the dot. A path with no extension yields an empty string,
                     // and then no format is set.
-                    var ext = Path.GetExtension(rtpOrder.Belegpath)?.Substring(1);
+                    var ext = Path.GetExtension(rtpOrder.Belegpath)?.TrimStart('.');
                     if (!string.IsNullOrEmpty(ext))
                     {
                         var docf = "";

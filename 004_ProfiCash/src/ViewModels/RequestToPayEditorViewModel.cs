@@ -652,14 +652,14 @@ namespace ProfiCash.ViewModels
                 }
             }
 
-            // This expects a selected payer entry; typing in the ID or name field creates one.
-            string aliasString = SelectedCustomerAndAccountViewModel.Alias;
-            string nameString = SelectedCustomerAndAccountViewModel.Name;
+            // The selected payer entry is used; without one, the values set by validation are used.
+            string aliasString = SelectedCustomerAndAccountViewModel?.Alias ?? DataStore.Model.ZAlias;
+            string nameString = SelectedCustomerAndAccountViewModel?.Name ?? ZName;
 
             // A payer without an ID is saved under its name as the alias.
             if (string.IsNullOrEmpty(aliasString))
             {
-                aliasString = SelectedCustomerAndAccountViewModel.Name;
+                aliasString = nameString;
             }
 
             // SaveKundeKonto reads ZAlias and ZName, so they must be set before it runs. The alias
@@ -1068,8 +1068,8 @@ namespace ProfiCash.ViewModels
 
             if (!string.IsNullOrEmpty(fileName))
             {
-                // Substring(1) removes the leading dot of the extension.
-                var filetype = Path.GetExtension(fileName)?.Substring(1);
+                // TrimStart removes the leading dot of the extension.
+                var filetype = Path.GetExtension(fileName)?.TrimStart('.');
                 var valid = false;
                 if (!string.IsNullOrEmpty(filetype))
                 {
@@ -1214,7 +1214,7 @@ namespace ProfiCash.ViewModels
                         // A German IBAN has 22 characters: "DE", two check digits, an 8-digit bank
                         // code (index 4–11) and a 10-digit account number (index 12 on). If a part
                         // does not parse, TryParse leaves it at 0.
-                        if (ktoToSave.IBAN.StartsWith("DE") && ktoToSave.IBAN.Length == 22)
+                        if (ktoToSave.IBAN != null && ktoToSave.IBAN.StartsWith("DE") && ktoToSave.IBAN.Length == 22)
                         {
                             var bankNrStr = ktoToSave.IBAN.Substring(4, 8);
                             var backAccountNrStr = ktoToSave.IBAN.Substring(12);
@@ -1239,15 +1239,15 @@ namespace ProfiCash.ViewModels
                     // The account is marked IBAN_ok only after the duplicate check has passed.
                     ktoToSave.IBAN_ok = true;
                     ktoToSave.Swift = ZBIC;
-                    ktoToSave.ISOLKZ = ktoToSave.IBAN.Substring(0, 2);
+                    ktoToSave.ISOLKZ = ktoToSave.IBAN?.Length >= 2 ? ktoToSave.IBAN.Substring(0, 2) : null;
                     // Monaco IBANs are stored with the country code FR.
                     if (ktoToSave.ISOLKZ == "MC")
                     {
                         ktoToSave.ISOLKZ = "FR";
                     }
-                    // Only German accounts keep a bank code and account number; all others store 0
-                    // for both.
-                    if (ktoToSave.ISOLKZ != "DE")
+                    // Only German accounts and accounts without an IBAN keep a bank code and account
+                    // number; all others store 0 for both.
+                    if (ktoToSave.ISOLKZ != null && ktoToSave.ISOLKZ != "DE")
                     {
                         ktoToSave.BLZ = 0;
                         ktoToSave.KtoNr = 0;

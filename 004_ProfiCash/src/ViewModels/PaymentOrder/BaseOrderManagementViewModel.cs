@@ -607,7 +607,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
                         // A German IBAN has 22 characters: "DE", two check digits, an 8-digit BLZ
                         // at index 4 and a 10-digit account number at index 12. These fill BLZ and
                         // account number and are shown back in the editor.
-                        if (IAccount.IBAN.StartsWith("DE") && IAccount.IBAN.Length == 22)
+                        if (IAccount.IBAN != null && IAccount.IBAN.StartsWith("DE") && IAccount.IBAN.Length == 22)
                         {
                             string sblz = IAccount.IBAN.Substring(4, 8);
                             string sktono = IAccount.IBAN.Substring(12);
@@ -634,15 +634,15 @@ namespace ProfiCash.ViewModels.PaymentOrder
 
                     // The country code is taken from the IBAN prefix, with "MC" stored as "FR".
                     // Non-German accounts keep no BLZ or account number, so only the IBAN
-                    // identifies them.
-                    IAccount.ISOLKZ = IAccount.IBAN.Substring(0, 2);
+                    // identifies them; an account without an IBAN keeps both.
+                    IAccount.ISOLKZ = IAccount.IBAN?.Length >= 2 ? IAccount.IBAN.Substring(0, 2) : null;
 
                     if (IAccount.ISOLKZ == "MC")
                     {
                         IAccount.ISOLKZ = "FR";
                     }
 
-                    if (IAccount.ISOLKZ != "DE")
+                    if (IAccount.ISOLKZ != null && IAccount.ISOLKZ != "DE")
                     {
                         IAccount.BLZ = 0;
                         IAccount.KtoNr = 0;
