@@ -181,7 +181,10 @@ namespace ProfiCash.ViewModels
                     case CustomSummaryProcess.Calculate:
                         // The field value is cast to decimal, so the summary column must hold
                         // decimal values.
-                        debitSum += (decimal)e.FieldValue;
+                        if (Equals("Transfer", si?.Tag))
+                            transferSum += (decimal)e.FieldValue;
+                        else
+                            debitSum += (decimal)e.FieldValue;
                         break;
                     case CustomSummaryProcess.Finalize:
                         switch (si.Tag)
@@ -206,7 +209,10 @@ namespace ProfiCash.ViewModels
                         groupDebitSum = 0;
                         break;
                     case CustomSummaryProcess.Calculate:
-                        groupDebitSum += (decimal)e.FieldValue;
+                        if (Equals("Transfer", si?.Tag))
+                            groupTransferSum += (decimal)e.FieldValue;
+                        else
+                            groupDebitSum += (decimal)e.FieldValue;
                         break;
                     case CustomSummaryProcess.Finalize:
                         // A summary whose tag is neither Debit nor Transfer gets no total value.
