@@ -438,8 +438,8 @@ namespace ProfiCash.ViewModels.TransactionVolume
 
         public override string ToString()
         {
-            // BetragVZ.Value throws when no amount is set.
-            return Info + " " + Kategorie + " " + UKategorie + " " + BetragVZ.Value.ToString(FormatStrings.AmountMask) + " " + WKZ;
+            // A missing amount is shown as empty text.
+            return Info + " " + Kategorie + " " + UKategorie + " " + BetragVZ?.ToString(FormatStrings.AmountMask) + " " + WKZ;
         }
 
         #endregion public methods
