@@ -1181,7 +1181,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
                 // if this was not an existing history in DB, all this fields are null!
                 historyItem.UmsBuDat = this.SelectedItemViewModel.BuDat.Value;
                 historyItem.UmsLfdnr = this.SelectedItemViewModel.lfdnr.Value;
-                historyItem.UmsZeit = this.SelectedItemViewModel.Zeit.Value;
+                historyItem.UmsZeit = this.SelectedItemViewModel.Zeit.GetValueOrDefault();
 
                 // Each split and its history entry are saved per pass; on the first failure the
                 // loop stops, leaving the entries saved so far in the database, and no change
