@@ -380,6 +380,7 @@ namespace ProfiCash.ViewModels.User
 			while (DLG_120_LBOX_VERBOTEN.Values.Count > 0)
 			{
 				var row = DLG_120_LBOX_VERBOTEN.Values[0];
+				DLG_120_LBOX_VERBOTEN.SelectedValues.Clear();
 				DLG_120_LBOX_VERBOTEN.SelectedValues.Add(row);
 				DoRow2Click();
 				DoAddAccount();
@@ -414,6 +415,7 @@ namespace ProfiCash.ViewModels.User
 			while (DLG_120_LBOX_ERLAUBT.Values.Count > 0)
 			{
 				var row = DLG_120_LBOX_ERLAUBT.Values[0];
+				DLG_120_LBOX_ERLAUBT.SelectedValues.Clear();
 				DLG_120_LBOX_ERLAUBT.SelectedValues.Add(row);
 				DoRow1Click();
 				DoRemoveAccount();
