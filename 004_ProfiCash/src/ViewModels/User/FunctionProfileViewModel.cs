@@ -608,13 +608,15 @@ namespace ProfiCash.ViewModels.User
             }
 
             // If the record still cannot be found after saving, the screen reloads fully so the
-            // menus pick up the new access records; otherwise only the name lists are refreshed.
+            // menus pick up the new access records; otherwise the menu tree is rebuilt from the
+            // stored records and the name lists are refreshed.
             if (getUser(userId) == null)
             {
                 LoadData(userId, type);
             }
             else
             {
+                BuildMenuTree(userId, type);
                 FillProfileBox(user);
                 FillTemplateBox(type);
             }
@@ -790,6 +792,7 @@ namespace ProfiCash.ViewModels.User
                     Userlist.AddRange(userService.GetUsers(currentUser.FrmNr));
                     CurrentUser = Userlist.FirstOrDefault();
                     UserId = CurrentUser?.UserValue;
+                    BuildMenuTree(UserId, Type);
                     FillTemplateBox(AccessType.UserDefinition);
                 }
                 RaisePropertyChanged(() => Pages);
@@ -958,6 +961,8 @@ namespace ProfiCash.ViewModels.User
             if (SaveData(UserId, Type))
             {
                 IsMenuprofilEditable = true;
+                splitErlaubtOrg = splitErlaubt;
+                IsDirty = false;
             }
         }
 
