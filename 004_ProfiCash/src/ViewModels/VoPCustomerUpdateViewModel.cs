@@ -70,9 +70,10 @@ namespace ProfiCash.ViewModels
         /// </summary>
         private void FillVopNameList(List<VopName> vopNameList)
         {
-            // Columns are appended without clearing, so each call adds another set of three
-            // columns.
+            // Columns and rows are cleared first, so each call shows one set of three columns.
             var columns = this.VopNameList.Columns;
+            columns.Clear();
+            this.VopNameList.Values.Clear();
             columns.Add(new ColumnInfo { MinWidth = 200, FieldName = "IBAN", Header = Common.Resources.Captions.VoP_CustomerUpdate_IBAN });
             columns.Add(new ColumnInfo { MinWidth = 300, FieldName = "OrderName", Header = Common.Resources.Captions.VoP_CustomerUpdate_OrderName });
             columns.Add(new ColumnInfo { MinWidth = 300, FieldName = "ActualName", Header = Common.Resources.Captions.VoP_CustomerUpdate_ActualName });
@@ -128,9 +129,8 @@ namespace ProfiCash.ViewModels
                     }
                 }
 
-                // The error message is shown only when no update happened and the company does not
-                // use the customer ID, so failures with customer ID on stay silent.
-                if (!updated && !company.KundenID)
+                // The error message is shown whenever no update happened.
+                if (!updated)
                 {
                     doUpateErroMesg(vopName);
                     vopName.Alias = null;
