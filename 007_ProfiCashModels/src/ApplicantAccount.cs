@@ -89,12 +89,12 @@ namespace ProfiCash.Models
         }
 
         /// <summary>
-        /// Throws NullReferenceException when Alias is null. Set Alias before putting an account in
-        /// a hashed collection.
+        /// A null Alias gives a hash code of zero. Set Alias before putting an account in a hashed
+        /// collection.
         /// </summary>
         public override int GetHashCode()
         {
-            return getPK(this).GetHashCode();
+            return getPK(this)?.GetHashCode() ?? 0;
         }
     }
 }

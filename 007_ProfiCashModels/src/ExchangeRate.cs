@@ -31,12 +31,11 @@ namespace ProfiCash.Models
             return object.Equals(getPK(this), getPK((IExchangeRate)obj));
         }
         /// <summary>
-        /// A null KurFremd makes GetHashCode throw NullReferenceException, while Equals treats two
-        /// null keys as equal.
+        /// A null KurFremd gives a hash code of zero, as Equals treats two null keys as equal.
         /// </summary>
         public override int GetHashCode()
         {
-            return getPK(this).GetHashCode();
+            return getPK(this)?.GetHashCode() ?? 0;
         }
     }
 }

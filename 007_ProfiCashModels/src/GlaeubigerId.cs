@@ -33,11 +33,11 @@ namespace ProfiCash.Models
         }
 
         /// <summary>
-        /// Throws NullReferenceException when SEPA_LS_ID is null.
+        /// A null SEPA_LS_ID gives a hash code of zero.
         /// </summary>
         public override int GetHashCode()
         {
-            return getPK(this).GetHashCode();
+            return getPK(this)?.GetHashCode() ?? 0;
         }
     }
 }

@@ -31,8 +31,8 @@ namespace ProfiCash.Models
 
         public override int GetHashCode()
         {
-            // Throws NullReferenceException when GRUNDTXT is null.
-            return getPK(this).GetHashCode();
+            // A null GRUNDTXT gives a hash code of zero.
+            return getPK(this)?.GetHashCode() ?? 0;
         }
     }
 }

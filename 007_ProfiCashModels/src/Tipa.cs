@@ -43,8 +43,8 @@ namespace ProfiCash.Models
 
         public override int GetHashCode()
         {
-            // Throws NullReferenceException when LKZ is null.
-            return getPK(this).GetHashCode();
+            // A null LKZ gives a hash code of zero.
+            return getPK(this)?.GetHashCode() ?? 0;
         }
     }
 }

@@ -46,7 +46,7 @@ namespace ProfiCash.Models
         /// </summary>
         public override int GetHashCode()
         {
-            return getPK(this).GetHashCode();
+            return getPK(this)?.GetHashCode() ?? 0;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -207,6 +208,15 @@ namespace ProfiCash.Tests
 
             Assert.Equal("Miete", text.ValueToMaxLength("Mieteingang"));
             Assert.Equal(1234.5m, text.ValueToMaxLength(1234.5m));
+        }
+
+        [Fact]
+        public void ModelsWithoutKey_AreOneEntryInAHashSet()
+        {
+            Assert.Single(new HashSet<object> { new Models.Currency(), new Models.Currency() });
+            Assert.Single(new HashSet<object> { new Models.Customer(), new Models.Customer() });
+            Assert.Single(new HashSet<object> { new Models.ForeignCustomer(), new Models.ForeignCustomer() });
+            Assert.Single(new HashSet<object> { new Models.Note(), new Models.Note() });
         }
     }
 }
