@@ -47,7 +47,8 @@ namespace ProfiCash.Models
         /// </summary>
         public override int GetHashCode()
         {
-            return getPK(this).GetHashCode();
+            String pk = getPK(this);
+            return pk == null ? 0 : pk.GetHashCode();
         }
     }
 }
