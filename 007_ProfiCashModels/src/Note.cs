@@ -26,11 +26,11 @@ namespace ProfiCash.Models
             return object.Equals(getPK(this), getPK((INote)obj));
         }
         /// <summary>
-        /// A null Info makes GetHashCode throw NullReferenceException.
+        /// A null Info gives a hash code of zero.
         /// </summary>
         public override int GetHashCode()
         {
-            return getPK(this).GetHashCode();
+            return getPK(this) == null ? 0 : getPK(this).GetHashCode();
         }
     }
 }
