@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using ProfiCash.Common;
+using ProfiCash.Common.Collections;
 using ProfiCash.Common.Extensions;
 using Xunit;
 
@@ -89,6 +92,28 @@ namespace ProfiCash.Tests
             Assert.Equal("Müller", buffer.AsString());
             Assert.Equal("abc", new byte[] { 97, 98, 99 }.AsString());
             Assert.Equal(new byte[] { 0 }, ((string)null).AsCString());
+        }
+
+        private class Item : INotifyPropertyChanged
+        {
+            public event PropertyChangedEventHandler PropertyChanged;
+
+            public void Change() => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Value"));
+        }
+
+        [Fact]
+        public void TrulyObservableCollection_ReportsChangesOfTheItemsItHolds()
+        {
+            var item = new Item();
+            var items = new TrulyObservableCollection<Item>(new[] { item });
+            var changed = new List<Item>();
+            items.ItemChanged += (sender, e) => changed.Add(e.ChangedItem);
+
+            item.Change();
+            items.Clear();
+            item.Change();
+
+            Assert.Equal(new[] { item }, changed);
         }
     }
 }

@@ -41,7 +41,12 @@ namespace ProfiCash.Common.Collections
         public TrulyObservableCollection(IEnumerable<T> Items) : base(Items)
         {
             // The base constructor copies Items before this subscription exists, so those items
-            // raise no CollectionChanged here and get no handler from it.
+            // raise no CollectionChanged here and get no handler from it; they are hooked directly.
+            foreach (INotifyPropertyChanged item in this)
+            {
+                item.PropertyChanged += ItemPropertyChanged;
+            }
+
             CollectionChanged += FullObservableCollectionCollectionChanged;
         }
 
@@ -82,6 +87,19 @@ namespace ProfiCash.Common.Collections
                     item.PropertyChanged -= ItemPropertyChanged;
                 }
             }
+        }
+
+        /// <summary>
+        /// Clears the items and detaches their PropertyChanged handlers.
+        /// </summary>
+        protected override void ClearItems()
+        {
+            foreach (INotifyPropertyChanged item in this)
+            {
+                item.PropertyChanged -= ItemPropertyChanged;
+            }
+
+            base.ClearItems();
         }
 
         /// <summary>
