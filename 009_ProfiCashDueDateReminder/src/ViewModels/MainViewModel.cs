@@ -179,6 +179,9 @@ namespace ProfiCash.DueDateReminder.ViewModels
                     // in 5-12, type id in 13 and marker in 14, so a line needs at least 15
                     // characters. The company field must be numeric for Int32.Parse; "00042"
                     // becomes 42.
+                    if (line.Length < CompanyLength + DateLength + IdLength + MarkLength)
+                        continue;
+
                     string companyNo = line.Substring(0, CompanyLength);
                     string dateString = line.Substring(CompanyLength, DateLength);
                     string itemId = line.Substring(CompanyLength + DateLength, IdLength);
