@@ -42,9 +42,8 @@ namespace ProfiCash.Services
 
         public IApplicantAccount GetByAlias(string alias)
         {
-            // Looks up through index 2 with the alias-only key; GetByPK uses index 1 with the same
-            // key.
-            var result = DatabaseConnector.OpenCursor(Ident, 2, 1, 0, false, new IdxFko1(alias), QueryOperator.Equal)
+            // Looks up through index 1 with the alias-only key, as GetByPK does.
+            var result = DatabaseConnector.OpenCursor(Ident, 1, 1, 0, false, new IdxFko1(alias), QueryOperator.Equal)
                                         .Select(FromCursor)
                                         .SingleOrDefault();
             // The alias is compared again after the index lookup, so a match that the index
