@@ -50,10 +50,11 @@ namespace ProfiCash.Services
                         var preseed = c.GetLong(35002);
                         var ebicsVersion = c.GetInt(35020);
 
-                        // A row is kept only if user and medium are non-blank and field 35002
-                        // reads 0.
+                        // A row is kept only if user and medium are non-blank, field 35002
+                        // reads 0 and its version (35020) is in the list.
                         if (!string.IsNullOrWhiteSpace(user)
                             && preseed == 0
+                            && ebicsVersions.Contains(ebicsVersion)
                             && !string.IsNullOrWhiteSpace(medium))
                         {
                             l.Add(this.FromCursor(c));
