@@ -203,14 +203,14 @@ namespace ProfiCash.Services
                         }
                     }
                     // The requested subcategory is not stored yet; it is inserted at position 1,
-                    // right after the placeholder when one is present. Insert throws if Children
-                    // is empty at that point.
+                    // right after the placeholder when one is present, or first if Children is
+                    // empty at that point.
                     if (category.Kategorie.Equals(categorie) && !isNewUCatAdded)
                     {
                         if (subcategorie?.Length > 0)
                         {
                             category.UKategorie = subcategorie;
-                            category.Children.Insert(1, subcategorie);
+                            category.Children.Insert(Math.Min(1, category.Children.Count), subcategorie);
                         }
                     }
                     yield return category;
