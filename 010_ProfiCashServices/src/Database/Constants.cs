@@ -533,15 +533,14 @@ namespace ProfiCash.Services.Database
         public const Int32 JobMax      = 67;
 
         /// <summary>
-        /// MenUser, MenArt and MenMenue are built from MenIdent (34000..34002). MenX is written as
-        /// a plain literal rather than from MenIdent, so it does not follow the Ident + Max pattern
-        /// of the other groups.
+        /// MenUser, MenArt and MenMenue are built from MenIdent (34000..34002). MenX = 34003 closes
+        /// the range and follows the Ident + Max pattern of the other groups.
         /// </summary>
         public const Int32 MenIdent    = 34000;
         public const Int32 MenUser     = MenIdent + 0; 
         public const Int32 MenArt      = MenIdent + 1; 
         public const Int32 MenMenue    = MenIdent + 2; 
-        public const Int32 MenX        = 33003; 
+        public const Int32 MenX        = MenIdent + 3; 
         public const Int32 MenMax      = 3;
 
         /// <summary>
