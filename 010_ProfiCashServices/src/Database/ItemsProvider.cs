@@ -64,6 +64,11 @@ namespace ProfiCash.Services.Database
 
         private void BackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                return;
+            }
+
             var result = (object[])e.Result;
             // after loading finished -> keep filled page as new page
 
