@@ -71,9 +71,8 @@ namespace ProfiCash.Services
                             bool b = true;
                             // Header section: ends after the PIN/TAN marker or the first
                             // unrecognised non-empty line, which is taken as the first business
-                            // transaction. The line read for the failed loop test is discarded
-                            // once b is false.
-                            while ((line = sr.ReadLine()) != null && b)
+                            // transaction. No further line is read here once b is false.
+                            while (b && (line = sr.ReadLine()) != null)
                             {
                                 if (line.StartsWith("Unterstützte HBCI Version"))
                                 {
