@@ -49,8 +49,8 @@ namespace ProfiCash.Services
                         if ((line = sr.ReadLine()) != null)
                         {
                             // The header line must contain ", BLZ "; otherwise word[1] throws
-                            // IndexOutOfRangeException, which the IOException handler does not
-                            // catch.
+                            // IndexOutOfRangeException, which the outer handler turns into a null
+                            // result.
                             string[] word = line.Split(new string[] { ", BLZ " }, StringSplitOptions.None);
                             result.BLZ = word[1];
                             word = word[0].Split(new string[] { ") für " }, StringSplitOptions.None);
@@ -235,9 +235,9 @@ namespace ProfiCash.Services
                     result.Name = "Zu diesem Kreditinstitut sind noch keine HBCI-Bankparameter vorhanden.";
                 }
             }
-            catch (IOException)
+            catch (Exception ex) when (ex is IOException || ex is IndexOutOfRangeException)
             {
-                // Only I/O failures produce null; parse failures propagate to the caller.
+                // An I/O failure or an unreadable line produces null rather than a partial result.
                 return null;
             }
             return result;

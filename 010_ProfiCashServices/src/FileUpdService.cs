@@ -70,8 +70,8 @@ namespace ProfiCash.Services
                         if ((line = sr.ReadLine()) != null)
                         {
                             // The header line must contain ", HBCI-Benutzerkennung "; if it does
-                            // not, tmp[1] throws IndexOutOfRangeException, which the IOException
-                            // handler does not catch.
+                            // not, tmp[1] throws IndexOutOfRangeException, which the outer
+                            // handler turns into a null result.
                             var tmp = line.Split(new string[] { ", HBCI-Benutzerkennung " }, StringSplitOptions.None);
                             updFile.Benutzerkennung = tmp[1];
                             tmp = tmp[0].Split(new string[] { ") für " }, StringSplitOptions.None);
@@ -228,10 +228,10 @@ namespace ProfiCash.Services
                 }
             }
             catch
-            (IOException)
+            (Exception ex) when (ex is IOException || ex is IndexOutOfRangeException)
             {
-                // An I/O failure returns null rather than a partial result, so callers must handle
-                // null.
+                // An I/O failure or an unreadable header returns null rather than a partial result,
+                // so callers must handle null.
                 return null;
             }
 
