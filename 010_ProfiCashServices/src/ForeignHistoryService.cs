@@ -353,9 +353,9 @@ public class ForeignHistoryService : Service, IForeignHistoryService
 			{
 				if (historyTable == null) return null;
 
-				// The cursor is opened on index 1, but the seeks below use an IdxAhis7 key built
-				// for index 7.
-				var historyCursor = historyTable.OpenCursor(1);
+				// The cursor is opened on index 7, matching the IdxAhis7 key used by the seeks
+				// below.
+				var historyCursor = historyTable.OpenCursor(7);
 				if (forward)
 				{
 					if (historyCursor.IdxGreaterOrEqual(new ForeignHistoryService.IdxAhis7(currentDate, 0)))
