@@ -640,7 +640,7 @@ namespace ProfiCash.Services
                         return null;
                     }
 
-                    ICursor c = historyTable.OpenCursor((int)History.Ix.LfdNr);
+                    ICursor c = historyTable.OpenCursor((int)History.Ix.Faellig);
                     if (forward == true)
                     {
                         if (c.IdxGreaterOrEqual(new IdxHis4(currentDate, 0)) == true)
