@@ -57,6 +57,15 @@ namespace ProfiCash.Tests
         }
 
         [Fact]
+        public void PaymentOrderService_FindsAPayeesOrderOnALaterAccount()
+        {
+            var orders = Get<IPaymentOrderService>();
+            Assert.True(orders.Update(Order(20, "GIRO", "MAIER", new DateTime(2024, 5, 2))));
+            Assert.True(orders.Update(Order(30, "FEST", "MAIER", new DateTime(2024, 5, 3))));
+            Assert.Equal(new long[] { 30 }, orders.GetByCustomerAccountPosition("MAIER", "10010000", "30", "DE30", "", "").Select(o => o.LfdNr));
+        }
+
+        [Fact]
         public void MassOrderService_ListsEachPayeesFirstAccount_AndForDebitsOnlyThoseWithAMandate()
         {
             foreach (var alias in new[] { "ZORN", "MAIER", "OHNE" })

@@ -609,32 +609,34 @@ namespace ProfiCash.Services.PaymentOrder
                     do
                     {
                         rec = FromCursor(cursor);
-                        // The scan stops at the first record that fails any criterion, instead of
-                        // skipping it.
+                        // The scan stops at the first record with another payee alias. Records
+                        // that fail any other criterion are skipped.
                         if (rec.EAlias != alias)
                             break;
 
                         // more criterias
+                        bool match = true;
                         if (blz != "")
                             if (rec.EBLZ.ToString() != blz)
-                                break;
+                                match = false;
 
                         if (konto != "")
                             if (rec.EKtoNr.ToString() != konto)
-                                break;
+                                match = false;
 
                         if (iban != "")
                             if (rec.EIBAN != iban)
-                                break;
+                                match = false;
 
                         if (referenz != "")
                             if (rec.Ref_Mandat != referenz)
-                                break;
+                                match = false;
                         if (datum != "")
                             if (rec.Dat_Mandat.ToString("yyyyMMdd") != datum)
-                                break;
+                                match = false;
 
-                        yield return rec;
+                        if (match)
+                            yield return rec;
                         ok = cursor.Next();
                     } while (ok && rec.EAlias == alias);
                 }
