@@ -352,10 +352,9 @@ namespace ProfiCash.Services
             long orderNr = 0; // orderNr ist die neue Nummer, die von bnp mittel des Referenz RTPREQxxxxxxxxxx zurückgeliefert werden kann
             long histNr = 0; // histNr ist die Nummer, die von PC erzeugt wird
 
-            // An unknown action leaves rtpMethod at its default, the first member RTPREQCRT, not
-            // at the default branch. So an unrecognised command is treated as a request creation
-            // and assigns a new number to rtp.
-            Enum.TryParse(action, out rtpUpdateCmds rtpMethod);
+            // An unknown action returns false without touching rtp or the database.
+            if (!Enum.TryParse(action, out rtpUpdateCmds rtpMethod))
+                return false;
             switch (rtpMethod)
             {
                 // RTPREQCRT -> Zahlungsanforderung erstellen -> Lokal Status -Nachricht erstellen- JobNr=0
@@ -364,9 +363,9 @@ namespace ProfiCash.Services
                 // JOBRSPCRT -> Nachricht erstellt -> Lokal Status -Nachricht senden- RemoteId JobNr=!0
                 case rtpUpdateCmds.JOBRSPCRT: int.TryParse(tokens[1], out jobNr); rtp = JOBRSPCRT(rtp, jobNr); break;
                 // JOBRSPSND -> Nachricht gesendet -> Lokal Status -gesendet- RemoteId JobNr=!0
-                case rtpUpdateCmds.JOBRSPSND: int.TryParse(tokens[1], out jobNr); rtp = JOBRSPSND(jobNr); break;
+                case rtpUpdateCmds.JOBRSPSND: if (!int.TryParse(tokens[1], out jobNr)) return false; rtp = JOBRSPSND(jobNr); break;
                 // JOBRSPDEL -> Nachricht gelöscht -> Lokal Status -gelöscht- RemoteId JobNr=!0
-                case rtpUpdateCmds.JOBRSPDEL: int.TryParse(tokens[1], out jobNr); rtp = JOBRSPDEL(jobNr); break;
+                case rtpUpdateCmds.JOBRSPDEL: if (!int.TryParse(tokens[1], out jobNr)) return false; rtp = JOBRSPDEL(jobNr); break;
 
                 // PAYORDCRT -> Zahlungsauftrag erstellt -> Lokal Status -beantwortet- RemoteId
                 case rtpUpdateCmds.PAYORDCRT: nr = getRtpNr(cmd); long.TryParse(tokens[3], out orderNr); rtp = PAYORDCRT(nr, orderNr); break;
@@ -383,7 +382,7 @@ namespace ProfiCash.Services
                 case rtpUpdateCmds.JOBDELREC: nr = getRtpNr(cmd); int.TryParse(tokens[3], out jobNr); long.TryParse(tokens[4], out orderNr); rtp = JOBDELREC(nr, jobNr, orderNr); break;
 
                 // JOBDELORD -> Nachricht auf Auftraggeberseite gelöscht -> Lokal Status -gesendet-
-                case rtpUpdateCmds.JOBDELORD: int.TryParse(tokens[1], out jobNr); return JOBDELORD(jobNr);
+                case rtpUpdateCmds.JOBDELORD: if (!int.TryParse(tokens[1], out jobNr)) return false; return JOBDELORD(jobNr);
 
                 default: return false;
             }

@@ -181,6 +181,16 @@ namespace ProfiCash.Tests
         }
 
         [Fact]
+        public void RequestToPayRequestService_IgnoresAnUnknownCommandAndOneWithoutAJobNumber()
+        {
+            var requests = Get<IRequestToPayRequestService>();
+            Assert.True(requests.Update(new RequestToPayRequest { AAlias = "GIRO", OrderNr = 55, Status = RequestToPayRequestStatus.ORDERCREATED.ToString() }));
+            Assert.False(requests.UpdateStatus("RTPREQNEW", new RequestToPayRequest { AAlias = "FEST" }));
+            Assert.False(requests.UpdateStatus("JOBDELORD:"));
+            Assert.Equal(new long[] { 55 }, requests.GetAll().Select(r => r.OrderNr));
+        }
+
+        [Fact]
         public void RequestToPayService_MarksAJobsRequestsSent()
         {
             var rtps = Get<IRequestToPayService>();
