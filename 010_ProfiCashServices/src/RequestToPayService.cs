@@ -68,7 +68,7 @@ namespace ProfiCash.Services
             }
 
             // No existing row: insert a new one. A null database or table yields false. This path
-            // returns true without checking cursor.Update, unlike the other services.
+            // returns the cursor.Update result.
             using (var database = DatabaseConnector.Get())
             using (var table = database?.OpenTable(ident))
             {
@@ -81,8 +81,7 @@ namespace ProfiCash.Services
                 cursor.Top(0);
                 cursor.Clear();
                 ToCursor(cursor, data);
-                cursor.Update();
-                return true;
+                return cursor.Update();
             }
         }
         /// <summary>
