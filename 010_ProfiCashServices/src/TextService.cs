@@ -234,10 +234,10 @@ namespace ProfiCash.Services
                 orderTypeKeys = GetByNr(TextService.IdOrderTypes, TextService.OrderTypesOffset*1000);
 
             string key = orderTypeKeys.FirstOrDefault(x => x.TextValue == txtSchlText)?.KeyField;
-            // The result depends only on the numeric value of the text: below 50 counts as a
-            // debit, so "05" gives true and "51" gives false. int.Parse throws on non-numeric or
-            // null input.
-            return int.Parse(txtSchlText) < 50;
+            // The result depends only on the numeric value of the looked-up key: below 50 counts
+            // as a debit, so "05" gives true and "51" gives false. int.Parse throws on a
+            // non-numeric or null key.
+            return int.Parse(key) < 50;
         }
 
         private static readonly Dictionary<int, string> DirectiveTextDictionary = new Dictionary<int, string> {
