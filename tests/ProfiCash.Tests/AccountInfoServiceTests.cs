@@ -92,6 +92,15 @@ namespace ProfiCash.Tests
         }
 
         [Fact]
+        public void SplitEntryService_GivesEveryBookingItsList_AlsoOneWithNoSplitsAfterIt()
+        {
+            var splits = Get<ISplitEntryService>();
+            splits.Update(new SplitEntry { Alias = "GIRO", BuDat = March(5), lfdnr = 7, SplLfdnr = 1, Betrag = 10m });
+            var bookings = new[] { new TransactionVolume { Alias = "KASSE", BuDat = March(5), lfdnr = 1 }, new TransactionVolume { Alias = "GIRO", BuDat = March(5), lfdnr = 7 } };
+            Assert.Equal(new[] { 0, 1 }, splits.GetSplitEntriesForTransactionVolumes(bookings, s => s.Betrag).Select(l => l.Count()));
+        }
+
+        [Fact]
         public void AssignmentCriteriaService_KeepsTheCompanysRulesInItsCriteriaFile()
         {
             var dataFolder = Directory.CreateDirectory(Get<IConfigurationService>().GetValue<string>("daten", "INI", ConfigFile.Wpc)).FullName;

@@ -337,11 +337,15 @@ namespace ProfiCash.Services.TransactionVolume
                         if (ums.Alias != alias)
                         {
                             alias = ums.Alias;
-                            // If no row exists at or after the key, the transaction is skipped
-                            // without adding a list, so the result then holds fewer entries than
-                            // the input and positions no longer line up with transactions.
+                            // If no row exists at or after the key, an empty list is added for the
+                            // transaction so positions still line up, and the next transaction
+                            // positions the cursor again.
                             if (!cursor.IdxGreaterOrEqual(new IdxSpl6(ums.Alias,ums.BuDat,ums.lfdnr)))
+                            {
+                                alias = string.Empty;
+                                result.Add(new List<T>());
                                 continue;
+                            }
                         }
 
                         // A list is added before any row is read, so a transaction without splits
