@@ -19,6 +19,7 @@ namespace ProfiCash.Services
         private static extern int MAPISendMail(IntPtr sess, IntPtr hwnd, MapiMessage message, int flg, int rsv);
 
         private const int ERROR_SUCCESS = 0;
+        private const int MAPI_USER_ABORT = 1;
         private const int ERROR_BUFFER_TOO_SMALL = 603;
         private const int MAPI_LOGON_UI = 0x00000001;
         private const int MAPI_DIALOG = 0x00000008;
@@ -40,7 +41,7 @@ namespace ProfiCash.Services
             int err = MAPISendMail(new IntPtr(0), new IntPtr(0), msg, (MAPI_LOGON_UI | MAPI_DIALOG), 0);
             CleanupMapi(ref msg);
 
-            if (err != ERROR_SUCCESS)
+            if (err != ERROR_SUCCESS && err != MAPI_USER_ABORT)
             {
                 throw new LocalizableException($"Error creating mail via MAPI. Error code: {err}", "WinApi_Mapi_Create_Mail_Error");
             }
