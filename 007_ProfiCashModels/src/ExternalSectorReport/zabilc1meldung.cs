@@ -3,106 +3,42 @@ using System.Xml.Serialization;
 
 namespace ProfiCash.Models.ExternalSectorReport
 {
-
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(TypeName = "position-derivat-zahlung", Namespace = "http://www.bundesbank.de/xmw/2025/ZABILC2")]
-    public partial class positionderivatzahlung {
-
-        private richtung zAHLUNGSRICHTUNGField;
-
-        private string kENNZAHLField;
-
-        private string bEZEICHNUNGField;
-
-        private string lANDField;
-
-        private betragtsdeuro bETRAGField;
-
-        public richtung ZAHLUNGSRICHTUNG {
-            get {
-                return this.zAHLUNGSRICHTUNGField;
-            }
-            set {
-                this.zAHLUNGSRICHTUNGField = value;
-            }
-        }
-
-        [System.Xml.Serialization.XmlElementAttribute(DataType = "token")]
-        public string KENNZAHL {
-            get {
-                return this.kENNZAHLField;
-            }
-            set {
-                this.kENNZAHLField = value;
-            }
-        }
-
-        public string BEZEICHNUNG {
-            get {
-                return this.bEZEICHNUNGField;
-            }
-            set {
-                this.bEZEICHNUNGField = value;
-            }
-        }
-
-        [System.Xml.Serialization.XmlElementAttribute(DataType = "token")]
-        public string LAND {
-            get {
-                return this.lANDField;
-            }
-            set {
-                this.lANDField = value;
-            }
-        }
-
-        public betragtsdeuro BETRAG {
-            get {
-                return this.bETRAGField;
-            }
-            set {
-                this.bETRAGField = value;
-            }
-        }
-    }
-
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(TypeName = "position-dikap", Namespace = "http://www.bundesbank.de/xmw/2025/ZABILC1")]
-    public partial class positiondikap {
-
-        private positiondikapzahlung sTORNODERZAHLUNGField;
-
-        private positiondikapzahlung zAHLUNGField;
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName = "zabil-c1-meldung", Namespace = "http://www.bundesbank.de/xmw/2025/ZABILC1")]
+    [System.Xml.Serialization.XmlRootAttribute("AWV-MELDUNG-ZABILC1", Namespace = "http://www.bundesbank.de/xmw/2025/ZABILC1", IsNullable = false)]
+    public partial class zabilc1meldung {
 
         private string idField;
 
-        [System.Xml.Serialization.XmlElementAttribute("STORNO-DER-ZAHLUNG")]
-        public positiondikapzahlung STORNODERZAHLUNG {
-            get {
-                return this.sTORNODERZAHLUNGField;
-            }
-            set {
-                this.sTORNODERZAHLUNGField = value;
-            }
-        }
+        private string vORGAENGERIDField;
 
-        public positiondikapzahlung ZAHLUNG {
-            get {
-                return this.zAHLUNGField;
-            }
-            set {
-                this.zAHLUNGField = value;
-            }
-        }
+        private System.DateTime zEITSTEMPELField;
 
-        [System.Xml.Serialization.XmlAttributeAttribute(DataType = "ID")]
-        public string id {
+        private steuer sTEUERANWEISUNGENField;
+
+        private string mELDEMONATField;
+
+        private meldepflichtiger mELDEPFLICHTIGERField;
+
+        private einreicher eINREICHERField;
+
+        private ansprechpartner eINREICHERPERSONField;
+
+        private ansprechpartner aNSPRECHPARTNERField;
+
+        private positiondikap[] bEREICHDIKAPField;
+
+        private positiontransit[] bEREICHTRANSITHANDELField;
+
+        private positiondirinv[] bEREICHDIREKTINVESTITIONENField;
+
+        private fehlanzeige bEREICHFEHLANZEIGEField;
+
+        [System.Xml.Serialization.XmlElementAttribute(DataType = "token")]
+        public string ID {
             get {
                 return this.idField;
             }
@@ -110,702 +46,122 @@ namespace ProfiCash.Models.ExternalSectorReport
                 this.idField = value;
             }
         }
-    }
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(TypeName = "position-dikap-zahlung", Namespace = "http://www.bundesbank.de/xmw/2025/ZABILC1")]
-    public partial class positiondikapzahlung {
-
-        private richtung zAHLUNGSRICHTUNGField;
-
-        private string kENNZAHLField;
-
-        private string zAHLUNGSZWECKField;
-
-        private string lANDField;
-
-        private betragtsdeuro bETRAGField;
-
-        private ve vERRECHNUNGField;
-
-        private bool vERRECHNUNGFieldSpecified;
-
-        public positiondikapzahlung() {
-            this.vERRECHNUNGField = ve.Item;
-        }
-
-        public richtung ZAHLUNGSRICHTUNG {
+        [System.Xml.Serialization.XmlElementAttribute("VORGAENGER-ID", DataType = "token")]
+        public string VORGAENGERID {
             get {
-                return this.zAHLUNGSRICHTUNGField;
+                return this.vORGAENGERIDField;
             }
             set {
-                this.zAHLUNGSRICHTUNGField = value;
+                this.vORGAENGERIDField = value;
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute(DataType = "token")]
-        public string KENNZAHL {
+        public System.DateTime ZEITSTEMPEL {
             get {
-                return this.kENNZAHLField;
+                return this.zEITSTEMPELField;
             }
             set {
-                this.kENNZAHLField = value;
+                this.zEITSTEMPELField = value;
             }
         }
 
-        public string ZAHLUNGSZWECK {
+        public steuer STEUERANWEISUNGEN {
             get {
-                return this.zAHLUNGSZWECKField;
+                return this.sTEUERANWEISUNGENField;
             }
             set {
-                this.zAHLUNGSZWECKField = value;
+                this.sTEUERANWEISUNGENField = value;
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute(DataType = "token")]
-        public string LAND {
+        [System.Xml.Serialization.XmlElementAttribute(DataType = "gYearMonth")]
+        public string MELDEMONAT {
             get {
-                return this.lANDField;
+                return this.mELDEMONATField;
             }
             set {
-                this.lANDField = value;
+                this.mELDEMONATField = value;
             }
         }
 
-        public betragtsdeuro BETRAG {
+        public meldepflichtiger MELDEPFLICHTIGER {
             get {
-                return this.bETRAGField;
+                return this.mELDEPFLICHTIGERField;
             }
             set {
-                this.bETRAGField = value;
+                this.mELDEPFLICHTIGERField = value;
             }
         }
 
-        [System.ComponentModel.DefaultValueAttribute(ve.Item)]
-        public ve VERRECHNUNG {
+        public einreicher EINREICHER {
             get {
-                return this.vERRECHNUNGField;
+                return this.eINREICHERField;
             }
             set {
-                this.vERRECHNUNGField = value;
+                this.eINREICHERField = value;
             }
         }
 
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool VERRECHNUNGSpecified {
+        [System.Xml.Serialization.XmlElementAttribute("EINREICHER-PERSON")]
+        public ansprechpartner EINREICHERPERSON {
             get {
-                return this.vERRECHNUNGFieldSpecified;
+                return this.eINREICHERPERSONField;
             }
             set {
-                this.vERRECHNUNGFieldSpecified = value;
+                this.eINREICHERPERSONField = value;
             }
         }
-    }
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(TypeName = "position-dirinv", Namespace = "http://www.bundesbank.de/xmw/2025/ZABILC1")]
-    public partial class positiondirinv {
-
-        private positiondirinvzahlung sTORNODERZAHLUNGField;
-
-        private positiondirinvzahlung zAHLUNGField;
-
-        private string idField;
-
-        [System.Xml.Serialization.XmlElementAttribute("STORNO-DER-ZAHLUNG")]
-        public positiondirinvzahlung STORNODERZAHLUNG {
+        public ansprechpartner ANSPRECHPARTNER {
             get {
-                return this.sTORNODERZAHLUNGField;
+                return this.aNSPRECHPARTNERField;
             }
             set {
-                this.sTORNODERZAHLUNGField = value;
+                this.aNSPRECHPARTNERField = value;
             }
         }
 
-        public positiondirinvzahlung ZAHLUNG {
+        [System.Xml.Serialization.XmlArrayAttribute("BEREICH-DIKAP")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("POSITION", IsNullable = false)]
+        public positiondikap[] BEREICHDIKAP {
             get {
-                return this.zAHLUNGField;
+                return this.bEREICHDIKAPField;
             }
             set {
-                this.zAHLUNGField = value;
+                this.bEREICHDIKAPField = value;
             }
         }
 
-        [System.Xml.Serialization.XmlAttributeAttribute(DataType = "ID")]
-        public string id {
+        [System.Xml.Serialization.XmlArrayAttribute("BEREICH-TRANSITHANDEL")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("POSITION", IsNullable = false)]
+        public positiontransit[] BEREICHTRANSITHANDEL {
             get {
-                return this.idField;
+                return this.bEREICHTRANSITHANDELField;
             }
             set {
-                this.idField = value;
+                this.bEREICHTRANSITHANDELField = value;
             }
         }
-    }
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(TypeName = "position-dirinv-zahlung", Namespace = "http://www.bundesbank.de/xmw/2025/ZABILC1")]
-    public partial class positiondirinvzahlung {
-
-        private richtung zAHLUNGSRICHTUNGField;
-
-        private string kENNZAHLField;
-
-        private string iSINField;
-
-        private string wERTPAPIERBEZEICHNUNGField;
-
-        private decimal sTUECKZAHLField;
-
-        private string lANDField;
-
-        private betragtsdeuro bETRAGField;
-
-        private ve vERRECHNUNGField;
-
-        private bool vERRECHNUNGFieldSpecified;
-
-        public positiondirinvzahlung() {
-            this.vERRECHNUNGField = ve.Item;
-        }
-
-        public richtung ZAHLUNGSRICHTUNG {
+        [System.Xml.Serialization.XmlArrayAttribute("BEREICH-DIREKTINVESTITIONEN")]
+        [System.Xml.Serialization.XmlArrayItemAttribute("POSITION", IsNullable = false)]
+        public positiondirinv[] BEREICHDIREKTINVESTITIONEN {
             get {
-                return this.zAHLUNGSRICHTUNGField;
+                return this.bEREICHDIREKTINVESTITIONENField;
             }
             set {
-                this.zAHLUNGSRICHTUNGField = value;
+                this.bEREICHDIREKTINVESTITIONENField = value;
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute(DataType = "token")]
-        public string KENNZAHL {
+        [System.Xml.Serialization.XmlElementAttribute("BEREICH-FEHLANZEIGE")]
+        public fehlanzeige BEREICHFEHLANZEIGE {
             get {
-                return this.kENNZAHLField;
+                return this.bEREICHFEHLANZEIGEField;
             }
             set {
-                this.kENNZAHLField = value;
-            }
-        }
-
-        [System.Xml.Serialization.XmlElementAttribute(DataType = "token")]
-        public string ISIN {
-            get {
-                return this.iSINField;
-            }
-            set {
-                this.iSINField = value;
-            }
-        }
-
-        public string WERTPAPIERBEZEICHNUNG {
-            get {
-                return this.wERTPAPIERBEZEICHNUNGField;
-            }
-            set {
-                this.wERTPAPIERBEZEICHNUNGField = value;
-            }
-        }
-
-        public decimal STUECKZAHL {
-            get {
-                return this.sTUECKZAHLField;
-            }
-            set {
-                this.sTUECKZAHLField = value;
-            }
-        }
-
-        [System.Xml.Serialization.XmlElementAttribute(DataType = "token")]
-        public string LAND {
-            get {
-                return this.lANDField;
-            }
-            set {
-                this.lANDField = value;
-            }
-        }
-
-        public betragtsdeuro BETRAG {
-            get {
-                return this.bETRAGField;
-            }
-            set {
-                this.bETRAGField = value;
-            }
-        }
-
-        [System.ComponentModel.DefaultValueAttribute(ve.Item)]
-        public ve VERRECHNUNG {
-            get {
-                return this.vERRECHNUNGField;
-            }
-            set {
-                this.vERRECHNUNGField = value;
-            }
-        }
-
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool VERRECHNUNGSpecified {
-            get {
-                return this.vERRECHNUNGFieldSpecified;
-            }
-            set {
-                this.vERRECHNUNGFieldSpecified = value;
-            }
-        }
-    }
-
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(TypeName = "positionen-crypto", Namespace = "http://www.bundesbank.de/xmw/2025/ZABILC2")]
-    public partial class positionencrypto {
-
-        private positioncrypto[] pOSITIONField;
-
-        [System.Xml.Serialization.XmlElementAttribute("POSITION")]
-        public positioncrypto[] POSITION {
-            get {
-                return this.pOSITIONField;
-            }
-            set {
-                this.pOSITIONField = value;
-            }
-        }
-    }
-
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(TypeName = "positionen-derivat", Namespace = "http://www.bundesbank.de/xmw/2025/ZABILC2")]
-    public partial class positionenderivat {
-
-        private positionderivat[] pOSITIONField;
-
-        [System.Xml.Serialization.XmlElementAttribute("POSITION")]
-        public positionderivat[] POSITION {
-            get {
-                return this.pOSITIONField;
-            }
-            set {
-                this.pOSITIONField = value;
-            }
-        }
-    }
-
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(TypeName = "positionen-reiseverkehr", Namespace = "http://www.bundesbank.de/xmw/2025/ZABILC3")]
-    public partial class positionenreiseverkehr {
-
-        private positionreiseverkehr[] pOSITIONField;
-
-        [System.Xml.Serialization.XmlElementAttribute("POSITION")]
-        public positionreiseverkehr[] POSITION {
-            get {
-                return this.pOSITIONField;
-            }
-            set {
-                this.pOSITIONField = value;
-            }
-        }
-    }
-
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(TypeName = "positionen-wertpapier", Namespace = "http://www.bundesbank.de/xmw/2025/ZABILC2")]
-    public partial class positionenwertpapier {
-
-        private positionwertpapier[] pOSITIONField;
-
-        [System.Xml.Serialization.XmlElementAttribute("POSITION")]
-        public positionwertpapier[] POSITION {
-            get {
-                return this.pOSITIONField;
-            }
-            set {
-                this.pOSITIONField = value;
-            }
-        }
-    }
-
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(TypeName = "position-reiseverkehr", Namespace = "http://www.bundesbank.de/xmw/2025/ZABILC3")]
-    public partial class positionreiseverkehr {
-
-        private positionreiseverkehrzahlung sTORNODERZAHLUNGField;
-
-        private positionreiseverkehrzahlung zAHLUNGField;
-
-        private string idField;
-
-        [System.Xml.Serialization.XmlElementAttribute("STORNO-DER-ZAHLUNG")]
-        public positionreiseverkehrzahlung STORNODERZAHLUNG {
-            get {
-                return this.sTORNODERZAHLUNGField;
-            }
-            set {
-                this.sTORNODERZAHLUNGField = value;
-            }
-        }
-
-        public positionreiseverkehrzahlung ZAHLUNG {
-            get {
-                return this.zAHLUNGField;
-            }
-            set {
-                this.zAHLUNGField = value;
-            }
-        }
-
-        [System.Xml.Serialization.XmlAttributeAttribute(DataType = "ID")]
-        public string id {
-            get {
-                return this.idField;
-            }
-            set {
-                this.idField = value;
-            }
-        }
-    }
-
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(TypeName = "position-reiseverkehr-zahlung", Namespace = "http://www.bundesbank.de/xmw/2025/ZABILC3")]
-    public partial class positionreiseverkehrzahlung {
-
-        private reisende rEISENDEField;
-
-        private umsatz uMSATZARTField;
-
-        private string lANDField;
-
-        private betragtsdeuro bETRAGField;
-
-        public reisende REISENDE {
-            get {
-                return this.rEISENDEField;
-            }
-            set {
-                this.rEISENDEField = value;
-            }
-        }
-
-        public umsatz UMSATZART {
-            get {
-                return this.uMSATZARTField;
-            }
-            set {
-                this.uMSATZARTField = value;
-            }
-        }
-
-        [System.Xml.Serialization.XmlElementAttribute(DataType = "token")]
-        public string LAND {
-            get {
-                return this.lANDField;
-            }
-            set {
-                this.lANDField = value;
-            }
-        }
-
-        public betragtsdeuro BETRAG {
-            get {
-                return this.bETRAGField;
-            }
-            set {
-                this.bETRAGField = value;
-            }
-        }
-    }
-
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(TypeName = "position-transit", Namespace = "http://www.bundesbank.de/xmw/2025/ZABILC1")]
-    public partial class positiontransit {
-
-        private positiontransitzahlung sTORNODERZAHLUNGField;
-
-        private positiontransitzahlung zAHLUNGField;
-
-        private string idField;
-
-        [System.Xml.Serialization.XmlElementAttribute("STORNO-DER-ZAHLUNG")]
-        public positiontransitzahlung STORNODERZAHLUNG {
-            get {
-                return this.sTORNODERZAHLUNGField;
-            }
-            set {
-                this.sTORNODERZAHLUNGField = value;
-            }
-        }
-
-        public positiontransitzahlung ZAHLUNG {
-            get {
-                return this.zAHLUNGField;
-            }
-            set {
-                this.zAHLUNGField = value;
-            }
-        }
-
-        [System.Xml.Serialization.XmlAttributeAttribute(DataType = "ID")]
-        public string id {
-            get {
-                return this.idField;
-            }
-            set {
-                this.idField = value;
-            }
-        }
-    }
-
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(TypeName = "position-transit-zahlung", Namespace = "http://www.bundesbank.de/xmw/2025/ZABILC1")]
-    public partial class positiontransitzahlung {
-
-        private richtung zAHLUNGSRICHTUNGField;
-
-        private string kAPITELNUMMERField;
-
-        private string zAHLUNGSZWECKField;
-
-        private string lANDField;
-
-        private betragtsdeuro bETRAGField;
-
-        private ve vERRECHNUNGField;
-
-        private bool vERRECHNUNGFieldSpecified;
-
-        public positiontransitzahlung() {
-            this.vERRECHNUNGField = ve.Item;
-        }
-
-        public richtung ZAHLUNGSRICHTUNG {
-            get {
-                return this.zAHLUNGSRICHTUNGField;
-            }
-            set {
-                this.zAHLUNGSRICHTUNGField = value;
-            }
-        }
-
-        [System.Xml.Serialization.XmlElementAttribute(DataType = "token")]
-        public string KAPITELNUMMER {
-            get {
-                return this.kAPITELNUMMERField;
-            }
-            set {
-                this.kAPITELNUMMERField = value;
-            }
-        }
-
-        public string ZAHLUNGSZWECK {
-            get {
-                return this.zAHLUNGSZWECKField;
-            }
-            set {
-                this.zAHLUNGSZWECKField = value;
-            }
-        }
-
-        [System.Xml.Serialization.XmlElementAttribute(DataType = "token")]
-        public string LAND {
-            get {
-                return this.lANDField;
-            }
-            set {
-                this.lANDField = value;
-            }
-        }
-
-        public betragtsdeuro BETRAG {
-            get {
-                return this.bETRAGField;
-            }
-            set {
-                this.bETRAGField = value;
-            }
-        }
-
-        [System.ComponentModel.DefaultValueAttribute(ve.Item)]
-        public ve VERRECHNUNG {
-            get {
-                return this.vERRECHNUNGField;
-            }
-            set {
-                this.vERRECHNUNGField = value;
-            }
-        }
-
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool VERRECHNUNGSpecified {
-            get {
-                return this.vERRECHNUNGFieldSpecified;
-            }
-            set {
-                this.vERRECHNUNGFieldSpecified = value;
-            }
-        }
-    }
-
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(TypeName = "position-wertpapier", Namespace = "http://www.bundesbank.de/xmw/2025/ZABILC2")]
-    public partial class positionwertpapier {
-
-        private positionwertpapierzahlung sTORNODERZAHLUNGField;
-
-        private positionwertpapierzahlung zAHLUNGField;
-
-        private string idField;
-
-        [System.Xml.Serialization.XmlElementAttribute("STORNO-DER-ZAHLUNG")]
-        public positionwertpapierzahlung STORNODERZAHLUNG {
-            get {
-                return this.sTORNODERZAHLUNGField;
-            }
-            set {
-                this.sTORNODERZAHLUNGField = value;
-            }
-        }
-
-        public positionwertpapierzahlung ZAHLUNG {
-            get {
-                return this.zAHLUNGField;
-            }
-            set {
-                this.zAHLUNGField = value;
-            }
-        }
-
-        [System.Xml.Serialization.XmlAttributeAttribute(DataType = "ID")]
-        public string id {
-            get {
-                return this.idField;
-            }
-            set {
-                this.idField = value;
-            }
-        }
-    }
-
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(TypeName = "position-wertpapier-zahlung", Namespace = "http://www.bundesbank.de/xmw/2025/ZABILC2")]
-    public partial class positionwertpapierzahlung {
-
-        private richtung zAHLUNGSRICHTUNGField;
-
-        private string kENNZAHLField;
-
-        private string iSINField;
-
-        private string wERTPAPIERBEZEICHNUNGField;
-
-        private object[] itemsField;
-
-        private string lANDField;
-
-        private betragtsdeuro bETRAGField;
-
-        public richtung ZAHLUNGSRICHTUNG {
-            get {
-                return this.zAHLUNGSRICHTUNGField;
-            }
-            set {
-                this.zAHLUNGSRICHTUNGField = value;
-            }
-        }
-
-        [System.Xml.Serialization.XmlElementAttribute(DataType = "token")]
-        public string KENNZAHL {
-            get {
-                return this.kENNZAHLField;
-            }
-            set {
-                this.kENNZAHLField = value;
-            }
-        }
-
-        [System.Xml.Serialization.XmlElementAttribute(DataType = "token")]
-        public string ISIN {
-            get {
-                return this.iSINField;
-            }
-            set {
-                this.iSINField = value;
-            }
-        }
-
-        public string WERTPAPIERBEZEICHNUNG {
-            get {
-                return this.wERTPAPIERBEZEICHNUNGField;
-            }
-            set {
-                this.wERTPAPIERBEZEICHNUNGField = value;
-            }
-        }
-
-        [System.Xml.Serialization.XmlElementAttribute("NOMINALBETRAG", typeof(nominaltsdwe))]
-        [System.Xml.Serialization.XmlElementAttribute("STUECKZAHL", typeof(decimal))]
-        [System.Xml.Serialization.XmlElementAttribute("WAEHRUNG", typeof(string), DataType = "token")]
-        public object[] Items {
-            get {
-                return this.itemsField;
-            }
-            set {
-                this.itemsField = value;
-            }
-        }
-
-        [System.Xml.Serialization.XmlElementAttribute(DataType = "token")]
-        public string LAND {
-            get {
-                return this.lANDField;
-            }
-            set {
-                this.lANDField = value;
-            }
-        }
-
-        public betragtsdeuro BETRAG {
-            get {
-                return this.bETRAGField;
-            }
-            set {
-                this.bETRAGField = value;
+                this.bEREICHFEHLANZEIGEField = value;
             }
         }
     }
