@@ -263,22 +263,22 @@ namespace ProfiCash.ViewModels
                 return;
             }
             var m = sender as Member;
-            // Member Ids are compared with Dlg103Yee values; both sets of numbers must stay in
+            // Member Ids are compared with Dlg103 values; both sets of numbers must stay in
             // step or a change falls through the switch and is silently dropped.
             switch (m.Id)
             {
-                case (int)Enums.Dlg103Yee.DLG_103_EDIT_BRUTTO1:
-                case (int)Enums.Dlg103Yee.DLG_103_EDIT_SKONTOPRO1:
-                case (int)Enums.Dlg103Yee.DLG_103_EDIT_SKONTOABS1:
-                case (int)Enums.Dlg103Yee.DLG_103_EDIT_BRUTTO2:
-                case (int)Enums.Dlg103Yee.DLG_103_EDIT_SKONTOPRO2:
-                case (int)Enums.Dlg103Yee.DLG_103_EDIT_SKONTOABS2:
-                case (int)Enums.Dlg103Yee.DLG_103_EDIT_BRUTTO3:
-                case (int)Enums.Dlg103Yee.DLG_103_EDIT_SKONTOPRO3:
-                case (int)Enums.Dlg103Yee.DLG_103_EDIT_SKONTOABS3:
-                case (int)Enums.Dlg103Yee.DLG_103_EDIT_BRUTTO4:
-                case (int)Enums.Dlg103Yee.DLG_103_EDIT_SKONTOPRO4:
-                case (int)Enums.Dlg103Yee.DLG_103_EDIT_SKONTOABS4:
+                case (int)Enums.Dlg103.DLG_103_EDIT_BRUTTO1:
+                case (int)Enums.Dlg103.DLG_103_EDIT_SKONTOPRO1:
+                case (int)Enums.Dlg103.DLG_103_EDIT_SKONTOABS1:
+                case (int)Enums.Dlg103.DLG_103_EDIT_BRUTTO2:
+                case (int)Enums.Dlg103.DLG_103_EDIT_SKONTOPRO2:
+                case (int)Enums.Dlg103.DLG_103_EDIT_SKONTOABS2:
+                case (int)Enums.Dlg103.DLG_103_EDIT_BRUTTO3:
+                case (int)Enums.Dlg103.DLG_103_EDIT_SKONTOPRO3:
+                case (int)Enums.Dlg103.DLG_103_EDIT_SKONTOABS3:
+                case (int)Enums.Dlg103.DLG_103_EDIT_BRUTTO4:
+                case (int)Enums.Dlg103.DLG_103_EDIT_SKONTOPRO4:
+                case (int)Enums.Dlg103.DLG_103_EDIT_SKONTOABS4:
                     // Amount and discount fields emulate focus entering and then leaving the
                     // control, since the backend recalculates on focus loss. Keep the order
                     // focus_on then focus_off.
@@ -288,10 +288,10 @@ namespace ProfiCash.ViewModels
                         db.dlg_focus_off((IntPtr)win, m.Id);
                     });
                     break;
-                case (int)Enums.Dlg103Yee.DLG_103_EDIT_VORZEICHEN1:
-                case (int)Enums.Dlg103Yee.DLG_103_EDIT_VORZEICHEN2:
-                case (int)Enums.Dlg103Yee.DLG_103_EDIT_VORZEICHEN3:
-                case (int)Enums.Dlg103Yee.DLG_103_EDIT_VORZEICHEN4:
+                case (int)Enums.Dlg103.DLG_103_EDIT_VORZEICHEN1:
+                case (int)Enums.Dlg103.DLG_103_EDIT_VORZEICHEN2:
+                case (int)Enums.Dlg103.DLG_103_EDIT_VORZEICHEN3:
+                case (int)Enums.Dlg103.DLG_103_EDIT_VORZEICHEN4:
                     // The sign field is sent as a typed character followed by focus loss, so the
                     // backend reads the new sign and then recalculates the line.
                     CallBackend(DLG, (db, win) =>
@@ -300,10 +300,10 @@ namespace ProfiCash.ViewModels
                         db.dlg_focus_off((IntPtr)win, m.Id);
                     });
                     break;
-                case (int)Enums.Dlg103Yee.DLG_103_LISTEDIT_Z1:
-                case (int)Enums.Dlg103Yee.DLG_103_LISTEDIT_Z2:
-                case (int)Enums.Dlg103Yee.DLG_103_LISTEDIT_Z3:
-                case (int)Enums.Dlg103Yee.DLG_103_LISTEDIT_Z4:
+                case (int)Enums.Dlg103.DLG_103_LISTEDIT_Z1:
+                case (int)Enums.Dlg103.DLG_103_LISTEDIT_Z2:
+                case (int)Enums.Dlg103.DLG_103_LISTEDIT_Z3:
+                case (int)Enums.Dlg103.DLG_103_LISTEDIT_Z4:
                     {
                         // List edits only send a character event, with no focus loss.
                         CallBackend(DLG, (db, win) =>
@@ -312,8 +312,8 @@ namespace ProfiCash.ViewModels
                         });
                         break;
                     }
-                case (int)Enums.Dlg103Yee.DLG_103_CHECKBOX_SKONTO:
-                case (int)Enums.Dlg103Yee.DLG_103_CHECKBOX_BETRAG:
+                case (int)Enums.Dlg103.DLG_103_CHECKBOX_SKONTO:
+                case (int)Enums.Dlg103.DLG_103_CHECKBOX_BETRAG:
                     {
                         // Both mode checkboxes are forwarded as button presses with their own Id,
                         // letting the backend switch between percent and absolute discount or

@@ -9,7 +9,7 @@ namespace ProfiCash.ViewModels
         /// Dialog 103 (collective invoice): the Ids of the CollectiveInvoiceViewModel members of
         /// the same names.
         /// </summary>
-        public enum Dlg103Yee
+        public enum Dlg103
         {
             DLG_103_LISTEDIT_Z1 = 4,
             DLG_103_EDIT_VORZEICHEN1 = 5,
