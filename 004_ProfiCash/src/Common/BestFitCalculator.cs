@@ -28,7 +28,7 @@ namespace ProfiCash.Common
             var requiredTotalAdjustment = availableWidth - totalWidth;
             CalculateNewWidths(columnData, requiredTotalAdjustment, totalWidth);
 
-            //#45991: Second adjustment iteration may be needed if the first iteration does not 
+            // Second adjustment iteration may be needed if the first iteration does not 
             //        result in the required adjustment. 
             if (requiredTotalAdjustment < 0)
             {

@@ -99,7 +99,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
 
       protected bool isMedaVisible = false;
 
-      protected bool isMassOrdersVisible = false; // Beim Ändern - siehe E012850
+      protected bool isMassOrdersVisible = false; // Beim Ändern
 
       protected bool isBelegNrVisible = false;
 
@@ -236,7 +236,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
             AZLabeltext = Captions.Por_abwZpflKnd;
 				// The first call on an edited order keeps LS_Art; later calls, or any call on a
 				// new order, reset it when no position is selected.
-				if (!is_beginn_initial || !inEditMode) // E014694, is_beginn_initial, inEditMode - E041561 + E043628
+				if (!is_beginn_initial || !inEditMode) // is_beginn_initial, inEditMode
 				{
                if (SelectedPosition == null)
                   LS_Art = 0;
@@ -457,13 +457,13 @@ namespace ProfiCash.ViewModels.PaymentOrder
          // keep still while the group values are written.
          isInOnGruppeChanging = true;
 
-         // E050482, dropdown wird nicht auf Default-Wert gesetzt.
+         // dropdown wird nicht auf Default-Wert gesetzt.
          this.RaisePropertyChanged(() => this.SelectedOrderGroup);
 
          IOrderGroupService orderGroupService = Caliburn.Micro.IoC.Get<IOrderGroupService>();
          IPurposeService purposeService = Caliburn.Micro.IoC.Get<IPurposeService>();
 
-			// E031061, wird alles initialisiert bevor nun die Werte aus 'Auftragsgroup' gesetzt werden.		
+			// wird alles initialisiert bevor nun die Werte aus 'Auftragsgroup' gesetzt werden.		
 			Brutto = 0;
 			Skontopro = 0;
 			Skontoabs = 0;
@@ -476,7 +476,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
 
 			// Resets the interval to the key used for single orders in this class; the same key is
 			// set for orders from transactions and payment requests.
-			Turnus = TurnusItems.FirstOrDefault(x => x.KeyField == "e  (e"); // E041561
+			Turnus = TurnusItems.FirstOrDefault(x => x.KeyField == "e  (e");
 			Beginn = DateTime.Today;
          if (IsDebit)
          {
@@ -559,7 +559,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
             if (!string.IsNullOrEmpty(orderGroup.VerwSchl))
                PurpCode = orderGroup.VerwSchl;
 
-				// E036158a -  TXT_SCHL Feld VORBELEGUNG
+				// TXT_SCHL Feld VORBELEGUNG
 				if (!string.IsNullOrEmpty(orderGroup.TxtSchl))
 					TxtSchl = orderGroup.TxtSchl;
 
@@ -605,7 +605,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
                // until it is today or later. CalcFaellig must return a later date each time or the
                // loop does not end.
                if ((turnusA > 0) && orderGroup.Chk_Beginn && (orderGroup.Beginn < DateTime.Today))
-					{ // E015037 - Beginn Datum liegt in Vergangenheit
+					{ // Beginn Datum liegt in Vergangenheit
 						do
 						{
                      DateTime newBeginn = Beginn.AddDays(0);
@@ -716,7 +716,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
 			else
 				ApplicantAccounts.AddRange(GetApplicantAccounts().Where(account => account.Kategorie == newValue));
 
-			// E027426, Dauer: 1M57: Weil Liste APPLICANT_ACCOUNT (847) eingelesen wird müssen.
+			// Dauer: 1M57: Weil Liste APPLICANT_ACCOUNT (847) eingelesen wird müssen.
 			if (ApplicantAccounts.Count > 0)
 				AAccount = ApplicantAccounts[0];
 		}
@@ -815,11 +815,11 @@ namespace ProfiCash.ViewModels.PaymentOrder
          string name = SelectedCustomerAndAccountViewModel?.Name;
          string kid = SelectedCustomerAndAccountViewModel?.Alias;
 
-         // E007527, Block: E00752700004+0005a+0005aEnd (von hier)
+         // (von hier)
          if (IsKndIdVisible == false)
 		 {
             kid = name;
-            SelectedCustomerAndAccountViewModel.Alias = name; // E016668
+            SelectedCustomerAndAccountViewModel.Alias = name;
          }
          DataStore.Model.EAlias = kid;
          // (bis hierher)
@@ -868,7 +868,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
 
 			// The first call checks without saving; if the payer is not stored yet, the user
 			// confirms and the second call saves it.
-			if (!SaveKundeKonto(IsValid)) // E007527, IsValid hinzugefuegt,IsValid==false ->Nur Anzeigen, aber nicht Speichern
+			if (!SaveKundeKonto(IsValid)) // IsValid hinzugefuegt,IsValid==false ->Nur Anzeigen, aber nicht Speichern
 			{
 					String message = "Die Daten des Zahlungspflichtigen mit dieser Bankverbindung sind noch nicht vorhanden und werden nun zunächst automatisch angelegt.";
 					MessageBoxResult _result = Caliburn.Micro.IoC.Get<IMainWindowViewModel>().ShowMessageBox(message, Captions.Mnd_Title, MessageBoxButton.OKCancel, MessageBoxImage.Question, MessageBoxResult.OK);
@@ -900,7 +900,6 @@ namespace ProfiCash.ViewModels.PaymentOrder
 
       private bool CanOpenMassOrders()
       {
-         // E043175, Änderung siehe E012850
          bool retVal = false;
 
          // Mass orders need a positive net or gross amount.
@@ -917,8 +916,8 @@ namespace ProfiCash.ViewModels.PaymentOrder
 
 			SelectedCustomerAndAccountViewModel = null;
          performPreselection = true;
-         EAlias = string.Empty; // E016668
-         EIBAN = string.Empty; // E016668
+         EAlias = string.Empty;
+         EIBAN = string.Empty;
 
          ICustomerService customerService = IoC.Get<ICustomerService>();
          ICustomerAccountService customerAccountService = IoC.Get<ICustomerAccountService>();
@@ -1254,10 +1253,10 @@ namespace ProfiCash.ViewModels.PaymentOrder
          Purposes.ReplaceRange(purposeservice.GetPurposes().Select(x => x.Zweck));
          OrderGroups.ReplaceRange(ordergroupservice.GetAllWithEmpty());
          References.ReplaceRange(purposeservice.GetERefs().Select(x => x.Zweck));
-         OrderTypeList.ReplaceRange(textservice.GetByNr(10100, 3000).Take(7).Where(x => x.KeyField != "18")); // E035048, LS nicht zulässig, da keine Gruppen(SLfd) für Auftr.Gr.
+         OrderTypeList.ReplaceRange(textservice.GetByNr(10100, 3000).Take(7).Where(x => x.KeyField != "18")); // LS nicht zulässig, da keine Gruppen(SLfd) für Auftr.Gr.
 			
          // An order without text key becomes 66, a credit transfer.
-         if (DataStore.Model.TxtSchl == null)// E034062, wie WIN124
+         if (DataStore.Model.TxtSchl == null)// wie WIN124
             DataStore.Model.TxtSchl = "66";
 			// Backing fields are set directly so the changing handlers do not run yet;
 			// OnIsDebitChanging is then called once explicitly.
@@ -1267,10 +1266,9 @@ namespace ProfiCash.ViewModels.PaymentOrder
 			RaisePropertyChanged(() => IsDebit);
          OnIsDebitChanging(isDebit);
 
-			// E30014
 			ApplicantAccountCategories.ReplaceRange(applicantAccountService.GetAllCategories());
 
-         // E030511 - CMB_VSchl im kleinen Dialog nach rechts verschieben
+         // CMB_VSchl im kleinen Dialog nach rechts verschieben
          IPurposeCodeService purposeCodeService = IoC.Get<IPurposeCodeService>();
          IEnumerable<IText> purposecodes = purposeCodeService.ReadAllowedPurposeCodes();
          PurposeCodes.ReplaceRange(purposecodes);
@@ -1305,7 +1303,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
                 && x.KtoNr == DataStore.Model.EKtoNr && x.Blz == DataStore.Model.EBLZ
                 );
 
-         if (!string.IsNullOrEmpty(DataStore.Model.AAlias) &&       // E36157
+         if (!string.IsNullOrEmpty(DataStore.Model.AAlias) &&
             DataStore.Model.AKtoNr != -1 && DataStore.Model.ABLZ != -1)
          {
             IApplicantAccount applicantAccount;
@@ -1485,7 +1483,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
          if (mandateUpdates.Contains(e.PropertyName) && e.Hint == "14000")
             reloadPositions();
 
-         // E030228, reload Positions from PositionsViewModel
+         // reload Positions from PositionsViewModel
          if (e.Hint == "IPosition" && e.PropertyName == "list")
             reloadPositions();
       }
@@ -1606,7 +1604,6 @@ namespace ProfiCash.ViewModels.PaymentOrder
          this.eName = name;
          // Without the customer id field the name also serves as alias.
          var kid = name;
-			// Änderungen zu E007527
 			if (IsKndIdVisible == true)
 				kid = EAlias ?? SelectedCustomerAndAccountViewModel?.Alias;
 			DataStore.Model.EAlias = kid;
@@ -1707,7 +1704,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
                Beginn = faelligkeit;
 
 					if (IsDebit)
-					{ // E044232
+					{
 						DataStore.Model.Ref_Mandat = customer.Position.Referenz;
 						DataStore.Model.Dat_Mandat = customer.Position.Datum;
 					}
@@ -1909,13 +1906,12 @@ namespace ProfiCash.ViewModels.PaymentOrder
             }
 
 				#region CrossCheck
-				if (CrossCheck()) // E007527 + E013570 Versand deutscher Daten ins Ausland hinter Prfg. CrossCheck setzen.
+				if (CrossCheck()) // Versand deutscher Daten ins Ausland hinter Prfg. CrossCheck setzen.
 				{
 					return false;
 				}
 				#endregion
 
-				// E031133, siehe Jira
 				if (IsDebit && (Positions.Count == 0) && !DataStore.Model.IsImputedOder && 
                (Caliburn.Micro.IoC.Get<IMainWindowViewModel>().ShowMessageBox("Es sind keine SEPA-Lastschriftmandate zum Zahlungspflichtigen vorhanden. " +
                "Soll nun ein Lastschriftmandat erfasst werden.",
@@ -1927,7 +1923,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
                return false;
             }
 
-            // E013570 Versand deutscher Daten ins Ausland - zusätzliche Dialogbox
+            // Versand deutscher Daten ins Ausland - zusätzliche Dialogbox
             if (!string.IsNullOrEmpty(EIBAN) &&	EIBAN.Length >= 2)
 				{
 					// Result -6 for a German IBAN means a checksum error; the user can still go
@@ -1947,7 +1943,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
 					         MessageBoxButton.YesNo, MessageBoxImage.Exclamation, MessageBoxResult.Yes) == MessageBoxResult.No))				
 						return false;
 				}
-				// E013570 Ende
+				// Ende
 
 				String alias = SelectedCustomerAndAccountViewModel.Alias;
 				if (string.IsNullOrEmpty(alias))
@@ -1978,7 +1974,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
 				   }
 
 				   cnr = IoC.Get<IGlobalChangeNotifyRegistry>();
-					cnr.RaisePropertyChanged("item",null,"IPaymentOrder",this.LfdNr.ToString()); // E044390
+					cnr.RaisePropertyChanged("item",null,"IPaymentOrder",this.LfdNr.ToString());
 					if (InsertUpdate == 0)
 					{
 						if (isDebit)
@@ -2000,7 +1996,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
 						ProfiCash.Helpers.StatusHelper.Show(String.Format(Captions.Por_OrderSavedStatusMessage, LfdNr));
 
 						#region Meldeverfahren
-						// Meldeverfahren (E003083 Archiv)
+						// Meldeverfahren (Archiv)
 						if (IsMeldepflichtig())
 						{
 							string message = "Der Betrag ist > 50.000,00 EUR\nBitte Meldedaten erfassen";
@@ -2043,7 +2039,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
 					}
 				}
 				
-				if (kustatus) // E044390, wenn Speichern (im Backend) ok - aber Status des Auftrages nicht änderbar (Rückabwicklung).
+				if (kustatus) // wenn Speichern (im Backend) ok - aber Status des Auftrages nicht änderbar (Rückabwicklung).
 				{
 					isInitFromRTP = false;
 					IsOrderFromRTP = false;
@@ -2110,13 +2106,13 @@ namespace ProfiCash.ViewModels.PaymentOrder
             {
                CalculateDebitBegin();
             }
-            Ende = NullDate; // E035159
+            Ende = NullDate;
 
             // Vorbelg 0 and 3 take over amounts, 3 and 4 the order type; 2 skips the last-order
             // prefill.
             if (company.Vorbelg == 0 || company.Vorbelg == 1 || company.Vorbelg == 3 || company.Vorbelg == 4)
 				{
-					// E028984, find .last.
+					// find .last.
 
 					IPaymentOrder paymentorder = null;
                if (!string.IsNullOrEmpty(
@@ -2133,7 +2129,6 @@ namespace ProfiCash.ViewModels.PaymentOrder
 				{
 					SelectedOrderGroup = OrderGroups.FirstOrDefault(x => x.Nr == paymentorder.Gruppe);
 
-					// E028984
 					if (paymentorder.WKZ == "DEM")
 					{
 						WKZ = "EUR";
@@ -2197,7 +2192,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
 				else if (SelectedCustomerAccountAndBankViewModel != null &&
                      !String.IsNullOrEmpty(SelectedCustomerAccountAndBankViewModel.Name))
 				{
-					// E029022, dateBegin overflow check. dateOk=T
+					// dateBegin overflow check. dateOk=T
 					IHistory historyorder = null;
                if (!string.IsNullOrEmpty(SelectedCustomerAccountAndBankViewModel.Name))
                {
@@ -2209,7 +2204,6 @@ namespace ProfiCash.ViewModels.PaymentOrder
 					{
 						SelectedOrderGroup = OrderGroups.FirstOrDefault(x => x.Nr == historyorder.Gruppe);
 
-						// E028984
 						if (historyorder.WKZ == "DEM")
 						{
 							WKZ = "EUR";
@@ -2294,7 +2288,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
          suspendAmountCalculation = false;
          }
 
-			// E041946, VORBELEGUNG: WIN124 Prüfung ist genauso implementiert worden. 
+			// VORBELEGUNG: WIN124 Prüfung ist genauso implementiert worden. 
 			if ((company.Vorbelg != 2) || (IoC.Get<IConfigurationService>().GetValue<int>("VORBELEGUNG", "INI") != 0))
 			{
 				if ((SelectedCustomerAndAccountViewModel != null) && (SelectedCustomerAndAccountViewModel.Customer != null))
@@ -2342,11 +2336,10 @@ namespace ProfiCash.ViewModels.PaymentOrder
 
     private void CalculateValueWithoutTax()
       {
-         // E048291, doppelte MwSt Berechnungng wurde odnungsgemäß als Fehler entdeckt.
+         // doppelte MwSt Berechnungng wurde odnungsgemäß als Fehler entdeckt.
          if (!isInOnGruppeChanging)
          {
-            // E034663, in OldPro actually MwSt Implementation and CalculateValueWithoutTax
-            // E048291, siehe JIRA
+            // in OldPro actually MwSt Implementation and CalculateValueWithoutTax
             if ((Betrag > 0) && (Mwstpro > 0))
             {
                // Rate wins over absolute tax: Betrag 119.00 at 19 % gives 19.00 tax and 100.00
@@ -2452,7 +2445,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
       }
 
 		/// <summary> 
-		/// E003082, Datenmeldung Archiv-Referenz
+		/// Datenmeldung Archiv-Referenz
 		/// </summary>
 		public bool HasDataReporting
       {
