@@ -4,7 +4,7 @@
 // values, choose the first entry of a list they fill as the user would, ask for files, and raise
 // the follow-up dialog, the data transfer view, the end of a transfer or the end of an unattended
 // run that the view models wait for; the turnover lists (115) show the stored turnovers as a
-// print preview, and its imports and exports read and write files by a format description (C8);
+// print preview, and its imports and exports read and write files by a format description;
 // the cash management parameters (252) are stored in their account; the dispatchers (201, 249)
 // that creating payment or international jobs (116, 216) opens list the chosen orders, mark those
 // the user does not want executed and on OK store a job per account of the others; the file jobs
@@ -40,7 +40,7 @@ public static unsafe partial class Module1
     private const int IZV_AALIAS = 20001, IZV_BETRAG = 20009, IZV_FAELLIG = 20010, IZV_TXTSCHL = 20015, IZV_ZWECK1 = 20020, IZV_EMPNAME = 20037;
     // fields of the international orders (table 82000): number, applicant account's alias, payee, due date, amount and currency
     private const int AUF_LFD = 82000, AUF_ABSID = 82001, AUF_EMPID = 82002, AUF_FAELLIG = 82005, AUF_BETRAG = 82008, AUF_WKZ = 82022;
-    // fields of the format descriptions (table 39000, C8): type, field separator, quotes, file name, the first
+    // fields of the format descriptions (table 39000): type, field separator, quotes, file name, the first
     // position and pattern (a pair per field), with the field names, and the description's name
     private const int DES_TYP = 39000, DES_TRFELD = 39001, DES_MITHOCH = 39008, DES_FNAME = 39011, DES_POSFELD1 = 39012,
         DES_MITNAME = 39184, DES_ALIAS = 39185;
@@ -385,7 +385,7 @@ public static unsafe partial class Module1
         ShowDocument("PrintPreview", tag == 1284 ? "Umsätze je Kategorie" : tag == 1238 ? "Umsätze je Tag" : "Umsatzliste", lines);
     }
 
-    // the imports and exports of 115 that name a format description (C8), by tag: the description's type
+    // the imports and exports of 115 that name a format description, by tag: the description's type
     // (field 39000) and number (ImportExportDescriptionType, whose table's fields it lays out), the table the
     // records go to or come from, and the account and date fields by which an export takes the selection (0: none)
     private static readonly Dictionary<int, (string Type, int Layout, int Table, int Account, int Date)> imexTags = new Dictionary<int, (string, int, int, int, int)>

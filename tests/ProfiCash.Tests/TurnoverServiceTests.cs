@@ -7,7 +7,7 @@ using Xunit;
 namespace ProfiCash.Tests
 {
     /// <summary>
-    /// The turnover lists of an account (B1, and the reservation items of B3) through the
+    /// The turnover lists and the reservation items of an account through the
     /// services, set up as MasterDataServiceTests describes.
     /// </summary>
     [Collection("Native backend")]
