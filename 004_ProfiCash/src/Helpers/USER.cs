@@ -10,32 +10,32 @@ namespace ProfiCash.Helpers
         COPYDATA = 0x004A,
 
         USER = 0x0400,
-        HBCI_STOP = 0x0400 + 51,
-        HBCI_STOPPED = 0x0400 + 52,
-        HBCI_DO = 0x0400 + 53,
-        HBCI_DONE = 0x0400 + 54,
-        HBCI_STARTED = 0x0400 + 55,
-        HBCI_SIGN = 0x0400 + 56,
-        HBCI_CANCEL = 0x0400 + 57,
+        HBCI_STOP = USER + 51,
+        HBCI_STOPPED = USER + 52,
+        HBCI_DO = USER + 53,
+        HBCI_DONE = USER + 54,
+        HBCI_STARTED = USER + 55,
+        HBCI_SIGN = USER + 56,
+        HBCI_CANCEL = USER + 57,
 
-        W171_SET_TEXTEDIT = 0x0400 + 59,
-        W171_NO_CANCEL = 0x0400 + 60,
+        W171_SET_TEXTEDIT = USER + 59,
+        W171_NO_CANCEL = USER + 60,
 
-        EBICS_STARTED = 0x0400 + 70,
-        EBICS_STOPPED = 0x0400 + 71,
-        EBICS_DO = 0x0400 + 72,
-        EBICS_CANCEL = 0x0400 + 73,
-        EBICS_DONE = 0x0400 + 74,
-        EBICS_STOP = 0x0400 + 75,
+        EBICS_STARTED = USER + 70,
+        EBICS_STOPPED = USER + 71,
+        EBICS_DO = USER + 72,
+        EBICS_CANCEL = USER + 73,
+        EBICS_DONE = USER + 74,
+        EBICS_STOP = USER + 75,
 
-        WPCUPD = 0x0400 + 100,
-        WPCUPD_CHECK = 0x0400 + 101,
+        WPCUPD = USER + 100,
+        WPCUPD_CHECK = USER + 101,
 
-        WM_HBCI_VOP_RESP = 0x0400 + 132,
-        WM_HBCI_VOP_RESP_CHECK = 0x0400 + 133,
-        WM_HBCI_VOP_STATUS = 0x0400 + 134,
-        WM_HBCI_VOP_TIMEOUT = 0x0400 + 135,
-        WM_HBCI_VOP_STOP = 0x0400 + 136
+        WM_HBCI_VOP_RESP = USER + 132,
+        WM_HBCI_VOP_RESP_CHECK = USER + 133,
+        WM_HBCI_VOP_STATUS = USER + 134,
+        WM_HBCI_VOP_TIMEOUT = USER + 135,
+        WM_HBCI_VOP_STOP = USER + 136
     }
 
     /// <summary>
