@@ -271,7 +271,7 @@ public static unsafe partial class Module1
         {
             return mode == 0 ? 1 : 0;
         }
-        var order = OrderFromHistory(84, recno, foreignHistoryToOrder, 82, 82000);
+        var order = OrderFromHistory(84, recno, foreignHistoryToOrder, 82, AUF_LFD);
         if (order == null)
         {
             return 1;

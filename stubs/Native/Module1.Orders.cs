@@ -126,17 +126,17 @@ public static unsafe partial class Module1
     {
         { 10009, TypeCode.Decimal }, { 10014, TypeCode.Int32 }, { 10017, TypeCode.Int32 },
         { 11001, TypeCode.Int32 }, { 11002, TypeCode.Int64 }, { 11003, TypeCode.Int32 },
-        { 12001, TypeCode.Int32 }, { 12002, TypeCode.Int32 }, { 12003, TypeCode.Int64 }, { 12037, TypeCode.Int64 },
-        { 12039, TypeCode.Decimal }, { 12041, TypeCode.Decimal }, { 12043, TypeCode.Decimal },
+        { 12001, TypeCode.Int32 }, { FKO_BLZ, TypeCode.Int32 }, { FKO_KTONR, TypeCode.Int64 }, { 12037, TypeCode.Int64 },
+        { FKO_CM_SOCKEL, TypeCode.Decimal }, { FKO_CM_SMAX, TypeCode.Decimal }, { FKO_CM_KREDIT, TypeCode.Decimal },
         { 14001, TypeCode.Int32 }, { 14002, TypeCode.Int64 }, { 14005, TypeCode.DateTime }, { 14006, TypeCode.Int32 }, { 14008, TypeCode.Int32 },
         { 14009, TypeCode.Int32 }, { 14010, TypeCode.DateTime },
         { 30000, TypeCode.Int32 }, { 30009, TypeCode.Int32 }, { 30024, TypeCode.Decimal }, { 30025, TypeCode.Decimal }, { 30026, TypeCode.Decimal },
         { 30033, TypeCode.Int64 }, { 30041, TypeCode.Int32 }, { 30042, TypeCode.Int32 }, { 30043, TypeCode.Int32 }, { 30044, TypeCode.Int32 },
         { 30045, TypeCode.Int32 }, { 30046, TypeCode.Int32 }, { 30049, TypeCode.Int32 }, { 30071, TypeCode.Int32 }, { 32025, TypeCode.Int32 },
         { 32035, TypeCode.Int32 },
-        { 33002, TypeCode.DateTime }, { 33003, TypeCode.DateTime }, { 33006, TypeCode.Int32 }, { 33007, TypeCode.Int32 }, { 33008, TypeCode.Decimal },
-        { 33009, TypeCode.Decimal }, { 33014, TypeCode.DateTime }, { 33015, TypeCode.Int32 }, { 33020, TypeCode.Int32 }, { 33023, TypeCode.DateTime },
-        { 33025, TypeCode.Int32 }, { 33050, TypeCode.DateTime },
+        { 33002, TypeCode.DateTime }, { 33003, TypeCode.DateTime }, { 33006, TypeCode.Int32 }, { 33007, TypeCode.Int32 }, { JOB_SUM_LAST, TypeCode.Decimal },
+        { JOB_SUM_UEB, TypeCode.Decimal }, { JOB_FAELLIG, TypeCode.DateTime }, { 33015, TypeCode.Int32 }, { 33020, TypeCode.Int32 }, { 33023, TypeCode.DateTime },
+        { JOB_NICHTOK, TypeCode.Int32 }, { 33050, TypeCode.DateTime },
         { 48006, TypeCode.Decimal }, { 48009, TypeCode.Int64 }, { 70000, TypeCode.Int64 }, { 70001, TypeCode.Int64 },
     };
 
@@ -241,7 +241,7 @@ public static unsafe partial class Module1
     }
 
     /// <summary>Applicant account aliases (table 12000).</summary>
-    private static List<string> AccountAliases() => Column(12, 12000);
+    private static List<string> AccountAliases() => Column(12, FKO_ALIAS);
 
     // ---- international payments ----
 
@@ -256,16 +256,16 @@ public static unsafe partial class Module1
         FillList(dialog, 47, TextBlock(19000));
         FillList(dialog, 54, Column(85, 85001));
         var order = ParamField(dialog, 1) == "1055"
-            ? Records(82).FirstOrDefault(r => Text(r, 82000) == ParamField(dialog, 2)) : null;
+            ? Records(82).FirstOrDefault(r => Text(r, AUF_LFD) == ParamField(dialog, 2)) : null;
         if (order != null)
         {
-            Select(dialog, 4, Text(order, 82001));
-            Select(dialog, 10, Text(order, 82002));
-            PayeeChosen(dialog, Text(order, 82002));
+            Select(dialog, 4, Text(order, AUF_ABSID));
+            Select(dialog, 10, Text(order, AUF_EMPID));
+            PayeeChosen(dialog, Text(order, AUF_EMPID));
             Select(dialog, 16, (Text(order, 82034) + " " + Text(order, 82004)).Trim());
-            Select(dialog, 28, Text(order, 82022));
-            WriteMember(dialog, 30, MemberText(Value(order, 82008)));
-            WriteMember(dialog, 49, MemberText(Value(order, 82005)));
+            Select(dialog, 28, Text(order, AUF_WKZ));
+            WriteMember(dialog, 30, MemberText(Value(order, AUF_BETRAG)));
+            WriteMember(dialog, 49, MemberText(Value(order, AUF_FAELLIG)));
             for (int i = 0; i < 4; i++)
             {
                 WriteMember(dialog, 34 + i, Text(order, 82012 + i));
@@ -320,7 +320,7 @@ public static unsafe partial class Module1
                 Save248(dialog);
                 break;
             case 73 when ParamField(dialog, 1) == "1055":
-                DeleteRecords(82, 82000, int.Parse(ParamField(dialog, 2)));
+                DeleteRecords(82, AUF_LFD, int.Parse(ParamField(dialog, 2)));
                 break;
         }
     }
@@ -333,7 +333,7 @@ public static unsafe partial class Module1
     private static void Save248(Dialog dialog)
     {
         long number = ParamField(dialog, 1) == "1055" ? long.Parse(ParamField(dialog, 2))
-            : NextNumber(Records(82), 82000);
+            : NextNumber(Records(82), AUF_LFD);
         string account = ReadMember(dialog, 16) ?? "", group = ReadMember(dialog, 54);
         DateTime due = MemberDate(ReadMember(dialog, 49)) ?? default(DateTime);
         decimal.TryParse(ReadMember(dialog, 30), NumberStyles.Number, CultureInfo.CurrentCulture, out decimal amount);
@@ -341,9 +341,9 @@ public static unsafe partial class Module1
         var groupRecord = Records(85).FirstOrDefault(r => Text(r, 85001) == group);
         var values = new Dictionary<int, object>
         {
-            { 82000, number }, { 82001, ReadMember(dialog, 4) ?? "" }, { 82002, ReadMember(dialog, 10) ?? "" },
+            { AUF_LFD, number }, { AUF_ABSID, ReadMember(dialog, 4) ?? "" }, { AUF_EMPID, ReadMember(dialog, 10) ?? "" },
             { 82003, ReadMember(dialog, 18) ?? "" }, { 82004, account.Substring(LeadingNumber(account).Length).Trim() },
-            { 82005, due }, { 82041, due }, { 82040, due }, { 82008, amount }, { 82022, ReadMember(dialog, 28) ?? "" },
+            { AUF_FAELLIG, due }, { 82041, due }, { 82040, due }, { AUF_BETRAG, amount }, { AUF_WKZ, ReadMember(dialog, 28) ?? "" },
             { 82006, LeadingNumber(ReadMember(dialog, 47)) == "" ? "00" : LeadingNumber(ReadMember(dialog, 47)) },
             { 82026, ReadMember(dialog, 24) ?? "" }, { 82034, accountNr }, { 82049, ReadMember(dialog, 56) ?? "" },
             { 82036, groupRecord == null ? 0 : (int)Number(groupRecord, 85000) },
@@ -352,7 +352,7 @@ public static unsafe partial class Module1
         {
             values[82012 + i] = ReadMember(dialog, 34 + i) ?? "";
         }
-        StoreRecord(82, r => Text(r, 82000) == number.ToString(CultureInfo.InvariantCulture), values);
+        StoreRecord(82, r => Text(r, AUF_LFD) == number.ToString(CultureInfo.InvariantCulture), values);
     }
 
     private static string LeadingNumber(string text) => new string((text ?? "").TakeWhile(char.IsDigit).ToArray());
@@ -530,7 +530,7 @@ public static unsafe partial class Module1
     /// <summary>DTAZV processing (216): the international orders ("number, payee, amount, currency, due date").</summary>
     private static void Created216(Dialog dialog)
     {
-        FillList(dialog, 4, Records(82).Select(r => string.Join("\t", Text(r, 82000), Text(r, 82002), Text(r, 82008), Text(r, 82022), DateText(r, 82005))).ToList());
+        FillList(dialog, 4, Records(82).Select(r => string.Join("\t", Text(r, AUF_LFD), Text(r, AUF_EMPID), Text(r, AUF_BETRAG), Text(r, AUF_WKZ), DateText(r, AUF_FAELLIG))).ToList());
     }
 
     // ---- payees, their accounts and mandates, creditor identifiers, reporting data ----
@@ -869,7 +869,7 @@ public static unsafe partial class Module1
     /// <summary>The currency of applicant account alias (table 12000); EUR when it names none.</summary>
     private static string Currency(string alias)
     {
-        string currency = Text(Record(12, 12000, alias), 12024);
+        string currency = Text(Record(12, FKO_ALIAS, alias), 12024);
         return currency == "" ? "EUR" : currency;
     }
 
@@ -1030,9 +1030,9 @@ public static unsafe partial class Module1
     {
         CallDialog(dialog.Dt, 14, "tr", "");
         int line = 0;
-        foreach (var r in Records(20).Where(r => Text(r, 20001) == alias))
+        foreach (var r in Records(20).Where(r => Text(r, IZV_AALIAS) == alias))
         {
-            CallDialog(dialog.Dt, 14, "td", line++ + ":0:" + string.Join("\t", Text(r, 20000), "", Text(r, 20001), "", "", Text(r, 20009), "", Text(r, 20004), "", Text(r, 20007)));
+            CallDialog(dialog.Dt, 14, "td", line++ + ":0:" + string.Join("\t", Text(r, 20000), "", Text(r, IZV_AALIAS), "", "", Text(r, IZV_BETRAG), "", Text(r, 20004), "", Text(r, 20007)));
         }
     }
 

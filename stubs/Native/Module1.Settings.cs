@@ -82,7 +82,7 @@ public static unsafe partial class Module1
         switch (ReadMember(dialog, 6))
         {
             case "liste":
-                FillList(dialog, 5, Column(60, 60001));
+                FillList(dialog, 5, Column(60, HBCI_ID));
                 break;
             case "anzeigen":
                 WriteMember(dialog, 47, "");
@@ -102,7 +102,7 @@ public static unsafe partial class Module1
                 break;
             case "loeschen":
                 string hbciId = Answer(Raise(dialog, "hbci_id"));
-                DeleteWhere(60, r => hbciId != "" && Text(r, 60001) == hbciId);
+                DeleteWhere(60, r => hbciId != "" && Text(r, HBCI_ID) == hbciId);
                 Raise(dialog, "BearbeitungBeendet");
                 break;
         }
@@ -121,9 +121,9 @@ public static unsafe partial class Module1
         }
         int.TryParse(fields[0], out int medium);
         int.TryParse(fields[2], out int bank);
-        StoreRecord(60, r => Text(r, 60001) == fields[1], new Dictionary<int, object>
+        StoreRecord(60, r => Text(r, HBCI_ID) == fields[1], new Dictionary<int, object>
         {
-            { 60000, loggedIn?[1] ?? "" }, { 60001, fields[1] }, { 60002, bank }, { 60003, fields[3] },
+            { 60000, loggedIn?[1] ?? "" }, { HBCI_ID, fields[1] }, { 60002, bank }, { 60003, fields[3] },
             { 60004, fields[4] }, { 60007, medium }, { 60009, fields[5] },
         });
     }
@@ -134,13 +134,13 @@ public static unsafe partial class Module1
     /// <summary>HBCI access (190, parameter: the HBCI id): the access's fields from table 60000.</summary>
     private static void Created190(Dialog dialog)
     {
-        var access = Records(60).FirstOrDefault(r => Text(r, 60001) == dialog.Param);
+        var access = Records(60).FirstOrDefault(r => Text(r, HBCI_ID) == dialog.Param);
         if (access == null)
         {
             return;
         }
-        FillList(dialog, 5, new[] { Text(access, 60001) });
-        WriteMember(dialog, 5, Text(access, 60001));
+        FillList(dialog, 5, new[] { Text(access, HBCI_ID) });
+        WriteMember(dialog, 5, Text(access, HBCI_ID));
         WriteMember(dialog, 16, Text(access, 60002));
         WriteMember(dialog, 20, Text(access, 60003));
         WriteMember(dialog, 22, Text(access, 60004));
@@ -160,7 +160,7 @@ public static unsafe partial class Module1
         FillList(dialog, 7, types.Count > 0 ? types : new List<string> { "01" });
         FillList(dialog, 9, Column(12, 12033));
         string alias = ParamField(dialog, 1);
-        var account = alias == "" ? null : Records(12).FirstOrDefault(r => Text(r, 12000) == alias);
+        var account = alias == "" ? null : Records(12).FirstOrDefault(r => Text(r, FKO_ALIAS) == alias);
         if (account == null)
         {
             return;
@@ -178,7 +178,7 @@ public static unsafe partial class Module1
     {
         Texts =
         {
-            { 5, 12000 }, { 15, 12004 }, { 17, 12005 }, { 19, 12026 }, { 21, 12027 }, { 24, 12003 }, { 26, 12002 },
+            { 5, FKO_ALIAS }, { 15, FKO_INHABER }, { 17, 12005 }, { 19, 12026 }, { 21, 12027 }, { 24, FKO_KTONR }, { 26, FKO_BLZ },
             { 28, 12024 }, { 30, 12001 }, { 36, 12028 }, { 38, 12029 }, { 42, 12006 }, { 55, 12037 },
         },
         Checks = { { 10, 12023 }, { 11, 12031 }, { 12, 12032 }, { 39, 12034 }, { 40, 12036 }, { 70, 12049 }, { 71, 12050 }, { 72, 12051 } },
@@ -195,18 +195,18 @@ public static unsafe partial class Module1
         }
         var values = ReadRecord(dialog, AccountMembers114);
         values[12021] = LeadingNumber(ReadMember(dialog, 7));
-        StoreRecord(12, r => Text(r, 12000) == alias, values);
+        StoreRecord(12, r => Text(r, FKO_ALIAS) == alias, values);
     }
 
     /// <summary>Deleting in 114 (button 64) deletes the account of the dialog's alias from table 12000; answers 2 when there was one, else 1.</summary>
     private static int Delete114(Dialog dialog)
     {
         string alias = ParamField(dialog, 1);
-        if (alias == "" || !Records(12).Any(r => Text(r, 12000) == alias))
+        if (alias == "" || !Records(12).Any(r => Text(r, FKO_ALIAS) == alias))
         {
             return 1;
         }
-        DeleteWhere(12, r => Text(r, 12000) == alias);
+        DeleteWhere(12, r => Text(r, FKO_ALIAS) == alias);
         return 2;
     }
 
@@ -498,10 +498,10 @@ public static unsafe partial class Module1
         FillList(dialog, 13, names);
         string profile = ParamField(dialog, 1);
         var allowed = Linked(profile);
-        var accounts = Records(12).Where(a => Text(a, 12000) != "").ToList();
-        Func<Dictionary<int, object>, string> row = a => Text(a, 12002) + "\t" + Text(a, 12003) + "\t" + Text(a, 12000);
-        FillList(dialog, 7, accounts.Where(a => allowed.Contains(Text(a, 12000))).Select(row));
-        FillList(dialog, 11, accounts.Where(a => !allowed.Contains(Text(a, 12000))).Select(row));
+        var accounts = Records(12).Where(a => Text(a, FKO_ALIAS) != "").ToList();
+        Func<Dictionary<int, object>, string> row = a => Text(a, FKO_BLZ) + "\t" + Text(a, FKO_KTONR) + "\t" + Text(a, FKO_ALIAS);
+        FillList(dialog, 7, accounts.Where(a => allowed.Contains(Text(a, FKO_ALIAS))).Select(row));
+        FillList(dialog, 11, accounts.Where(a => !allowed.Contains(Text(a, FKO_ALIAS))).Select(row));
         var record = CompanyUsers().FirstOrDefault(r => Text(r, 32001) == profile);
         WriteMember(dialog, 5, record != null && record.TryGetValue(32026, out object on) && on is bool b && b ? "1" : "0");
     }

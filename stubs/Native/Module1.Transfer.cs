@@ -235,7 +235,7 @@ public static unsafe partial class Module1
     // (base, maximum, credit: 12039 to 12044), the purpose, the target flag and the text key
     private static readonly MemberFields cashManagementFields = new MemberFields
     {
-        Texts = { { 7, FKO_CM_GRUPPE }, { 9, 12039 }, { 10, 12040 }, { 12, 12041 }, { 13, 12042 }, { 15, 12043 }, { 16, 12044 }, { 25, 12048 } },
+        Texts = { { 7, FKO_CM_GRUPPE }, { 9, FKO_CM_SOCKEL }, { 10, 12040 }, { 12, FKO_CM_SMAX }, { 13, 12042 }, { 15, FKO_CM_KREDIT }, { 16, 12044 }, { 25, 12048 } },
         Checks = { { 17, FKO_CM_ZIELKONTO } },
         Lists = { { 20, 12045 } },
     };
