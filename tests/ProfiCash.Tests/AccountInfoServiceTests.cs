@@ -11,6 +11,7 @@ using ProfiCash.Models;
 using ProfiCash.Models.AssignmentCriteria;
 using ProfiCash.Models.TransactionVolume;
 using ProfiCash.Services.AssignmentCriteria;
+using ProfiCash.Services.Database;
 using Xunit;
 
 namespace ProfiCash.Tests
@@ -117,7 +118,7 @@ namespace ProfiCash.Tests
             Assert.Equal(new[] { "1", "4" }, read.Select(c => c.Nr));
             Assert.Equal("Wohnen/Miete/monatlich", read[0].Category + "/" + read[0].SubCategory + "/" + read[0].Info);
             Assert.Equal(new object[] { "Hausverwaltung \"Nord\"", "Miete" }, read[0].CriteriaList.Select(p => p.Value));
-            Assert.Equal(new[] { 42020, 42022 }, read[0].CriteriaList.Select(p => p.Key.Id));
+            Assert.Equal(new[] { Constants.UmsName, Constants.UmsZweck1 }, read[0].CriteriaList.Select(p => p.Key.Id));
             Assert.Equal("5", criteria.GetNextNumber(7));
             Assert.Empty(criteria.GetAll(8));
 

@@ -81,7 +81,7 @@ namespace ProfiCash.Tests
         {
             IntPtr window = IntPtr.Zero;
             native.dlg_create(ref window, 113);
-            var context = new DbContext(native, 15000, window);
+            var context = new DbContext(native, Constants.BnkIdent, window);
             var banks = new BankService();
 
             Assert.True(banks.Update(context, Bank(50010000, "Neu", "Bonn")));
@@ -101,41 +101,41 @@ namespace ProfiCash.Tests
             banks.Update(Bank(20010000, "B", "Aachen"));
 
             // an Equal seek that misses yields nothing; a GreaterOrEqual one lands on the next key
-            Assert.Empty(DatabaseConnector.OpenCursor(15000, 1, -1, 0, false, new BankService.IdxBnk1(15000000), QueryOperator.Equal));
-            Assert.Equal(new[] { 20010000, 30010000 }, DatabaseConnector.OpenCursor(15000, 1, -1, 0, false, new BankService.IdxBnk1(15000000), QueryOperator.GreaterOrEqual).Select(c => c.GetInt(15000)).ToArray());
+            Assert.Empty(DatabaseConnector.OpenCursor(Constants.BnkIdent, 1, -1, 0, false, new BankService.IdxBnk1(15000000), QueryOperator.Equal));
+            Assert.Equal(new[] { 20010000, 30010000 }, DatabaseConnector.OpenCursor(Constants.BnkIdent, 1, -1, 0, false, new BankService.IdxBnk1(15000000), QueryOperator.GreaterOrEqual).Select(c => c.GetInt(Constants.BnkBlz)).ToArray());
             // another index orders by its own key fields, and paging skips in that order
-            Assert.Equal(new[] { 30010000, 10010000 }, DatabaseConnector.OpenCursor(15000, 2, -1, 1, false, new BankService.IdxBnk2("", 0), QueryOperator.GreaterOrEqual).Select(c => c.GetInt(15000)).ToArray());
-            Assert.Equal(new[] { 30010000, 20010000, 10010000 }, DatabaseConnector.OpenCursor(15000, 1, -1, 0, true, null, QueryOperator.Equal).Select(c => c.GetInt(15000)).ToArray());
+            Assert.Equal(new[] { 30010000, 10010000 }, DatabaseConnector.OpenCursor(Constants.BnkIdent, 2, -1, 1, false, new BankService.IdxBnk2("", 0), QueryOperator.GreaterOrEqual).Select(c => c.GetInt(Constants.BnkBlz)).ToArray());
+            Assert.Equal(new[] { 30010000, 20010000, 10010000 }, DatabaseConnector.OpenCursor(Constants.BnkIdent, 1, -1, 0, true, null, QueryOperator.Equal).Select(c => c.GetInt(Constants.BnkBlz)).ToArray());
 
             using (var db = DatabaseConnector.Get())
-            using (var table = db.OpenTable(15000))
+            using (var table = db.OpenTable(Constants.BnkIdent))
             {
                 var cursor = table.OpenCursor(1);
                 // a failed seek keeps the searched key in the record and the cursor at the
                 // insertion point: Previous gives the next lower key
                 Assert.False(cursor.IdxEqual(new BankService.IdxBnk1(25000000)));
-                Assert.Equal(25000000, cursor.GetInt(15000));
+                Assert.Equal(25000000, cursor.GetInt(Constants.BnkBlz));
                 Assert.True(cursor.Previous());
-                Assert.Equal("B", cursor.GetString(15001));
+                Assert.Equal("B", cursor.GetString(Constants.BnkName));
                 Assert.False(cursor.IdxEqualMaster(new BankService.IdxBnk1(5000000)));
                 Assert.False(cursor.PreviousMaster());
-                Assert.Equal(5000000, cursor.GetInt(15000));
+                Assert.Equal(5000000, cursor.GetInt(Constants.BnkBlz));
 
                 // Update rewrites the current record; Clear then Update inserts a new one
                 Assert.True(cursor.IdxEqual(new BankService.IdxBnk1(10010000)));
                 int recordNr = cursor.RecordNr();
-                cursor.SetString(15001, "A2");
+                cursor.SetString(Constants.BnkName, "A2");
                 Assert.True(cursor.Update());
                 Assert.Equal(recordNr, cursor.RecordNr());
                 Assert.True(cursor.Top());
                 Assert.True(cursor.Clear());
-                cursor.SetInt(15000, 40010000);
+                cursor.SetInt(Constants.BnkBlz, 40010000);
                 Assert.True(cursor.Update());
                 Assert.NotEqual(recordNr, cursor.RecordNr());
 
                 // a field never set reads empty, never null; an empty date reads as DateTime.MinValue
-                Assert.Equal("", cursor.GetString(15001));
-                Assert.Equal(DateTime.MinValue, cursor.GetDateTime(15001));
+                Assert.Equal("", cursor.GetString(Constants.BnkName));
+                Assert.Equal(DateTime.MinValue, cursor.GetDateTime(Constants.BnkName));
             }
 
             Assert.Equal(new[] { "A2", "B", "C", "" }, banks.GetAll().Select(b => b.Name).ToArray());

@@ -7,6 +7,7 @@ using System.Xml.Serialization;
 using ProfiCash.Interfaces.Models.AssignmentCriteria;
 using ProfiCash.Models.AssignmentCriteria;
 using ProfiCash.Models.ExternalSectorReport;
+using ProfiCash.Services.Database;
 using Xunit;
 using Rtp = ProfiCash.Models.SepaRequestToPay.ActivationRequest;
 using RtpStatus = ProfiCash.Models.SepaRequestToPay.StatusReport;
@@ -194,9 +195,9 @@ namespace ProfiCash.Tests
         [Fact]
         public void TransactionField_SavesAndLoadsValuesOfItsKind_AndCutsTextToMaxLength()
         {
-            var amount = new TransactionField { Id = 42005, Type = TransactionFieldType.DecimalType, MaxLength = 10 };
-            var date = new TransactionField { Id = 42001, Type = TransactionFieldType.DateTimeType, MaxLength = 12 };
-            var text = new TransactionField { Id = 42022, Type = TransactionFieldType.StringType, MaxLength = 5 };
+            var amount = new TransactionField { Id = Constants.UmsBetrag, Type = TransactionFieldType.DecimalType, MaxLength = 10 };
+            var date = new TransactionField { Id = Constants.UmsBudat, Type = TransactionFieldType.DateTimeType, MaxLength = 12 };
+            var text = new TransactionField { Id = Constants.UmsZweck1, Type = TransactionFieldType.StringType, MaxLength = 5 };
 
             Assert.Equal("1234,5", amount.FormatValueToSaveIt(1234.5m));
             Assert.Equal(1234.5m, amount.LoadValue("1234,5"));
