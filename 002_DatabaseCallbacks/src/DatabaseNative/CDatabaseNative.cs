@@ -26,36 +26,36 @@ namespace DatabaseNative {
 		unsafe public int xdb_move(IntPtr pdbf, IntPtr prec, int key, int such) { void* __prdbf = pdbf.ToPointer();
 void* __prrec = prec.ToPointer();
 
-			int retVal = Module1.xdb_move((void*)__prdbf, (void*)__prrec, key, such);
- pdbf = new IntPtr((void*)__prdbf);
- prec = new IntPtr((void*)__prrec); return retVal; }
+			int retVal = Module1.xdb_move(__prdbf, __prrec, key, such);
+ pdbf = new IntPtr(__prdbf);
+ prec = new IntPtr(__prrec); return retVal; }
 		unsafe public int xdb_move_on_table(IntPtr pdbf, IntPtr prec, int key, int such) { void* __prdbf = pdbf.ToPointer();
 void* __prrec = prec.ToPointer();
 
-			int retVal = Module1.xdb_move_on_table((void*)__prdbf, (void*)__prrec, key, such);
- pdbf = new IntPtr((void*)__prdbf);
- prec = new IntPtr((void*)__prrec); return retVal; }
+			int retVal = Module1.xdb_move_on_table(__prdbf, __prrec, key, such);
+ pdbf = new IntPtr(__prdbf);
+ prec = new IntPtr(__prrec); return retVal; }
 		unsafe public int xdb_upd_meld(IntPtr pdbf, IntPtr prec, int key) { void* __prdbf = pdbf.ToPointer();
 void* __prrec = prec.ToPointer();
 
-			int retVal = Module1.xdb_upd_meld((void*)__prdbf, (void*)__prrec, key);
- pdbf = new IntPtr((void*)__prdbf);
- prec = new IntPtr((void*)__prrec); return retVal; }
+			int retVal = Module1.xdb_upd_meld(__prdbf, __prrec, key);
+ pdbf = new IntPtr(__prdbf);
+ prec = new IntPtr(__prrec); return retVal; }
 		unsafe public int xdb_del_meld(IntPtr pdbf, IntPtr prec, int key) { void* __prdbf = pdbf.ToPointer();
 void* __prrec = prec.ToPointer();
 
-			int retVal = Module1.xdb_del_meld((void*)__prdbf, (void*)__prrec, key);
- pdbf = new IntPtr((void*)__prdbf);
- prec = new IntPtr((void*)__prrec); return retVal; }
+			int retVal = Module1.xdb_del_meld(__prdbf, __prrec, key);
+ pdbf = new IntPtr(__prdbf);
+ prec = new IntPtr(__prrec); return retVal; }
 		unsafe public int rec_clear(IntPtr prec) { void* __prrec = prec.ToPointer();
- int retVal = Module1.rec_clear((void*)__prrec);
- prec = new IntPtr((void*)__prrec); return retVal; }
+ int retVal = Module1.rec_clear(__prrec);
+ prec = new IntPtr(__prrec); return retVal; }
 		unsafe public int rec_recno(IntPtr prec) { void* __prrec = prec.ToPointer();
- int retVal = Module1.rec_recno((void*)__prrec);
- prec = new IntPtr((void*)__prrec); return retVal; }
+ int retVal = Module1.rec_recno(__prrec);
+ prec = new IntPtr(__prrec); return retVal; }
 		unsafe public int field_get_log(int col, IntPtr cont) { void* __prcont = cont.ToPointer();
-int retVal = Module1.field_get_log(col, (void*)__prcont);
- cont = new IntPtr((void*)__prcont); return retVal; }
+int retVal = Module1.field_get_log(col, __prcont);
+ cont = new IntPtr(__prcont); return retVal; }
 		/// <summary>
 		/// The values are narrowed to the native types. msg and p1 keep only their low 16 bits; for
 		/// example, 0x12345 becomes 0x2345.
