@@ -899,7 +899,7 @@ int image, [MarshalAs(UnmanagedType.LPStr)] string message)
                                     await viewmodel.SelectAndAddViewModelIfNotExists<IPdfPrintPreviewViewModel>(
                                         vm =>
                                         {
-                                            ((IDialogViewModel)vm).DisplayName = "Kontroll-Liste Zahlungsanforderung";
+                                            vm.DisplayName = "Kontroll-Liste Zahlungsanforderung";
                                         },
                                         (vm, exists) =>
                                         {
@@ -930,7 +930,7 @@ int image, [MarshalAs(UnmanagedType.LPStr)] string message)
                                         await viewmodel.SelectAndAddViewModelIfNotExists<IPdfPrintPreviewViewModel>(
                                             vm =>
                                             {
-                                                ((IDialogViewModel)vm).DisplayName = TabLimitHelper.GetTabTitle(null, Captions.FK_DatenFinanzgruppe);
+                                                vm.DisplayName = TabLimitHelper.GetTabTitle(null, Captions.FK_DatenFinanzgruppe);
                                             },
                                             (vm, exists) =>
                                             {
@@ -1073,7 +1073,7 @@ int image, [MarshalAs(UnmanagedType.LPStr)] string message)
                                         {
                                             if (!string.IsNullOrEmpty(document.DocumentTitle))
                                             {
-                                                ((IDialogViewModel)vm).DisplayName = document.DocumentTitle;
+                                                vm.DisplayName = document.DocumentTitle;
                                             }
                                         },
                                         (vm, exists) =>

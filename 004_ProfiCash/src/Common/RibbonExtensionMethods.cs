@@ -25,7 +25,7 @@ namespace ProfiCash.Common
 				{
 					// IsDefault chooses the ribbon's default category over an ordinary, contextual
 					// one.
-					RibbonPageCategoryBase ribbonPageCategory = item.IsDefault ? new RibbonDefaultPageCategory() : (RibbonPageCategoryBase) new RibbonPageCategory();
+					RibbonPageCategoryBase ribbonPageCategory = item.IsDefault ? new RibbonDefaultPageCategory() : new RibbonPageCategory();
 					// A binding with a Source and no path binds the model itself, so the element's
 					// DataContext is the view model and relative bindings in templates resolve
 					// against it.
@@ -134,9 +134,9 @@ namespace ProfiCash.Common
 			// Both casts assume the source implements IRibbonIconBaseItemViewModel; any other
 			// object throws InvalidCastException here. The template is looked up once, when the
 			// binding is built, so a later change to ContentTemplateResourceKey is not picked up.
-			if (!string.IsNullOrEmpty(((IRibbonBaseItemViewModel) (IRibbonIconBaseItemViewModel) source).ContentTemplateResourceKey))
+			if (!string.IsNullOrEmpty(((IRibbonIconBaseItemViewModel) source).ContentTemplateResourceKey))
 			{
-				binding = new Binding { Source = ResourceHelper.GetResource<DataTemplate>(((IRibbonBaseItemViewModel) (IRibbonIconBaseItemViewModel) source).ContentTemplateResourceKey) };
+				binding = new Binding { Source = ResourceHelper.GetResource<DataTemplate>(((IRibbonIconBaseItemViewModel) source).ContentTemplateResourceKey) };
 				BindingOperations.SetBinding(target, BarItem.ContentTemplateProperty, binding);
 			}
 		}

@@ -40,7 +40,7 @@ namespace ProfiCash.Converters
             bool isValid = value is bool boolean && boolean;
             // A new brush is created on every conversion.
             return !isValid
-            ? (object)new SolidColorBrush(FalseColor)
+            ? new SolidColorBrush(FalseColor)
             : new SolidColorBrush(TrueColor);
         }
 

@@ -46,7 +46,7 @@ namespace ProfiCash.Converters
             // A new brush is created on every call, so each bound element gets its own unfrozen
             // brush.
             return !isValid
-            ? (object)new SolidColorBrush(DefaultColor)
+            ? new SolidColorBrush(DefaultColor)
             : new SolidColorBrush(color);
         }
 

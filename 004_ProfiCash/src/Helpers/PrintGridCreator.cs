@@ -1260,7 +1260,7 @@ namespace ProfiCash.Helpers {
                     var gross = (decimal)grid.GetTotalSummaryValue(summaryCandidate);
                     var brushColor = gross > 0 ? GetBrush(summaryCandidate.PositiveAmountForeground.ToString()) : GetBrush(summaryCandidate.NegativeAmountForeground.ToString());
                     if (!summaryCandidate.ShowSign) {
-                        gross = Math.Abs((decimal)gross);
+                        gross = Math.Abs(gross);
                     }
                     var test = string.Format("{0:" + FormatStrings.AmountMask + "}", gross);
 
@@ -1287,7 +1287,7 @@ namespace ProfiCash.Helpers {
                     var gross = (decimal)grid.GetTotalSummaryValue(summaryCandidate);
                     var brushColor = gross > 0 ? GetBrush(summaryCandidate.PositiveAmountForeground.ToString()) : GetBrush(summaryCandidate.NegativeAmountForeground.ToString());
                     if (!summaryCandidate.ShowSign) {
-                        gross = Math.Abs((decimal)gross);
+                        gross = Math.Abs(gross);
                     }
                     var text = string.Format("{0:" + FormatStrings.AmountMask + "}", gross);
 
@@ -1413,7 +1413,7 @@ namespace ProfiCash.Helpers {
                     // column index.
                     if (!columnFonts.ContainsKey(column.OriginalColumnIndex)) {
                         // The cast to Control picks the WPF FontFamily of the grid control.
-                        cellFont = GetFontForCell(grid, gridColumn, ((Control)grid).FontFamily.ToString(), DefaultFontSize);
+                        cellFont = GetFontForCell(grid, gridColumn, grid.FontFamily.ToString(), DefaultFontSize);
                         if (cellFont != null) {
                             columnFonts.Add(column.OriginalColumnIndex, cellFont);
                         }

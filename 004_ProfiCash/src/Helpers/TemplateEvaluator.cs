@@ -36,7 +36,7 @@ namespace ProfiCash.Helpers
             method.Invoke(link, new object[] { eventArgs });
 
             // PageIndex 1000 is passed into every template's data context.
-            PreLoadTemplates(link, link.DetailTemplate, new { Detail = (object)eventArgs.Data, PageIndex = 1000f }, ref evaluatedTemplates);
+            PreLoadTemplates(link, link.DetailTemplate, new { Detail = eventArgs.Data, PageIndex = 1000f }, ref evaluatedTemplates);
         }
 
         private static void PreLoadTemplates(CompositeLink link, ref Dictionary<DataTemplate, FrameworkElement> evaluatedTemplates)
@@ -56,10 +56,10 @@ namespace ProfiCash.Helpers
 
         private static void PreLoadCommonTemplates(TemplatedLink link, ref Dictionary<DataTemplate, FrameworkElement> evaluatedTemplates)
         {
-            PreLoadTemplates(link, link.ReportHeaderTemplate, new { Report = (object)link.ReportHeaderData, PageIndex = 1000f }, ref evaluatedTemplates);
-            PreLoadTemplates(link, link.ReportFooterTemplate, new { Report = (object)link.ReportFooterData, PageIndex = 1000f }, ref evaluatedTemplates);
-            PreLoadTemplates(link, link.PageHeaderTemplate, new { Page = (object)link.PageHeaderData, PageIndex = 1000f }, ref evaluatedTemplates);
-            PreLoadTemplates(link, link.PageFooterTemplate, new { Page = (object)link.PageFooterData, PageIndex = 1000f }, ref evaluatedTemplates);
+            PreLoadTemplates(link, link.ReportHeaderTemplate, new { Report = link.ReportHeaderData, PageIndex = 1000f }, ref evaluatedTemplates);
+            PreLoadTemplates(link, link.ReportFooterTemplate, new { Report = link.ReportFooterData, PageIndex = 1000f }, ref evaluatedTemplates);
+            PreLoadTemplates(link, link.PageHeaderTemplate, new { Page = link.PageHeaderData, PageIndex = 1000f }, ref evaluatedTemplates);
+            PreLoadTemplates(link, link.PageFooterTemplate, new { Page = link.PageFooterData, PageIndex = 1000f }, ref evaluatedTemplates);
         }
 
         private static void PreLoadTemplates(TemplatedLink link, DataTemplate template, object dataContext, ref Dictionary<DataTemplate, FrameworkElement> evaluatedTemplates)

@@ -47,7 +47,7 @@ namespace ProfiCash.Helpers
             {
                 // Failures are logged and shown to the user, not rethrown.
                 Log.Error( $"Error trying to open URL \"{url}\": ", e );
-                string message = string.Format(Captions.UrlHelper_OpenUrlError_Caption, (object)url);
+                string message = string.Format(Captions.UrlHelper_OpenUrlError_Caption, url);
                 IoC.Get<IMainWindowViewModel>().ShowMessageBox(message, Captions.Dialog_Error_Title, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.OK);
             }
         }

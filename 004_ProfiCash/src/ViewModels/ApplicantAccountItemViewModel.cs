@@ -38,7 +38,7 @@ namespace ProfiCash.ViewModels
                 // Second, an unchanged value is dropped, so no change notification fires for it.
                 // Only then is the value handed to SetData, with the expression naming the model
                 // member to update.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.Alias, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.Alias), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.Alias, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.Alias, value); } 
             }
         }
                 
@@ -53,7 +53,7 @@ namespace ProfiCash.ViewModels
                 // non-null int? boxes to a plain int, so 5 and 5 count as equal and the write is
                 // skipped. A null value never equals a loaded number and always goes on to
                 // SetData.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.Nr, (object)value)) { base.DataStore.SetData<int>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<int>>)(() => DataStore.Model.Nr), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.Nr, value)) { base.DataStore.SetData<int>(this, () => DataStore.Model.Nr, value); } 
             }
         }
 
@@ -64,7 +64,7 @@ namespace ProfiCash.ViewModels
             {
                 // Same pattern as Nr. The record holds a plain int, and the getter lifts it to
                 // int? only so that "no record" can be shown as null.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.BLZ, (object)value)) { base.DataStore.SetData<int>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<int>>)(() => DataStore.Model.BLZ), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.BLZ, value)) { base.DataStore.SetData<int>(this, () => DataStore.Model.BLZ, value); } 
             }
         }
 
@@ -75,7 +75,7 @@ namespace ProfiCash.ViewModels
             {
                 // Comparison is on boxed long values, so equal account numbers never raise a
                 // change notification.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.KtoNr, (object)value)) { base.DataStore.SetData<long>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<long>>)(() => DataStore.Model.KtoNr), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.KtoNr, value)) { base.DataStore.SetData<long>(this, () => DataStore.Model.KtoNr, value); } 
             }
         }
 
@@ -87,7 +87,7 @@ namespace ProfiCash.ViewModels
                 // String comparison here is ordinal and case-sensitive through object.Equals. A
                 // change that only alters letter case, for example "abc" to "ABC", still counts as
                 // a change and is stored. Null and an empty string count as different values.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.Inhaber, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.Inhaber), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.Inhaber, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.Inhaber, value); } 
             }
         }
 
@@ -96,7 +96,7 @@ namespace ProfiCash.ViewModels
             get => base.DataStore.Model?.Zusatz;
             set
             {
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.Zusatz, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.Zusatz), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.Zusatz, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.Zusatz, value); } 
             }
         }
 
@@ -105,7 +105,7 @@ namespace ProfiCash.ViewModels
             get => base.DataStore.Model?.Fibu;
             set
             {
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.Fibu, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.Fibu), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.Fibu, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.Fibu, value); } 
             }
         }
 
@@ -116,7 +116,7 @@ namespace ProfiCash.ViewModels
             {
                 // Compared as boxed long values, so writing back the value already in the record
                 // changes nothing.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.Zv, (object)value)) { base.DataStore.SetData<long>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<long>>)(() => DataStore.Model.Zv), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.Zv, value)) { base.DataStore.SetData<long>(this, () => DataStore.Model.Zv, value); } 
             }
         }
 
@@ -127,7 +127,7 @@ namespace ProfiCash.ViewModels
             {
                 // Compared as boxed long values, so writing back the value already in the record
                 // changes nothing.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.Ums, (object)value)) { base.DataStore.SetData<long>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<long>>)(() => DataStore.Model.Ums), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.Ums, value)) { base.DataStore.SetData<long>(this, () => DataStore.Model.Ums, value); } 
             }
         }
 
@@ -138,7 +138,7 @@ namespace ProfiCash.ViewModels
             {
                 // Same int pattern as Nr: equal values are skipped, and a null value always
                 // reaches SetData.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.Reg, (object)value)) { base.DataStore.SetData<int>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<int>>)(() => DataStore.Model.Reg), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.Reg, value)) { base.DataStore.SetData<int>(this, () => DataStore.Model.Reg, value); } 
             }
         }
 
@@ -147,7 +147,7 @@ namespace ProfiCash.ViewModels
             get => base.DataStore.Model?.Rpf;
             set
             {
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.Rpf, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.Rpf), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.Rpf, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.Rpf, value); } 
             }
         }
 
@@ -159,7 +159,7 @@ namespace ProfiCash.ViewModels
                 // The PIN value passes through the same path as every other field: it is compared,
                 // then handed to SetData with notification. Nothing in this class alters or
                 // withholds it.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.PIN, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.PIN), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.PIN, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.PIN, value); } 
             }
         }
 
@@ -169,7 +169,7 @@ namespace ProfiCash.ViewModels
             set
             {
                 // Handled exactly like PIN: compared as a string, then forwarded to SetData.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.PIN2, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.PIN2), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.PIN2, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.PIN2, value); } 
             }
         }
 
@@ -178,7 +178,7 @@ namespace ProfiCash.ViewModels
             get => base.DataStore.Model?.Kndnr;
             set
             {
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.Kndnr, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.Kndnr), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.Kndnr, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.Kndnr, value); } 
             }
         }
 
@@ -187,7 +187,7 @@ namespace ProfiCash.ViewModels
             get => base.DataStore.Model?.Filiale;
             set
             {
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.Filiale, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.Filiale), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.Filiale, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.Filiale, value); } 
             }
         }
 
@@ -196,7 +196,7 @@ namespace ProfiCash.ViewModels
             get => base.DataStore.Model?.Swift;
             set
             {
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.Swift, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.Swift), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.Swift, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.Swift, value); } 
             }
         }
 
@@ -205,7 +205,7 @@ namespace ProfiCash.ViewModels
             get => base.DataStore.Model?.Untschr;
             set
             {
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.Untschr, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.Untschr), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.Untschr, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.Untschr, value); } 
             }
         }
 
@@ -214,7 +214,7 @@ namespace ProfiCash.ViewModels
             get => base.DataStore.Model?.Bpd;
             set
             {
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.Bpd, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.Bpd), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.Bpd, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.Bpd, value); } 
             }
         }
 
@@ -225,7 +225,7 @@ namespace ProfiCash.ViewModels
             {
                 // Same int pattern as Nr: equal values are skipped, and a null value always
                 // reaches SetData.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.Frei2, (object)value)) { base.DataStore.SetData<int>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<int>>)(() => DataStore.Model.Frei2), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.Frei2, value)) { base.DataStore.SetData<int>(this, () => DataStore.Model.Frei2, value); } 
             }
         }
 
@@ -236,7 +236,7 @@ namespace ProfiCash.ViewModels
             {
                 // Same int pattern as Nr: equal values are skipped, and a null value always
                 // reaches SetData.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.SammlerNr, (object)value)) { base.DataStore.SetData<int>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<int>>)(() => DataStore.Model.SammlerNr), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.SammlerNr, value)) { base.DataStore.SetData<int>(this, () => DataStore.Model.SammlerNr, value); } 
             }
         }
 
@@ -245,7 +245,7 @@ namespace ProfiCash.ViewModels
             get => base.DataStore.Model?.DatName;
             set
             {
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.DatName, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.DatName), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.DatName, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.DatName, value); } 
             }
         }
 
@@ -254,7 +254,7 @@ namespace ProfiCash.ViewModels
             get => base.DataStore.Model?.KtoArt;
             set
             {
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.KtoArt, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.KtoArt), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.KtoArt, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.KtoArt, value); } 
             }
         }
 
@@ -265,7 +265,7 @@ namespace ProfiCash.ViewModels
             {
                 // Compared as boxed long values, so writing back the value already in the record
                 // changes nothing.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.Geldkenn, (object)value)) { base.DataStore.SetData<long>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<long>>)(() => DataStore.Model.Geldkenn), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.Geldkenn, value)) { base.DataStore.SetData<long>(this, () => DataStore.Model.Geldkenn, value); } 
             }
         }
 
@@ -278,7 +278,7 @@ namespace ProfiCash.ViewModels
             {
                 // For bool fields, a null from the view never equals the record's stored true or
                 // false, so it is always passed on to SetData.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.ManBu, (object)value)) { base.DataStore.SetData<bool>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<bool>>)(() => DataStore.Model.ManBu), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.ManBu, value)) { base.DataStore.SetData<bool>(this, () => DataStore.Model.ManBu, value); } 
             }
         }
 
@@ -287,7 +287,7 @@ namespace ProfiCash.ViewModels
             get => base.DataStore.Model?.WKZ;
             set
             {
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.WKZ, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.WKZ), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.WKZ, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.WKZ, value); } 
             }
         }
 
@@ -298,7 +298,7 @@ namespace ProfiCash.ViewModels
             {
                 // Flags follow the bool rule: setting the stored value again raises no
                 // notification.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.CATServer, (object)value)) { base.DataStore.SetData<bool>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<bool>>)(() => DataStore.Model.CATServer), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.CATServer, value)) { base.DataStore.SetData<bool>(this, () => DataStore.Model.CATServer, value); } 
             }
         }
 
@@ -307,7 +307,7 @@ namespace ProfiCash.ViewModels
             get => base.DataStore.Model?.Adr2;
             set
             {
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.Adr2, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.Adr2), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.Adr2, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.Adr2, value); } 
             }
         }
 
@@ -316,7 +316,7 @@ namespace ProfiCash.ViewModels
             get => base.DataStore.Model?.Adr3;
             set
             {
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.Adr3, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.Adr3), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.Adr3, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.Adr3, value); } 
             }
         }
 
@@ -327,7 +327,7 @@ namespace ProfiCash.ViewModels
             {
                 // Stored exactly as given. No format or checksum test happens in this setter; only
                 // equality with the current value decides whether SetData runs.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.IBAN, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.IBAN), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.IBAN, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.IBAN, value); } 
             }
         }
 
@@ -338,7 +338,7 @@ namespace ProfiCash.ViewModels
             {
                 // Stored exactly as given. Only inequality with the current value triggers
                 // SetData.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.BIC, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.BIC), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.BIC, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.BIC, value); } 
             }
         }
 
@@ -349,7 +349,7 @@ namespace ProfiCash.ViewModels
             {
                 // Same string rule as the other text fields: a case-only change counts as a change
                 // and is stored.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.SEPALSID, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.SEPALSID), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.SEPALSID, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.SEPALSID, value); } 
             }
         }
 
@@ -360,7 +360,7 @@ namespace ProfiCash.ViewModels
             {
                 // Flags follow the bool rule: setting the stored value again raises no
                 // notification.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.OhneZV, (object)value)) { base.DataStore.SetData<bool>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<bool>>)(() => DataStore.Model.OhneZV), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.OhneZV, value)) { base.DataStore.SetData<bool>(this, () => DataStore.Model.OhneZV, value); } 
             }
         }
 
@@ -371,7 +371,7 @@ namespace ProfiCash.ViewModels
             {
                 // Flags follow the bool rule: setting the stored value again raises no
                 // notification.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.OhneAZV, (object)value)) { base.DataStore.SetData<bool>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<bool>>)(() => DataStore.Model.OhneAZV), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.OhneAZV, value)) { base.DataStore.SetData<bool>(this, () => DataStore.Model.OhneAZV, value); } 
             }
         }
 
@@ -380,7 +380,7 @@ namespace ProfiCash.ViewModels
             get => base.DataStore.Model?.Kategorie;
             set
             {
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.Kategorie, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.Kategorie), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.Kategorie, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.Kategorie, value); } 
             }
         }
 
@@ -391,7 +391,7 @@ namespace ProfiCash.ViewModels
             {
                 // Flags follow the bool rule: setting the stored value again raises no
                 // notification.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.SEPAeinzel, (object)value)) { base.DataStore.SetData<bool>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<bool>>)(() => DataStore.Model.SEPAeinzel), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.SEPAeinzel, value)) { base.DataStore.SetData<bool>(this, () => DataStore.Model.SEPAeinzel, value); } 
             }
         }
 
@@ -402,7 +402,7 @@ namespace ProfiCash.ViewModels
             {
                 // Same int pattern as Nr: equal values are skipped, and a null value always
                 // reaches SetData.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.FrmNummer, (object)value)) { base.DataStore.SetData<int>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<int>>)(() => DataStore.Model.FrmNummer), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.FrmNummer, value)) { base.DataStore.SetData<int>(this, () => DataStore.Model.FrmNummer, value); } 
             }
         }
 
@@ -413,7 +413,7 @@ namespace ProfiCash.ViewModels
             {
                 // Flags follow the bool rule: setting the stored value again raises no
                 // notification.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.CAMT, (object)value)) { base.DataStore.SetData<bool>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<bool>>)(() => DataStore.Model.CAMT), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.CAMT, value)) { base.DataStore.SetData<bool>(this, () => DataStore.Model.CAMT, value); } 
             }
         }
 
@@ -423,7 +423,7 @@ namespace ProfiCash.ViewModels
             set
             {
                 // Compared as boxed long values; equal numbers are skipped before SetData.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.KndNrAZV, (object)value)) { base.DataStore.SetData<long>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<long>>)(() => DataStore.Model.KndNrAZV), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.KndNrAZV, value)) { base.DataStore.SetData<long>(this, () => DataStore.Model.KndNrAZV, value); } 
             }
         }
 
@@ -434,7 +434,7 @@ namespace ProfiCash.ViewModels
             {
                 // Text fields in this group are compared and stored exactly as given, with no
                 // trimming.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.CM_Gruppe, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.CM_Gruppe), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.CM_Gruppe, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.CM_Gruppe, value); } 
             }
         }
 
@@ -446,7 +446,7 @@ namespace ProfiCash.ViewModels
             {
                 // decimal equality compares numeric value, not scale. Changing 1.0 to 1.00 counts
                 // as equal and is not forwarded, while 1.0 to 1.5 is.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.CM_Sockel, (object)value)) { base.DataStore.SetData<decimal>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<decimal>>)(() => DataStore.Model.CM_Sockel), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.CM_Sockel, value)) { base.DataStore.SetData<decimal>(this, () => DataStore.Model.CM_Sockel, value); } 
             }
         }
 
@@ -457,7 +457,7 @@ namespace ProfiCash.ViewModels
             {
                 // Paired with CM_Sockel but updated on its own. Changing one of the two never
                 // touches the other.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.CM_Sock_SH, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.CM_Sock_SH), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.CM_Sock_SH, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.CM_Sock_SH, value); } 
             }
         }
 
@@ -468,7 +468,7 @@ namespace ProfiCash.ViewModels
             {
                 // Same decimal rule as CM_Sockel: values that differ only in trailing zeros are
                 // treated as unchanged.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.CM_SMax, (object)value)) { base.DataStore.SetData<decimal>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<decimal>>)(() => DataStore.Model.CM_SMax), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.CM_SMax, value)) { base.DataStore.SetData<decimal>(this, () => DataStore.Model.CM_SMax, value); } 
             }
         }
 
@@ -479,7 +479,7 @@ namespace ProfiCash.ViewModels
             {
                 // Paired with CM_SMax but updated on its own. Changing one of the two never
                 // touches the other.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.CM_SMax_SH, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.CM_SMax_SH), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.CM_SMax_SH, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.CM_SMax_SH, value); } 
             }
         }
 
@@ -490,7 +490,7 @@ namespace ProfiCash.ViewModels
             {
                 // Same decimal rule as CM_Sockel: values that differ only in trailing zeros are
                 // treated as unchanged.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.CM_Kredit, (object)value)) { base.DataStore.SetData<decimal>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<decimal>>)(() => DataStore.Model.CM_Kredit), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.CM_Kredit, value)) { base.DataStore.SetData<decimal>(this, () => DataStore.Model.CM_Kredit, value); } 
             }
         }
 
@@ -501,7 +501,7 @@ namespace ProfiCash.ViewModels
             {
                 // Paired with CM_Kredit but updated on its own. Changing one of the two never
                 // touches the other.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.CM_Kred_SH, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.CM_Kred_SH), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.CM_Kred_SH, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.CM_Kred_SH, value); } 
             }
         }
 
@@ -510,7 +510,7 @@ namespace ProfiCash.ViewModels
             get => base.DataStore.Model?.CM_TxtSchl;
             set
             {
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.CM_TxtSchl, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.CM_TxtSchl), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.CM_TxtSchl, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.CM_TxtSchl, value); } 
             }
         }
 
@@ -521,7 +521,7 @@ namespace ProfiCash.ViewModels
             {
                 // Same int pattern as Nr: equal values are skipped, and a null value always
                 // reaches SetData.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.CM_Verf, (object)value)) { base.DataStore.SetData<int>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<int>>)(() => DataStore.Model.CM_Verf), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.CM_Verf, value)) { base.DataStore.SetData<int>(this, () => DataStore.Model.CM_Verf, value); } 
             }
         }
 
@@ -532,7 +532,7 @@ namespace ProfiCash.ViewModels
             {
                 // Flags follow the bool rule: setting the stored value again raises no
                 // notification.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.CMM_Ziel, (object)value)) { base.DataStore.SetData<bool>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<bool>>)(() => DataStore.Model.CMM_Ziel), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.CMM_Ziel, value)) { base.DataStore.SetData<bool>(this, () => DataStore.Model.CMM_Ziel, value); } 
             }
         }
 
@@ -541,7 +541,7 @@ namespace ProfiCash.ViewModels
             get => base.DataStore.Model?.CM_Zweck;
             set
             {
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model?.CM_Zweck, (object)value)) { base.DataStore.SetData<string>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<string>>)(() => DataStore.Model.CM_Zweck), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model?.CM_Zweck, value)) { base.DataStore.SetData<string>(this, () => DataStore.Model.CM_Zweck, value); } 
             }
         }
 
@@ -552,7 +552,7 @@ namespace ProfiCash.ViewModels
             {
                 // Flags follow the bool rule: setting the stored value again raises no
                 // notification.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.IP_ZUL, (object)value)) { base.DataStore.SetData<bool>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<bool>>)(() => DataStore.Model.IP_ZUL), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.IP_ZUL, value)) { base.DataStore.SetData<bool>(this, () => DataStore.Model.IP_ZUL, value); } 
             }
         }
 
@@ -563,7 +563,7 @@ namespace ProfiCash.ViewModels
             {
                 // Flags follow the bool rule: setting the stored value again raises no
                 // notification.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.SIP_EXC, (object)value)) { base.DataStore.SetData<bool>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<bool>>)(() => DataStore.Model.SIP_EXC), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.SIP_EXC, value)) { base.DataStore.SetData<bool>(this, () => DataStore.Model.SIP_EXC, value); } 
             }
         }
 
@@ -574,7 +574,7 @@ namespace ProfiCash.ViewModels
             {
                 // Flags follow the bool rule: setting the stored value again raises no
                 // notification.
-                if (base.DataStore.Model == null) return; if (!object.Equals((object)base.DataStore.Model.VOP, (object)value)) { base.DataStore.SetData<bool>((IPropertyChangedBase)this, (System.Linq.Expressions.Expression<Func<bool>>)(() => DataStore.Model.VOP), (object)value); } 
+                if (base.DataStore.Model == null) return; if (!object.Equals(base.DataStore.Model.VOP, value)) { base.DataStore.SetData<bool>(this, () => DataStore.Model.VOP, value); } 
             }
         }
 

@@ -253,7 +253,7 @@ namespace ProfiCash.ViewModels
                     DefaultButton.Enable = ((Ask5CheckBox)sender).IsChecked;
                 }
 
-                CheckBoxIsChecked = (bool)((Ask5CheckBox)sender).IsChecked ? 1 : 0;
+                CheckBoxIsChecked = ((Ask5CheckBox)sender).IsChecked ? 1 : 0;
             };
         }
 

@@ -89,7 +89,7 @@ namespace ProfiCash.ViewModels
             var returnCode = 0;
             CallBackend(DIALOG_NUMBER, (db, win) =>
             {
-                returnCode = (int)db.dlg_button(win, buttonId);
+                returnCode = db.dlg_button(win, buttonId);
             });
 
             return returnCode;
@@ -101,7 +101,7 @@ namespace ProfiCash.ViewModels
 
             CallBackend(DIALOG_NUMBER, (db, win) =>
             {
-                ret = (int)db.dlg_button(win, 1);
+                ret = db.dlg_button(win, 1);
             });
 
             // Only a backend result of 2 closes the dialog; any other code from the OK button

@@ -196,7 +196,7 @@ namespace ProfiCash.ViewModels
             var rc = 0;
             CallBackend(DLG, (db, win) =>
             {
-                rc = db.dlg_button((IntPtr)win, 1);
+                rc = db.dlg_button(win, 1);
             });
             if (rc == 1)
             {
@@ -284,8 +284,8 @@ namespace ProfiCash.ViewModels
                     // focus_on then focus_off.
                     CallBackend(DLG, (db, win) =>
                     {
-                        db.dlg_focus_on((IntPtr)win, m.Id);
-                        db.dlg_focus_off((IntPtr)win, m.Id);
+                        db.dlg_focus_on(win, m.Id);
+                        db.dlg_focus_off(win, m.Id);
                     });
                     break;
                 case (int)Enums.Dlg103.DLG_103_EDIT_VORZEICHEN1:
@@ -296,8 +296,8 @@ namespace ProfiCash.ViewModels
                     // backend reads the new sign and then recalculates the line.
                     CallBackend(DLG, (db, win) =>
                     {
-                        db.dlg_char((IntPtr)win, m.Id);
-                        db.dlg_focus_off((IntPtr)win, m.Id);
+                        db.dlg_char(win, m.Id);
+                        db.dlg_focus_off(win, m.Id);
                     });
                     break;
                 case (int)Enums.Dlg103.DLG_103_LISTEDIT_Z1:
@@ -308,7 +308,7 @@ namespace ProfiCash.ViewModels
                         // List edits only send a character event, with no focus loss.
                         CallBackend(DLG, (db, win) =>
                         {
-                            db.dlg_char((IntPtr)win, m.Id);
+                            db.dlg_char(win, m.Id);
                         });
                         break;
                     }
@@ -320,7 +320,7 @@ namespace ProfiCash.ViewModels
                         // between amount modes.
                         CallBackend(DLG, (db, win) =>
                         {
-                            db.dlg_button((IntPtr)win, m.Id);
+                            db.dlg_button(win, m.Id);
                         });
                         break;
                     }

@@ -81,15 +81,15 @@ namespace ProfiCash.ViewModels
 
     public OrderAuswahl OrderAuswahl => this.orderAuswahl ?? (this.orderAuswahl = new OrderAuswahl());
 
-    public ICommand AssignCommand => this.assignCommand ?? (this.assignCommand = (ICommand) new DelegateCommand(() => this.DoAssign(), (() => true)));
+    public ICommand AssignCommand => this.assignCommand ?? (this.assignCommand = new DelegateCommand(() => this.DoAssign(), (() => true)));
 
-    public ICommand DoNotAssignCommand => this.doNotAssignCommand ?? (this.doNotAssignCommand = (ICommand) new DelegateCommand(() => this.DoNotAssign()));
+    public ICommand DoNotAssignCommand => this.doNotAssignCommand ?? (this.doNotAssignCommand = new DelegateCommand(() => this.DoNotAssign()));
 
-    public ICommand CreateCommand => this.createCommand ?? (this.createCommand = (ICommand) new DelegateCommand(() => this.DoCreate()));
+    public ICommand CreateCommand => this.createCommand ?? (this.createCommand = new DelegateCommand(() => this.DoCreate()));
 
-    public ICommand RowDoubleClickCommand => this.rowDoubleClickCommand ?? (this.rowDoubleClickCommand = (ICommand) new DelegateCommand<RowDoubleClickEventArgs>(new System.Action<RowDoubleClickEventArgs>(this.RowDoubleClick)));
+    public ICommand RowDoubleClickCommand => this.rowDoubleClickCommand ?? (this.rowDoubleClickCommand = new DelegateCommand<RowDoubleClickEventArgs>(new System.Action<RowDoubleClickEventArgs>(this.RowDoubleClick)));
 
-    public ICommand RowClickCommand => this.rowClickCommand ?? (this.rowClickCommand = (ICommand) new DelegateCommand(() => this.RowClick()));
+    public ICommand RowClickCommand => this.rowClickCommand ?? (this.rowClickCommand = new DelegateCommand(() => this.RowClick()));
 
     public List<IRequestToPay> SelectedOrders
     {
@@ -113,13 +113,13 @@ namespace ProfiCash.ViewModels
 
     private void columnsOrders()
     {
-      this.OrderAuswahl.Columns.Add((IColumnInfo) new ColumnInfo()
+      this.OrderAuswahl.Columns.Add(new ColumnInfo()
       {
         MinWidth = 120.0,
         FieldName = "AssignedAlias",
         Header = "Auftraggeber"
       });
-      this.OrderAuswahl.Columns.Add((IColumnInfo) new ColumnInfo()
+      this.OrderAuswahl.Columns.Add(new ColumnInfo()
       {
         MinWidth = 120.0,
         FieldName = "Order.Zahldat",
@@ -127,25 +127,25 @@ namespace ProfiCash.ViewModels
         Mask = FormatStrings.DateMask,
         MaskType = DevExpress.Xpf.Editors.MaskType.DateTime
       });
-      this.OrderAuswahl.Columns.Add((IColumnInfo) new ColumnInfo()
+      this.OrderAuswahl.Columns.Add(new ColumnInfo()
       {
         MinWidth = 120.0,
         FieldName = "Order.ZAlias",
         Header = "Zahler"
       });
-      this.OrderAuswahl.Columns.Add((IColumnInfo) new ColumnInfo()
+      this.OrderAuswahl.Columns.Add(new ColumnInfo()
       {
         MinWidth = 120.0,
         FieldName = "Order.ZBLZ",
         Header = "BLZ"
       });
-      this.OrderAuswahl.Columns.Add((IColumnInfo) new ColumnInfo()
+      this.OrderAuswahl.Columns.Add(new ColumnInfo()
       {
         MinWidth = 120.0,
         FieldName = "Order.Zweck1",
         Header = "Verwendungszweck"
       });
-      this.OrderAuswahl.Columns.Add((IColumnInfo) new ColumnInfo()
+      this.OrderAuswahl.Columns.Add(new ColumnInfo()
       {
         MinWidth = 120.0,
         FieldName = "Order.Betrag",
@@ -154,13 +154,13 @@ namespace ProfiCash.ViewModels
         MaskType = DevExpress.Xpf.Editors.MaskType.Numeric,
         EditSettingsHorizontalAlignment = DevExpress.Xpf.Editors.Settings.EditSettingsHorizontalAlignment.Right
       });
-      this.OrderAuswahl.Columns.Add((IColumnInfo) new ColumnInfo()
+      this.OrderAuswahl.Columns.Add(new ColumnInfo()
       {
         MinWidth = 120.0,
         FieldName = "Order.WKZ",
         Header = "Währung"
       });
-      this.OrderAuswahl.Columns.Add((IColumnInfo) new ColumnInfo()
+      this.OrderAuswahl.Columns.Add(new ColumnInfo()
       {
         MinWidth = 120.0,
         FieldName = "Order.Zahlart",
@@ -178,7 +178,7 @@ namespace ProfiCash.ViewModels
         while (enumerator.MoveNext())
         {
           IRequestToPay rtpOrder = enumerator.Current;
-          if (aliasList.Where<string>((System.Func<string, bool>) (x => x.Equals(rtpOrder.AAlias))).FirstOrDefault<string>() != null)
+          if (aliasList.Where<string>(x => x.Equals(rtpOrder.AAlias)).FirstOrDefault<string>() != null)
           {
             OrderAuswahlOrder orderAuswahlOrder = new OrderAuswahlOrder();
             orderAuswahlOrder.Order = rtpOrder;
@@ -220,7 +220,7 @@ namespace ProfiCash.ViewModels
     /// </summary>
     protected override void ExecuteCancelCommand()
     {
-      this.SelectedOrders = (List<IRequestToPay>) null;
+      this.SelectedOrders = null;
       this.Close();
     }
 
@@ -229,7 +229,7 @@ namespace ProfiCash.ViewModels
       this.SelectedOrders = new List<IRequestToPay>();
       // Returns the included requests in grid order; the empty list assigned first is always
       // replaced.
-      this.SelectedOrders = this.OrderAuswahl.Values.Where<OrderAuswahlOrder>((System.Func<OrderAuswahlOrder, bool>) (x => !x.AssignedAlias.Equals("****************"))).Select<OrderAuswahlOrder, IRequestToPay>((System.Func<OrderAuswahlOrder, IRequestToPay>) (x => x.Order)).ToList<IRequestToPay>();
+      this.SelectedOrders = this.OrderAuswahl.Values.Where<OrderAuswahlOrder>(x => !x.AssignedAlias.Equals("****************")).Select<OrderAuswahlOrder, IRequestToPay>(x => x.Order).ToList<IRequestToPay>();
       this.Close();
     }
 
@@ -261,7 +261,7 @@ namespace ProfiCash.ViewModels
     /// </summary>
     private void markOrder(long nr, int type)
     {
-      OrderAuswahlOrder orderAuswahlOrder = this.OrderAuswahl.Values.Where<OrderAuswahlOrder>((System.Func<OrderAuswahlOrder, bool>) (x => x.Order.LfdNr == nr)).FirstOrDefault<OrderAuswahlOrder>();
+      OrderAuswahlOrder orderAuswahlOrder = this.OrderAuswahl.Values.Where<OrderAuswahlOrder>(x => x.Order.LfdNr == nr).FirstOrDefault<OrderAuswahlOrder>();
       switch (type)
       {
         case 0:

@@ -1199,7 +1199,7 @@ namespace ProfiCash.ViewModels
         /// </summary>
         private async void JobExec_EventReceiver(object sender, IntEventArgs e)
         {
-            var hasErrors = ((int) e.Value == 2);
+            var hasErrors = (e.Value == 2);
             // Unregistering first makes this a one-shot handler; if it was no longer registered,
             // the event belongs to another transfer and is ignored.
             if (!Bootstrapper.UnRegisterEndOfDataTransferEventHandler(JobExec_EventReceiver))

@@ -286,33 +286,33 @@ namespace ProfiCash.ViewModels
             IGlobalChangeNotifyRegistry globalChanges = IoC.Get<IGlobalChangeNotifyRegistry>();
             if ((this.triggerDataUpdateMask & TriggerDataUpdate.History) == TriggerDataUpdate.History)
             {
-                globalChanges.RaisePropertyChanged("sdelitem", (ChangeHandler)null, 21000.ToString());
+                globalChanges.RaisePropertyChanged("sdelitem", null, 21000.ToString());
             }
 
             if ((this.triggerDataUpdateMask & TriggerDataUpdate.ForeignHistory) == TriggerDataUpdate.ForeignHistory)
             {
-                globalChanges.RaisePropertyChanged("sdelitem", (ChangeHandler)null, 84000.ToString());
+                globalChanges.RaisePropertyChanged("sdelitem", null, 84000.ToString());
             }
 
             // Deletions of turnover data or applicant accounts affect the same three areas, so
             // each of these notices is sent only once even when both bits are set.
             if ((this.triggerDataUpdateMask & (TriggerDataUpdate.TransactionVolumes | TriggerDataUpdate.ApplicantAccounts)) != TriggerDataUpdate.None)
             {
-                globalChanges.RaisePropertyChanged("sdelitem", (ChangeHandler)null, 12000.ToString());
+                globalChanges.RaisePropertyChanged("sdelitem", null, 12000.ToString());
 
-                globalChanges.RaisePropertyChanged("sdelitem", (ChangeHandler)null, 42000.ToString());
+                globalChanges.RaisePropertyChanged("sdelitem", null, 42000.ToString());
 
-                globalChanges.RaisePropertyChanged("sdelitem", (ChangeHandler)null, 40000.ToString());
+                globalChanges.RaisePropertyChanged("sdelitem", null, 40000.ToString());
 
                 if ((this.triggerDataUpdateMask & TriggerDataUpdate.ApplicantAccounts) == TriggerDataUpdate.ApplicantAccounts)
                 {
-                    globalChanges.RaisePropertyChanged("list", (ChangeHandler)null, "IApplicantAccount");
+                    globalChanges.RaisePropertyChanged("list", null, "IApplicantAccount");
                 }
             }
 
             if ((this.triggerDataUpdateMask & TriggerDataUpdate.CustomerAccounts) == TriggerDataUpdate.CustomerAccounts)
             {
-                globalChanges.RaisePropertyChanged("sdelitem", (ChangeHandler)null, 10000.ToString());
+                globalChanges.RaisePropertyChanged("sdelitem", null, 10000.ToString());
             }
         }
         #endregion

@@ -211,7 +211,7 @@ namespace ProfiCash.ViewModels
                     if (DocPickList.tag != 0)
                     {
                         var nativeDatabase = new CDatabaseNative();
-                        rc = nativeDatabase.kto_vorbeleg(DocPickList.tag, 1, IntPtr.Zero, (IntPtr)csList.GetSList());
+                        rc = nativeDatabase.kto_vorbeleg(DocPickList.tag, 1, IntPtr.Zero, csList.GetSList());
                     }
 
                     // An index of -1 selects every row. An index outside 0..Count-1 selects
@@ -602,7 +602,7 @@ namespace ProfiCash.ViewModels
                 }
 
 
-                DocPickList.slist = (IntPtr)csList.GetSList();
+                DocPickList.slist = csList.GetSList();
                 // Becomes -1 when CurrentItem is null or not in PickList.
                 DocPickList.index = PickList.IndexOf(CurrentItem);
             }

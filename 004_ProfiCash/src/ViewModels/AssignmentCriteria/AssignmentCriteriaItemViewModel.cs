@@ -399,10 +399,10 @@ namespace ProfiCash.ViewModels.AssignmentCriteria
                                               if (x.Key != null 
                                                && x.Value != null)
                                               {
-                                                var field = x.Key as ITransactionField;
+                                                var field = x.Key;
                                                 if (field != null)
                                                 {
-                                                  DataStore.Model.CriteriaList.Add(new AssignmentProperty {Key = (ITransactionField) field, Value = x.Value});
+                                                  DataStore.Model.CriteriaList.Add(new AssignmentProperty {Key = field, Value = x.Value});
                                                 }
                                               }
                                           });

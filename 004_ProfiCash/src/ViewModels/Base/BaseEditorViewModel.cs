@@ -144,7 +144,7 @@ namespace ProfiCash.ViewModels.Base
         /// </summary>
         public bool? IsDetailVisible
         {
-            get => initializationCounter < 0 ? (bool?) null : isDetailVisible;
+            get => initializationCounter < 0 ? null : isDetailVisible;
             set
             {
                 isDetailVisible = (bool) value;

@@ -128,8 +128,8 @@ namespace ProfiCash.ViewModels.Base
                 // follow-up screen in the switch below.
                 if (RC >= 1)
                 {
-                    var CompanyString = ((string)company.AsString()).Trim();
-                    var UserString = ((string)user.AsString());
+                    var CompanyString = company.AsString().Trim();
+                    var UserString = user.AsString();
                     var cService = IoC.Get<ICompanyService>();
                     var uService = IoC.Get<IUserService>();
                     // The company text must parse as an integer, otherwise Convert throws; the

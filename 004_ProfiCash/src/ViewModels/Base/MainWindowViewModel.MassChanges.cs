@@ -62,7 +62,7 @@ namespace ProfiCash.ViewModels.Base
             // Cancel keeps the processing view open and opens no foreign grid.
             if (result == MessageBoxResult.OK)
             {
-               ((IDialogViewModel) exists).Close();
+               exists.Close();
                await this.SelectAndAddViewModelIfNotExists<IForeignHistoricalOrderGridViewModel>(vm =>
                {
                   vm.Init();

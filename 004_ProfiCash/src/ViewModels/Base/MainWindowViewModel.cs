@@ -449,7 +449,7 @@ namespace ProfiCash.ViewModels.Base
                         var kk = DockingViewModelRegistry.Instance.GetInstance(item.DependencyType, item.DependentIdentity);
                         if (kk != null)
                         {
-                            ((IDialogViewModel)kk).Close();
+                            kk.Close();
                         }
                     }
 

@@ -37,7 +37,7 @@ namespace ProfiCash.ViewModels.Base
          // PropertyChanged keeps the copy from notifying the original's subscribers.
          PropertyChangedBase propertyChangedBase = (PropertyChangedBase) this.MemberwiseClone();
          propertyChangedBase.PropertyChanged = null;
-         return (object) propertyChangedBase;
+         return propertyChangedBase;
       }
 
       /// <summary>Sets the specified old value.</summary>
@@ -80,7 +80,7 @@ namespace ProfiCash.ViewModels.Base
       public virtual void Dispose()
       {
          this.Dispose(true);
-         GC.SuppressFinalize((object) this);
+         GC.SuppressFinalize(this);
       }
 
       /// <summary>Warns the developer if this Validate method has been called with a nonexistent property name.</summary>
@@ -91,7 +91,7 @@ namespace ProfiCash.ViewModels.Base
       {
          // Calls are compiled only in DEBUG builds. Only public properties are found by
          // GetProperty.
-         if (this.GetType().GetProperty(propertyName) == (PropertyInfo) null)
+         if (this.GetType().GetProperty(propertyName) == null)
          {
             Debug.Fail("Invalid property name: " + propertyName);
          }
@@ -103,7 +103,7 @@ namespace ProfiCash.ViewModels.Base
       {
          if (this.PropertyChanged == null)
             return;
-         this.PropertyChanged((object) this, new PropertyChangedEventArgs(propertyName));
+         this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
       }
 
       protected virtual void Dispose(bool disposing)
@@ -133,7 +133,7 @@ namespace ProfiCash.ViewModels.Base
          if (dispatcher.CheckAccess())
             action();
          else
-            dispatcher.BeginInvoke((Delegate) action);
+            dispatcher.BeginInvoke(action);
       }
 
       public bool IsDestroyed { get; set; }

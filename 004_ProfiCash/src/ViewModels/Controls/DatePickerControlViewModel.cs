@@ -148,7 +148,7 @@ public class DatePickerControlViewModel : DockingViewModel, IDatePickerControlVi
     {
         get
         {
-            return this.Value != null ? DateTime.Parse(Value, CultureInfo.CurrentUICulture) : (DateTime?)null;
+            return this.Value != null ? DateTime.Parse(Value, CultureInfo.CurrentUICulture) : null;
         }
     }
 

@@ -306,7 +306,7 @@ namespace ProfiCash.ViewModels.Dashboard
             // Edits a clone, so changes in the editor do not alter the tile's row until it
             // reloads. This throws if no row is selected.
             IoC.Get<IMainWindowViewModel>()
-               ?.SelectAndAddViewModelIfNotExists<IPaymentOrderEditorViewModel>(vm => { vm.InitFromModel((IPaymentOrder)((ICloneable)SelectedItemViewModel.PaymentOrder).Clone()); }, null, @"edit");
+               ?.SelectAndAddViewModelIfNotExists<IPaymentOrderEditorViewModel>(vm => { vm.InitFromModel((IPaymentOrder)SelectedItemViewModel.PaymentOrder.Clone()); }, null, @"edit");
         }
 
         /// <summary>

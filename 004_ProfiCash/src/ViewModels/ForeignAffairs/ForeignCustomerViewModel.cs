@@ -125,7 +125,7 @@ namespace ProfiCash.ViewModels.ForeignAffairs
             {
                 // Queries the service on every read; the LANDKZ handler reads this once per
                 // change.
-                return ((IService<ICountry>)countryService).GetAll(new CancellationToken());
+                return countryService.GetAll(new CancellationToken());
             }
         }
 

@@ -329,7 +329,7 @@ namespace ProfiCash.ViewModels.HbciAdmin
             }
             else
             {
-                ((CancelEventArgs)e).Cancel = true;
+                e.Cancel = true;
             }
         }
 
@@ -820,7 +820,7 @@ namespace ProfiCash.ViewModels.HbciAdmin
             // replaced afterwards.
             this.HbciParameter.PropertyChanged -= HbciParameter_PropertyChanged;
             DLG_119.Done -= DLG_119_Done;
-            MessageResult mr = (MessageResult)ServiceContainer.GetRequiredService<IDialogService>().ShowDialog(MessageButton.OKCancel, "Neuanlage eines HBCI-Zugangs", this);
+            MessageResult mr = ServiceContainer.GetRequiredService<IDialogService>().ShowDialog(MessageButton.OKCancel, "Neuanlage eines HBCI-Zugangs", this);
             DLG_119.Done += DLG_119_Done;
             if (mr == MessageResult.OK)
             {

@@ -78,7 +78,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
             {
                 if (this.closeCommand == null)
                     this.closeCommand = new DelegateCommand(new Action(this.Close));
-                return (ICommand)this.closeCommand;
+                return this.closeCommand;
             }
         }
 
@@ -88,7 +88,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
             {
                 if (this.saveCommand == null)
                     this.saveCommand = new DelegateCommand(new Action(this.ExecuteSaveCommand), new Func<bool>(this.CanSave));
-                return (ICommand)this.saveCommand;
+                return this.saveCommand;
             }
         }
 

@@ -271,7 +271,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
 
          // The upper limit is 9,999,999,999. Above it, Brutto and Skontoabs are reset to 0 and the
          // tax step is skipped.
-         if (_Betrag > (decimal)9999999999)
+         if (_Betrag > 9999999999)
          {
             Caliburn.Micro.IoC.Get<IMainWindowViewModel>()
                .ShowMessageBox(
@@ -310,7 +310,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
                this.SetData(() => DataStore.Model.Skontoabs, _Skontoabs);
                this.SetData(() => DataStore.Model.Betrag, _Betrag);
 
-               if (_Betrag > (decimal)9999999999)
+               if (_Betrag > 9999999999)
                {
                   Caliburn.Micro.IoC.Get<IMainWindowViewModel>()
                      .ShowMessageBox(
@@ -351,7 +351,7 @@ namespace ProfiCash.ViewModels.PaymentOrder
                this.SetData(() => DataStore.Model.Skontopro, _Skontopro);
                this.SetData(() => DataStore.Model.Betrag, _Betrag);
 
-               if (_Betrag > (decimal)9999999999)
+               if (_Betrag > 9999999999)
                {
                   Caliburn.Micro.IoC.Get<IMainWindowViewModel>()
                      .ShowMessageBox(
@@ -499,22 +499,22 @@ namespace ProfiCash.ViewModels.PaymentOrder
 
             // Zero or empty group values mean "not set", so the reset defaults above stay in place
             // for them.
-            if (orderGroup.Brutto != (decimal)0)
+            if (orderGroup.Brutto != 0)
             {
                Brutto = orderGroup.Brutto;
             }
 
-				if (orderGroup.Skontopro != (decimal)0)
+				if (orderGroup.Skontopro != 0)
 				{
 					Skontopro = orderGroup.Skontopro;
 				}
 
-				if (orderGroup.Skontoabs != (decimal)0)
+				if (orderGroup.Skontoabs != 0)
 				{
 					Skontoabs = orderGroup.Skontoabs;
 				}
 
-				if (orderGroup.Betrag != (decimal) 0)
+				if (orderGroup.Betrag != 0)
             {
                Betrag = orderGroup.Betrag;
             }
@@ -566,12 +566,12 @@ namespace ProfiCash.ViewModels.PaymentOrder
 				if (!string.IsNullOrEmpty(orderGroup.BelegNr))
                BelegNr = orderGroup.BelegNr;
 
-				if (orderGroup.Mwstpro != (decimal) 0)
+				if (orderGroup.Mwstpro != 0)
             {
                Mwstpro = orderGroup.Mwstpro;
             }
 
-            if (orderGroup.Mwstabs != (decimal) 0)
+            if (orderGroup.Mwstabs != 0)
             {
                Mwstabs = orderGroup.Mwstabs;
             }

@@ -1082,14 +1082,14 @@ namespace ProfiCash.ViewModels.Print
             else if (format == ExportFormat.Xls)
             {
                 ((XlsExportOptions)model.ExportOptions).ExportMode = XlsExportMode.SingleFile;
-                ((XlExportOptionsBase)(XlsExportOptions)model.ExportOptions).ShowGridLines = false;
-                ((XlExportOptionsBase)(XlsExportOptions)model.ExportOptions).RawDataMode = false;
+                ((XlsExportOptions)model.ExportOptions).ShowGridLines = false;
+                ((XlsExportOptions)model.ExportOptions).RawDataMode = false;
             }
             else if (format == ExportFormat.Xlsx)
             {
                 ((XlsxExportOptions)model.ExportOptions).ExportMode = XlsxExportMode.SingleFile;
-                ((XlExportOptionsBase)(XlsxExportOptions)model.ExportOptions).ShowGridLines = false;
-                ((XlExportOptionsBase)(XlsxExportOptions)model.ExportOptions).RawDataMode = false;
+                ((XlsxExportOptions)model.ExportOptions).ShowGridLines = false;
+                ((XlsxExportOptions)model.ExportOptions).RawDataMode = false;
             }
         }
 

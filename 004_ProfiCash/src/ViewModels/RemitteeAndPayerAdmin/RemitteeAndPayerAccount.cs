@@ -63,7 +63,7 @@ namespace ProfiCash.ViewModels.RemitteeAndPayerAdmin
                         // Each output buffer holds 64 bytes. The bank name is read from b.
                         byte[] a = new byte[64];
                         byte[] b = new byte[64];
-                        dbNat.get_bankname_bic(account.Swift.AsCString(), (int)account.BLZ, account.KtoNr.ToString().AsCString(), b, a);
+                        dbNat.get_bankname_bic(account.Swift.AsCString(), account.BLZ, account.KtoNr.ToString().AsCString(), b, a);
                         bankname = b.AsString();
                     }
                 }

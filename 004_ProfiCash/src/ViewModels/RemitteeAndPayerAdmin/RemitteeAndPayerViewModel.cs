@@ -480,7 +480,7 @@ namespace ProfiCash.ViewModels.RemitteeAndPayerAdmin
 				return;
 			}
 
-			ICustomer saveData = (customerService as ICustomerService).GetByPK(alias);
+			ICustomer saveData = customerService.GetByPK(alias);
 
 			if (saveData == null)
 			{
@@ -923,7 +923,7 @@ namespace ProfiCash.ViewModels.RemitteeAndPayerAdmin
 				// Die Daten werden auf einem Background Thread geladen
 				await Task.Run(() =>
 				{
-					IEnumerable<ICustomer> saveList = (customerService as ICustomerService).GetAll(tks.Token);
+					IEnumerable<ICustomer> saveList = customerService.GetAll(tks.Token);
 					// Model in der temp Liste speichern
 					foreach (var item in saveList)
 					{

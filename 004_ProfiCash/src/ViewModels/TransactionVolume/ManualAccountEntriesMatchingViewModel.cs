@@ -110,7 +110,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
 				// Null if either the booked amount or the split sum is null. Sum skips null
 				// amounts and gives 0 when there are no sub items, so the remainder then equals
 				// the full amount.
-				return betrag.HasValue && sum.HasValue ? betrag.GetValueOrDefault() - sum.GetValueOrDefault() : (decimal?)null;
+				return betrag.HasValue && sum.HasValue ? betrag.GetValueOrDefault() - sum.GetValueOrDefault() : null;
 			}
 		}
 
@@ -206,7 +206,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
 				TextWrapping = TextWrapping.NoWrap,
 				CellStyleKey = x == "BetragVZ" ? "AmountCellStyle" : null,
 				DisplayFormat = x == "BuDat" ? FormatStrings.DateMask : null,
-				MaxLength = x == "Info" ? 35 : (int?)null,
+				MaxLength = x == "Info" ? 35 : null,
 			}));
 		}
 

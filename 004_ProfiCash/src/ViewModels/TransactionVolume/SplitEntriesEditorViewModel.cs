@@ -152,7 +152,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
                                                    CellStyleKey = x == "BetragVZ" ? "AmountCellStyle" : null,
                                                    PrintCellStyleKey = x == "BetragVZ" ? "AmountDetailPrintCellStyle" : null,
                                                    DisplayFormat = x == "BuDat" ? ProfiCash.Common.Resources.FormatStrings.DateMask : null,
-                                                   MaxLength = x == "Info" ? 35 : (int?)null,
+                                                   MaxLength = x == "Info" ? 35 : null,
                                                    EditFormTemplateKey = new Func<string, string>(columnName =>
                                                                           {
                                                                               switch (columnName)
@@ -265,7 +265,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
 
             // Unlike GridControlService, this call expects the parent to be set and to provide the
             // service.
-            var gridService = ((ISupportServices)parentTransactionVolumeDetailsViewModel).ServiceContainer.GetService<IGridControlService>();
+            var gridService = parentTransactionVolumeDetailsViewModel.ServiceContainer.GetService<IGridControlService>();
             gridService.NewRow(itemViewModel);
             
             // The selection is changed while PropertyChanged is suppressed, so the grid row just

@@ -785,7 +785,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
                 // if there are expanded items and collapsed items we set the bool value to "null"
                 this.SplitEntriesVisible = collapsed != null && expanded == null ? true :
                                            collapsed == null && expanded != null ? false :
-                                           items.Any() ? (bool?)null :
+                                           items.Any() ? null :
                                            Settings.Default.SplitEntriesVisibleChecked;
             }
             catch(Exception e)
@@ -1219,7 +1219,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
             // current grid
             if(this.SelectedVhuItemViewModels.Count > 0)
             {
-                IGridControlService gridService = (IGridControlService)this.ServiceContainer.GetService<IGridControlService>("VhuGridService");
+                IGridControlService gridService = this.ServiceContainer.GetService<IGridControlService>("VhuGridService");
                 gridService.PrintGrid(link =>
                 {
                     var linkList = new List<TemplatedLink>();
@@ -1245,7 +1245,7 @@ namespace ProfiCash.ViewModels.TransactionVolume
             }
             else
             {
-                IGridControlService gridService = (IGridControlService)this.ServiceContainer.GetService<IGridControlService>("TransactionsGridService");
+                IGridControlService gridService = this.ServiceContainer.GetService<IGridControlService>("TransactionsGridService");
                 gridService.PrintGrid(link =>
                 {
                     // With selected bookings a clone is printed that holds only the selection, so

@@ -881,7 +881,7 @@ namespace ProfiCash.ViewModels.User
                 AllowCloseWindow = true,
                 Placement = Dock.Right,
             };
-            var result = IoC.Get<IMainWindowViewModel>().ShowDialog(new List<DevExpress.Mvvm.UICommand> { okButtonCommand, cancelButtonCommand }, Captions.Fpr_ID_aendern, inputDialogViewModel as IDialogViewModel);
+            var result = IoC.Get<IMainWindowViewModel>().ShowDialog(new List<DevExpress.Mvvm.UICommand> { okButtonCommand, cancelButtonCommand }, Captions.Fpr_ID_aendern, inputDialogViewModel);
             if (result == MessageBoxResult.OK && inputDialogViewModel.InputText != CurrentProfile)
             {
 
