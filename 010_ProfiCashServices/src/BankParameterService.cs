@@ -543,8 +543,8 @@ namespace ProfiCash.Services
                 HasPINchange = pinChangeABK,
                 HasPINlock = pinLockABK,
                 HasPINunlock = pinUnlockABK,
-                PINmin = (int)Convert.ToUInt16(iniFile.IniReadValue(name, "PARAM_PINMIN")),
-                PINmax = (int)Convert.ToUInt16(iniFile.IniReadValue(name, "PARAM_PINMAX"))
+                PINmin = Convert.ToUInt16(iniFile.IniReadValue(name, "PARAM_PINMIN")),
+                PINmax = Convert.ToUInt16(iniFile.IniReadValue(name, "PARAM_PINMAX"))
             };
 
             return pinstate;

@@ -645,7 +645,7 @@ namespace ProfiCash.Services
         public IEnumerable<IImportExportDescription> GetAllByType(ImportExportDescriptionType descriptionType)
         {
             // Passes a null context on to DatabaseConnector.OpenCursor.
-            return GetAllByType(descriptionType, null as IDbContext);
+            return GetAllByType(descriptionType, null);
         }
 
         /// <summary>

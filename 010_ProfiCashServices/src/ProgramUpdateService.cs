@@ -393,7 +393,7 @@ namespace ProfiCash.Services
                     (d, p, t) =>
                     {
                         long currentTotalBytes = totalBytesDownloaded + d;
-                        int currentTotalProgress = Convert.ToInt32(Math.Round(((double)currentTotalBytes / (double)totalDownloadSize) * 100.0, 0));
+                        int currentTotalProgress = Convert.ToInt32(Math.Round((currentTotalBytes / (double)totalDownloadSize) * 100.0, 0));
                         DownloadStatusChanged?.Invoke(DownloadStatusMessage.Progress, currentTotalBytes, currentTotalProgress, totalDownloadSize);
                     });
 

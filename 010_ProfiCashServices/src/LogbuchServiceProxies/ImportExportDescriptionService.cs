@@ -66,13 +66,13 @@ namespace ProfiCash.Services.LogbuchServiceProxies
       // class unchanged.
       add
       {
-        ((IService)this.original).ContextChanged += value;
+        this.original.ContextChanged += value;
       }
       // Removal must reach the same wrapped instance the handler was added to, or it stays
       // subscribed.
       remove
       {
-        ((IService)this.original).ContextChanged -= value;
+        this.original.ContextChanged -= value;
       }
     }
 
@@ -81,7 +81,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     /// </summary>
     public void AddNotifyListener(ChangeHandler handler, string identity = "")
     {
-      ((IService)this.original).AddNotifyListener(handler, identity);
+      this.original.AddNotifyListener(handler, identity);
     }
 
     /// <summary>
@@ -90,7 +90,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     public IImportExportDescription Create()
     {
       // Create only builds a model and saves nothing, so there is no log entry.
-      return ((IService<IImportExportDescription>)this.original).Create();
+      return this.original.Create();
     }
 
     /// <summary>
@@ -100,7 +100,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     {
       // The alias is read before the delete runs, so the entry names the description even after it
       // is gone. Nothing is logged when Delete returns false.
-      return LogbuchHelper.InvokeFuncAndWriteMsgIfOk(() => ((IService<IImportExportDescription>)this.original).Delete(data)
+      return LogbuchHelper.InvokeFuncAndWriteMsgIfOk(() => this.original.Delete(data)
                                                     , "Import/Exportbeschreibung '" + data.db_alias + "' gelöscht.");
     }
 
@@ -110,7 +110,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     public IImportExportDescription FromCursor(ICursor cursor)
     {
       // Reads only; not logged.
-      return ((IService<IImportExportDescription>)this.original).FromCursor(cursor);
+      return this.original.FromCursor(cursor);
     }
 
     /// <summary>
@@ -119,7 +119,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     public IEnumerable<IImportExportDescription> GetAll(CancellationToken cancelToken = default)
     {
       // The token is passed through, so cancelling here cancels the wrapped query.
-      return ((IService<IImportExportDescription>)this.original).GetAll(cancelToken);
+      return this.original.GetAll(cancelToken);
     }
 
     /// <summary>
@@ -128,7 +128,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     public bool Update(IImportExportDescription data)
     {
       // Same log text as the context overload, so the log does not show which save path was used.
-      return LogbuchHelper.InvokeFuncAndWriteMsgIfOk(() => ((IService<IImportExportDescription>)this.original).Update(data)
+      return LogbuchHelper.InvokeFuncAndWriteMsgIfOk(() => this.original.Update(data)
                                                    , "Import/Exportbeschreibung '" + data.db_alias + "' gespeichert.");
     }
 
@@ -141,7 +141,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     /// </summary>
     public void RemoveNotifyListener(ChangeHandler handler, string identity = "")
     {
-      ((IService)this.original).RemoveNotifyListener(handler, identity);
+      this.original.RemoveNotifyListener(handler, identity);
     }
 
     #endregion

@@ -64,12 +64,12 @@ namespace ProfiCash.Services.LogbuchServiceProxies
       // Subscribers are attached to the wrapped service's event.
       add
       {
-        ((IService)this.original).ContextChanged += value;
+        this.original.ContextChanged += value;
       }
       // Must detach from the same wrapped instance used when subscribing.
       remove
       {
-        ((IService)this.original).ContextChanged -= value;
+        this.original.ContextChanged -= value;
       }
     }
 
@@ -78,7 +78,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     /// </summary>
     public void AddNotifyListener(ChangeHandler handler, string identity = "")
     {
-      ((IService)this.original).AddNotifyListener(handler, identity);
+      this.original.AddNotifyListener(handler, identity);
     }
 
     /// <summary>
@@ -87,7 +87,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     public IJobs Create()
     {
       // Builds a model without saving, so nothing is logged.
-      return ((IService<IJobs>)this.original).Create();
+      return this.original.Create();
     }
 
     /// <summary>
@@ -97,7 +97,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     {
       // Job number, account alias and both sums are read before the delete, so the entry keeps the
       // values the job had. A null data throws before the service is called.
-      return LogbuchHelper.InvokeFuncAndWriteMsgIfOk(() => ((IService<IJobs>)this.original).Delete(data)
+      return LogbuchHelper.InvokeFuncAndWriteMsgIfOk(() => this.original.Delete(data)
                                                    , String.Format("Job '{0}' für Konto '{1}' gelöscht. Summe Überweisungen '{2}'. Summe Lastschriften '{3}'", data.JobNr, data.Alias, data.SumUeb, data.SumLast));
     }
 
@@ -107,7 +107,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     public IJobs FromCursor(ICursor cursor)
     {
       // Reads only; not logged.
-      return ((IService<IJobs>)this.original).FromCursor(cursor);
+      return this.original.FromCursor(cursor);
     }
 
     /// <summary>
@@ -116,7 +116,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     public IEnumerable<IJobs> GetAll(CancellationToken cancelToken = default)
     {
       // The token is passed through unchanged.
-      return ((IService<IJobs>)this.original).GetAll(cancelToken);
+      return this.original.GetAll(cancelToken);
     }
 
     /// <summary>
@@ -126,7 +126,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     {
       // The sums are read before the save, so the entry shows the values being saved, not any the
       // service computes afterwards.
-      return LogbuchHelper.InvokeFuncAndWriteMsgIfOk(() => ((IService<IJobs>)this.original).Update(data)
+      return LogbuchHelper.InvokeFuncAndWriteMsgIfOk(() => this.original.Update(data)
                                                    , String.Format("Job '{0}' für Konto '{1}' gespeichert. Summe Überweisungen '{2}'. Summe Lastschriften '{3}'", data.JobNr, data.Alias, data.SumUeb, data.SumLast));
     }
 
@@ -139,7 +139,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     /// </summary>
     public void RemoveNotifyListener(ChangeHandler handler, string identity = "")
     {
-      ((IService)this.original).RemoveNotifyListener(handler, identity);
+      this.original.RemoveNotifyListener(handler, identity);
     }
 
     #endregion

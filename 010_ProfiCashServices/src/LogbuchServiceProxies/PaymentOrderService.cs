@@ -310,12 +310,12 @@ namespace ProfiCash.Services.LogbuchServiceProxies
       // Subscribers are attached to the wrapped service's event.
       add
       {
-        ((IService)this.original).ContextChanged += value;
+        this.original.ContextChanged += value;
       }
       // Must detach from the same wrapped instance.
       remove
       {
-        ((IService)this.original).ContextChanged -= value;
+        this.original.ContextChanged -= value;
       }
     }
 
@@ -324,7 +324,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     /// </summary>
     public void AddNotifyListener(ChangeHandler handler, string identity = "")
     {
-      ((IService)this.original).AddNotifyListener(handler, identity);
+      this.original.AddNotifyListener(handler, identity);
     }
 
     /// <summary>
@@ -333,7 +333,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     public IPaymentOrder Create()
     {
       // Builds a model without saving; not logged.
-      return ((IService<IPaymentOrder>)this.original).Create();
+      return this.original.Create();
     }
 
     /// <summary>
@@ -346,7 +346,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
       String type = data.IsImputedOder ? "Kalkulatorischer " : "";
 
       // Nothing is logged when Delete returns false.
-      return LogbuchHelper.InvokeFuncAndWriteMsgIfOk(() => ((IService<IPaymentOrder>)this.original).Delete(data)
+      return LogbuchHelper.InvokeFuncAndWriteMsgIfOk(() => this.original.Delete(data)
                                                    , string.Format("{0}Auftrag Nr. '{1}' gelöscht. Empfänger-Iban '{2}'. Betrag '{3}'"
                                                                  , type, data.LfdNr, data.EIBAN, data.Brutto));
     }
@@ -357,7 +357,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     public IPaymentOrder FromCursor(ICursor cursor)
     {
       // Reads only; not logged.
-      return ((IService<IPaymentOrder>)this.original).FromCursor(cursor);
+      return this.original.FromCursor(cursor);
     }
 
     /// <summary>
@@ -366,7 +366,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     public IEnumerable<IPaymentOrder> GetAll(CancellationToken cancelToken = default)
     {
       // The token is passed through unchanged.
-      return ((IService<IPaymentOrder>)this.original).GetAll(cancelToken);
+      return this.original.GetAll(cancelToken);
     }
 
     /// <summary>
@@ -375,7 +375,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     public bool Update(IPaymentOrder data)
     {
       // This save path is passed through without a log entry.
-      return ((IService<IPaymentOrder>)this.original).Update(data);
+      return this.original.Update(data);
     }
 
     #endregion
@@ -387,7 +387,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     /// </summary>
     public void RemoveNotifyListener(ChangeHandler handler, string identity = "")
     {
-      ((IService)this.original).RemoveNotifyListener(handler, identity);
+      this.original.RemoveNotifyListener(handler, identity);
     }
 
     #endregion

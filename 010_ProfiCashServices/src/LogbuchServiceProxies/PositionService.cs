@@ -117,12 +117,12 @@ namespace ProfiCash.Services.LogbuchServiceProxies
       // Subscribers are attached to the wrapped service's event.
       add
       {
-        ((IService)this.original).ContextChanged += value;
+        this.original.ContextChanged += value;
       }
       // Must detach from the same wrapped instance.
       remove
       {
-        ((IService)this.original).ContextChanged -= value;
+        this.original.ContextChanged -= value;
       }
     }
 
@@ -131,7 +131,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     /// </summary>
     public void AddNotifyListener(ChangeHandler handler, string identity = "")
     {
-      ((IService)this.original).AddNotifyListener(handler, identity);
+      this.original.AddNotifyListener(handler, identity);
     }
 
     /// <summary>
@@ -140,7 +140,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     public IPosition Create()
     {
       // Builds a model without saving; not logged.
-      return ((IService<IPosition>)this.original).Create();
+      return this.original.Create();
     }
 
     /// <summary>
@@ -150,7 +150,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     {
       // Reference and alias are read before the delete runs; nothing is logged when Delete returns
       // false.
-      return LogbuchHelper.InvokeFuncAndWriteMsgIfOk(() => ((IService<IPosition>)this.original).Delete(data)
+      return LogbuchHelper.InvokeFuncAndWriteMsgIfOk(() => this.original.Delete(data)
                                                    , "Mandat '" + data.Referenz + "' zu '" + data.Alias + "' gelöscht");
     }
 
@@ -160,7 +160,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     public IPosition FromCursor(ICursor cursor)
     {
       // Reads only; not logged.
-      return ((IService<IPosition>)this.original).FromCursor(cursor);
+      return this.original.FromCursor(cursor);
     }
 
     /// <summary>
@@ -169,7 +169,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     public IEnumerable<IPosition> GetAll(CancellationToken cancelToken = default)
     {
       // The token is passed through unchanged.
-      return ((IService<IPosition>)this.original).GetAll(cancelToken);
+      return this.original.GetAll(cancelToken);
     }
 
     /// <summary>
@@ -178,7 +178,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     public bool Update(IPosition data)
     {
       // The entry is written only when Update returns true.
-      return LogbuchHelper.InvokeFuncAndWriteMsgIfOk(() => ((IService<IPosition>)this.original).Update(data)
+      return LogbuchHelper.InvokeFuncAndWriteMsgIfOk(() => this.original.Update(data)
                                                    , "Mandat '" + data.Referenz + "' zu '" + data.Alias + "' gespeichert.");
     }
 
@@ -191,7 +191,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     /// </summary>
     public void RemoveNotifyListener(ChangeHandler handler, string identity = "")
     {
-      ((IService)this.original).RemoveNotifyListener(handler, identity);
+      this.original.RemoveNotifyListener(handler, identity);
     }
 
     #endregion

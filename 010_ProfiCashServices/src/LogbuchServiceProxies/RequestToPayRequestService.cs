@@ -65,7 +65,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
         /// </summary>
         public IRequestToPayRequest GetByPK(int jobnr)
         {
-            return this.original.GetByPK((long)jobnr);
+            return this.original.GetByPK(jobnr);
         }
 
         public IRequestToPayRequest GetByPK(long lfdnr)

@@ -67,7 +67,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
         /// </summary>
         public IRequestToPay GetByPK(int jobnr)
         {
-            return this.original.GetByPK((long)jobnr);
+            return this.original.GetByPK(jobnr);
         }
 
         public IRequestToPay GetByPK(long lfdnr)

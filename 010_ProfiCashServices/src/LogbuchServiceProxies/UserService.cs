@@ -185,12 +185,12 @@ namespace ProfiCash.Services.LogbuchServiceProxies
       // Subscribers are attached to the wrapped service's event.
       add
       {
-        ((IService)this.original).ContextChanged += value;
+        this.original.ContextChanged += value;
       }
       // Must detach from the same wrapped instance.
       remove
       {
-        ((IService)this.original).ContextChanged -= value;
+        this.original.ContextChanged -= value;
       }
     }
 
@@ -199,7 +199,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     /// </summary>
     public void AddNotifyListener(ChangeHandler handler, string identity = "")
     {
-      ((IService)this.original).AddNotifyListener(handler, identity);
+      this.original.AddNotifyListener(handler, identity);
     }
 
     /// <summary>
@@ -208,7 +208,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     public IUser Create()
     {
       // Builds a model without saving; not logged.
-      return ((IService<IUser>)this.original).Create();
+      return this.original.Create();
     }
 
     /// <summary>
@@ -218,7 +218,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     {
       // User value and company are read before the delete; nothing is logged when Delete returns
       // false.
-      return LogbuchHelper.InvokeFuncAndWriteMsgIfOk(() => ((IService<IUser>)this.original).Delete(data)
+      return LogbuchHelper.InvokeFuncAndWriteMsgIfOk(() => this.original.Delete(data)
                                                    , string.Format("Anwender '{0}', Firma '{1}' gelöscht.", data.UserValue, data.FrmNr));
     }
 
@@ -228,7 +228,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     public IUser FromCursor(ICursor cursor)
     {
       // Reads only; not logged.
-      return ((IService<IUser>)this.original).FromCursor(cursor);
+      return this.original.FromCursor(cursor);
     }
 
     /// <summary>
@@ -237,7 +237,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     public IEnumerable<IUser> GetAll(CancellationToken cancelToken = default)
     {
       // The token is passed through unchanged.
-      return ((IService<IUser>)this.original).GetAll(cancelToken);
+      return this.original.GetAll(cancelToken);
     }
 
     /// <summary>
@@ -246,7 +246,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     public bool Update(IUser data)
     {
       // The entry is written only when Update returns true.
-      return LogbuchHelper.InvokeFuncAndWriteMsgIfOk(() => ((IService<IUser>)this.original).Update(data)
+      return LogbuchHelper.InvokeFuncAndWriteMsgIfOk(() => this.original.Update(data)
                                                    , string.Format("Anwender '{0}', Firma '{1}' gespeichert.", data.UserValue, data.FrmNr));
     }
 
@@ -259,7 +259,7 @@ namespace ProfiCash.Services.LogbuchServiceProxies
     /// </summary>
     public void RemoveNotifyListener(ChangeHandler handler, string identity = "")
     {
-      ((IService)this.original).RemoveNotifyListener(handler, identity);
+      this.original.RemoveNotifyListener(handler, identity);
     }
 
     #endregion

@@ -511,7 +511,7 @@ namespace ProfiCash.Services.TransactionVolume
                     cursor.SetString(42006, "+");
                     if (!cursor.IdxGreaterOrEqual(null))
                     {
-                        Console.WriteLine(string.Format("ums: {0};{1};+; no such record found or end of database", (object)alias, (object)fromBudat));
+                        Console.WriteLine(string.Format("ums: {0};{1};+; no such record found or end of database", alias, fromBudat));
                         yield break;
                     }
                     while (true)
