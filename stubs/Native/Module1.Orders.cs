@@ -119,7 +119,7 @@ public static unsafe partial class Module1
 
     /// <summary>A member's date ("dd.MM.yy" or "dd.MM.yyyy"); null when it holds none.</summary>
     private static DateTime? MemberDate(string text) =>
-        DateTime.TryParseExact(text, new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day) ? day : (DateTime?)null;
+        DateTime.TryParseExact(text, new[] { "dd.MM.yy", "dd.MM.yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day) ? day : null;
 
     // the fields that the member-field maps (MemberFields) show and store that hold neither text nor a check
     private static readonly Dictionary<int, TypeCode> fieldTypes = new Dictionary<int, TypeCode>

@@ -516,7 +516,7 @@ public static unsafe partial class Module1
 
     private static bool IsNumber(object value) => value is int || value is long || value is decimal || value is short || value is byte || value is double || value is float || value is uint || value is ulong;
 
-    private static object Empty(object like) => like is string ? "" : like is DateTime ? DateTime.MinValue : like is bool ? (object)false : 0;
+    private static object Empty(object like) => like is string ? "" : like is DateTime ? DateTime.MinValue : like is bool ? false : 0;
 
     /// <summary>The data folder from wpc.ini ([INI] daten); "" keeps the records in memory only.</summary>
     private static string DataFolder()

@@ -547,7 +547,7 @@ public static unsafe partial class Module1
         }
         if (pattern.Contains("TT"))
         {
-            return DateTime.TryParseExact(text, new[] { DateFormat(pattern), "dd.MM.yyyy", "dd.MM.yy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day) ? day : (object)null;
+            return DateTime.TryParseExact(text, new[] { DateFormat(pattern), "dd.MM.yyyy", "dd.MM.yy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime day) ? day : null;
         }
         if (pattern[0] == 'n')
         {

@@ -12,7 +12,7 @@ namespace ProfiCash.Common.Extensions
         /// </summary>
         public static DateTime? AsNullable(this DateTime date)
         {
-            return date == DateTime.MinValue ? (DateTime?)null : date;
+            return date == DateTime.MinValue ? null : date;
         }
 
         /// <summary>

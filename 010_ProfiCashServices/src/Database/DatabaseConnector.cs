@@ -52,25 +52,25 @@ namespace ProfiCash.Services.Database
 
         public static IEnumerable<ICursor> OpenCursor(int ident, int idxId = 1, int limit = -1, int startIndex = 0, bool reverse = false,
             Index idx = null, QueryOperator queryOperator = QueryOperator.Equal, CancellationToken cancelToken = default)
-            => OpenCursor((IDbContext)null, ident, idxId, limit, startIndex, reverse, idx, queryOperator, cancelToken);
+            => OpenCursor(null, ident, idxId, limit, startIndex, reverse, idx, queryOperator, cancelToken);
 
         public static IEnumerable<ICursor> OpenCursor(int ident, CancellationToken cancelToken)
-            => OpenCursor((IDbContext)null, ident, cancelToken: cancelToken);
+            => OpenCursor(null, ident, cancelToken: cancelToken);
 
         public static IEnumerable<ICursor> OpenCursor(int table, int key, int section, int top, bool revOrder, Index index, QueryOperator qo)
-            => OpenCursor((IDbContext)null, table, key, section, top, revOrder, index, qo);
+            => OpenCursor(null, table, key, section, top, revOrder, index, qo);
 
         public static IEnumerable<ICursor> OpenCursor(int ident, IIndex whereVariables, int IndexNumber = 1, int count = -1)
-            => OpenCursor((IDbContext)null, ident, IndexNumber, count, idx: (Index)whereVariables);
+            => OpenCursor(null, ident, IndexNumber, count, idx: (Index)whereVariables);
 
         /// <summary>
         /// A lookup by key: yields the one record found.
         /// </summary>
         public static IEnumerable<ICursor> OpenCursor(int ident, IIndex index, QueryOperator queryOperator, int idxId = 1)
-            => OpenCursor((IDbContext)null, ident, idxId, 1, idx: (Index)index, queryOperator: queryOperator);
+            => OpenCursor(null, ident, idxId, 1, idx: (Index)index, queryOperator: queryOperator);
 
         public static IEnumerable<ICursor> OpenCursor(int ident, int max, int skip, int top, bool desc, IIndex idx, QueryOperator qo)
-            => OpenCursor((IDbContext)null, ident, max, skip, top, desc, (Index)idx, qo);
+            => OpenCursor(null, ident, max, skip, top, desc, (Index)idx, qo);
 
         public static IEnumerable<ICursor> OpenCursor(IDbContext ctx, int ident, int max, int skip, int top, bool desc, IIndex idx, QueryOperator qo)
             => OpenCursor(ctx, ident, max, skip, top, desc, (Index)idx, qo);

@@ -720,7 +720,7 @@ namespace DevExpress.Xpf.Printing
             {
                 sheet.Children.Add(part.Rows == null
                     ? new ContentPresenter { Content = new PrintContent(part.Data), ContentTemplate = part.Template }
-                    : (UIElement)ShowTable(part.Rows));
+                    : ShowTable(part.Rows));
             }
         }
 
