@@ -286,7 +286,7 @@ namespace ProfiCash.Tests
             Assert.False(options.Update(1, "Meier", proxy, out var errors));
             Assert.Equal(new[] { "Proxyanschluss" }, errors.Keys);
             proxy.Proxyanschluss = "8080";
-            Assert.True(options.Update(1, "Meier", proxy, out errors));
+            Assert.True(options.Update(1, "Meier", proxy, out _));
 
             var read = options.Get(1, "Meier");
             Assert.Equal(InternetProvider.Http_mit_Authentifizierung, read.Provider);

@@ -349,11 +349,11 @@ namespace DevExpress.Xpf.Ribbon
             var menuItem = new MenuItem();
             switch (entry)
             {
-                case GalleryItemGroup galleryGroup:
+                case GalleryItemGroup _:
                     Bind(menuItem, HeaderedItemsControl.HeaderProperty, element, GalleryItemGroup.CaptionProperty);
                     Bind(menuItem, VisibilityProperty, element, GalleryItemGroup.IsVisibleProperty, Visible);
                     break;
-                case GalleryItem galleryItem:
+                case GalleryItem _:
                     Bind(menuItem, HeaderedItemsControl.HeaderProperty, element, GalleryItem.CaptionProperty);
                     Bind(menuItem, MenuItem.CommandProperty, element, GalleryItem.CommandProperty);
                     Bind(menuItem, VisibilityProperty, element, GalleryItem.IsVisibleProperty, Visible);
