@@ -37,6 +37,7 @@ namespace ProfiCash.Tests
             // by value date (index 2); the positive bookings from a date on (index 7; Take keeps
             // an endless walk from hanging the test)
             Assert.Equal(new long[] { 1, 9, 3 }, turnovers.FilterVa("GIRO", March(1), March(7), false, t => t.lfdnr));
+            Assert.Equal(new long[] { 1, 9 }, turnovers.FilterVa("GIRO", null, March(5), false, t => t.lfdnr));
             Assert.Equal(new long[] { 3, 1, 2 }, turnovers.getTurnovers("GIRO", March(5)).Take(6).Select(t => t.lfdnr));
 
             // reservation items are kept apart from the bookings

@@ -556,9 +556,9 @@ namespace ProfiCash.Services.TransactionVolume
             // again on each further enumeration.
             IEnumerable<ITransactionVolume> result;
 
-            // A value-date start picks index 2 and ignores booking-date bounds; otherwise index 1
-            // is used. A value-date end without a value-date start is ignored.
-            if (fromVadat != null)
+            // A value-date bound (start or end) picks index 2 and ignores booking-date bounds;
+            // otherwise index 1 is used.
+            if (fromVadat != null || toVadat != null)
             {
                 result = FilterIdx(2, aliases, null, fromVadat, null,
                     toVadat, filteredIdentifier, cancelToken);
