@@ -127,6 +127,13 @@ namespace ProfiCash.Tests
         }
 
         [Fact]
+        public void TransactionFields_TakeAWholeBankCodeOrBicOfTheSender()
+        {
+            Assert.Equal("10010000", TransactionFields.BLZ_BIC_AG.ValueToMaxLength("10010000"));
+            Assert.Equal("COBADEFFXXX", TransactionFields.BLZ_BIC_AG.ValueToMaxLength("COBADEFFXXX"));
+        }
+
+        [Fact]
         public void VhuAndDepotinformationServices_ListAnAccountsOpenReservationsAndSecurities()
         {
             var reservations = Get<IVhuService>();

@@ -67,7 +67,7 @@ namespace ProfiCash.Services.AssignmentCriteria
             GV_CODE = new TransactionField {
                 Id = 42012, Caption = Captions.Ums_GVCode, Type = TransactionFieldType.StringType, MaxLength = 10 },
             BLZ_BIC_AG = new TransactionField {
-                Id = 42013, Caption = Captions.Assignment_Ums_ABlzBic, Type = TransactionFieldType.StringType, MaxLength = 3 },
+                Id = 42013, Caption = Captions.Assignment_Ums_ABlzBic, Type = TransactionFieldType.StringType, MaxLength = 12 },
             KTO_IBAN_AG = new TransactionField {
                 Id = 42014, Caption = Captions.Assignment_Ums_AktoIban, Type = TransactionFieldType.StringType, MaxLength = 35 },
             BANKREFERENZ = new TransactionField {
