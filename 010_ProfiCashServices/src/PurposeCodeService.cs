@@ -31,7 +31,7 @@ namespace ProfiCash.Services
             {
                 // A code is allowed only when its key has no value under the VWS entry in the
                 // purpose code settings; any value there disables it.
-                return purposeCodes.Where(code => string.IsNullOrEmpty(configurationService.GetValue<string>(code.KeyField, "VWS", ConfigFile.ForbiddenPurpose)));
+                return purposeCodes.Where(code => string.IsNullOrEmpty(configurationService.GetValue<string>(code.KeyField, "VWS", ConfigFile.ForbiddenPurpose))).ToList();
             }
             catch (Exception e)
             {

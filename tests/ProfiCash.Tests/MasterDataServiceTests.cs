@@ -152,6 +152,29 @@ namespace ProfiCash.Tests
             Assert.False(texts.Delete(new Text { Nr = 10204 }));
         }
 
+        private class UnreadableSettings : IConfigurationService
+        {
+            public event EventHandler ContextChanged { add { } remove { } }
+            public void AddNotifyListener(ChangeHandler handler, string identity = "") { }
+            public void RemoveNotifyListener(ChangeHandler handler, string identity = "") { }
+            public T GetValue<T>(string setting, string section = "INI", ConfigFile file = ConfigFile.Wpc) => throw new System.IO.IOException("settings unreadable");
+            public void SetValue<T>(string setting, T value, string section = "INI", ConfigFile file = ConfigFile.Wpc) { }
+            public int GetIntFromEinstellIni(string section, string entry, int defaultValue) => defaultValue;
+            public void PutIntToEinstellIni(string section, string entry, int value) { }
+        }
+
+        [Fact]
+        public void PurposeCodeService_GivesEveryCodeWhenItsSettingsCannotBeRead()
+        {
+            var texts = Get<ITextService>();
+            Assert.True(texts.Update(new Text { Nr = 10200, TextValue = "2" }));
+            Assert.True(texts.Update(new Text { Nr = 10201, TextValue = "SALA Gehalt" }));
+            Assert.True(texts.Update(new Text { Nr = 10202, TextValue = "RENT Miete" }));
+
+            var codes = new ProfiCash.Services.PurposeCodeService(texts, new UnreadableSettings());
+            Assert.Equal(new[] { "SALA", "RENT" }, codes.ReadAllowedPurposeCodes().Select(c => c.KeyField));
+        }
+
         [Fact]
         public void CustomerServices_SearchCustomers_AndKeepOrdersPositionsAndAccountsTogether()
         {
