@@ -176,6 +176,7 @@ namespace ProfiCash.Services
             foreach (var c in DatabaseConnector.OpenCursor(28000, 1, 1, 0, false, new IdxVwz1(0, data.Zweck), QueryOperator.Equal))
             {
                 ToCursor(c, data);
+                c.SetInt(28000, 0);
                 return c.Update();
             }
 
@@ -189,8 +190,8 @@ namespace ProfiCash.Services
                         ICursor c = table.OpenCursor(1);
                         c.Top(0);
                         c.Clear();
-                        c.SetInt(28000, 0);
                         ToCursor(c, data);
+                        c.SetInt(28000, 0);
                         return c.Update();
                     }
                 }
@@ -206,6 +207,7 @@ namespace ProfiCash.Services
             foreach (var c in DatabaseConnector.OpenCursor(28000, 1, 1, 0, false, new IdxVwz1(1, data.Zweck), QueryOperator.Equal))
             {
                 ToCursor(c, data);
+                c.SetInt(28000, 1);
                 return c.Update();
             }
 
@@ -219,8 +221,8 @@ namespace ProfiCash.Services
                         ICursor c = table.OpenCursor(1);
                         c.Top(0);
                         c.Clear();
-                        c.SetInt(28000, 1);
                         ToCursor(c, data);
+                        c.SetInt(28000, 1);
                         return c.Update();
                     }
                 }

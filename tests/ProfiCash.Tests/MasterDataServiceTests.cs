@@ -244,6 +244,19 @@ namespace ProfiCash.Tests
         }
 
         [Fact]
+        public void PurposeService_StoresNewTextsUnderTheKindTheyAreSavedAs()
+        {
+            var purposes = Get<IPurposeService>();
+            Assert.True(purposes.UpdatePurpose(purposes.GetNew("Miete")));
+            Assert.True(purposes.UpdatePurpose(purposes.GetNew("Miete")));
+            Assert.True(purposes.UpdateEnd2End(purposes.GetNew("E2E-2")));
+            Assert.True(purposes.UpdateEnd2End(purposes.GetNew("E2E-2")));
+            Assert.Equal(new[] { "Miete" }, purposes.GetPurposes().Select(p => p.Zweck));
+            Assert.Equal(new[] { "E2E-2" }, purposes.GetERefs().Select(p => p.Zweck));
+            Assert.Equal(2, purposes.GetAll().Count());
+        }
+
+        [Fact]
         public void CategoryServices_StoreMainRowsWithSubcategories_AndGroupThem()
         {
             var categories = Get<ICategoryService>();
