@@ -130,6 +130,7 @@ namespace ProfiCash.Common.LayoutControls
 
                     switch (columnAlignment)
                     {
+                        case ColumnAlignment.DualStandard:
                         case ColumnAlignment.SingleLeft:
                             controlPair.LeftControl.Measure(measuredAvailableSize);
                             leftColumnWidth = Math.Max(controlPair.LeftControl.DesiredSize.Width, leftColumnWidth);
@@ -191,6 +192,7 @@ namespace ProfiCash.Common.LayoutControls
 
                     switch (columnAlignment)
                     {
+                        case ColumnAlignment.DualStandard:
                         case ColumnAlignment.SingleLeft:
                             controlPair.LeftControl.Measure(measuredLeftColumnSize);
 
@@ -232,18 +234,18 @@ namespace ProfiCash.Common.LayoutControls
                     continue;
                 }
 
-                // In a pair, each column's height grows by its own control, so a taller left
-                // control does not push down the right column total.
+                // In a pair, both columns grow by the taller of the two controls, as the row
+                // advances in ArrangeOverride.
                 controlPair.LeftControl.Measure(measuredLeftColumnSize);
                 
                 measuredLeftColumnWidth = Math.Max(controlPair.LeftControl.DesiredSize.Width, leftColumnWidth);
-                measuredLeftColumnHeight += controlPair.LeftControl.DesiredSize.Height + ChildDistance;
-                measuredLeftColumnSize.Height = Math.Max(availableSize.Height - measuredLeftColumnHeight, 0);
 
                 controlPair.RightControl.Measure(measuredRightColumnSize);
 
                 measuredRightColumnWidth = Math.Max(controlPair.RightControl.DesiredSize.Width, rightColumnWidth);
-                measuredRightColumnHeight += controlPair.RightControl.DesiredSize.Height + ChildDistance;
+                measuredLeftColumnHeight += Math.Max(controlPair.LeftControl.DesiredSize.Height, controlPair.RightControl.DesiredSize.Height) + ChildDistance;
+                measuredRightColumnHeight += Math.Max(controlPair.LeftControl.DesiredSize.Height, controlPair.RightControl.DesiredSize.Height) + ChildDistance;
+                measuredLeftColumnSize.Height = Math.Max(availableSize.Height - measuredLeftColumnHeight, 0);
                 measuredRightColumnSize.Height = Math.Max(availableSize.Height - measuredRightColumnHeight, 0);
             }
 
@@ -293,6 +295,7 @@ namespace ProfiCash.Common.LayoutControls
 
                     switch (columnAlignment)
                     {
+                        case ColumnAlignment.DualStandard:
                         case ColumnAlignment.SingleLeft:
                             leftColumnWidth = Math.Max(controlPair.LeftControl.DesiredSize.Width, leftColumnWidth);
                             break;
@@ -325,6 +328,7 @@ namespace ProfiCash.Common.LayoutControls
 
                     switch (columnAlignment)
                     {
+                        case ColumnAlignment.DualStandard:
                         case ColumnAlignment.SingleLeft:
                             controlPair.LeftControl.Arrange(new Rect(currentLeft, currentTop, controlPair.LeftControl.DesiredSize.Width, controlPair.LeftControl.DesiredSize.Height));
                             usedLeftColumnWidth = Math.Max(controlPair.LeftControl.DesiredSize.Width, leftColumnWidth);
@@ -379,12 +383,12 @@ namespace ProfiCash.Common.LayoutControls
 
                 controlPair.LeftControl.Arrange(new Rect(currentLeft, currentTop, controlPair.LeftControl.DesiredSize.Width, controlPair.LeftControl.DesiredSize.Height));
                 usedLeftColumnWidth = Math.Max(controlPair.LeftControl.DesiredSize.Width, leftColumnWidth);
-                leftColumnHeight += controlPair.LeftControl.DesiredSize.Height + ChildDistance;
+                leftColumnHeight += Math.Max(controlPair.LeftControl.DesiredSize.Height, controlPair.RightControl.DesiredSize.Height) + ChildDistance;
 
                 controlPair.RightControl.Arrange(new Rect(currentLeft + leftColumnWidth + ChildDistance, currentTop, controlPair.RightControl.DesiredSize.Width, controlPair.RightControl.DesiredSize.Height));
 
                 usedRightColumnWidth = Math.Max(controlPair.RightControl.DesiredSize.Width, rightColumnWidth);
-                rightColumnHeight += controlPair.RightControl.DesiredSize.Height + ChildDistance;
+                rightColumnHeight += Math.Max(controlPair.LeftControl.DesiredSize.Height, controlPair.RightControl.DesiredSize.Height) + ChildDistance;
 
                 // The row advances by the taller of the two controls, so both stay on one line.
                 if(Math.Max(controlPair.LeftControl.DesiredSize.Height, controlPair.RightControl.DesiredSize.Height) > 0.0)
@@ -410,11 +414,12 @@ namespace ProfiCash.Common.LayoutControls
             for (int i = 0; i < Children.Count; i++)
             {
                 // Children are read in order: a DualStandard child is a label and takes the next
-                // child as its partner; any other alignment forms a row on its own.
+                // child as its partner; any other alignment, or a DualStandard child with no child
+                // after it, forms a row on its own (laid out as SingleLeft).
                 var aChild = Children[i];
                 var columnAlignment = DataEditLayoutControl.GetColumnAlignment(aChild);
 
-                if (columnAlignment == ColumnAlignment.DualStandard)
+                if (columnAlignment == ColumnAlignment.DualStandard && i + 1 < Children.Count)
                 {
                     list.Add(new ControlPair
                     {
