@@ -34,16 +34,16 @@ namespace ProfiCash.Converters
         {
             // Return the converted value.
             string stringParameter = parameter as string;
-            // An unchecked radio button returns 0, so whatever option 0 means is selected when no
-            // option is set.
+            // An unchecked radio button writes nothing back, so it cannot overwrite the option
+            // that the newly checked button of the group has just set.
             if ((true.Equals(value)) && (stringParameter != null))
             {
                 // Throws FormatException if the parameter is not a whole number.
                 return System.Convert.ToInt32(stringParameter);
             }
-            // Return default value if binding fails.
+            // Return default value if binding fails; an unchecked button writes nothing.
 
-            return 0;
+            return true.Equals(value) ? 0 : Binding.DoNothing;
         }
 
         #endregion Converter Members
