@@ -315,9 +315,10 @@ namespace ProfiCash.ViewModels
           targetIndex = favoriteMenuItems.IndexOf(tgtItem);
 
           // For a move downwards the index of the target already points behind it once the source
-          // is removed, so "After" needs the increment only for upward moves or new items.
-          // Example: moving index 1 after index 4 gives Move(1, 4); moving index 4 after index 1
-          // gives Move(4, 2).
+          // is removed, so "After" needs the increment only for upward moves or new items, and
+          // "Before" a decrement for downward moves.
+          // Example: moving index 1 after index 4 gives Move(1, 4), before index 4 Move(1, 3);
+          // moving index 4 after index 1 gives Move(4, 2).
           if (sourceIndex > targetIndex ||
               sourceIndex == -1)
           {
@@ -325,6 +326,10 @@ namespace ProfiCash.ViewModels
             {
               targetIndex++;
             }
+          }
+          else if (dragDropItem.DropPlacement == DropPlacement.Top)
+          {
+            targetIndex--;
           }
 
           if (targetIndex < 0)
