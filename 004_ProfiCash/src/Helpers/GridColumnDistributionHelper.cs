@@ -19,6 +19,11 @@ namespace ProfiCash.Helpers
         /// write DesiredPage and DesiredWidth directly on these objects.
         /// </summary>
         private GridColumnWidthDescription[] ReorderedVisibleColumnWidths { get; set; }
+        /// <summary>
+        /// The content widths as the caller gave them, in the order of ReorderedVisibleColumnWidths.
+        /// Each arrangement starts again from these, so its star weights are converted afresh.
+        /// </summary>
+        private GridColumnWidthData[] ContentWidths { get; set; }
         private float[] AvailableWidths { get; set; }
         /// <summary>
         /// Total page width divided by total measured column width. A column whose
@@ -130,8 +135,8 @@ namespace ProfiCash.Helpers
         }
 
         /// <summary>
-        /// Recomputed on every read. As a side effect it rewrites DesiredWidth and turns Star
-        /// widths into pixels.
+        /// Recomputed on every read. As a side effect it rewrites DesiredWidth and sets Star
+        /// widths to this arrangement's pixels.
         /// </summary>
         private float CalculateDistributionRating()
         {
@@ -158,6 +163,9 @@ namespace ProfiCash.Helpers
         {
             // Returns false on the first page whose columns cannot be stretched or shrunk to its
             // width. Pages before that one already have new DesiredWidth values.
+            for (int i = 0; i < ReorderedVisibleColumnWidths.Length; i++)
+                ReorderedVisibleColumnWidths[i].ContentWidth = ContentWidths[i];
+
             var pageIndex = 0;
             while (pageIndex < AvailableWidths.Length)
             {
@@ -193,10 +201,9 @@ namespace ProfiCash.Helpers
 
                     foreach (var x in ReorderedVisibleColumnWidths.Where(x => x.DesiredPage == pageIndex && x.ContentWidth.Unit == GridColumnWidthUnit.Star))
                     {
-                        // The conversion is stored, so a column converted once stays in pixels for
-                        // every later arrangement.
-                        x.ContentWidth.Value = rate * x.ContentWidth.Value;
-                        x.ContentWidth.Unit = GridColumnWidthUnit.Pixel;
+                        // The pixels go into a new value, so the caller's weight stays for the
+                        // next arrangement.
+                        x.ContentWidth = new GridColumnWidthData { Value = rate * x.ContentWidth.Value };
                     }
                 }
 
@@ -264,6 +271,7 @@ namespace ProfiCash.Helpers
                 AvailableWidths = availableWidthsOnPages,
                 IdealRatio = availableWidthsOnPages.Sum() / columnWidths.Sum(x => x.MeasuredWidth)
             };
+            doHelper.ContentWidths = doHelper.ReorderedVisibleColumnWidths.Select(x => x.ContentWidth).ToArray();
 
             // Steps past the starting arrangement before the first rating. If no step is possible,
             // the starting arrangement is the one rated.
