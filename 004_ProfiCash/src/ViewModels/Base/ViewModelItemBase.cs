@@ -262,14 +262,6 @@ namespace ProfiCash.ViewModels.Base
                 // property in IsValid.
                 validationErrors[propertyName] = result;
 
-                // Once the attribute rules pass, any ValidationChain error for this property is
-                // dropped too, which keeps both error sources in step.
-                if (string.IsNullOrEmpty(result) && notifyValidationErrors.ContainsKey(propertyName))
-                {
-                    notifyValidationErrors.Remove(propertyName);
-                    RaiseErrorsChanged(propertyName);
-                }
-
                 return result;
             }
         }
