@@ -17,7 +17,7 @@ public class DatePickerControlViewModel : DockingViewModel, IDatePickerControlVi
     /// time, formatted in the current UI culture.
     /// </summary>
     public DatePickerControlViewModel() : base(Guid.NewGuid(), string.Empty, Dock.Client, System.Windows.Controls.Orientation.Horizontal)
-        => this.InvariantValue = this.InitialValue.ToString(CultureInfo.CurrentUICulture);
+        => this.InvariantValue = this.InitialValue.ToString(CultureInfo.InvariantCulture);
 
     #region IsDateOnly
 
@@ -55,9 +55,9 @@ public class DatePickerControlViewModel : DockingViewModel, IDatePickerControlVi
     #region InvariantValue
 
     /// <summary>
-    /// The setter stores its input as-is, while the getter parses Value with the current UI culture
-    /// and formats it invariantly. Text written here must therefore be in the current UI culture,
-    /// not invariant. A value that does not parse throws when read.
+    /// The setter parses its input invariantly and stores it in the current UI culture, while the
+    /// getter parses Value with the current UI culture and formats it invariantly. Text written
+    /// here must therefore be invariant. A value that does not parse throws when written.
     /// </summary>
     public string InvariantValue
     {
@@ -67,7 +67,7 @@ public class DatePickerControlViewModel : DockingViewModel, IDatePickerControlVi
         }
         set
         {
-            this.Value = value;
+            this.Value = value != null ? DateTime.Parse(value, CultureInfo.InvariantCulture).ToString(CultureInfo.CurrentUICulture) : null;
         }
     }
 
