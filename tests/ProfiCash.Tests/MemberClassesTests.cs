@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using System.Threading;
+using ProfiCash.Models;
 using ProfiCash.ViewModels.Base;
 using Xunit;
 
@@ -111,6 +113,23 @@ namespace ProfiCash.Tests
             member.Init();
             Assert.True(member.Visible);
             Assert.Null(member.Value);
+        }
+
+        private sealed class Checked : ViewModelItemBase<ForeignOrders>
+        {
+            public void CheckName(bool error) => Validate("Name", error, "bad");
+        }
+
+        [Fact]
+        public void ValidationChainError_StaysWhenTheBindingAsksTheIndexer()
+        {
+            var vm = new Checked();
+            vm.CheckName(true);
+            Assert.Equal(string.Empty, ((IDataErrorInfo)vm)["Name"]);
+            Assert.True(vm.HasErrors);
+            Assert.Equal(new[] { "bad" }, vm.GetErrors("Name"));
+            vm.CheckName(false);
+            Assert.False(vm.HasErrors);
         }
     }
 }
