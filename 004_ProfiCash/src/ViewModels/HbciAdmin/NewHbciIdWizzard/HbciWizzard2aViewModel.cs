@@ -224,12 +224,13 @@ namespace ProfiCash.ViewModels.HbciAdmin.NewHbciIdWizzard
             // dlg190 must be assigned before Blz is set, because the Blz setter calls
             // dlg190.UpdateBlz.
             dlg190 = HbciWizzardModel.Dlg119.DLG_190;
+            // A handler is added each time the model changes, and none is ever removed here. It is
+            // added before Blz is set, so the address that a stored code fills in is checked.
+            HbciWizzardModel.HbciParameter.PropertyChanged += HbciParameter_PropertyChanged;
             // "0" stands for "no code yet". In that case the field starts empty instead of
             // filtering by "0".
             if (HbciWizzardModel.HbciParameter.Bankleitzahl != "0")
                 Blz = HbciWizzardModel.HbciParameter.Bankleitzahl;
-            // A handler is added each time the model changes, and none is ever removed here.
-            HbciWizzardModel.HbciParameter.PropertyChanged += HbciParameter_PropertyChanged;
         }
 
         private void HbciParameter_PropertyChanged(object sender, PropertyChangedEventArgs e)
