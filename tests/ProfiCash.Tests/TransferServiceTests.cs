@@ -4,6 +4,8 @@ using System.Linq;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Models;
 using ProfiCash.Models.PaymentOrder;
+using ProfiCash.ViewModels.HbciAdmin;
+using ProfiCash.ViewModels.HbciAdmin.NewHbciIdWizzard;
 using Xunit;
 
 namespace ProfiCash.Tests
@@ -80,6 +82,15 @@ namespace ProfiCash.Tests
             Assert.Single(bpd.GetAll());
             Assert.True(bpd.Delete(bpd.GetByPK("Adam", "VB")));
             Assert.Null(bpd.GetByPK("Adam", "VB"));
+        }
+
+        [Fact]
+        public void NewHbciIdWizardsLastPage_StoresTheIdentifierAsChosen()
+        {
+            var page = HbciWizzard4ViewModel.Create();
+            page.HbciWizzardModel = new HbciWizzardModel { HbciParameter = new HbciParameter() };
+            page.SelectedHbciId = "H3";
+            Assert.Equal("H3", page.HbciWizzardModel.HbciParameter.HbciId);
         }
 
         [Fact]

@@ -235,9 +235,7 @@ namespace ProfiCash.ViewModels.HbciAdmin.NewHbciIdWizzard
             set
             {
                 selectedHbciId = value;
-                // A selected value is stored with a trailing hyphen, so "A" becomes "A-" in the
-                // parameters.
-                HbciWizzardModel.HbciParameter.HbciId = value + "-";
+                HbciWizzardModel.HbciParameter.HbciId = value;
             }
         }
 
