@@ -193,15 +193,16 @@ namespace ProfiCash.ViewModels
 
         #region Command Order anzeigen
         protected ICommand showOrderCommand = null;
-        public ICommand ShowOrderCommand { get => showOrderCommand ?? (showOrderCommand = new DelegateCommand(ShowOrder, CanViewOrder)); }
+        public ICommand ShowOrderCommand { get => showOrderCommand ?? (showOrderCommand = new DelegateCommand(OpenPayment, CanViewOrder)); }
         /// <summary>
         /// Enabled only for a single selected row whose OrderNr is greater than 1. Values of 0 and
-        /// 1 leave the command disabled.
+        /// 1 leave the command disabled, and so does a SENT row, whose OrderNr holds the history
+        /// number that ShowHistoricalOrder opens.
         /// </summary>
         protected bool CanViewOrder()
         {
             IRequestToPayRequestItemViewModel item = SelectedItemViewModels.FirstOrDefault();
-            if (SelectedItemViewModels.Count is 1 && item is not null && item.OrderNr is not null && item.OrderNr > 1)
+            if (SelectedItemViewModels.Count is 1 && item is not null && item.OrderNr is not null && item.OrderNr > 1 && item.Status != RequestToPayRequestStatus.SENT.ToString())
                 return true;
             return false;
         }
@@ -609,11 +610,12 @@ namespace ProfiCash.ViewModels
         /// </summary>
         public void OpenPayment()
         {
-            // Requires exactly one selected row. The model is cast to IPaymentOrder and cloned, so
-            // the editor works on a copy rather than on the grid row's model.
+            // Requires exactly one selected row. The order is read by the row's OrderNr, so the
+            // editor works on the stored order; a number that matches no order opens nothing.
             if (SelectedItemViewModels.Count != 1) return;
 
-            IPaymentOrder cloned = (IPaymentOrder)SelectedItemViewModel.Model.Clone();
+            IPaymentOrder cloned = IoC.Get<Interfaces.Services.PaymentOrder.IPaymentOrderService>().GetByPK(SelectedItemViewModel.OrderNr.Value);
+            if (cloned is null) return;
 
             IoC.Get<IMainWindowViewModel>()?.SelectAndAddViewModelIfNotExists<IPaymentOrderEditorViewModel>(vm => vm.InitFromModel(cloned), null, "edit");
         }
