@@ -3,12 +3,15 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Text;
+using System.Xml.Serialization;
 using Caliburn.Micro;
 using ProfiCash.Helpers;
 using ProfiCash.Interfaces.Helper;
+using ProfiCash.Interfaces.Models;
 using ProfiCash.Interfaces.Services;
 using ProfiCash.Interfaces.ViewModels.Print;
 using ProfiCash.Models;
+using ProfiCash.Models.ExternalSectorReport;
 using ProfiCash.ViewModels.Print;
 using Xunit;
 
@@ -237,6 +240,21 @@ namespace ProfiCash.Tests
             var summary = new XmlParser().SepaPain(file).GetPaymentSummaryInformation(false, file);
 
             Assert.Equal(new object[] { true, 1, 2, 2 }, new object[] { summary.IsCreditTransfer, summary.CountPaymentInformation, summary.CountTransactions, summary.VopType });
+        }
+
+        [Fact]
+        public void DirectInvestmentReport_IsExportedWithTheSecuritysNameAndItsCount()
+        {
+            var report = new DataReporting { Formular = "Z4", Buchdatum = new DateTime(2024, 5, 2), ISIN = "DE0007164600", ISINBEZ = "SAP SE", WertpAnz = 25 };
+
+            new MeldedatenExportHelper().CreateXMLFile("MELD", new[] { (IDataReporting)report }.ToList(), daten);
+
+            var file = Directory.GetFiles(Path.GetDirectoryName(daten)).Single(f => f.Contains("MELD_z4_"));
+            using (var reader = File.OpenText(file))
+            {
+                var payment = ((zabilc1meldung)new XmlSerializer(typeof(zabilc1meldung)).Deserialize(reader)).BEREICHDIREKTINVESTITIONEN.Single().ZAHLUNG;
+                Assert.Equal(new object[] { "SAP SE", 25m }, new object[] { payment.WERTPAPIERBEZEICHNUNG, payment.STUECKZAHL });
+            }
         }
     }
 }

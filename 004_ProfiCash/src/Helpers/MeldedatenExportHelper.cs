@@ -185,7 +185,8 @@ namespace ProfiCash.Helpers
                 },
                 LAND = dataReport.LKZ,
                 ISIN = dataReport.ISIN,
-                WERTPAPIERBEZEICHNUNG = dataReport.WertpAnz.ToString()
+                WERTPAPIERBEZEICHNUNG = dataReport.ISINBEZ,
+                STUECKZAHL = dataReport.WertpAnz
             };
 
             // A reversal puts the same position data under the reversal element instead of the
