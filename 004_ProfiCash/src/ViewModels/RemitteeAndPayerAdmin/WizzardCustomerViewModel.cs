@@ -126,8 +126,8 @@ namespace ProfiCash.ViewModels.RemitteeAndPayerAdmin
                     {
                         model.customerAccountViewModel.Dispose();
                         model.AccountClosed = true;
-                        // Choosing to finish without an account deletes the customer record that
-                        // was just saved under the alias, if it exists.
+                        // Choosing to finish without an account deletes the accounts and mandates
+                        // stored under the alias, if the customer exists; the customer stays.
                         var service = IoC.Get<ICustomerService>();
                         var customer = service.GetByPK(model.Alias);
                         if (customer != null)
