@@ -39,8 +39,7 @@ namespace ProfiCash.ViewModels
 
         /// <summary>
         /// Chains to the three-argument constructor, which already registers GridDataChanged;
-        /// registering again here adds the listener a second time, while OnClosed removes it only
-        /// once.
+        /// registering again here adds no second listener, as the registry keeps a handler once.
         /// </summary>
         public PurposeEditorViewModel(IPurposeService purposeService)
             : this(Captions.RibbonButton_EditPurposeCaption, PurposeType.Purpose, purposeService)
