@@ -125,6 +125,17 @@ namespace ProfiCash.Tests
             Assert.False(companies.Delete(new Company { Nr = 1 }));
         }
 
+        private class UnreadableSettings : IConfigurationService
+        {
+            public event EventHandler ContextChanged { add { } remove { } }
+            public void AddNotifyListener(ChangeHandler handler, string identity = "") { }
+            public void RemoveNotifyListener(ChangeHandler handler, string identity = "") { }
+            public T GetValue<T>(string setting, string section = "INI", ConfigFile file = ConfigFile.Wpc) => throw new System.IO.IOException("settings unreadable");
+            public void SetValue<T>(string setting, T value, string section = "INI", ConfigFile file = ConfigFile.Wpc) { }
+            public int GetIntFromEinstellIni(string section, string entry, int defaultValue) => defaultValue;
+            public void PutIntToEinstellIni(string section, string entry, int value) { }
+        }
+
         [Fact]
         public void TextService_ReadsATextBlockAfterItsHeader_AndPurposeCodeService_DropsForbiddenCodes()
         {
@@ -146,33 +157,12 @@ namespace ProfiCash.Tests
             Assert.Equal(new[] { "SALA", "TAXS" }, codes.GetAllowedPurposeCodesAsMap().Keys);
             Assert.Equal("RENT Miete", codes.GetPurposeCode("RENT").TextValue);
             Assert.Equal(10999, codes.GetPurposeCode("XXXX").Nr);
+            // settings that cannot be read forbid no code
+            Assert.Equal(new[] { "SALA", "RENT", "TAXS" }, new ProfiCash.Services.PurposeCodeService(texts, new UnreadableSettings()).ReadAllowedPurposeCodes().Select(c => c.KeyField));
 
             Assert.True(texts.Delete(texts.GetByPK(10204)));
             Assert.Null(texts.GetByPK(10204));
             Assert.False(texts.Delete(new Text { Nr = 10204 }));
-        }
-
-        private class UnreadableSettings : IConfigurationService
-        {
-            public event EventHandler ContextChanged { add { } remove { } }
-            public void AddNotifyListener(ChangeHandler handler, string identity = "") { }
-            public void RemoveNotifyListener(ChangeHandler handler, string identity = "") { }
-            public T GetValue<T>(string setting, string section = "INI", ConfigFile file = ConfigFile.Wpc) => throw new System.IO.IOException("settings unreadable");
-            public void SetValue<T>(string setting, T value, string section = "INI", ConfigFile file = ConfigFile.Wpc) { }
-            public int GetIntFromEinstellIni(string section, string entry, int defaultValue) => defaultValue;
-            public void PutIntToEinstellIni(string section, string entry, int value) { }
-        }
-
-        [Fact]
-        public void PurposeCodeService_GivesEveryCodeWhenItsSettingsCannotBeRead()
-        {
-            var texts = Get<ITextService>();
-            Assert.True(texts.Update(new Text { Nr = 10200, TextValue = "2" }));
-            Assert.True(texts.Update(new Text { Nr = 10201, TextValue = "SALA Gehalt" }));
-            Assert.True(texts.Update(new Text { Nr = 10202, TextValue = "RENT Miete" }));
-
-            var codes = new ProfiCash.Services.PurposeCodeService(texts, new UnreadableSettings());
-            Assert.Equal(new[] { "SALA", "RENT" }, codes.ReadAllowedPurposeCodes().Select(c => c.KeyField));
         }
 
         [Fact]
